@@ -1,0 +1,16 @@
+using System;
+using Panther.Core;
+
+namespace Panther.Core.Contexts.DeviceStates.Reasons
+{
+    /// <summary>
+    /// Reason for a login refused because too many users are logged in.
+    /// </summary>
+    public class TooManyUsersLoggedInReason : ReasonBase
+    {
+        public TooManyUsersLoggedInReason(Exception e)
+        {
+            Code = (int)LoginServiceErrors.LSE_TOO_MANY_USERS;
+        }
+    }
+}

@@ -1,0 +1,21 @@
+namespace Panther.Core.Devices.Controllers
+{
+    /// <summary>
+    /// Interface for a system monitoring controller.
+    /// </summary>
+    public interface IMonitoringSystemController : IController
+    {
+        /// <summary>
+        /// Called when the connection is lost, separate from Stop.
+        /// </summary>
+        void Disconnected();
+
+        /// <summary>
+        /// Pause and Resume suspend monitoring without tearing it down as Stop does.
+        /// </summary>
+        void Pause();
+        void Resume();
+        void Start();
+        void Stop();
+    }
+}

@@ -1,0 +1,18 @@
+using Panther.Core.Devices.Metadata.Access;
+using Panther.Core.Model;
+
+namespace Panther.Core.Devices.Metadata;
+
+/// <summary>
+/// Adds the HDMI property to the HDCP connector settings.
+/// </summary>
+public class VPHDMI2KOutputConnectorMetaData : VPHDCPVideoOutputConnectorMetaData
+{
+    public override void OnBuild()
+    {
+        base.OnBuild();
+
+        // HDMI is read from the device, including on a full sync, and is never written to it.
+        this[nameof(IVPHDMI2KOutputConnector.HDMI)].Access.DeviceRead().DeviceReadOnFullSync().XmlReadWrite();
+    }
+}

@@ -1,0 +1,11 @@
+namespace Panther.Core.Devices
+{
+    /// <summary>
+    /// Whether a sync sends everything or only what has changed.
+    /// </summary>
+    public enum SynchronizationMode
+    {
+        SyncAll = 0,
+        ChangesOnly = 1
+    }
+}

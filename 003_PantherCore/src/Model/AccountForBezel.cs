@@ -1,0 +1,12 @@
+namespace Panther.Core.Model
+{
+    /// <summary>
+    /// Yes means bezel widths are taken into account.
+    /// </summary>
+    public enum AccountForBezel
+    {
+        No,
+
+        Yes,
+    }
+}

@@ -1,0 +1,11 @@
+namespace Panther.Core.Model.FrontPanels
+{
+    /// <summary>
+    /// Yes is zero, so the default value is Yes.
+    /// </summary>
+    public enum ShowIPAddress
+    {
+        Yes,
+        No
+    }
+}

@@ -1,0 +1,11 @@
+namespace Panther.Core.Model
+{
+    public enum HDCP_Active
+    {
+        /// <summary>
+        /// Off is 0, so the default value means off.
+        /// </summary>
+        Off,
+        Active
+    }
+}

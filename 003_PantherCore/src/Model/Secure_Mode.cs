@@ -1,0 +1,11 @@
+namespace Panther.Core.Model
+{
+    /// <summary>
+    /// On is zero, so the default value is On, not Off.
+    /// </summary>
+    public enum Secure_Mode
+    {
+        On,
+        Off
+    }
+}

@@ -1,0 +1,11 @@
+namespace Panther.Core.Model
+{
+    /// <summary>
+    /// ViewableArea is zero; Bezel is the other snap edge.
+    /// </summary>
+    public enum SnapEdgeType
+    {
+        ViewableArea,
+        Bezel
+    }
+}

@@ -1,0 +1,11 @@
+namespace Panther.Core.Model
+{
+    /// <summary>
+    /// How a transition is animated between layouts.
+    /// </summary>
+    public enum TransitionType
+    {
+        FADE,							
+        MOVE
+    }
+}

@@ -1,0 +1,11 @@
+namespace Panther.Core.Model
+{
+    /// <summary>
+    /// Off is zero, so an unset value reads as Off.
+    /// </summary>
+    public enum VFlip
+    {
+        Off,
+        On
+    }
+}

@@ -1,0 +1,11 @@
+namespace Panther.Core.Services
+{
+    /// <summary>
+    /// System power transitions.
+    /// </summary>
+    public enum PowerModes
+    {
+        Resume,
+        Suspend
+    }
+}

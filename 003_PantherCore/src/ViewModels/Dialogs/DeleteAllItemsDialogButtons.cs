@@ -1,0 +1,11 @@
+namespace Panther.Core.ViewModels.Dialogs
+{
+	/// <summary>
+	/// Confirmation result before deleting all items.
+	/// </summary>
+	public enum DeleteAllItemsDialogButtons
+    {
+		Accepted,		
+		Cancel,
+    }
+}

@@ -1,0 +1,10 @@
+namespace Panther.Core.ViewModels.Dialogs
+{
+    /// <summary>
+    /// This dialog can only be closed.
+    /// </summary>
+    public enum ManageAvipLabelSettingsButtons
+    {
+		Close
+    }
+}

@@ -1,0 +1,20 @@
+using MvvmCross.Plugin.Messenger;
+using Panther.Core.Model.Playlists.MediaBrowser;
+
+namespace Panther.Core.ViewModels.Dialogs.Mediabrowser.MediaProviderViewModels
+{
+    /// <summary>
+    /// Published to ask subscribers to edit this network stream; null is not rejected.
+    /// </summary>
+    public class IPStreamEditMessage : MvxMessage
+	{
+		public IPStreamItem Item { get; protected set; }
+
+		public IPStreamEditMessage(object sender, IPStreamItem item)
+			: base(sender)
+		{
+			Item = item;
+		}
+
+	}
+}

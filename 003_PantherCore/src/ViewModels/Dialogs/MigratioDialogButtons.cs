@@ -1,0 +1,11 @@
+namespace Panther.Core.ViewModels.Dialogs
+{
+    /// <summary>
+    /// Confirmation result for a migration.
+    /// </summary>
+    public enum MigratioDialogButtons 
+    {
+		Migrate,
+		Cancel,
+    }
+}

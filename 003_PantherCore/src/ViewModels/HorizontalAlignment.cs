@@ -1,0 +1,12 @@
+namespace Panther.Core.ViewModels
+{
+    /// <summary>
+    /// Horizontal placement options.
+    /// </summary>
+    public enum HorizontalAlignment
+    {
+        Left,
+        Center,
+        Right
+    }
+}

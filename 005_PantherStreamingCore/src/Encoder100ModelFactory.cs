@@ -1,0 +1,32 @@
+using Garvevik.Types;
+using Panther.Core.Model;
+using Panther.Core.Providers;
+using SV2Client;
+
+namespace Panther.Streaming.Core
+{
+    public class Encoder100ModelFactory
+    {
+        /// <summary>
+        /// Builds a new model from a snapshot. Operation.Local fills the model without sending
+        /// anything back to the device.
+        /// </summary>
+        public Encoder100 Create(UnitSnapshot unitSnapshot)
+        {
+            var context = unitSnapshot.Context as ContextData;
+            var encoder = ObjectCreator.Create<Encoder100>();
+            var encoderInfo = context.Info as EncoderInfoData;
+            var encoderSettings = context.Settings as EncoderSettingsData;
+
+            // The unit's Uuid becomes the first Name. If the snapshot has settings with a friendly
+            // name, UpdateSettings replaces it.
+            encoder.SetValue(unitSnapshot.Uuid, "Name", Operation.Local, true, true);
+            encoder.SetValue(unitSnapshot.IsPresent && unitSnapshot.Responsiveness == UnitResponsiveness.Responsive, "IsAccessible", Operation.Local, true, true);
+
+            Encoder100Helper.UpdateInformation(encoder, encoderInfo, Operation.Local);
+            Encoder100Helper.UpdateSettings(encoder, encoderSettings, Operation.Local);
+
+            return encoder;
+        }
+    }
+}

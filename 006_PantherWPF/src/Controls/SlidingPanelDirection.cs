@@ -1,0 +1,10 @@
+namespace Panther.WPF.Controls;
+
+/// <summary>
+/// The axis along which a panel slides.
+/// </summary>
+public enum SlidingPanelDirection
+{
+    Horizontal,
+    Vertical
+}

@@ -1,0 +1,42 @@
+using System;
+using System.Globalization;
+using System.Windows;
+using System.Windows.Data;
+
+namespace Panther.WPF.Converters
+{
+	/// <summary>
+	/// Scales a uniform border thickness from dashboard units to the preview's rendered width.
+	/// Example: 2 * (1920 / 960) gives a thickness of 4.
+	/// </summary>
+	public class MWPDashboardPreviewItemBorderConverter : IMultiValueConverter
+	{
+		public object Convert(object[] value, Type targetType, object parameter, CultureInfo culture)
+		{
+			if (value[0] == DependencyProperty.UnsetValue || value[1] == DependencyProperty.UnsetValue || value[2] == DependencyProperty.UnsetValue)
+			{
+				return 0;
+			}
+
+			double dashboardWidth = double.Parse(value[1].ToString());
+
+			// control may not have rendered, due to bindings not returning valid values
+			if (dashboardWidth == 0)
+			{
+				return 0;
+			}
+
+			double percent = double.Parse(value[0].ToString());
+			double previewActualWidth = double.Parse(value[2].ToString());
+
+			double ratio = dashboardWidth / previewActualWidth;
+
+			return new Thickness(percent * ratio);
+		}
+
+		public object[] ConvertBack(object value, Type[] targetType, object parameter, CultureInfo culture)
+		{
+			throw new NotImplementedException();
+		}
+	}
+}

@@ -1,0 +1,23 @@
+using Panther.Core.Models.RCP;
+using Panther.Core.ViewModels.Pages;
+using Panther.WPF.Controls;
+using Panther.WPF.Events;
+using System.Windows;
+using System.Windows.Automation;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+
+namespace Panther.WPF.Views
+{
+    [Region("Middle")]
+    public partial class MWPMeetingDashboardPageView : BasePageView
+    {
+        /// <summary>
+        /// All layout is declared in the XAML. This constructor only builds the element tree.
+        /// </summary>
+        public MWPMeetingDashboardPageView()
+        {
+            InitializeComponent();
+        }
+    }
+}
