@@ -50,58 +50,58 @@ public sealed partial class GarvevikServiceModelSerializer : ProtoBuf.Meta.TypeM
                     switch (value)
                     {
                         case 0:
-                            result.Value = global::Garvevik.Types.ResultValue.Ok;
-                            break;
-                        case 1:
                             result.Value = global::Garvevik.Types.ResultValue.Unknown;
                             break;
+                        case 1:
+                            result.Value = global::Garvevik.Types.ResultValue.Success;
+                            break;
                         case 2:
-                            result.Value = global::Garvevik.Types.ResultValue.Cancelled;
+                            result.Value = global::Garvevik.Types.ResultValue.Fail;
                             break;
                         case 3:
                             result.Value = global::Garvevik.Types.ResultValue.InvalidArgument;
                             break;
                         case 4:
-                            result.Value = global::Garvevik.Types.ResultValue.DeadlineExceeded;
+                            result.Value = global::Garvevik.Types.ResultValue.InvalidState;
                             break;
                         case 5:
-                            result.Value = global::Garvevik.Types.ResultValue.NotFound;
+                            result.Value = global::Garvevik.Types.ResultValue.ServiceMalfunction;
                             break;
                         case 6:
-                            result.Value = global::Garvevik.Types.ResultValue.AlreadyExists;
+                            result.Value = global::Garvevik.Types.ResultValue.NotImplemented;
                             break;
                         case 7:
-                            result.Value = global::Garvevik.Types.ResultValue.PermissionDenied;
+                            result.Value = global::Garvevik.Types.ResultValue.NotFound;
                             break;
                         case 8:
-                            result.Value = global::Garvevik.Types.ResultValue.ResourceExhausted;
+                            result.Value = global::Garvevik.Types.ResultValue.Busy;
                             break;
                         case 9:
-                            result.Value = global::Garvevik.Types.ResultValue.FailedPrecondition;
+                            result.Value = global::Garvevik.Types.ResultValue.NoFrame;
                             break;
                         case 10:
-                            result.Value = global::Garvevik.Types.ResultValue.Aborted;
+                            result.Value = global::Garvevik.Types.ResultValue.NotReady;
                             break;
                         case 11:
-                            result.Value = global::Garvevik.Types.ResultValue.OutOfRange;
+                            result.Value = global::Garvevik.Types.ResultValue.RequestTimeout;
                             break;
                         case 12:
-                            result.Value = global::Garvevik.Types.ResultValue.Unimplemented;
+                            result.Value = global::Garvevik.Types.ResultValue.Pending;
                             break;
                         case 13:
-                            result.Value = global::Garvevik.Types.ResultValue.Internal;
+                            result.Value = global::Garvevik.Types.ResultValue.OutOfRange;
                             break;
                         case 14:
-                            result.Value = global::Garvevik.Types.ResultValue.Unavailable;
+                            result.Value = global::Garvevik.Types.ResultValue.NotInitialized;
                             break;
                         case 15:
-                            result.Value = global::Garvevik.Types.ResultValue.DataLoss;
+                            result.Value = global::Garvevik.Types.ResultValue.Cancelled;
                             break;
                         case 16:
-                            result.Value = global::Garvevik.Types.ResultValue.Unauthenticated;
+                            result.Value = global::Garvevik.Types.ResultValue.NotConnected;
                             break;
                         case 17:
-                            result.Value = global::Garvevik.Types.ResultValue.Fail;
+                            result.Value = global::Garvevik.Types.ResultValue.InvalidCredentials;
                             break;
                         default:
                             source.ThrowEnumException(typeof(global::Garvevik.Types.ResultValue), value);
@@ -120,130 +120,130 @@ public sealed partial class GarvevikServiceModelSerializer : ProtoBuf.Meta.TypeM
                     switch (value)
                     {
                         case 0:
-                            result.Source = global::Garvevik.Types.ResultSource.Encoder;
+                            result.Source = global::Garvevik.Types.ResultSource.Success;
                             break;
                         case 1:
-                            result.Source = global::Garvevik.Types.ResultSource.Decoder;
+                            result.Source = global::Garvevik.Types.ResultSource.NotAuthenticated;
                             break;
                         case 2:
-                            result.Source = global::Garvevik.Types.ResultSource.Controller;
+                            result.Source = global::Garvevik.Types.ResultSource.NotAuthorized;
                             break;
                         case 3:
-                            result.Source = global::Garvevik.Types.ResultSource.ArgumentChecker;
+                            result.Source = global::Garvevik.Types.ResultSource.NotAvailable;
                             break;
                         case 4:
-                            result.Source = global::Garvevik.Types.ResultSource.ConfigurationChecker;
+                            result.Source = global::Garvevik.Types.ResultSource.FailureBadRequest;
                             break;
                         case 5:
-                            result.Source = global::Garvevik.Types.ResultSource.BaseboardEncoder975x;
+                            result.Source = global::Garvevik.Types.ResultSource.FailureParamsError;
                             break;
                         case 6:
-                            result.Source = global::Garvevik.Types.ResultSource.BaseboardDecoder975x;
+                            result.Source = global::Garvevik.Types.ResultSource.FailureBadCodec;
                             break;
                         case 7:
-                            result.Source = global::Garvevik.Types.ResultSource.BaseboardController975x;
+                            result.Source = global::Garvevik.Types.ResultSource.FailureBadResource;
                             break;
                         case 8:
-                            result.Source = global::Garvevik.Types.ResultSource.FileFormat;
+                            result.Source = global::Garvevik.Types.ResultSource.FailureInternalError;
                             break;
                         case 100:
-                            result.Source = global::Garvevik.Types.ResultSource.Migrator;
+                            result.Source = global::Garvevik.Types.ResultSource.LowLevelCreateError;
                             break;
                         case 101:
-                            result.Source = global::Garvevik.Types.ResultSource.HidDeviceFinder;
+                            result.Source = global::Garvevik.Types.ResultSource.LowLevelInitializeError;
                             break;
                         case 102:
-                            result.Source = global::Garvevik.Types.ResultSource.SharedVvcEncoder;
+                            result.Source = global::Garvevik.Types.ResultSource.LowLevelSendError;
                             break;
                         case 103:
-                            result.Source = global::Garvevik.Types.ResultSource.SharedVvcDecoder;
+                            result.Source = global::Garvevik.Types.ResultSource.LowLevelReceiveError;
                             break;
                         case 104:
-                            result.Source = global::Garvevik.Types.ResultSource.SessionSerializer;
+                            result.Source = global::Garvevik.Types.ResultSource.LowLevelRequestError;
                             break;
                         case 105:
-                            result.Source = global::Garvevik.Types.ResultSource.SetupTools;
+                            result.Source = global::Garvevik.Types.ResultSource.LowLevelStatusError;
                             break;
                         case 106:
-                            result.Source = global::Garvevik.Types.ResultSource.MaintenanceTools;
+                            result.Source = global::Garvevik.Types.ResultSource.LowLevelDataLengthError;
                             break;
                         case 107:
-                            result.Source = global::Garvevik.Types.ResultSource.TroubleshootingTools;
+                            result.Source = global::Garvevik.Types.ResultSource.LowLevelSessionLimitReachedError;
                             break;
                         case 108:
-                            result.Source = global::Garvevik.Types.ResultSource.Updater;
+                            result.Source = global::Garvevik.Types.ResultSource.LowLevelDiscardFrame;
                             break;
                         case 109:
-                            result.Source = global::Garvevik.Types.ResultSource.MessageParser;
+                            result.Source = global::Garvevik.Types.ResultSource.LowLevelRegisterMemoryError;
                             break;
                         case 110:
-                            result.Source = global::Garvevik.Types.ResultSource.NetworkConnection;
+                            result.Source = global::Garvevik.Types.ResultSource.LowLevelVideoStandardNotSupported;
                             break;
                         case 111:
-                            result.Source = global::Garvevik.Types.ResultSource.ProtocolMeters;
+                            result.Source = global::Garvevik.Types.ResultSource.LowLevelFrameSizeNotSupported;
                             break;
                         case 112:
-                            result.Source = global::Garvevik.Types.ResultSource.Debugger;
+                            result.Source = global::Garvevik.Types.ResultSource.LowLevelCoreNotSupported;
                             break;
                         case 113:
-                            result.Source = global::Garvevik.Types.ResultSource.D3Bundle;
+                            result.Source = global::Garvevik.Types.ResultSource.LowLevelCorePackagingError;
                             break;
                         case 114:
-                            result.Source = global::Garvevik.Types.ResultSource.ProxyMonitorTools;
+                            result.Source = global::Garvevik.Types.ResultSource.LowLevelCoreTaggingError;
                             break;
                         case 200:
-                            result.Source = global::Garvevik.Types.ResultSource.Encoder_Timings;
+                            result.Source = global::Garvevik.Types.ResultSource.AVPathUnlicensed;
                             break;
                         case 201:
-                            result.Source = global::Garvevik.Types.ResultSource.Encoder_Capabilities;
+                            result.Source = global::Garvevik.Types.ResultSource.AVPathInUse;
                             break;
                         case 202:
-                            result.Source = global::Garvevik.Types.ResultSource.Encoder_Input;
+                            result.Source = global::Garvevik.Types.ResultSource.AVPathBadPath;
                             break;
                         case 203:
-                            result.Source = global::Garvevik.Types.ResultSource.Encoder_DigiPath;
+                            result.Source = global::Garvevik.Types.ResultSource.AVPathBadIndex;
                             break;
                         case 300:
-                            result.Source = global::Garvevik.Types.ResultSource.Decoder_Input;
+                            result.Source = global::Garvevik.Types.ResultSource.AVOpBadParameters;
                             break;
                         case 301:
-                            result.Source = global::Garvevik.Types.ResultSource.Decoder_Capabilities;
+                            result.Source = global::Garvevik.Types.ResultSource.AVOpProcessingError;
                             break;
                         case 302:
-                            result.Source = global::Garvevik.Types.ResultSource.Decoder_DataSetupManager_IO;
+                            result.Source = global::Garvevik.Types.ResultSource.AVOpCreateError;
                             break;
                         case 303:
-                            result.Source = global::Garvevik.Types.ResultSource.Decoder_HdEdidBinTable;
+                            result.Source = global::Garvevik.Types.ResultSource.AVOpStartError;
                             break;
                         case 304:
-                            result.Source = global::Garvevik.Types.ResultSource.Decoder_FlashEdidBinTable;
+                            result.Source = global::Garvevik.Types.ResultSource.AVOpStopError;
                             break;
                         case 305:
-                            result.Source = global::Garvevik.Types.ResultSource.Decoder_FlashEdidListTable;
+                            result.Source = global::Garvevik.Types.ResultSource.AVOpModifyError;
                             break;
                         case 306:
-                            result.Source = global::Garvevik.Types.ResultSource.Decoder_HdEdidListTable;
+                            result.Source = global::Garvevik.Types.ResultSource.AVOpStateError;
                             break;
                         case 307:
-                            result.Source = global::Garvevik.Types.ResultSource.Decoder_ConfigFileReadingManager;
+                            result.Source = global::Garvevik.Types.ResultSource.AVOpFileNotOpenError;
                             break;
                         case 308:
-                            result.Source = global::Garvevik.Types.ResultSource.Decoder_AudioConfigurationProvider;
+                            result.Source = global::Garvevik.Types.ResultSource.AVOpTooManyFilesOpenError;
                             break;
                         case 309:
-                            result.Source = global::Garvevik.Types.ResultSource.Decoder_VideoOutDeviceConfigurationProvider;
+                            result.Source = global::Garvevik.Types.ResultSource.AVOpBadAVMapError;
                             break;
                         case 310:
-                            result.Source = global::Garvevik.Types.ResultSource.Decoder_VideoOutModeConfigurationProvider;
+                            result.Source = global::Garvevik.Types.ResultSource.AVOpDriveFullError;
                             break;
                         case 311:
-                            result.Source = global::Garvevik.Types.ResultSource.Decoder_ScalingHistoryManager;
+                            result.Source = global::Garvevik.Types.ResultSource.AVOpFileOperationError;
                             break;
                         case 312:
-                            result.Source = global::Garvevik.Types.ResultSource.Decoder_CurrentDataManager;
+                            result.Source = global::Garvevik.Types.ResultSource.AVOpBadSavedFileFormatError;
                             break;
                         case 400:
-                            result.Source = global::Garvevik.Types.ResultSource.Controller_ChecksumChecker;
+                            result.Source = global::Garvevik.Types.ResultSource.VNOpNotOpenError;
                             break;
                         default:
                             source.ThrowEnumException(typeof(global::Garvevik.Types.ResultSource), value);

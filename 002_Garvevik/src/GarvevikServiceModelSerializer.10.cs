@@ -188,19 +188,19 @@ public sealed partial class GarvevikServiceModelSerializer : TypeModel
     /// </summary>
     private static void Write(Garvevik.Types.AudioBitrate instance, ProtoBuf.ProtoWriter writer)
     {
-        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
         switch (instance)
         {
-            case Garvevik.Types.AudioBitrate.Bitrate16:
+            case Garvevik.Types.AudioBitrate.At192K:
                 ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                 break;
-            case Garvevik.Types.AudioBitrate.Bitrate24:
+            case Garvevik.Types.AudioBitrate.At96K:
                 ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                 break;
-            case Garvevik.Types.AudioBitrate.Bitrate32:
+            case Garvevik.Types.AudioBitrate.At128K:
                 ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                 break;
-            case Garvevik.Types.AudioBitrate.Bitrate48:
+            case Garvevik.Types.AudioBitrate.At256K:
                 ProtoBuf.ProtoWriter.WriteInt32(3, writer);
                 break;
             // Any value outside the listed members, such as a cast integer or a combined flag,
@@ -222,16 +222,16 @@ public sealed partial class GarvevikServiceModelSerializer : TypeModel
         switch (value)
         {
             case 0:
-                __enumValue2 = Garvevik.Types.AudioBitrate.Bitrate16;
+                __enumValue2 = Garvevik.Types.AudioBitrate.At192K;
                 break;
             case 1:
-                __enumValue2 = Garvevik.Types.AudioBitrate.Bitrate24;
+                __enumValue2 = Garvevik.Types.AudioBitrate.At96K;
                 break;
             case 2:
-                __enumValue2 = Garvevik.Types.AudioBitrate.Bitrate32;
+                __enumValue2 = Garvevik.Types.AudioBitrate.At128K;
                 break;
             case 3:
-                __enumValue2 = Garvevik.Types.AudioBitrate.Bitrate48;
+                __enumValue2 = Garvevik.Types.AudioBitrate.At256K;
                 break;
             default:
                 reader.ThrowEnumException(typeof(Garvevik.Types.AudioBitrate), value);
@@ -246,16 +246,16 @@ public sealed partial class GarvevikServiceModelSerializer : TypeModel
     /// </summary>
     private static void Write(Garvevik.Types.AudioSamplingRate instance, ProtoBuf.ProtoWriter writer)
     {
-        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
         switch (instance)
         {
-            case Garvevik.Types.AudioSamplingRate.SamplingRate44p1:
+            case Garvevik.Types.AudioSamplingRate.At48000HZ:
                 ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                 break;
-            case Garvevik.Types.AudioSamplingRate.SamplingRate48:
+            case Garvevik.Types.AudioSamplingRate.At32000HZ:
                 ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                 break;
-            case Garvevik.Types.AudioSamplingRate.SamplingRate96:
+            case Garvevik.Types.AudioSamplingRate.At44100HZ:
                 ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                 break;
             default:
@@ -273,13 +273,13 @@ public sealed partial class GarvevikServiceModelSerializer : TypeModel
         switch (value)
         {
             case 0:
-                __enumValue2 = Garvevik.Types.AudioSamplingRate.SamplingRate44p1;
+                __enumValue2 = Garvevik.Types.AudioSamplingRate.At48000HZ;
                 break;
             case 1:
-                __enumValue2 = Garvevik.Types.AudioSamplingRate.SamplingRate48;
+                __enumValue2 = Garvevik.Types.AudioSamplingRate.At32000HZ;
                 break;
             case 2:
-                __enumValue2 = Garvevik.Types.AudioSamplingRate.SamplingRate96;
+                __enumValue2 = Garvevik.Types.AudioSamplingRate.At44100HZ;
                 break;
             default:
                 reader.ThrowEnumException(typeof(Garvevik.Types.AudioSamplingRate), value);
@@ -293,16 +293,16 @@ public sealed partial class GarvevikServiceModelSerializer : TypeModel
     /// </summary>
     private static void Write(Garvevik.Types.AudioInPort instance, ProtoBuf.ProtoWriter writer)
     {
-        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
         switch (instance)
         {
-            case Garvevik.Types.AudioInPort.PortNone:
+            case Garvevik.Types.AudioInPort.None:
                 ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                 break;
-            case Garvevik.Types.AudioInPort.PortAnalog:
+            case Garvevik.Types.AudioInPort.Analog:
                 ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                 break;
-            case Garvevik.Types.AudioInPort.PortEmbedded:
+            case Garvevik.Types.AudioInPort.Hdmi:
                 ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                 break;
             default:
@@ -320,13 +320,13 @@ public sealed partial class GarvevikServiceModelSerializer : TypeModel
         switch (value)
         {
             case 0:
-                __enumValue2 = Garvevik.Types.AudioInPort.PortNone;
+                __enumValue2 = Garvevik.Types.AudioInPort.None;
                 break;
             case 1:
-                __enumValue2 = Garvevik.Types.AudioInPort.PortAnalog;
+                __enumValue2 = Garvevik.Types.AudioInPort.Analog;
                 break;
             case 2:
-                __enumValue2 = Garvevik.Types.AudioInPort.PortEmbedded;
+                __enumValue2 = Garvevik.Types.AudioInPort.Hdmi;
                 break;
             default:
                 reader.ThrowEnumException(typeof(Garvevik.Types.AudioInPort), value);
@@ -341,31 +341,31 @@ public sealed partial class GarvevikServiceModelSerializer : TypeModel
     /// </summary>
     private static void Write(Garvevik.Types.CaptureFpsDivider instance, ProtoBuf.ProtoWriter writer)
     {
-        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
         switch (instance)
         {
-            case Garvevik.Types.CaptureFpsDivider.DividerNone:
+            case Garvevik.Types.CaptureFpsDivider.Divider_1:
                 ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                 break;
-            case Garvevik.Types.CaptureFpsDivider.Divider2:
+            case Garvevik.Types.CaptureFpsDivider.Divider_2:
                 ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                 break;
-            case Garvevik.Types.CaptureFpsDivider.Divider3:
+            case Garvevik.Types.CaptureFpsDivider.Divider_4:
                 ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                 break;
-            case Garvevik.Types.CaptureFpsDivider.Divider4:
+            case Garvevik.Types.CaptureFpsDivider.Divider_6:
                 ProtoBuf.ProtoWriter.WriteInt32(3, writer);
                 break;
-            case Garvevik.Types.CaptureFpsDivider.Divider5:
+            case Garvevik.Types.CaptureFpsDivider.Divider_8:
                 ProtoBuf.ProtoWriter.WriteInt32(4, writer);
                 break;
-            case Garvevik.Types.CaptureFpsDivider.Divider6:
+            case Garvevik.Types.CaptureFpsDivider.Divider_10:
                 ProtoBuf.ProtoWriter.WriteInt32(5, writer);
                 break;
-            case Garvevik.Types.CaptureFpsDivider.Divider7:
+            case Garvevik.Types.CaptureFpsDivider.Divider_12:
                 ProtoBuf.ProtoWriter.WriteInt32(6, writer);
                 break;
-            case Garvevik.Types.CaptureFpsDivider.Divider8:
+            case Garvevik.Types.CaptureFpsDivider.Divider_16:
                 ProtoBuf.ProtoWriter.WriteInt32(7, writer);
                 break;
             default:
@@ -384,28 +384,28 @@ public sealed partial class GarvevikServiceModelSerializer : TypeModel
         switch (value)
         {
             case 0:
-                __enumValue2 = Garvevik.Types.CaptureFpsDivider.DividerNone;
+                __enumValue2 = Garvevik.Types.CaptureFpsDivider.Divider_1;
                 break;
             case 1:
-                __enumValue2 = Garvevik.Types.CaptureFpsDivider.Divider2;
+                __enumValue2 = Garvevik.Types.CaptureFpsDivider.Divider_2;
                 break;
             case 2:
-                __enumValue2 = Garvevik.Types.CaptureFpsDivider.Divider3;
+                __enumValue2 = Garvevik.Types.CaptureFpsDivider.Divider_4;
                 break;
             case 3:
-                __enumValue2 = Garvevik.Types.CaptureFpsDivider.Divider4;
+                __enumValue2 = Garvevik.Types.CaptureFpsDivider.Divider_6;
                 break;
             case 4:
-                __enumValue2 = Garvevik.Types.CaptureFpsDivider.Divider5;
+                __enumValue2 = Garvevik.Types.CaptureFpsDivider.Divider_8;
                 break;
             case 5:
-                __enumValue2 = Garvevik.Types.CaptureFpsDivider.Divider6;
+                __enumValue2 = Garvevik.Types.CaptureFpsDivider.Divider_10;
                 break;
             case 6:
-                __enumValue2 = Garvevik.Types.CaptureFpsDivider.Divider7;
+                __enumValue2 = Garvevik.Types.CaptureFpsDivider.Divider_12;
                 break;
             case 7:
-                __enumValue2 = Garvevik.Types.CaptureFpsDivider.Divider8;
+                __enumValue2 = Garvevik.Types.CaptureFpsDivider.Divider_16;
                 break;
             default:
                 reader.ThrowEnumException(typeof(Garvevik.Types.CaptureFpsDivider), value);
@@ -419,25 +419,25 @@ public sealed partial class GarvevikServiceModelSerializer : TypeModel
     /// </summary>
     private static void Write(Garvevik.Types.DecoderState instance, ProtoBuf.ProtoWriter writer)
     {
-        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
         switch (instance)
         {
-            case Garvevik.Types.DecoderState.DecoderNotConnected:
+            case Garvevik.Types.DecoderState.Idle:
                 ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                 break;
-            case Garvevik.Types.DecoderState.DecoderSearching:
+            case Garvevik.Types.DecoderState.Open:
                 ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                 break;
-            case Garvevik.Types.DecoderState.DecoderLocked:
+            case Garvevik.Types.DecoderState.Closed:
                 ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                 break;
-            case Garvevik.Types.DecoderState.DecoderHdmiLocked:
+            case Garvevik.Types.DecoderState.Connecting:
                 ProtoBuf.ProtoWriter.WriteInt32(3, writer);
                 break;
-            case Garvevik.Types.DecoderState.DecoderSdiLocked:
+            case Garvevik.Types.DecoderState.Connected:
                 ProtoBuf.ProtoWriter.WriteInt32(4, writer);
                 break;
-            case Garvevik.Types.DecoderState.DecoderSdtiLocked:
+            case Garvevik.Types.DecoderState.Disconnected:
                 ProtoBuf.ProtoWriter.WriteInt32(5, writer);
                 break;
             default:
@@ -455,22 +455,22 @@ public sealed partial class GarvevikServiceModelSerializer : TypeModel
         switch (value)
         {
             case 0:
-                __enumValue2 = Garvevik.Types.DecoderState.DecoderNotConnected;
+                __enumValue2 = Garvevik.Types.DecoderState.Idle;
                 break;
             case 1:
-                __enumValue2 = Garvevik.Types.DecoderState.DecoderSearching;
+                __enumValue2 = Garvevik.Types.DecoderState.Open;
                 break;
             case 2:
-                __enumValue2 = Garvevik.Types.DecoderState.DecoderLocked;
+                __enumValue2 = Garvevik.Types.DecoderState.Closed;
                 break;
             case 3:
-                __enumValue2 = Garvevik.Types.DecoderState.DecoderHdmiLocked;
+                __enumValue2 = Garvevik.Types.DecoderState.Connecting;
                 break;
             case 4:
-                __enumValue2 = Garvevik.Types.DecoderState.DecoderSdiLocked;
+                __enumValue2 = Garvevik.Types.DecoderState.Connected;
                 break;
             case 5:
-                __enumValue2 = Garvevik.Types.DecoderState.DecoderSdtiLocked;
+                __enumValue2 = Garvevik.Types.DecoderState.Disconnected;
                 break;
             default:
                 reader.ThrowEnumException(typeof(Garvevik.Types.DecoderState), value);
@@ -488,34 +488,34 @@ public sealed partial class GarvevikServiceModelSerializer : TypeModel
         // The key is always written, even for StreamNone, so the reader can tell an explicit
         // StreamNone from a missing key.
         var field = instance.Key;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
         switch (field)
         {
-            case Garvevik.Types.DecodeStreamId.StreamNone:
+            case Garvevik.Types.DecodeStreamId.None:
                 ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                 break;
-            case Garvevik.Types.DecodeStreamId.Stream2K:
+            case Garvevik.Types.DecodeStreamId.AudioBalance:
                 ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                 break;
-            case Garvevik.Types.DecodeStreamId.Stream4K:
+            case Garvevik.Types.DecodeStreamId.AudioErrorConcealment:
                 ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                 break;
-            case Garvevik.Types.DecodeStreamId.Stream4KPlusAudio:
+            case Garvevik.Types.DecodeStreamId.AudioRecovery:
                 ProtoBuf.ProtoWriter.WriteInt32(3, writer);
                 break;
-            case Garvevik.Types.DecodeStreamId.Stream4KSdi430:
+            case Garvevik.Types.DecodeStreamId.BufferUsageMeasuring:
                 ProtoBuf.ProtoWriter.WriteInt32(4, writer);
                 break;
-            case Garvevik.Types.DecodeStreamId.Stream4KSdi6G:
+            case Garvevik.Types.DecodeStreamId.LoadingMeasuring:
                 ProtoBuf.ProtoWriter.WriteInt32(5, writer);
                 break;
-            case Garvevik.Types.DecodeStreamId.StreamPixelate:
+            case Garvevik.Types.DecodeStreamId.StatusChanges:
                 ProtoBuf.ProtoWriter.WriteInt32(6, writer);
                 break;
-            case Garvevik.Types.DecodeStreamId.StreamUhd:
+            case Garvevik.Types.DecodeStreamId.ScalingHistoryEdit:
                 ProtoBuf.ProtoWriter.WriteInt32(7, writer);
                 break;
-            case Garvevik.Types.DecodeStreamId.StreamUhdPlusAudio:
+            case Garvevik.Types.DecodeStreamId.ScalingHistoryLog:
                 ProtoBuf.ProtoWriter.WriteInt32(8, writer);
                 break;
             default:
@@ -555,31 +555,31 @@ public sealed partial class GarvevikServiceModelSerializer : TypeModel
                     switch (value)
                     {
                         case 0:
-                            __keyField2 = Garvevik.Types.DecodeStreamId.StreamNone;
+                            __keyField2 = Garvevik.Types.DecodeStreamId.None;
                             break;
                         case 1:
-                            __keyField2 = Garvevik.Types.DecodeStreamId.Stream2K;
+                            __keyField2 = Garvevik.Types.DecodeStreamId.AudioBalance;
                             break;
                         case 2:
-                            __keyField2 = Garvevik.Types.DecodeStreamId.Stream4K;
+                            __keyField2 = Garvevik.Types.DecodeStreamId.AudioErrorConcealment;
                             break;
                         case 3:
-                            __keyField2 = Garvevik.Types.DecodeStreamId.Stream4KPlusAudio;
+                            __keyField2 = Garvevik.Types.DecodeStreamId.AudioRecovery;
                             break;
                         case 4:
-                            __keyField2 = Garvevik.Types.DecodeStreamId.Stream4KSdi430;
+                            __keyField2 = Garvevik.Types.DecodeStreamId.BufferUsageMeasuring;
                             break;
                         case 5:
-                            __keyField2 = Garvevik.Types.DecodeStreamId.Stream4KSdi6G;
+                            __keyField2 = Garvevik.Types.DecodeStreamId.LoadingMeasuring;
                             break;
                         case 6:
-                            __keyField2 = Garvevik.Types.DecodeStreamId.StreamPixelate;
+                            __keyField2 = Garvevik.Types.DecodeStreamId.StatusChanges;
                             break;
                         case 7:
-                            __keyField2 = Garvevik.Types.DecodeStreamId.StreamUhd;
+                            __keyField2 = Garvevik.Types.DecodeStreamId.ScalingHistoryEdit;
                             break;
                         case 8:
-                            __keyField2 = Garvevik.Types.DecodeStreamId.StreamUhdPlusAudio;
+                            __keyField2 = Garvevik.Types.DecodeStreamId.ScalingHistoryLog;
                             break;
                         default:
                             reader.ThrowEnumException(typeof(Garvevik.Types.DecodeStreamId), value);
@@ -614,16 +614,16 @@ public sealed partial class GarvevikServiceModelSerializer : TypeModel
     /// </summary>
     private static void Write(Garvevik.Types.DeviceType instance, ProtoBuf.ProtoWriter writer)
     {
-        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
         switch (instance)
         {
-            case Garvevik.Types.DeviceType.DeviceDecoder:
+            case Garvevik.Types.DeviceType.Decoder:
                 ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                 break;
-            case Garvevik.Types.DeviceType.DeviceEncoder:
+            case Garvevik.Types.DeviceType.Encoder:
                 ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                 break;
-            case Garvevik.Types.DeviceType.DeviceNone:
+            case Garvevik.Types.DeviceType.None:
                 ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                 break;
             default:
@@ -641,13 +641,13 @@ public sealed partial class GarvevikServiceModelSerializer : TypeModel
         switch (value)
         {
             case 0:
-                __enumValue2 = Garvevik.Types.DeviceType.DeviceDecoder;
+                __enumValue2 = Garvevik.Types.DeviceType.Decoder;
                 break;
             case 1:
-                __enumValue2 = Garvevik.Types.DeviceType.DeviceEncoder;
+                __enumValue2 = Garvevik.Types.DeviceType.Encoder;
                 break;
             case 2:
-                __enumValue2 = Garvevik.Types.DeviceType.DeviceNone;
+                __enumValue2 = Garvevik.Types.DeviceType.None;
                 break;
             default:
                 reader.ThrowEnumException(typeof(Garvevik.Types.DeviceType), value);
@@ -663,7 +663,7 @@ public sealed partial class GarvevikServiceModelSerializer : TypeModel
     private static void Write(global::System.Collections.Generic.KeyValuePair<Garvevik.Types.NetworkPort, Garvevik.Types.NetworkStatus> instance, ProtoBuf.ProtoWriter writer)
     {
         var field = instance.Key;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
         switch (field)
         {
             case Garvevik.Types.NetworkPort.Port1:
@@ -740,22 +740,22 @@ public sealed partial class GarvevikServiceModelSerializer : TypeModel
     /// </summary>
     private static void Write(Garvevik.Types.EncoderState instance, ProtoBuf.ProtoWriter writer)
     {
-        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
         switch (instance)
         {
-            case Garvevik.Types.EncoderState.EncoderNoStiletto:
+            case Garvevik.Types.EncoderState.Initializing:
                 ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                 break;
-            case Garvevik.Types.EncoderState.EncoderNotConfigured:
+            case Garvevik.Types.EncoderState.Ready:
                 ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                 break;
-            case Garvevik.Types.EncoderState.EncoderRunning:
+            case Garvevik.Types.EncoderState.AwaitingConnection:
                 ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                 break;
-            case Garvevik.Types.EncoderState.EncoderStopped:
+            case Garvevik.Types.EncoderState.Encoding:
                 ProtoBuf.ProtoWriter.WriteInt32(3, writer);
                 break;
-            case Garvevik.Types.EncoderState.EncoderStopping:
+            case Garvevik.Types.EncoderState.Recording:
                 ProtoBuf.ProtoWriter.WriteInt32(4, writer);
                 break;
             default:
@@ -773,19 +773,19 @@ public sealed partial class GarvevikServiceModelSerializer : TypeModel
         switch (value)
         {
             case 0:
-                __enumValue2 = Garvevik.Types.EncoderState.EncoderNoStiletto;
+                __enumValue2 = Garvevik.Types.EncoderState.Initializing;
                 break;
             case 1:
-                __enumValue2 = Garvevik.Types.EncoderState.EncoderNotConfigured;
+                __enumValue2 = Garvevik.Types.EncoderState.Ready;
                 break;
             case 2:
-                __enumValue2 = Garvevik.Types.EncoderState.EncoderRunning;
+                __enumValue2 = Garvevik.Types.EncoderState.AwaitingConnection;
                 break;
             case 3:
-                __enumValue2 = Garvevik.Types.EncoderState.EncoderStopped;
+                __enumValue2 = Garvevik.Types.EncoderState.Encoding;
                 break;
             case 4:
-                __enumValue2 = Garvevik.Types.EncoderState.EncoderStopping;
+                __enumValue2 = Garvevik.Types.EncoderState.Recording;
                 break;
             default:
                 reader.ThrowEnumException(typeof(Garvevik.Types.EncoderState), value);
@@ -802,34 +802,34 @@ public sealed partial class GarvevikServiceModelSerializer : TypeModel
     private static void Write(global::System.Collections.Generic.KeyValuePair<Garvevik.Types.DecodeStreamId, Garvevik.Types.DecodeStreamData> instance, ProtoBuf.ProtoWriter writer)
     {
         var field = instance.Key;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
         switch (field)
         {
-            case Garvevik.Types.DecodeStreamId.StreamNone:
+            case Garvevik.Types.DecodeStreamId.None:
                 ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                 break;
-            case Garvevik.Types.DecodeStreamId.Stream2K:
+            case Garvevik.Types.DecodeStreamId.AudioBalance:
                 ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                 break;
-            case Garvevik.Types.DecodeStreamId.Stream4K:
+            case Garvevik.Types.DecodeStreamId.AudioErrorConcealment:
                 ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                 break;
-            case Garvevik.Types.DecodeStreamId.Stream4KPlusAudio:
+            case Garvevik.Types.DecodeStreamId.AudioRecovery:
                 ProtoBuf.ProtoWriter.WriteInt32(3, writer);
                 break;
-            case Garvevik.Types.DecodeStreamId.Stream4KSdi430:
+            case Garvevik.Types.DecodeStreamId.BufferUsageMeasuring:
                 ProtoBuf.ProtoWriter.WriteInt32(4, writer);
                 break;
-            case Garvevik.Types.DecodeStreamId.Stream4KSdi6G:
+            case Garvevik.Types.DecodeStreamId.LoadingMeasuring:
                 ProtoBuf.ProtoWriter.WriteInt32(5, writer);
                 break;
-            case Garvevik.Types.DecodeStreamId.StreamPixelate:
+            case Garvevik.Types.DecodeStreamId.StatusChanges:
                 ProtoBuf.ProtoWriter.WriteInt32(6, writer);
                 break;
-            case Garvevik.Types.DecodeStreamId.StreamUhd:
+            case Garvevik.Types.DecodeStreamId.ScalingHistoryEdit:
                 ProtoBuf.ProtoWriter.WriteInt32(7, writer);
                 break;
-            case Garvevik.Types.DecodeStreamId.StreamUhdPlusAudio:
+            case Garvevik.Types.DecodeStreamId.ScalingHistoryLog:
                 ProtoBuf.ProtoWriter.WriteInt32(8, writer);
                 break;
             default:

@@ -24,15 +24,15 @@ public sealed partial class GarvevikServiceModelSerializer : ProtoBuf.Meta.TypeM
 case 1:
     // Only wire values 0 to 8 are accepted. Any other number, for example 9, is rejected as an
     // unknown DecodeStreamId instead of being cast through.
-    enumValue = reader.ReadInt32(); if (enumValue == 0) { streamId = Garvevik.Types.DecodeStreamId.Position; }
-else if (enumValue == 1) { streamId = Garvevik.Types.DecodeStreamId.AccelerometerData1; }
-else if (enumValue == 2) { streamId = Garvevik.Types.DecodeStreamId.AccelerometerData2; }
-else if (enumValue == 3) { streamId = Garvevik.Types.DecodeStreamId.AccelerometerData3; }
-else if (enumValue == 4) { streamId = Garvevik.Types.DecodeStreamId.AccelerometerData4; }
-else if (enumValue == 5) { streamId = Garvevik.Types.DecodeStreamId.ReservedData1; }
-else if (enumValue == 6) { streamId = Garvevik.Types.DecodeStreamId.ReservedData2; }
-else if (enumValue == 7) { streamId = Garvevik.Types.DecodeStreamId.ReservedData3; }
-else if (enumValue == 8) { streamId = Garvevik.Types.DecodeStreamId.ReservedData4; }
+    enumValue = reader.ReadInt32(); if (enumValue == 0) { streamId = Garvevik.Types.DecodeStreamId.None; }
+else if (enumValue == 1) { streamId = Garvevik.Types.DecodeStreamId.AudioBalance; }
+else if (enumValue == 2) { streamId = Garvevik.Types.DecodeStreamId.AudioErrorConcealment; }
+else if (enumValue == 3) { streamId = Garvevik.Types.DecodeStreamId.AudioRecovery; }
+else if (enumValue == 4) { streamId = Garvevik.Types.DecodeStreamId.BufferUsageMeasuring; }
+else if (enumValue == 5) { streamId = Garvevik.Types.DecodeStreamId.LoadingMeasuring; }
+else if (enumValue == 6) { streamId = Garvevik.Types.DecodeStreamId.StatusChanges; }
+else if (enumValue == 7) { streamId = Garvevik.Types.DecodeStreamId.ScalingHistoryEdit; }
+else if (enumValue == 8) { streamId = Garvevik.Types.DecodeStreamId.ScalingHistoryLog; }
 else { reader.ThrowEnumException(typeof(Garvevik.Types.DecodeStreamId), enumValue); }
 
 // The key changes only when field 1 is present. If field 1 is absent, the incoming pair.Key stays.
@@ -111,15 +111,15 @@ private static void Write(System.Collections.Generic.KeyValuePair<Garvevik.Types
                 switch (fieldNumber)
                 {
 case 1:
-    enumValue = reader.ReadInt32(); if (enumValue == 0) { streamId = Garvevik.Types.DecodeStreamId.Position; }
-else if (enumValue == 1) { streamId = Garvevik.Types.DecodeStreamId.AccelerometerData1; }
-else if (enumValue == 2) { streamId = Garvevik.Types.DecodeStreamId.AccelerometerData2; }
-else if (enumValue == 3) { streamId = Garvevik.Types.DecodeStreamId.AccelerometerData3; }
-else if (enumValue == 4) { streamId = Garvevik.Types.DecodeStreamId.AccelerometerData4; }
-else if (enumValue == 5) { streamId = Garvevik.Types.DecodeStreamId.ReservedData1; }
-else if (enumValue == 6) { streamId = Garvevik.Types.DecodeStreamId.ReservedData2; }
-else if (enumValue == 7) { streamId = Garvevik.Types.DecodeStreamId.ReservedData3; }
-else if (enumValue == 8) { streamId = Garvevik.Types.DecodeStreamId.ReservedData4; }
+    enumValue = reader.ReadInt32(); if (enumValue == 0) { streamId = Garvevik.Types.DecodeStreamId.None; }
+else if (enumValue == 1) { streamId = Garvevik.Types.DecodeStreamId.AudioBalance; }
+else if (enumValue == 2) { streamId = Garvevik.Types.DecodeStreamId.AudioErrorConcealment; }
+else if (enumValue == 3) { streamId = Garvevik.Types.DecodeStreamId.AudioRecovery; }
+else if (enumValue == 4) { streamId = Garvevik.Types.DecodeStreamId.BufferUsageMeasuring; }
+else if (enumValue == 5) { streamId = Garvevik.Types.DecodeStreamId.LoadingMeasuring; }
+else if (enumValue == 6) { streamId = Garvevik.Types.DecodeStreamId.StatusChanges; }
+else if (enumValue == 7) { streamId = Garvevik.Types.DecodeStreamId.ScalingHistoryEdit; }
+else if (enumValue == 8) { streamId = Garvevik.Types.DecodeStreamId.ScalingHistoryLog; }
 else { reader.ThrowEnumException(typeof(Garvevik.Types.DecodeStreamId), enumValue); }
 
 key = streamId;
@@ -127,9 +127,9 @@ break;
                     case 2:
                         // Wire values 0 to 2 map to the three actions, and anything else is
                         // reported as an unknown StreamAction.
-                        enumValue = reader.ReadInt32(); if (enumValue == 0) { action = Garvevik.Types.StreamAction.FlushDataFromBuffer; }
-else if (enumValue == 1) { action = Garvevik.Types.StreamAction.OpenConnection; }
-else if (enumValue == 2) { action = Garvevik.Types.StreamAction.CloseConnection; }
+                        enumValue = reader.ReadInt32(); if (enumValue == 0) { action = Garvevik.Types.StreamAction.Start; }
+else if (enumValue == 1) { action = Garvevik.Types.StreamAction.Stop; }
+else if (enumValue == 2) { action = Garvevik.Types.StreamAction.PlayStaticImage; }
 else { reader.ThrowEnumException(typeof(Garvevik.Types.StreamAction), enumValue); }
 
 // As with the key, the value is replaced only when field 2 is actually read.

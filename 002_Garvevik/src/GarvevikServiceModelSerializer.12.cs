@@ -395,99 +395,99 @@ public sealed partial class GarvevikServiceModelSerializer : TypeModel
         // Every key here is below 128 and fits in one varint byte, so the field is always two
         // bytes, e.g. 08 17 for NoVideoCodecSelectedError (23 is 0x17).
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        if(value == Garvevik.Types.LowLevelErrorCode.NoError)
+        if(value == Garvevik.Types.LowLevelErrorCode.Ok)
         {
             ProtoWriter.WriteInt32(0, writer);
         }
-        else if(value == Garvevik.Types.LowLevelErrorCode.ResultQueueCanceledError)
+        else if(value == Garvevik.Types.LowLevelErrorCode.Failed)
         {
             ProtoWriter.WriteInt32(1, writer);
         }
-        else if(value == Garvevik.Types.LowLevelErrorCode.ResultQueueClosedError)
+        else if(value == Garvevik.Types.LowLevelErrorCode.NoData)
         {
             ProtoWriter.WriteInt32(2, writer);
         }
-        else if(value == Garvevik.Types.LowLevelErrorCode.InvalidSequenceError)
+        else if(value == Garvevik.Types.LowLevelErrorCode.PushbackBufferOverflowed)
         {
             ProtoWriter.WriteInt32(3, writer);
         }
-        else if(value == Garvevik.Types.LowLevelErrorCode.InvalidOperationError)
+        else if(value == Garvevik.Types.LowLevelErrorCode.WrongInputTimingDetected)
         {
             ProtoWriter.WriteInt32(4, writer);
         }
-        else if(value == Garvevik.Types.LowLevelErrorCode.LibraryNotLoadedError)
+        else if(value == Garvevik.Types.LowLevelErrorCode.PacketDropAfterRestoringFailedDetected)
         {
             ProtoWriter.WriteInt32(5, writer);
         }
-        else if(value == Garvevik.Types.LowLevelErrorCode.LibraryInvalidVersionError)
+        else if(value == Garvevik.Types.LowLevelErrorCode.AudioOutputBufferSizeExceeded)
         {
             ProtoWriter.WriteInt32(6, writer);
         }
-        else if(value == Garvevik.Types.LowLevelErrorCode.ConfigurationChangedError)
+        else if(value == Garvevik.Types.LowLevelErrorCode.VideoOptimizationProfileFailed)
         {
             ProtoWriter.WriteInt32(7, writer);
         }
-        else if(value == Garvevik.Types.LowLevelErrorCode.PortAlreadyInUseError)
+        else if(value == Garvevik.Types.LowLevelErrorCode.ChecksumsDontMatch)
         {
             ProtoWriter.WriteInt32(8, writer);
         }
-        else if(value == Garvevik.Types.LowLevelErrorCode.DeviceDoesNotSupportRequest)
+        else if(value == Garvevik.Types.LowLevelErrorCode.InvalidVideoOutMode)
         {
             ProtoWriter.WriteInt32(9, writer);
         }
-        else if(value == Garvevik.Types.LowLevelErrorCode.NotSupportedStatusError)
+        else if(value == Garvevik.Types.LowLevelErrorCode.TargetBufferTooSmallForCopying)
         {
             ProtoWriter.WriteInt32(10, writer);
         }
-        else if(value == Garvevik.Types.LowLevelErrorCode.NoListeningPortsError)
+        else if(value == Garvevik.Types.LowLevelErrorCode.UnknownFile)
         {
             ProtoWriter.WriteInt32(11, writer);
         }
-        else if(value == Garvevik.Types.LowLevelErrorCode.SetEncodingParametersAndNotifyFailedError)
+        else if(value == Garvevik.Types.LowLevelErrorCode.InvalidEdidBinTableFile)
         {
             ProtoWriter.WriteInt32(12, writer);
         }
-        else if(value == Garvevik.Types.LowLevelErrorCode.LicenseRemovedError)
+        else if(value == Garvevik.Types.LowLevelErrorCode.InvalidEdidListTableFile)
         {
             ProtoWriter.WriteInt32(13, writer);
         }
-        else if(value == Garvevik.Types.LowLevelErrorCode.SessionNotReading)
+        else if(value == Garvevik.Types.LowLevelErrorCode.InvalidAudioOptimizationProfileFile)
         {
             ProtoWriter.WriteInt32(14, writer);
         }
-        else if(value == Garvevik.Types.LowLevelErrorCode.AudioOutputChannelLimit)
+        else if(value == Garvevik.Types.LowLevelErrorCode.InvalidVideoOutDeviceTableFile)
         {
             ProtoWriter.WriteInt32(15, writer);
         }
-        else if(value == Garvevik.Types.LowLevelErrorCode.NoVideoStandardsSelectedError)
+        else if(value == Garvevik.Types.LowLevelErrorCode.InvalidVideoOutModeTableFile)
         {
             ProtoWriter.WriteInt32(16, writer);
         }
-        else if(value == Garvevik.Types.LowLevelErrorCode.NoAudioBitrateSelectedError)
+        else if(value == Garvevik.Types.LowLevelErrorCode.InvalidScalingHistoryFile)
         {
             ProtoWriter.WriteInt32(17, writer);
         }
-        else if(value == Garvevik.Types.LowLevelErrorCode.NoVideoBitrateSelectedError)
+        else if(value == Garvevik.Types.LowLevelErrorCode.StreamOpenFailed)
         {
             ProtoWriter.WriteInt32(18, writer);
         }
-        else if(value == Garvevik.Types.LowLevelErrorCode.NoFrameSizeSelectedError)
+        else if(value == Garvevik.Types.LowLevelErrorCode.UnknownCallbackId)
         {
             ProtoWriter.WriteInt32(19, writer);
         }
-        else if(value == Garvevik.Types.LowLevelErrorCode.IncompatibleFrameSizeError)
+        else if(value == Garvevik.Types.LowLevelErrorCode.BadState)
         {
             ProtoWriter.WriteInt32(20, writer);
         }
-        else if(value == Garvevik.Types.LowLevelErrorCode.FrameSizeTooLargeForBitrateError)
+        else if(value == Garvevik.Types.LowLevelErrorCode.Timeout)
         {
             ProtoWriter.WriteInt32(21, writer);
         }
-        else if(value == Garvevik.Types.LowLevelErrorCode.NoFramesPerSecondSelectedError)
+        else if(value == Garvevik.Types.LowLevelErrorCode.NotSupported)
         {
             ProtoWriter.WriteInt32(22, writer);
         }
-        else if(value == Garvevik.Types.LowLevelErrorCode.NoVideoCodecSelectedError)
+        else if(value == Garvevik.Types.LowLevelErrorCode.InvalidArgument)
         {
             ProtoWriter.WriteInt32(23, writer);
         }
@@ -506,99 +506,99 @@ public sealed partial class GarvevikServiceModelSerializer : TypeModel
         int key = reader.ReadInt32();
         if(key == 0)
         {
-            result = Garvevik.Types.LowLevelErrorCode.NoError;
+            result = Garvevik.Types.LowLevelErrorCode.Ok;
         }
         else if(key == 1)
         {
-            result = Garvevik.Types.LowLevelErrorCode.ResultQueueCanceledError;
+            result = Garvevik.Types.LowLevelErrorCode.Failed;
         }
         else if(key == 2)
         {
-            result = Garvevik.Types.LowLevelErrorCode.ResultQueueClosedError;
+            result = Garvevik.Types.LowLevelErrorCode.NoData;
         }
         else if(key == 3)
         {
-            result = Garvevik.Types.LowLevelErrorCode.InvalidSequenceError;
+            result = Garvevik.Types.LowLevelErrorCode.PushbackBufferOverflowed;
         }
         else if(key == 4)
         {
-            result = Garvevik.Types.LowLevelErrorCode.InvalidOperationError;
+            result = Garvevik.Types.LowLevelErrorCode.WrongInputTimingDetected;
         }
         else if(key == 5)
         {
-            result = Garvevik.Types.LowLevelErrorCode.LibraryNotLoadedError;
+            result = Garvevik.Types.LowLevelErrorCode.PacketDropAfterRestoringFailedDetected;
         }
         else if(key == 6)
         {
-            result = Garvevik.Types.LowLevelErrorCode.LibraryInvalidVersionError;
+            result = Garvevik.Types.LowLevelErrorCode.AudioOutputBufferSizeExceeded;
         }
         else if(key == 7)
         {
-            result = Garvevik.Types.LowLevelErrorCode.ConfigurationChangedError;
+            result = Garvevik.Types.LowLevelErrorCode.VideoOptimizationProfileFailed;
         }
         else if(key == 8)
         {
-            result = Garvevik.Types.LowLevelErrorCode.PortAlreadyInUseError;
+            result = Garvevik.Types.LowLevelErrorCode.ChecksumsDontMatch;
         }
         else if(key == 9)
         {
-            result = Garvevik.Types.LowLevelErrorCode.DeviceDoesNotSupportRequest;
+            result = Garvevik.Types.LowLevelErrorCode.InvalidVideoOutMode;
         }
         else if(key == 10)
         {
-            result = Garvevik.Types.LowLevelErrorCode.NotSupportedStatusError;
+            result = Garvevik.Types.LowLevelErrorCode.TargetBufferTooSmallForCopying;
         }
         else if(key == 11)
         {
-            result = Garvevik.Types.LowLevelErrorCode.NoListeningPortsError;
+            result = Garvevik.Types.LowLevelErrorCode.UnknownFile;
         }
         else if(key == 12)
         {
-            result = Garvevik.Types.LowLevelErrorCode.SetEncodingParametersAndNotifyFailedError;
+            result = Garvevik.Types.LowLevelErrorCode.InvalidEdidBinTableFile;
         }
         else if(key == 13)
         {
-            result = Garvevik.Types.LowLevelErrorCode.LicenseRemovedError;
+            result = Garvevik.Types.LowLevelErrorCode.InvalidEdidListTableFile;
         }
         else if(key == 14)
         {
-            result = Garvevik.Types.LowLevelErrorCode.SessionNotReading;
+            result = Garvevik.Types.LowLevelErrorCode.InvalidAudioOptimizationProfileFile;
         }
         else if(key == 15)
         {
-            result = Garvevik.Types.LowLevelErrorCode.AudioOutputChannelLimit;
+            result = Garvevik.Types.LowLevelErrorCode.InvalidVideoOutDeviceTableFile;
         }
         else if(key == 16)
         {
-            result = Garvevik.Types.LowLevelErrorCode.NoVideoStandardsSelectedError;
+            result = Garvevik.Types.LowLevelErrorCode.InvalidVideoOutModeTableFile;
         }
         else if(key == 17)
         {
-            result = Garvevik.Types.LowLevelErrorCode.NoAudioBitrateSelectedError;
+            result = Garvevik.Types.LowLevelErrorCode.InvalidScalingHistoryFile;
         }
         else if(key == 18)
         {
-            result = Garvevik.Types.LowLevelErrorCode.NoVideoBitrateSelectedError;
+            result = Garvevik.Types.LowLevelErrorCode.StreamOpenFailed;
         }
         else if(key == 19)
         {
-            result = Garvevik.Types.LowLevelErrorCode.NoFrameSizeSelectedError;
+            result = Garvevik.Types.LowLevelErrorCode.UnknownCallbackId;
         }
         else if(key == 20)
         {
-            result = Garvevik.Types.LowLevelErrorCode.IncompatibleFrameSizeError;
+            result = Garvevik.Types.LowLevelErrorCode.BadState;
         }
         else if(key == 21)
         {
-            result = Garvevik.Types.LowLevelErrorCode.FrameSizeTooLargeForBitrateError;
+            result = Garvevik.Types.LowLevelErrorCode.Timeout;
         }
         else if(key == 22)
         {
-            result = Garvevik.Types.LowLevelErrorCode.NoFramesPerSecondSelectedError;
+            result = Garvevik.Types.LowLevelErrorCode.NotSupported;
         }
         else if(key == 23)
         {
-            result = Garvevik.Types.LowLevelErrorCode.NoVideoCodecSelectedError;
+            result = Garvevik.Types.LowLevelErrorCode.InvalidArgument;
         }
         else
         {
@@ -613,11 +613,11 @@ public sealed partial class GarvevikServiceModelSerializer : TypeModel
     private static void Write(Garvevik.Types.HdmiSignalPath value, ProtoWriter writer)
     {
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        if(value == Garvevik.Types.HdmiSignalPath.HdmiSignalPath_0)
+        if(value == Garvevik.Types.HdmiSignalPath.Hdmi0)
         {
             ProtoWriter.WriteInt32(0, writer);
         }
-        else if(value == Garvevik.Types.HdmiSignalPath.HdmiSignalPath_1)
+        else if(value == Garvevik.Types.HdmiSignalPath.Hdmi1)
         {
             ProtoWriter.WriteInt32(1, writer);
         }
@@ -636,11 +636,11 @@ public sealed partial class GarvevikServiceModelSerializer : TypeModel
         int key = reader.ReadInt32();
         if(key == 0)
         {
-            result = Garvevik.Types.HdmiSignalPath.HdmiSignalPath_0;
+            result = Garvevik.Types.HdmiSignalPath.Hdmi0;
         }
         else if(key == 1)
         {
-            result = Garvevik.Types.HdmiSignalPath.HdmiSignalPath_1;
+            result = Garvevik.Types.HdmiSignalPath.Hdmi1;
         }
         else
         {
@@ -656,11 +656,11 @@ public sealed partial class GarvevikServiceModelSerializer : TypeModel
     private static void Write(Garvevik.Types.FrameSizeOrigin value, ProtoWriter writer)
     {
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        if(value == Garvevik.Types.FrameSizeOrigin.Preset)
+        if(value == Garvevik.Types.FrameSizeOrigin.UseInputFrame)
         {
             ProtoWriter.WriteInt32(0, writer);
         }
-        else if(value == Garvevik.Types.FrameSizeOrigin.Params)
+        else if(value == Garvevik.Types.FrameSizeOrigin.UseExplicit)
         {
             ProtoWriter.WriteInt32(1, writer);
         }
@@ -679,11 +679,11 @@ public sealed partial class GarvevikServiceModelSerializer : TypeModel
         int key = reader.ReadInt32();
         if(key == 0)
         {
-            result = Garvevik.Types.FrameSizeOrigin.Preset;
+            result = Garvevik.Types.FrameSizeOrigin.UseInputFrame;
         }
         else if(key == 1)
         {
-            result = Garvevik.Types.FrameSizeOrigin.Params;
+            result = Garvevik.Types.FrameSizeOrigin.UseExplicit;
         }
         else
         {
@@ -699,11 +699,11 @@ public sealed partial class GarvevikServiceModelSerializer : TypeModel
     private static void Write(Garvevik.Types.EncodingPreset value, ProtoWriter writer)
     {
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        if(value == Garvevik.Types.EncodingPreset.EncodingPreset_83)
+        if(value == Garvevik.Types.EncodingPreset.BetterSpeed)
         {
             ProtoWriter.WriteInt32(0, writer);
         }
-        else if(value == Garvevik.Types.EncodingPreset.EncodingPreset_169)
+        else if(value == Garvevik.Types.EncodingPreset.BetterQuality)
         {
             ProtoWriter.WriteInt32(1, writer);
         }
@@ -722,11 +722,11 @@ public sealed partial class GarvevikServiceModelSerializer : TypeModel
         int key = reader.ReadInt32();
         if(key == 0)
         {
-            result = Garvevik.Types.EncodingPreset.EncodingPreset_83;
+            result = Garvevik.Types.EncodingPreset.BetterSpeed;
         }
         else if(key == 1)
         {
-            result = Garvevik.Types.EncodingPreset.EncodingPreset_169;
+            result = Garvevik.Types.EncodingPreset.BetterQuality;
         }
         else
         {
@@ -741,11 +741,11 @@ public sealed partial class GarvevikServiceModelSerializer : TypeModel
     private static void Write(Garvevik.Types.PartitionSelect value, ProtoWriter writer)
     {
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        if(value == Garvevik.Types.PartitionSelect.Left)
+        if(value == Garvevik.Types.PartitionSelect.Running)
         {
             ProtoWriter.WriteInt32(0, writer);
         }
-        else if(value == Garvevik.Types.PartitionSelect.Right)
+        else if(value == Garvevik.Types.PartitionSelect.Restore)
         {
             ProtoWriter.WriteInt32(1, writer);
         }
@@ -764,11 +764,11 @@ public sealed partial class GarvevikServiceModelSerializer : TypeModel
         int key = reader.ReadInt32();
         if(key == 0)
         {
-            result = Garvevik.Types.PartitionSelect.Left;
+            result = Garvevik.Types.PartitionSelect.Running;
         }
         else if(key == 1)
         {
-            result = Garvevik.Types.PartitionSelect.Right;
+            result = Garvevik.Types.PartitionSelect.Restore;
         }
         else
         {
@@ -833,15 +833,15 @@ public sealed partial class GarvevikServiceModelSerializer : TypeModel
     private static void Write(Garvevik.Types.NetworkDuplex value, ProtoWriter writer)
     {
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        if(value == Garvevik.Types.NetworkDuplex.Simplex)
+        if(value == Garvevik.Types.NetworkDuplex.Unknown)
         {
             ProtoWriter.WriteInt32(0, writer);
         }
-        else if(value == Garvevik.Types.NetworkDuplex.HalfDuplex)
+        else if(value == Garvevik.Types.NetworkDuplex.Half)
         {
             ProtoWriter.WriteInt32(1, writer);
         }
-        else if(value == Garvevik.Types.NetworkDuplex.FullDuplex)
+        else if(value == Garvevik.Types.NetworkDuplex.Full)
         {
             ProtoWriter.WriteInt32(2, writer);
         }
@@ -860,15 +860,15 @@ public sealed partial class GarvevikServiceModelSerializer : TypeModel
         int key = reader.ReadInt32();
         if(key == 0)
         {
-            result = Garvevik.Types.NetworkDuplex.Simplex;
+            result = Garvevik.Types.NetworkDuplex.Unknown;
         }
         else if(key == 1)
         {
-            result = Garvevik.Types.NetworkDuplex.HalfDuplex;
+            result = Garvevik.Types.NetworkDuplex.Half;
         }
         else if(key == 2)
         {
-            result = Garvevik.Types.NetworkDuplex.FullDuplex;
+            result = Garvevik.Types.NetworkDuplex.Full;
         }
         else
         {
@@ -888,52 +888,52 @@ public sealed partial class GarvevikServiceModelSerializer : TypeModel
         // two, 19200 and above take three. For example 9600 is 80 4B and 115200 is 80 84 07, each
         // after the 08 tag.
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        if(value == Garvevik.Types.RS232BaudRate.BaudRate_0)
+        if(value == Garvevik.Types.RS232BaudRate.Baud000)
         {
             // BaudRate_0 is written as key 0 like any other member.
             ProtoWriter.WriteInt32(0, writer);
         }
-        else if(value == Garvevik.Types.RS232BaudRate.BaudRate_75)
+        else if(value == Garvevik.Types.RS232BaudRate.Baud075)
         {
             ProtoWriter.WriteInt32(75, writer);
         }
-        else if(value == Garvevik.Types.RS232BaudRate.BaudRate_110)
+        else if(value == Garvevik.Types.RS232BaudRate.Baud110)
         {
             ProtoWriter.WriteInt32(110, writer);
         }
-        else if(value == Garvevik.Types.RS232BaudRate.BaudRate_300)
+        else if(value == Garvevik.Types.RS232BaudRate.Baud300)
         {
             ProtoWriter.WriteInt32(300, writer);
         }
-        else if(value == Garvevik.Types.RS232BaudRate.BaudRate_1200)
+        else if(value == Garvevik.Types.RS232BaudRate.Baud1200)
         {
             ProtoWriter.WriteInt32(1200, writer);
         }
-        else if(value == Garvevik.Types.RS232BaudRate.BaudRate_2400)
+        else if(value == Garvevik.Types.RS232BaudRate.Baud2400)
         {
             ProtoWriter.WriteInt32(2400, writer);
         }
-        else if(value == Garvevik.Types.RS232BaudRate.BaudRate_4800)
+        else if(value == Garvevik.Types.RS232BaudRate.Baud4800)
         {
             ProtoWriter.WriteInt32(4800, writer);
         }
-        else if(value == Garvevik.Types.RS232BaudRate.BaudRate_9600)
+        else if(value == Garvevik.Types.RS232BaudRate.Baud9600)
         {
             ProtoWriter.WriteInt32(9600, writer);
         }
-        else if(value == Garvevik.Types.RS232BaudRate.BaudRate_19200)
+        else if(value == Garvevik.Types.RS232BaudRate.Baud19200)
         {
             ProtoWriter.WriteInt32(19200, writer);
         }
-        else if(value == Garvevik.Types.RS232BaudRate.BaudRate_38400)
+        else if(value == Garvevik.Types.RS232BaudRate.Baud38400)
         {
             ProtoWriter.WriteInt32(38400, writer);
         }
-        else if(value == Garvevik.Types.RS232BaudRate.BaudRate_57600)
+        else if(value == Garvevik.Types.RS232BaudRate.Baud57600)
         {
             ProtoWriter.WriteInt32(57600, writer);
         }
-        else if(value == Garvevik.Types.RS232BaudRate.BaudRate_115200)
+        else if(value == Garvevik.Types.RS232BaudRate.Baud115200)
         {
             ProtoWriter.WriteInt32(115200, writer);
         }
@@ -954,51 +954,51 @@ public sealed partial class GarvevikServiceModelSerializer : TypeModel
         int key = reader.ReadInt32();
         if(key == 0)
         {
-            result = Garvevik.Types.RS232BaudRate.BaudRate_0;
+            result = Garvevik.Types.RS232BaudRate.Baud000;
         }
         else if(key == 75)
         {
-            result = Garvevik.Types.RS232BaudRate.BaudRate_75;
+            result = Garvevik.Types.RS232BaudRate.Baud075;
         }
         else if(key == 110)
         {
-            result = Garvevik.Types.RS232BaudRate.BaudRate_110;
+            result = Garvevik.Types.RS232BaudRate.Baud110;
         }
         else if(key == 300)
         {
-            result = Garvevik.Types.RS232BaudRate.BaudRate_300;
+            result = Garvevik.Types.RS232BaudRate.Baud300;
         }
         else if(key == 1200)
         {
-            result = Garvevik.Types.RS232BaudRate.BaudRate_1200;
+            result = Garvevik.Types.RS232BaudRate.Baud1200;
         }
         else if(key == 2400)
         {
-            result = Garvevik.Types.RS232BaudRate.BaudRate_2400;
+            result = Garvevik.Types.RS232BaudRate.Baud2400;
         }
         else if(key == 4800)
         {
-            result = Garvevik.Types.RS232BaudRate.BaudRate_4800;
+            result = Garvevik.Types.RS232BaudRate.Baud4800;
         }
         else if(key == 9600)
         {
-            result = Garvevik.Types.RS232BaudRate.BaudRate_9600;
+            result = Garvevik.Types.RS232BaudRate.Baud9600;
         }
         else if(key == 19200)
         {
-            result = Garvevik.Types.RS232BaudRate.BaudRate_19200;
+            result = Garvevik.Types.RS232BaudRate.Baud19200;
         }
         else if(key == 38400)
         {
-            result = Garvevik.Types.RS232BaudRate.BaudRate_38400;
+            result = Garvevik.Types.RS232BaudRate.Baud38400;
         }
         else if(key == 57600)
         {
-            result = Garvevik.Types.RS232BaudRate.BaudRate_57600;
+            result = Garvevik.Types.RS232BaudRate.Baud57600;
         }
         else if(key == 115200)
         {
-            result = Garvevik.Types.RS232BaudRate.BaudRate_115200;
+            result = Garvevik.Types.RS232BaudRate.Baud115200;
         }
         else
         {

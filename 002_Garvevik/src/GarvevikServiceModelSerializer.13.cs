@@ -12,7 +12,7 @@ public sealed partial class GarvevikServiceModelSerializer : TypeModel
    /// dest, so a mismatch never leaves part of a message written. Nothing here flushes, closes or
    /// disposes dest. The caller keeps ownership of the writer and of its state after the call.
    /// </summary>
-   protected internal override void Serialize(int key, object value, ProtoBuf.ProtoWriter dest)
+   protected override void Serialize(int key, object value, ProtoBuf.ProtoWriter dest)
     {
         // No case has braces of its own, so the whole switch block is a single declaration space
         // for locals. Every local below must have a name that no other case uses. That is why each

@@ -462,19 +462,19 @@ public sealed partial class GarvevikServiceModelSerializer : global::ProtoBuf.Me
             global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
             switch(state)
             {
-                case global::Garvevik.Types.EncoderState.Initial:
+                case global::Garvevik.Types.EncoderState.Initializing:
                     global::ProtoBuf.ProtoWriter.WriteInt32((Int32)0, dest);
                     break;
-                case global::Garvevik.Types.EncoderState.Fail:
+                case global::Garvevik.Types.EncoderState.Ready:
                     global::ProtoBuf.ProtoWriter.WriteInt32((Int32)1, dest);
                     break;
-                case global::Garvevik.Types.EncoderState.Live:
+                case global::Garvevik.Types.EncoderState.AwaitingConnection:
                     global::ProtoBuf.ProtoWriter.WriteInt32((Int32)2, dest);
                     break;
-                case global::Garvevik.Types.EncoderState.Standby:
+                case global::Garvevik.Types.EncoderState.Encoding:
                     global::ProtoBuf.ProtoWriter.WriteInt32((Int32)3, dest);
                     break;
-                case global::Garvevik.Types.EncoderState.Idle:
+                case global::Garvevik.Types.EncoderState.Recording:
                     global::ProtoBuf.ProtoWriter.WriteInt32((Int32)4, dest);
                     break;
                 default:
@@ -554,19 +554,19 @@ public sealed partial class GarvevikServiceModelSerializer : global::ProtoBuf.Me
                     switch(num)
                     {
                         case 0:
-                            state = global::Garvevik.Types.EncoderState.Initial;
+                            state = global::Garvevik.Types.EncoderState.Initializing;
                             break;
                         case 1:
-                            state = global::Garvevik.Types.EncoderState.Fail;
+                            state = global::Garvevik.Types.EncoderState.Ready;
                             break;
                         case 2:
-                            state = global::Garvevik.Types.EncoderState.Live;
+                            state = global::Garvevik.Types.EncoderState.AwaitingConnection;
                             break;
                         case 3:
-                            state = global::Garvevik.Types.EncoderState.Standby;
+                            state = global::Garvevik.Types.EncoderState.Encoding;
                             break;
                         case 4:
-                            state = global::Garvevik.Types.EncoderState.Idle;
+                            state = global::Garvevik.Types.EncoderState.Recording;
                             break;
                         default:
                             source.ThrowEnumException(typeof(global::Garvevik.Types.EncoderState), num);

@@ -21,7 +21,7 @@ public sealed partial class GarvevikServiceModelSerializer : TypeModel
         global::Garvevik.Types.DecoderState state = value.State;
         // Unsynced is the zero value and is never written, because proto3-style defaults are
         // omitted. A reader that sees no field 1 keeps the default, which is Unsynced.
-        if (state != global::Garvevik.Types.DecoderState.Unsynced)
+        if (state != global::Garvevik.Types.DecoderState.Idle)
         {
             global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
             // Each state maps to a fixed wire number. Values 3 to 5 have no named member but are
@@ -29,13 +29,13 @@ public sealed partial class GarvevikServiceModelSerializer : TypeModel
             // unknown number.
             switch (state)
             {
-                case global::Garvevik.Types.DecoderState.Unsynced:
+                case global::Garvevik.Types.DecoderState.Idle:
                     global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                     break;
-                case global::Garvevik.Types.DecoderState.Synced:
+                case global::Garvevik.Types.DecoderState.Open:
                     global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                     break;
-                case global::Garvevik.Types.DecoderState.LostSync:
+                case global::Garvevik.Types.DecoderState.Closed:
                     global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                     break;
                 case (global::Garvevik.Types.DecoderState)3:
@@ -121,13 +121,13 @@ public sealed partial class GarvevikServiceModelSerializer : TypeModel
                 switch (raw)
                 {
                     case 0:
-                        state = global::Garvevik.Types.DecoderState.Unsynced;
+                        state = global::Garvevik.Types.DecoderState.Idle;
                         break;
                     case 1:
-                        state = global::Garvevik.Types.DecoderState.Synced;
+                        state = global::Garvevik.Types.DecoderState.Open;
                         break;
                     case 2:
-                        state = global::Garvevik.Types.DecoderState.LostSync;
+                        state = global::Garvevik.Types.DecoderState.Closed;
                         break;
                     case 3:
                         state = (global::Garvevik.Types.DecoderState)3;
@@ -166,18 +166,18 @@ public sealed partial class GarvevikServiceModelSerializer : TypeModel
         if (value.GetType() != typeof(global::Garvevik.Types.DecodingStreamStatistics))
             global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::Garvevik.Types.DecodingStreamStatistics), value.GetType());
         global::Garvevik.Types.DecoderState currentState = value.CurrentState;
-        if (currentState != global::Garvevik.Types.DecoderState.Unsynced)
+        if (currentState != global::Garvevik.Types.DecoderState.Idle)
         {
             global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
             switch (currentState)
             {
-                case global::Garvevik.Types.DecoderState.Unsynced:
+                case global::Garvevik.Types.DecoderState.Idle:
                     global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                     break;
-                case global::Garvevik.Types.DecoderState.Synced:
+                case global::Garvevik.Types.DecoderState.Open:
                     global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                     break;
-                case global::Garvevik.Types.DecoderState.LostSync:
+                case global::Garvevik.Types.DecoderState.Closed:
                     global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                     break;
                 case (global::Garvevik.Types.DecoderState)3:
@@ -197,36 +197,36 @@ public sealed partial class GarvevikServiceModelSerializer : TypeModel
         global::Garvevik.Types.DecodeStreamId streamId = value.StreamId;
         // Sc0 is the zero member and is omitted. The named stream ids map in order to wire values
         // 0 to 8.
-        if (streamId != global::Garvevik.Types.DecodeStreamId.Sc0)
+        if (streamId != global::Garvevik.Types.DecodeStreamId.None)
         {
             global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
             switch (streamId)
             {
-                case global::Garvevik.Types.DecodeStreamId.Sc0:
+                case global::Garvevik.Types.DecodeStreamId.None:
                     global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                     break;
-                case global::Garvevik.Types.DecodeStreamId.Sc1:
+                case global::Garvevik.Types.DecodeStreamId.AudioBalance:
                     global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                     break;
-                case global::Garvevik.Types.DecodeStreamId.Sc2:
+                case global::Garvevik.Types.DecodeStreamId.AudioErrorConcealment:
                     global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                     break;
-                case global::Garvevik.Types.DecodeStreamId.Sc3:
+                case global::Garvevik.Types.DecodeStreamId.AudioRecovery:
                     global::ProtoBuf.ProtoWriter.WriteInt32(3, writer);
                     break;
-                case global::Garvevik.Types.DecodeStreamId.Osc0:
+                case global::Garvevik.Types.DecodeStreamId.BufferUsageMeasuring:
                     global::ProtoBuf.ProtoWriter.WriteInt32(4, writer);
                     break;
-                case global::Garvevik.Types.DecodeStreamId.Osc1:
+                case global::Garvevik.Types.DecodeStreamId.LoadingMeasuring:
                     global::ProtoBuf.ProtoWriter.WriteInt32(5, writer);
                     break;
-                case global::Garvevik.Types.DecodeStreamId.Auxin0:
+                case global::Garvevik.Types.DecodeStreamId.StatusChanges:
                     global::ProtoBuf.ProtoWriter.WriteInt32(6, writer);
                     break;
-                case global::Garvevik.Types.DecodeStreamId.Auxin1:
+                case global::Garvevik.Types.DecodeStreamId.ScalingHistoryEdit:
                     global::ProtoBuf.ProtoWriter.WriteInt32(7, writer);
                     break;
-                case global::Garvevik.Types.DecodeStreamId.Trigger:
+                case global::Garvevik.Types.DecodeStreamId.ScalingHistoryLog:
                     global::ProtoBuf.ProtoWriter.WriteInt32(8, writer);
                     break;
                 default:
@@ -417,31 +417,31 @@ public sealed partial class GarvevikServiceModelSerializer : TypeModel
                     switch (raw)
                     {
                         case 0:
-                            streamId = global::Garvevik.Types.DecodeStreamId.Sc0;
+                            streamId = global::Garvevik.Types.DecodeStreamId.None;
                             break;
                         case 1:
-                            streamId = global::Garvevik.Types.DecodeStreamId.Sc1;
+                            streamId = global::Garvevik.Types.DecodeStreamId.AudioBalance;
                             break;
                         case 2:
-                            streamId = global::Garvevik.Types.DecodeStreamId.Sc2;
+                            streamId = global::Garvevik.Types.DecodeStreamId.AudioErrorConcealment;
                             break;
                         case 3:
-                            streamId = global::Garvevik.Types.DecodeStreamId.Sc3;
+                            streamId = global::Garvevik.Types.DecodeStreamId.AudioRecovery;
                             break;
                         case 4:
-                            streamId = global::Garvevik.Types.DecodeStreamId.Osc0;
+                            streamId = global::Garvevik.Types.DecodeStreamId.BufferUsageMeasuring;
                             break;
                         case 5:
-                            streamId = global::Garvevik.Types.DecodeStreamId.Osc1;
+                            streamId = global::Garvevik.Types.DecodeStreamId.LoadingMeasuring;
                             break;
                         case 6:
-                            streamId = global::Garvevik.Types.DecodeStreamId.Auxin0;
+                            streamId = global::Garvevik.Types.DecodeStreamId.StatusChanges;
                             break;
                         case 7:
-                            streamId = global::Garvevik.Types.DecodeStreamId.Auxin1;
+                            streamId = global::Garvevik.Types.DecodeStreamId.ScalingHistoryEdit;
                             break;
                         case 8:
-                            streamId = global::Garvevik.Types.DecodeStreamId.Trigger;
+                            streamId = global::Garvevik.Types.DecodeStreamId.ScalingHistoryLog;
                             break;
                         default:
                             reader.ThrowEnumException(typeof(global::Garvevik.Types.DecodeStreamId), raw);
@@ -463,13 +463,13 @@ public sealed partial class GarvevikServiceModelSerializer : TypeModel
                 switch (raw)
                 {
                     case 0:
-                        currentState = global::Garvevik.Types.DecoderState.Unsynced;
+                        currentState = global::Garvevik.Types.DecoderState.Idle;
                         break;
                     case 1:
-                        currentState = global::Garvevik.Types.DecoderState.Synced;
+                        currentState = global::Garvevik.Types.DecoderState.Open;
                         break;
                     case 2:
-                        currentState = global::Garvevik.Types.DecoderState.LostSync;
+                        currentState = global::Garvevik.Types.DecoderState.Closed;
                         break;
                     case 3:
                         currentState = (global::Garvevik.Types.DecoderState)3;
@@ -647,7 +647,7 @@ public sealed partial class GarvevikServiceModelSerializer : TypeModel
                 case global::Garvevik.Types.ResultValue.Unknown:
                     global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                     break;
-                case global::Garvevik.Types.ResultValue.Ok:
+                case global::Garvevik.Types.ResultValue.Success:
                     global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                     break;
                 case global::Garvevik.Types.ResultValue.Fail:
@@ -677,7 +677,7 @@ public sealed partial class GarvevikServiceModelSerializer : TypeModel
                 case global::Garvevik.Types.ResultValue.NotReady:
                     global::ProtoBuf.ProtoWriter.WriteInt32(10, writer);
                     break;
-                case global::Garvevik.Types.ResultValue.TimedOut:
+                case global::Garvevik.Types.ResultValue.RequestTimeout:
                     global::ProtoBuf.ProtoWriter.WriteInt32(11, writer);
                     break;
                 case global::Garvevik.Types.ResultValue.Pending:
@@ -707,135 +707,135 @@ public sealed partial class GarvevikServiceModelSerializer : TypeModel
         // The source wire numbers come in separate blocks: 1 to 8, 100 to 114, 200 to 203, 300 to
         // 312 and 400. They must stay fixed to match the service, even though the enum order looks
         // contiguous.
-        if (source != global::Garvevik.Types.ResultSource.Unknown)
+        if (source != global::Garvevik.Types.ResultSource.Success)
         {
             global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, writer);
             switch (source)
             {
-                case global::Garvevik.Types.ResultSource.Unknown:
+                case global::Garvevik.Types.ResultSource.Success:
                     global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                     break;
-                case global::Garvevik.Types.ResultSource.User:
+                case global::Garvevik.Types.ResultSource.NotAuthenticated:
                     global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                     break;
-                case global::Garvevik.Types.ResultSource.Garvevik:
+                case global::Garvevik.Types.ResultSource.NotAuthorized:
                     global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                     break;
-                case global::Garvevik.Types.ResultSource.GarvevikDevice:
+                case global::Garvevik.Types.ResultSource.NotAvailable:
                     global::ProtoBuf.ProtoWriter.WriteInt32(3, writer);
                     break;
-                case global::Garvevik.Types.ResultSource.Ziapi:
+                case global::Garvevik.Types.ResultSource.FailureBadRequest:
                     global::ProtoBuf.ProtoWriter.WriteInt32(4, writer);
                     break;
-                case global::Garvevik.Types.ResultSource.ZiapiServer:
+                case global::Garvevik.Types.ResultSource.FailureParamsError:
                     global::ProtoBuf.ProtoWriter.WriteInt32(5, writer);
                     break;
-                case global::Garvevik.Types.ResultSource.ZiapiDevice:
+                case global::Garvevik.Types.ResultSource.FailureBadCodec:
                     global::ProtoBuf.ProtoWriter.WriteInt32(6, writer);
                     break;
-                case global::Garvevik.Types.ResultSource.Service:
+                case global::Garvevik.Types.ResultSource.FailureBadResource:
                     global::ProtoBuf.ProtoWriter.WriteInt32(7, writer);
                     break;
-                case global::Garvevik.Types.ResultSource.Zifw:
+                case global::Garvevik.Types.ResultSource.FailureInternalError:
                     global::ProtoBuf.ProtoWriter.WriteInt32(8, writer);
                     break;
-                case global::Garvevik.Types.ResultSource.System:
+                case global::Garvevik.Types.ResultSource.LowLevelCreateError:
                     global::ProtoBuf.ProtoWriter.WriteInt32(100, writer);
                     break;
-                case global::Garvevik.Types.ResultSource.Amath:
+                case global::Garvevik.Types.ResultSource.LowLevelInitializeError:
                     global::ProtoBuf.ProtoWriter.WriteInt32(101, writer);
                     break;
-                case global::Garvevik.Types.ResultSource.Awg:
+                case global::Garvevik.Types.ResultSource.LowLevelSendError:
                     global::ProtoBuf.ProtoWriter.WriteInt32(102, writer);
                     break;
-                case global::Garvevik.Types.ResultSource.Csak:
+                case global::Garvevik.Types.ResultSource.LowLevelReceiveError:
                     global::ProtoBuf.ProtoWriter.WriteInt32(103, writer);
                     break;
-                case global::Garvevik.Types.ResultSource.Cnt:
+                case global::Garvevik.Types.ResultSource.LowLevelRequestError:
                     global::ProtoBuf.ProtoWriter.WriteInt32(104, writer);
                     break;
-                case global::Garvevik.Types.ResultSource.Auto2Workflow:
+                case global::Garvevik.Types.ResultSource.LowLevelStatusError:
                     global::ProtoBuf.ProtoWriter.WriteInt32(105, writer);
                     break;
-                case global::Garvevik.Types.ResultSource.Demodsetup:
+                case global::Garvevik.Types.ResultSource.LowLevelDataLengthError:
                     global::ProtoBuf.ProtoWriter.WriteInt32(106, writer);
                     break;
-                case global::Garvevik.Types.ResultSource.Dio:
+                case global::Garvevik.Types.ResultSource.LowLevelSessionLimitReachedError:
                     global::ProtoBuf.ProtoWriter.WriteInt32(107, writer);
                     break;
-                case global::Garvevik.Types.ResultSource.limit004:
+                case global::Garvevik.Types.ResultSource.LowLevelDiscardFrame:
                     global::ProtoBuf.ProtoWriter.WriteInt32(108, writer);
                     break;
-                case global::Garvevik.Types.ResultSource.Tutorialk:
+                case global::Garvevik.Types.ResultSource.LowLevelRegisterMemoryError:
                     global::ProtoBuf.ProtoWriter.WriteInt32(109, writer);
                     break;
-                case global::Garvevik.Types.ResultSource.Uhfscopek:
+                case global::Garvevik.Types.ResultSource.LowLevelVideoStandardNotSupported:
                     global::ProtoBuf.ProtoWriter.WriteInt32(110, writer);
                     break;
-                case global::Garvevik.Types.ResultSource.Python:
+                case global::Garvevik.Types.ResultSource.LowLevelFrameSizeNotSupported:
                     global::ProtoBuf.ProtoWriter.WriteInt32(111, writer);
                     break;
-                case global::Garvevik.Types.ResultSource.Matlab:
+                case global::Garvevik.Types.ResultSource.LowLevelCoreNotSupported:
                     global::ProtoBuf.ProtoWriter.WriteInt32(112, writer);
                     break;
-                case global::Garvevik.Types.ResultSource.Labview:
+                case global::Garvevik.Types.ResultSource.LowLevelCorePackagingError:
                     global::ProtoBuf.ProtoWriter.WriteInt32(113, writer);
                     break;
-                case global::Garvevik.Types.ResultSource.Excel:
+                case global::Garvevik.Types.ResultSource.LowLevelCoreTaggingError:
                     global::ProtoBuf.ProtoWriter.WriteInt32(114, writer);
                     break;
-                case global::Garvevik.Types.ResultSource.ThreeParty:
+                case global::Garvevik.Types.ResultSource.AVPathUnlicensed:
                     global::ProtoBuf.ProtoWriter.WriteInt32(200, writer);
                     break;
-                case global::Garvevik.Types.ResultSource.ThreePartyCsharp:
+                case global::Garvevik.Types.ResultSource.AVPathInUse:
                     global::ProtoBuf.ProtoWriter.WriteInt32(201, writer);
                     break;
-                case global::Garvevik.Types.ResultSource.ThreePartyJava:
+                case global::Garvevik.Types.ResultSource.AVPathBadPath:
                     global::ProtoBuf.ProtoWriter.WriteInt32(202, writer);
                     break;
-                case global::Garvevik.Types.ResultSource.ThreePartyLabview:
+                case global::Garvevik.Types.ResultSource.AVPathBadIndex:
                     global::ProtoBuf.ProtoWriter.WriteInt32(203, writer);
                     break;
-                case global::Garvevik.Types.ResultSource.MachineLearning:
+                case global::Garvevik.Types.ResultSource.AVOpBadParameters:
                     global::ProtoBuf.ProtoWriter.WriteInt32(300, writer);
                     break;
-                case global::Garvevik.Types.ResultSource.MlCuda:
+                case global::Garvevik.Types.ResultSource.AVOpProcessingError:
                     global::ProtoBuf.ProtoWriter.WriteInt32(301, writer);
                     break;
-                case global::Garvevik.Types.ResultSource.MlPhase:
+                case global::Garvevik.Types.ResultSource.AVOpCreateError:
                     global::ProtoBuf.ProtoWriter.WriteInt32(302, writer);
                     break;
-                case global::Garvevik.Types.ResultSource.MlCore:
+                case global::Garvevik.Types.ResultSource.AVOpStartError:
                     global::ProtoBuf.ProtoWriter.WriteInt32(303, writer);
                     break;
-                case global::Garvevik.Types.ResultSource.MlFrameProcessingAm:
+                case global::Garvevik.Types.ResultSource.AVOpStopError:
                     global::ProtoBuf.ProtoWriter.WriteInt32(304, writer);
                     break;
-                case global::Garvevik.Types.ResultSource.MlFrameProcessingFm:
+                case global::Garvevik.Types.ResultSource.AVOpModifyError:
                     global::ProtoBuf.ProtoWriter.WriteInt32(305, writer);
                     break;
-                case global::Garvevik.Types.ResultSource.MlAutomationAm:
+                case global::Garvevik.Types.ResultSource.AVOpStateError:
                     global::ProtoBuf.ProtoWriter.WriteInt32(306, writer);
                     break;
-                case global::Garvevik.Types.ResultSource.MlAutomationFm:
+                case global::Garvevik.Types.ResultSource.AVOpFileNotOpenError:
                     global::ProtoBuf.ProtoWriter.WriteInt32(307, writer);
                     break;
-                case global::Garvevik.Types.ResultSource.MlAutomationPm:
+                case global::Garvevik.Types.ResultSource.AVOpTooManyFilesOpenError:
                     global::ProtoBuf.ProtoWriter.WriteInt32(308, writer);
                     break;
-                case global::Garvevik.Types.ResultSource.MlSupportPower:
+                case global::Garvevik.Types.ResultSource.AVOpBadAVMapError:
                     global::ProtoBuf.ProtoWriter.WriteInt32(309, writer);
                     break;
-                case global::Garvevik.Types.ResultSource.MlSupportFrange:
+                case global::Garvevik.Types.ResultSource.AVOpDriveFullError:
                     global::ProtoBuf.ProtoWriter.WriteInt32(310, writer);
                     break;
-                case global::Garvevik.Types.ResultSource.MlSupportLocking:
+                case global::Garvevik.Types.ResultSource.AVOpFileOperationError:
                     global::ProtoBuf.ProtoWriter.WriteInt32(311, writer);
                     break;
-                case global::Garvevik.Types.ResultSource.MlDemodSettings:
+                case global::Garvevik.Types.ResultSource.AVOpBadSavedFileFormatError:
                     global::ProtoBuf.ProtoWriter.WriteInt32(312, writer);
                     break;
-                case global::Garvevik.Types.ResultSource.MlSequencer:
+                case global::Garvevik.Types.ResultSource.VNOpNotOpenError:
                     global::ProtoBuf.ProtoWriter.WriteInt32(400, writer);
                     break;
                 default:

@@ -191,15 +191,15 @@ public sealed partial class GarvevikServiceModelSerializer : global::ProtoBuf.Me
                     // enum value.
                     if (num1 == 0)
                     {
-                        networkLinkConfiguration = global::Garvevik.Types.NetworkLinkConfiguration.AutoNegotiation;
+                        networkLinkConfiguration = global::Garvevik.Types.NetworkLinkConfiguration.Single;
                     }
                     else if (num1 == 1)
                     {
-                        networkLinkConfiguration = global::Garvevik.Types.NetworkLinkConfiguration.Manual;
+                        networkLinkConfiguration = global::Garvevik.Types.NetworkLinkConfiguration.DualLink;
                     }
                     else if (num1 == 2)
                     {
-                        networkLinkConfiguration = global::Garvevik.Types.NetworkLinkConfiguration.AutoDetect;
+                        networkLinkConfiguration = global::Garvevik.Types.NetworkLinkConfiguration.Quad;
                     }
                     else
                     {
@@ -246,7 +246,7 @@ public sealed partial class GarvevikServiceModelSerializer : global::ProtoBuf.Me
         bool linkStatus = instance.LinkStatus;
         if (linkStatus)
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteBoolean(linkStatus, dest);
         }
         int speed = instance.Speed;
@@ -254,7 +254,7 @@ public sealed partial class GarvevikServiceModelSerializer : global::ProtoBuf.Me
         // but a merge into an existing instance keeps the old Speed.
         if (speed != 0)
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt32(speed, dest);
         }
         Garvevik.Types.NetworkDuplex duplex = instance.Duplex;
@@ -263,7 +263,7 @@ public sealed partial class GarvevikServiceModelSerializer : global::ProtoBuf.Me
         // skipped whenever duplex is known.
         if (duplex != Garvevik.Types.NetworkDuplex.Unknown)
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
             Garvevik.Types.NetworkDuplex networkDuplex = duplex;
             // The explicit mapping pins the wire values to Unknown=0, Half=1 and Full=2 regardless
             // of the enum's underlying numbers. A value outside these three throws instead of
@@ -379,7 +379,7 @@ public sealed partial class GarvevikServiceModelSerializer : global::ProtoBuf.Me
         bool enable = instance.Enable;
         if (enable)
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteBoolean(enable, dest);
         }
         string serverAddress = instance.ServerAddress;
@@ -459,25 +459,25 @@ public sealed partial class GarvevikServiceModelSerializer : global::ProtoBuf.Me
         int hue = instance.Hue;
         if (hue != 0)
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt32(hue, dest);
         }
         int brightness = instance.Brightness;
         if (brightness != 0)
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt32(brightness, dest);
         }
         int contrast = instance.Contrast;
         if (contrast != 0)
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt32(contrast, dest);
         }
         int saturation = instance.Saturation;
         if (saturation != 0)
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt32(saturation, dest);
         }
     }
@@ -565,13 +565,13 @@ public sealed partial class GarvevikServiceModelSerializer : global::ProtoBuf.Me
         bool allowFrameSkipping = instance.AllowFrameSkipping;
         if (allowFrameSkipping)
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteBoolean(allowFrameSkipping, dest);
         }
         bool allowFillingBits = instance.AllowFillingBits;
         if (allowFillingBits)
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteBoolean(allowFillingBits, dest);
         }
         // The QP pairs take fields 3 and 4 for I, 5 and 6 for P, and 7 and 8 for B, each in
@@ -579,37 +579,37 @@ public sealed partial class GarvevikServiceModelSerializer : global::ProtoBuf.Me
         int qPMinI = instance.QPMinI;
         if (qPMinI != 0)
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt32(qPMinI, dest);
         }
         int qPMaxI = instance.QPMaxI;
         if (qPMaxI != 0)
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt32(qPMaxI, dest);
         }
         int qPMinP = instance.QPMinP;
         if (qPMinP != 0)
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt32(qPMinP, dest);
         }
         int qPMaxP = instance.QPMaxP;
         if (qPMaxP != 0)
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt32(qPMaxP, dest);
         }
         int qPMinB = instance.QPMinB;
         if (qPMinB != 0)
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt32(qPMinB, dest);
         }
         int qPMaxB = instance.QPMaxB;
         if (qPMaxB != 0)
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt32(qPMaxB, dest);
         }
     }
@@ -736,7 +736,7 @@ public sealed partial class GarvevikServiceModelSerializer : global::ProtoBuf.Me
         bool enable = instance.Enable;
         if (enable)
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteBoolean(enable, dest);
         }
         string baseName = instance.BaseName;
@@ -754,7 +754,7 @@ public sealed partial class GarvevikServiceModelSerializer : global::ProtoBuf.Me
         bool isDelayed = instance.IsDelayed;
         if (isDelayed)
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteBoolean(isDelayed, dest);
         }
         Garvevik.Types.SystemTime delayedStartTime = instance.DelayedStartTime;
@@ -773,13 +773,13 @@ public sealed partial class GarvevikServiceModelSerializer : global::ProtoBuf.Me
         int delayedDuration = instance.DelayedDuration;
         if (delayedDuration != 0)
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt32(delayedDuration, dest);
         }
         int maxFileDuration = instance.MaxFileDuration;
         if (maxFileDuration != 0)
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt32(maxFileDuration, dest);
         }
     }

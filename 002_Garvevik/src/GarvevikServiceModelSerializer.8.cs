@@ -27,16 +27,16 @@ public sealed partial class GarvevikServiceModelSerializer : ProtoBuf.Meta.TypeM
 				// sending a role unknown here fails the whole read.
 				switch (num) {
 					case 0:
-						d = global::Garvevik.Types.UserRole.SV2InternalUser;
+						d = global::Garvevik.Types.UserRole.Administrator;
 						break;
 					case 1:
-						d = global::Garvevik.Types.UserRole.SV2SupportUser;
+						d = global::Garvevik.Types.UserRole.Operator;
 						break;
 					case 2:
-						d = global::Garvevik.Types.UserRole.SV2NormalUser;
+						d = global::Garvevik.Types.UserRole.User;
 						break;
 					case 3:
-						d = global::Garvevik.Types.UserRole.Observer;
+						d = global::Garvevik.Types.UserRole.NotLogged;
 						break;
 					default:
 						b.ThrowEnumException(typeof(global::Garvevik.Types.UserRole), num);
@@ -108,34 +108,34 @@ public sealed partial class GarvevikServiceModelSerializer : ProtoBuf.Meta.TypeM
 		}
 		// FpsX1 is never written, so an absent field 1 means FpsX1 only if a freshly built object
 		// starts with that value; the reader leaves FpsDivider untouched when field 1 is missing.
-		if (a.FpsDivider != global::Garvevik.Types.CaptureFpsDivider.FpsX1) {
+		if (a.FpsDivider != global::Garvevik.Types.CaptureFpsDivider.Divider_1) {
 			ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
 			// Wire numbers come from this explicit table, not from the enum's own values, so
 			// reordering the enum is harmless but changing a case here breaks existing peers. For
 			// example, FpsAuto always goes out as 4.
 			switch (a.FpsDivider) {
-				case global::Garvevik.Types.CaptureFpsDivider.FpsX1:
+				case global::Garvevik.Types.CaptureFpsDivider.Divider_1:
 					ProtoWriter.WriteInt32(0, b);
 				break;
-				case global::Garvevik.Types.CaptureFpsDivider.FpsX2:
+				case global::Garvevik.Types.CaptureFpsDivider.Divider_2:
 					ProtoWriter.WriteInt32(1, b);
 				break;
-				case global::Garvevik.Types.CaptureFpsDivider.FpsX4:
+				case global::Garvevik.Types.CaptureFpsDivider.Divider_4:
 					ProtoWriter.WriteInt32(2, b);
 				break;
-				case global::Garvevik.Types.CaptureFpsDivider.FpsX8:
+				case global::Garvevik.Types.CaptureFpsDivider.Divider_6:
 					ProtoWriter.WriteInt32(3, b);
 				break;
-				case global::Garvevik.Types.CaptureFpsDivider.FpsAuto:
+				case global::Garvevik.Types.CaptureFpsDivider.Divider_8:
 					ProtoWriter.WriteInt32(4, b);
 				break;
-				case global::Garvevik.Types.CaptureFpsDivider.FpsCustom1:
+				case global::Garvevik.Types.CaptureFpsDivider.Divider_10:
 					ProtoWriter.WriteInt32(5, b);
 				break;
-				case global::Garvevik.Types.CaptureFpsDivider.FpsCustom2:
+				case global::Garvevik.Types.CaptureFpsDivider.Divider_12:
 					ProtoWriter.WriteInt32(6, b);
 				break;
-				case global::Garvevik.Types.CaptureFpsDivider.FpsRealAuto:
+				case global::Garvevik.Types.CaptureFpsDivider.Divider_16:
 					ProtoWriter.WriteInt32(7, b);
 				break;
 				default:
@@ -176,28 +176,28 @@ public sealed partial class GarvevikServiceModelSerializer : ProtoBuf.Meta.TypeM
 				// throws instead of falling back to a default.
 				switch (num) {
 					case 0:
-						d = global::Garvevik.Types.CaptureFpsDivider.FpsX1;
+						d = global::Garvevik.Types.CaptureFpsDivider.Divider_1;
 						break;
 					case 1:
-						d = global::Garvevik.Types.CaptureFpsDivider.FpsX2;
+						d = global::Garvevik.Types.CaptureFpsDivider.Divider_2;
 						break;
 					case 2:
-						d = global::Garvevik.Types.CaptureFpsDivider.FpsX4;
+						d = global::Garvevik.Types.CaptureFpsDivider.Divider_4;
 						break;
 					case 3:
-						d = global::Garvevik.Types.CaptureFpsDivider.FpsX8;
+						d = global::Garvevik.Types.CaptureFpsDivider.Divider_6;
 						break;
 					case 4:
-						d = global::Garvevik.Types.CaptureFpsDivider.FpsAuto;
+						d = global::Garvevik.Types.CaptureFpsDivider.Divider_8;
 						break;
 					case 5:
-						d = global::Garvevik.Types.CaptureFpsDivider.FpsCustom1;
+						d = global::Garvevik.Types.CaptureFpsDivider.Divider_10;
 						break;
 					case 6:
-						d = global::Garvevik.Types.CaptureFpsDivider.FpsCustom2;
+						d = global::Garvevik.Types.CaptureFpsDivider.Divider_12;
 						break;
 					case 7:
-						d = global::Garvevik.Types.CaptureFpsDivider.FpsRealAuto;
+						d = global::Garvevik.Types.CaptureFpsDivider.Divider_16;
 						break;
 					default:
 						b.ThrowEnumException(typeof(global::Garvevik.Types.CaptureFpsDivider), num);

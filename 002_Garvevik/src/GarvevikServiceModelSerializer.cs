@@ -7,16 +7,7 @@ public sealed partial class GarvevikServiceModelSerializer : global::ProtoBuf.Me
     /// <summary>
     /// Maps each model type to its number in this model.
     /// </summary>
-    private static readonly global::System.Collections.Generic.Dictionary<global::System.Type, int> knownTypes = new global::System.Collections.Generic.Dictionary<global::System.Type, int>(62)
-    {
-        {typeof(global::Garvevik.Types.AudioOutData), 0},
-        {typeof(global::Garvevik.Types.Bounds), 1},
-        {typeof(global::Garvevik.Types.CaptureAudioData), 2},
-        {typeof(global::Garvevik.Types.CaptureData), 3},
-        {typeof(global::Garvevik.Types.ContextData), 4},
-        {typeof(global::Garvevik.Types.Credentials), 5},
-        {typeof(global::Garvevik.Types.DecoderFailsafeInfo), 6},
-    };
+    private static readonly global::System.Collections.Generic.Dictionary<global::System.Type, int> knownTypes;
 
 	/// <summary>
 	/// The caller must pass a non-null object. GetType on null would throw before anything is
@@ -30,11 +21,11 @@ public sealed partial class GarvevikServiceModelSerializer : global::ProtoBuf.Me
         // Fields equal to false, 0 or the enum default are not written. When reading into an
         // existing object, an absent field leaves the old value in place. So a value reset to its
         // default can never clear a previously set value through a merge.
-        if (obj.Enable != false) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer); global::ProtoBuf.ProtoWriter.WriteBoolean(obj.Enable, writer); }
-        if (obj.Mute != false) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer); global::ProtoBuf.ProtoWriter.WriteBoolean(obj.Mute, writer); }
+        if (obj.Enable != false) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer); global::ProtoBuf.ProtoWriter.WriteBoolean(obj.Enable, writer); }
+        if (obj.Mute != false) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer); global::ProtoBuf.ProtoWriter.WriteBoolean(obj.Mute, writer); }
         // WriteInt32 uses a plain varint, so negative numbers are sign-extended. For example, 100
         // takes 1 byte but -1 takes 10 bytes.
-        if (obj.Volume != 0) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, writer); global::ProtoBuf.ProtoWriter.WriteInt32(obj.Volume, writer); }
+        if (obj.Volume != 0) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, writer); global::ProtoBuf.ProtoWriter.WriteInt32(obj.Volume, writer); }
 	}
 
 	private static AudioOutData Read(AudioOutData obj, global::ProtoBuf.ProtoReader reader)
@@ -69,10 +60,10 @@ public sealed partial class GarvevikServiceModelSerializer : global::ProtoBuf.Me
 	{
 		if ((object)obj.GetType() != (object)typeof(global::Garvevik.Types.Bounds)) global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::Garvevik.Types.Bounds), obj.GetType());
         // Plain varints here too, so a negative coordinate such as -5 costs 10 bytes on the wire.
-        if (obj.Left != 0) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer); global::ProtoBuf.ProtoWriter.WriteInt32(obj.Left, writer); }
-        if (obj.Top != 0) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer); global::ProtoBuf.ProtoWriter.WriteInt32(obj.Top, writer); }
-        if (obj.Right != 0) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, writer); global::ProtoBuf.ProtoWriter.WriteInt32(obj.Right, writer); }
-        if (obj.Bottom != 0) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, writer); global::ProtoBuf.ProtoWriter.WriteInt32(obj.Bottom, writer); }
+        if (obj.Left != 0) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer); global::ProtoBuf.ProtoWriter.WriteInt32(obj.Left, writer); }
+        if (obj.Top != 0) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer); global::ProtoBuf.ProtoWriter.WriteInt32(obj.Top, writer); }
+        if (obj.Right != 0) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, writer); global::ProtoBuf.ProtoWriter.WriteInt32(obj.Right, writer); }
+        if (obj.Bottom != 0) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, writer); global::ProtoBuf.ProtoWriter.WriteInt32(obj.Bottom, writer); }
 	}
 
 	private static Bounds Read(Bounds obj, global::ProtoBuf.ProtoReader reader)
@@ -102,19 +93,19 @@ public sealed partial class GarvevikServiceModelSerializer : global::ProtoBuf.Me
         // Wire values are the case positions 0 to 3, not the enum's own numeric values. Reordering
         // or inserting cases changes the format for both sides. Kbps128 is the default and is
         // never written.
-        if (obj.Bitrate != global::Garvevik.Types.AudioBitrate.Kbps128) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+        if (obj.Bitrate != global::Garvevik.Types.AudioBitrate.At192K) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
         switch (obj.Bitrate)
         {
-            case global::Garvevik.Types.AudioBitrate.Kbps128:
+            case global::Garvevik.Types.AudioBitrate.At192K:
                 global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                 break;
-            case global::Garvevik.Types.AudioBitrate.Kbps256:
+            case global::Garvevik.Types.AudioBitrate.At96K:
                 global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                 break;
-            case global::Garvevik.Types.AudioBitrate.Kbps384:
+            case global::Garvevik.Types.AudioBitrate.At128K:
                 global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                 break;
-            case global::Garvevik.Types.AudioBitrate.Kbps512:
+            case global::Garvevik.Types.AudioBitrate.At256K:
                 global::ProtoBuf.ProtoWriter.WriteInt32(3, writer);
                 break;
             // Any value outside the listed members aborts the whole write instead of sending a
@@ -124,16 +115,16 @@ public sealed partial class GarvevikServiceModelSerializer : global::ProtoBuf.Me
                 break;
         }
          }
-        if (obj.SamplingRate != global::Garvevik.Types.AudioSamplingRate.Hz48000) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+        if (obj.SamplingRate != global::Garvevik.Types.AudioSamplingRate.At48000HZ) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
         switch (obj.SamplingRate)
         {
-            case global::Garvevik.Types.AudioSamplingRate.Hz48000:
+            case global::Garvevik.Types.AudioSamplingRate.At48000HZ:
                 global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                 break;
-            case global::Garvevik.Types.AudioSamplingRate.Hz44100:
+            case global::Garvevik.Types.AudioSamplingRate.At32000HZ:
                 global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                 break;
-            case global::Garvevik.Types.AudioSamplingRate.Hz32000:
+            case global::Garvevik.Types.AudioSamplingRate.At44100HZ:
                 global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                 break;
             default:
@@ -141,16 +132,16 @@ public sealed partial class GarvevikServiceModelSerializer : global::ProtoBuf.Me
                 break;
         }
          }
-        if (obj.Port != global::Garvevik.Types.AudioInPort.Embedded) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, writer);
+        if (obj.Port != global::Garvevik.Types.AudioInPort.None) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, writer);
         switch (obj.Port)
         {
-            case global::Garvevik.Types.AudioInPort.Embedded:
+            case global::Garvevik.Types.AudioInPort.None:
                 global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                 break;
-            case global::Garvevik.Types.AudioInPort.Aux:
+            case global::Garvevik.Types.AudioInPort.Analog:
                 global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                 break;
-            case global::Garvevik.Types.AudioInPort.AnalogBoss:
+            case global::Garvevik.Types.AudioInPort.Hdmi:
                 global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                 break;
             default:
@@ -174,9 +165,9 @@ public sealed partial class GarvevikServiceModelSerializer : global::ProtoBuf.Me
 			{
 				// An unknown wire number throws instead of being skipped, so a peer using a newer
 				// enum member fails the whole read.
-				case 1: if(obj == null) { obj = new CaptureAudioData(); global::ProtoBuf.ProtoReader.NoteObject(obj, reader); } switch (value = reader.ReadInt32()) { case 0: obj.Bitrate = global::Garvevik.Types.AudioBitrate.Kbps128; break; case 1: obj.Bitrate = global::Garvevik.Types.AudioBitrate.Kbps256; break; case 2: obj.Bitrate = global::Garvevik.Types.AudioBitrate.Kbps384; break; case 3: obj.Bitrate = global::Garvevik.Types.AudioBitrate.Kbps512; break; default: reader.ThrowEnumException(typeof(global::Garvevik.Types.AudioBitrate), value); break; } break;
-				case 2: if(obj == null) { obj = new CaptureAudioData(); global::ProtoBuf.ProtoReader.NoteObject(obj, reader); } switch (value = reader.ReadInt32()) { case 0: obj.SamplingRate = global::Garvevik.Types.AudioSamplingRate.Hz48000; break; case 1: obj.SamplingRate = global::Garvevik.Types.AudioSamplingRate.Hz44100; break; case 2: obj.SamplingRate = global::Garvevik.Types.AudioSamplingRate.Hz32000; break; default: reader.ThrowEnumException(typeof(global::Garvevik.Types.AudioSamplingRate), value); break; } break;
-				case 3: if(obj == null) { obj = new CaptureAudioData(); global::ProtoBuf.ProtoReader.NoteObject(obj, reader); } switch (value = reader.ReadInt32()) { case 0: obj.Port = global::Garvevik.Types.AudioInPort.Embedded; break; case 1: obj.Port = global::Garvevik.Types.AudioInPort.Aux; break; case 2: obj.Port = global::Garvevik.Types.AudioInPort.AnalogBoss; break; default: reader.ThrowEnumException(typeof(global::Garvevik.Types.AudioInPort), value); break; } break;
+				case 1: if(obj == null) { obj = new CaptureAudioData(); global::ProtoBuf.ProtoReader.NoteObject(obj, reader); } switch (value = reader.ReadInt32()) { case 0: obj.Bitrate = global::Garvevik.Types.AudioBitrate.At192K; break; case 1: obj.Bitrate = global::Garvevik.Types.AudioBitrate.At96K; break; case 2: obj.Bitrate = global::Garvevik.Types.AudioBitrate.At128K; break; case 3: obj.Bitrate = global::Garvevik.Types.AudioBitrate.At256K; break; default: reader.ThrowEnumException(typeof(global::Garvevik.Types.AudioBitrate), value); break; } break;
+				case 2: if(obj == null) { obj = new CaptureAudioData(); global::ProtoBuf.ProtoReader.NoteObject(obj, reader); } switch (value = reader.ReadInt32()) { case 0: obj.SamplingRate = global::Garvevik.Types.AudioSamplingRate.At48000HZ; break; case 1: obj.SamplingRate = global::Garvevik.Types.AudioSamplingRate.At32000HZ; break; case 2: obj.SamplingRate = global::Garvevik.Types.AudioSamplingRate.At44100HZ; break; default: reader.ThrowEnumException(typeof(global::Garvevik.Types.AudioSamplingRate), value); break; } break;
+				case 3: if(obj == null) { obj = new CaptureAudioData(); global::ProtoBuf.ProtoReader.NoteObject(obj, reader); } switch (value = reader.ReadInt32()) { case 0: obj.Port = global::Garvevik.Types.AudioInPort.None; break; case 1: obj.Port = global::Garvevik.Types.AudioInPort.Analog; break; case 2: obj.Port = global::Garvevik.Types.AudioInPort.Hdmi; break; default: reader.ThrowEnumException(typeof(global::Garvevik.Types.AudioInPort), value); break; } break;
 				default:
 					if(obj == null) { obj = new CaptureAudioData(); global::ProtoBuf.ProtoReader.NoteObject(obj, reader); }
 					reader.SkipField();
@@ -196,7 +187,7 @@ public sealed partial class GarvevikServiceModelSerializer : global::ProtoBuf.Me
         if (obj.AudioIn != null) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, writer); global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoWriter.StartSubItem(obj.AudioIn, writer); Write(obj.AudioIn, writer); global::ProtoBuf.ProtoWriter.EndSubItem(token, writer); }
         // The wire value is the case index, not the divisor. For example, Divider_16 is sent as 7,
         // and Divider_1 is the omitted default.
-        if (obj.HdmiVideoInFpsDivider != global::Garvevik.Types.CaptureFpsDivider.Divider_1) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+        if (obj.HdmiVideoInFpsDivider != global::Garvevik.Types.CaptureFpsDivider.Divider_1) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
         switch (obj.HdmiVideoInFpsDivider)
         {
             case global::Garvevik.Types.CaptureFpsDivider.Divider_1:
@@ -230,8 +221,8 @@ public sealed partial class GarvevikServiceModelSerializer : global::ProtoBuf.Me
          }
         // A zero NoSignalDelay and a false StopCaptureOnInputSignalLoss are not sent, so they
         // cannot overwrite nonzero or true values when merging.
-        if (obj.NoSignalDelay != 0) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, writer); global::ProtoBuf.ProtoWriter.WriteInt32(obj.NoSignalDelay, writer); }
-        if (obj.StopCaptureOnInputSignalLoss != false) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, writer); global::ProtoBuf.ProtoWriter.WriteBoolean(obj.StopCaptureOnInputSignalLoss, writer); }
+        if (obj.NoSignalDelay != 0) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, writer); global::ProtoBuf.ProtoWriter.WriteInt32(obj.NoSignalDelay, writer); }
+        if (obj.StopCaptureOnInputSignalLoss != false) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, writer); global::ProtoBuf.ProtoWriter.WriteBoolean(obj.StopCaptureOnInputSignalLoss, writer); }
 	}
 
 	private static CaptureData Read(CaptureData obj, global::ProtoBuf.ProtoReader reader)
@@ -335,13 +326,13 @@ public sealed partial class GarvevikServiceModelSerializer : global::ProtoBuf.Me
 	private static void Write(DecoderFailsafeInfo obj, global::ProtoBuf.ProtoWriter writer)
 	{
 		if ((object)obj.GetType() != (object)typeof(global::Garvevik.Types.DecoderFailsafeInfo)) global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::Garvevik.Types.DecoderFailsafeInfo), obj.GetType());
-        if (obj.Active != false) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer); global::ProtoBuf.ProtoWriter.WriteBoolean(obj.Active, writer); }
+        if (obj.Active != false) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer); global::ProtoBuf.ProtoWriter.WriteBoolean(obj.Active, writer); }
         if (obj.FileName != null) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.String, writer); global::ProtoBuf.ProtoWriter.WriteString(obj.FileName, writer); }
         // The Int64 sizes are written as varints. Zero is omitted, so a zero size and a missing
         // field read back the same way.
-        if (obj.FileSize != 0) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, writer); global::ProtoBuf.ProtoWriter.WriteInt64(obj.FileSize, writer); }
-        if (obj.FreeSpaceSize != 0) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, writer); global::ProtoBuf.ProtoWriter.WriteInt64(obj.FreeSpaceSize, writer); }
-        if (obj.TotalSize != 0) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, writer); global::ProtoBuf.ProtoWriter.WriteInt64(obj.TotalSize, writer); }
+        if (obj.FileSize != 0) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, writer); global::ProtoBuf.ProtoWriter.WriteInt64(obj.FileSize, writer); }
+        if (obj.FreeSpaceSize != 0) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, writer); global::ProtoBuf.ProtoWriter.WriteInt64(obj.FreeSpaceSize, writer); }
+        if (obj.TotalSize != 0) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, writer); global::ProtoBuf.ProtoWriter.WriteInt64(obj.TotalSize, writer); }
 	}
 
 }

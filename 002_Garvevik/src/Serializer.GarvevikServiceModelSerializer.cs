@@ -178,274 +178,274 @@ public sealed partial class GarvevikServiceModelSerializer : global::ProtoBuf.Me
                 // or renumbering a branch changes it.
                 zoneValue = reader.ReadInt32();
                 if (zoneValue == 0) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ELT_12;
+                    timeZone = Garvevik.Types.DeviceTimeZone.PAC;
                 }
                 else if (zoneValue == 1) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ELT_11;
+                    timeZone = Garvevik.Types.DeviceTimeZone.ADT;
                 }
                 else if (zoneValue == 2) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ELT_10;
-                }
-                else if (zoneValue == 3) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ELT_9030;
-                }
-                else if (zoneValue == 4) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ELT_9;
-                }
-                else if (zoneValue == 5) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ELT_8;
-                }
-                else if (zoneValue == 6) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ELT_7;
-                }
-                else if (zoneValue == 7) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ELT_6;
-                }
-                else if (zoneValue == 8) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ELT_530;
-                }
-                else if (zoneValue == 9) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ELT_5;
-                }
-                else if (zoneValue == 10) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ELT_430;
-                }
-                else if (zoneValue == 11) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ELT_4;
-                }
-                else if (zoneValue == 12) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ELT_330;
-                }
-                else if (zoneValue == 13) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ELT_3;
-                }
-                else if (zoneValue == 14) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ELT_230;
-                }
-                else if (zoneValue == 15) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ELT_2;
-                }
-                else if (zoneValue == 16) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ELT_130;
-                }
-                else if (zoneValue == 17) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ELT_1;
-                }
-                else if (zoneValue == 18) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ELT_030;
-                }
-                else if (zoneValue == 19) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ELT_0;
-                }
-                else if (zoneValue == 20) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ELT_030S;
-                }
-                else if (zoneValue == 21) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ELT_1S;
-                }
-                else if (zoneValue == 22) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ELT_130S;
-                }
-                else if (zoneValue == 23) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ELT_2S;
-                }
-                else if (zoneValue == 24) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ELT_230S;
-                }
-                else if (zoneValue == 25) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ELT_3S;
-                }
-                else if (zoneValue == 26) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ELT_330S;
-                }
-                else if (zoneValue == 27) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ELT_4S;
-                }
-                else if (zoneValue == 28) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ELT_430S;
-                }
-                else if (zoneValue == 29) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ELT_5S;
-                }
-                else if (zoneValue == 30) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ELT_530S;
-                }
-                else if (zoneValue == 31) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ELT_6S;
-                }
-                else if (zoneValue == 32) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ELT_630S;
-                }
-                else if (zoneValue == 33) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ELT_7S;
-                }
-                else if (zoneValue == 34) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ELT_730S;
-                }
-                else if (zoneValue == 35) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ELT_8S;
-                }
-                else if (zoneValue == 36) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ELT_830S;
-                }
-                else if (zoneValue == 37) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ELT_9S;
-                }
-                else if (zoneValue == 38) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ELT_930S;
-                }
-                else if (zoneValue == 39) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ELT_10S;
-                }
-                else if (zoneValue == 40) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ELT_1030S;
-                }
-                else if (zoneValue == 41) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ELT_11S;
-                }
-                else if (zoneValue == 42) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ELT_1130S;
-                }
-                else if (zoneValue == 43) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ELT_12S;
-                }
-                else if (zoneValue == 44) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ELT_1230S;
-                }
-                else if (zoneValue == 45) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ELT_13S;
-                }
-                else if (zoneValue == 46) {
                     timeZone = Garvevik.Types.DeviceTimeZone.AKDT;
                 }
-                else if (zoneValue == 47) {
+                else if (zoneValue == 3) {
                     timeZone = Garvevik.Types.DeviceTimeZone.AKST;
                 }
-                else if (zoneValue == 48) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.PDT;
-                }
-                else if (zoneValue == 49) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.PST;
-                }
-                else if (zoneValue == 50) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.MDT;
-                }
-                else if (zoneValue == 51) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.MST;
-                }
-                else if (zoneValue == 52) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.CDT;
-                }
-                else if (zoneValue == 53) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.CST;
-                }
-                else if (zoneValue == 54) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.EDT;
-                }
-                else if (zoneValue == 55) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.EST;
-                }
-                else if (zoneValue == 56) {
+                else if (zoneValue == 4) {
                     timeZone = Garvevik.Types.DeviceTimeZone.AST;
                 }
-                else if (zoneValue == 57) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ZP11;
+                else if (zoneValue == 5) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.BST;
                 }
-                else if (zoneValue == 58) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ZP1130;
+                else if (zoneValue == 6) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.ChST;
                 }
-                else if (zoneValue == 59) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ZP10;
+                else if (zoneValue == 7) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.EDT;
                 }
-                else if (zoneValue == 60) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ZP1030;
+                else if (zoneValue == 8) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.EST;
                 }
-                else if (zoneValue == 61) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ZP9;
+                else if (zoneValue == 9) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.HST;
                 }
-                else if (zoneValue == 62) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ZP930;
+                else if (zoneValue == 10) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.MDT;
                 }
-                else if (zoneValue == 63) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ZP8;
+                else if (zoneValue == 11) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.MST;
                 }
-                else if (zoneValue == 64) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ZP830;
+                else if (zoneValue == 12) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.NDT;
                 }
-                else if (zoneValue == 65) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ZP7;
+                else if (zoneValue == 13) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.NST;
                 }
-                else if (zoneValue == 66) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ZP730;
+                else if (zoneValue == 14) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.PDT;
                 }
-                else if (zoneValue == 67) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ZP6;
+                else if (zoneValue == 15) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.PST;
                 }
-                else if (zoneValue == 68) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ZP630;
+                else if (zoneValue == 16) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.SAST;
                 }
-                else if (zoneValue == 69) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ZP5;
+                else if (zoneValue == 17) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.WAT;
                 }
-                else if (zoneValue == 70) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ZP530;
+                else if (zoneValue == 18) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.ACST;
                 }
-                else if (zoneValue == 71) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ZP4;
+                else if (zoneValue == 19) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.ACDT;
                 }
-                else if (zoneValue == 72) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ZP430;
+                else if (zoneValue == 20) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.AEST;
                 }
-                else if (zoneValue == 73) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ZP330;
+                else if (zoneValue == 21) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.AEDT;
                 }
-                else if (zoneValue == 74) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ZP3;
+                else if (zoneValue == 22) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.AWST;
                 }
-                else if (zoneValue == 75) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ZP230;
+                else if (zoneValue == 23) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.BDT;
                 }
-                else if (zoneValue == 76) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ZP2;
+                else if (zoneValue == 24) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.CAT;
                 }
-                else if (zoneValue == 77) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ZP130;
+                else if (zoneValue == 25) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.CCT;
                 }
-                else if (zoneValue == 78) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ZP1;
+                else if (zoneValue == 26) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.CDT;
                 }
-                else if (zoneValue == 79) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.ZP030;
+                else if (zoneValue == 27) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.CEDT;
                 }
-                else if (zoneValue == 80) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.WET;
-                }
-                else if (zoneValue == 81) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.WEST;
-                }
-                else if (zoneValue == 82) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.MEST;
-                }
-                else if (zoneValue == 83) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.MET;
-                }
-                else if (zoneValue == 84) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.IST;
-                }
-                else if (zoneValue == 85) {
+                else if (zoneValue == 28) {
                     timeZone = Garvevik.Types.DeviceTimeZone.CET;
                 }
-                else if (zoneValue == 86) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.CENT;
+                else if (zoneValue == 29) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.CIST;
                 }
-                else if (zoneValue == 87) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.CEST;
+                else if (zoneValue == 30) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.CST;
                 }
-                else if (zoneValue == 88) {
+                else if (zoneValue == 31) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.CWST;
+                }
+                else if (zoneValue == 32) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.EAST;
+                }
+                else if (zoneValue == 33) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.EEDT;
+                }
+                else if (zoneValue == 34) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.EET;
+                }
+                else if (zoneValue == 35) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.EGST;
+                }
+                else if (zoneValue == 36) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.EGT;
+                }
+                else if (zoneValue == 37) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.FET;
+                }
+                else if (zoneValue == 38) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.HKT;
+                }
+                else if (zoneValue == 39) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.HMT;
+                }
+                else if (zoneValue == 40) {
                     timeZone = Garvevik.Types.DeviceTimeZone.IRST;
                 }
+                else if (zoneValue == 41) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.IST;
+                }
+                else if (zoneValue == 42) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.JST;
+                }
+                else if (zoneValue == 43) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.KST;
+                }
+                else if (zoneValue == 44) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.MEST;
+                }
+                else if (zoneValue == 45) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.MET;
+                }
+                else if (zoneValue == 46) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.MSD;
+                }
+                else if (zoneValue == 47) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.MSK;
+                }
+                else if (zoneValue == 48) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.MYT;
+                }
+                else if (zoneValue == 49) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.NPT;
+                }
+                else if (zoneValue == 50) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.NZDT;
+                }
+                else if (zoneValue == 51) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.NZST;
+                }
+                else if (zoneValue == 52) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.PKT;
+                }
+                else if (zoneValue == 53) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.QYZT;
+                }
+                else if (zoneValue == 54) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.ROTT;
+                }
+                else if (zoneValue == 55) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.SGT;
+                }
+                else if (zoneValue == 56) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.SYOT;
+                }
+                else if (zoneValue == 57) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.TJT;
+                }
+                else if (zoneValue == 58) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.TLT;
+                }
+                else if (zoneValue == 59) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.TMST;
+                }
+                else if (zoneValue == 60) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.TRT;
+                }
+                else if (zoneValue == 61) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.TVT;
+                }
+                else if (zoneValue == 62) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.ULAT;
+                }
+                else if (zoneValue == 63) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.UTC;
+                }
+                else if (zoneValue == 64) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.UYST;
+                }
+                else if (zoneValue == 65) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.UZT;
+                }
+                else if (zoneValue == 66) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.VET;
+                }
+                else if (zoneValue == 67) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.VLAT;
+                }
+                else if (zoneValue == 68) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.VOLT;
+                }
+                else if (zoneValue == 69) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.VUT;
+                }
+                else if (zoneValue == 70) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.WAST;
+                }
+                else if (zoneValue == 71) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.WEDT;
+                }
+                else if (zoneValue == 72) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.WEST;
+                }
+                else if (zoneValue == 73) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.WET;
+                }
+                else if (zoneValue == 74) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.WFT;
+                }
+                else if (zoneValue == 75) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.WGST;
+                }
+                else if (zoneValue == 76) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.WGT;
+                }
+                else if (zoneValue == 77) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.WIB;
+                }
+                else if (zoneValue == 78) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.WIT;
+                }
+                else if (zoneValue == 79) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.WIT2;
+                }
+                else if (zoneValue == 80) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.WITA;
+                }
+                else if (zoneValue == 81) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.WST;
+                }
+                else if (zoneValue == 82) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.YEKT;
+                }
+                else if (zoneValue == 83) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.YERST;
+                }
+                else if (zoneValue == 84) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.YERT;
+                }
+                else if (zoneValue == 85) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.IST2;
+                }
+                else if (zoneValue == 86) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.IDT;
+                }
+                else if (zoneValue == 87) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.KST2;
+                }
+                else if (zoneValue == 88) {
+                    timeZone = Garvevik.Types.DeviceTimeZone.KDT;
+                }
                 else if (zoneValue == 89) {
-                    timeZone = Garvevik.Types.DeviceTimeZone.EEST;
+                    timeZone = Garvevik.Types.DeviceTimeZone.ART;
                 }
                 else {
                     // ThrowEnumException throws for any number outside 0 to 89. The assignment
@@ -556,13 +556,13 @@ public sealed partial class GarvevikServiceModelSerializer : global::ProtoBuf.Me
         // numeric values, and must match the read mapping for field 8.
         if ((action != 0)) {
             global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Variant, writer);
-            if (action == Garvevik.Types.StreamAction.ESA_Start) {
+            if (action == Garvevik.Types.StreamAction.Start) {
                 global::ProtoBuf.ProtoWriter.WriteInt32(((int)(0)), writer);
             }
-            else if (action == Garvevik.Types.StreamAction.ESA_Stop) {
+            else if (action == Garvevik.Types.StreamAction.Stop) {
                 global::ProtoBuf.ProtoWriter.WriteInt32(((int)(1)), writer);
             }
-            else if (action == Garvevik.Types.StreamAction.ESA_PlayStaticImage) {
+            else if (action == Garvevik.Types.StreamAction.PlayStaticImage) {
                 global::ProtoBuf.ProtoWriter.WriteInt32(((int)(2)), writer);
             }
             else {
@@ -708,13 +708,13 @@ public sealed partial class GarvevikServiceModelSerializer : global::ProtoBuf.Me
                 // the assignment after the throw only keeps action definitely assigned.
                 int actionValue = reader.ReadInt32();
                 if (actionValue == 0) {
-                    action = Garvevik.Types.StreamAction.ESA_Start;
+                    action = Garvevik.Types.StreamAction.Start;
                 }
                 else if (actionValue == 1) {
-                    action = Garvevik.Types.StreamAction.ESA_Stop;
+                    action = Garvevik.Types.StreamAction.Stop;
                 }
                 else if (actionValue == 2) {
-                    action = Garvevik.Types.StreamAction.ESA_PlayStaticImage;
+                    action = Garvevik.Types.StreamAction.PlayStaticImage;
                 }
                 else {
                     reader.ThrowEnumException(typeof(Garvevik.Types.StreamAction), actionValue);

@@ -10,8 +10,6 @@ using Garvevik.WebServiceModel;
 
 
 
-namespace Garvevik
-{
     public sealed partial class GarvevikServiceModelSerializer : TypeModel
     {
         /// <summary>
@@ -405,7 +403,7 @@ namespace Garvevik
             if (instance.GetType() != typeof(global::Garvevik.WebServiceModel.GetDecodeStream))
                 global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::Garvevik.WebServiceModel.GetDecodeStream), instance.GetType());
             global::Garvevik.Types.DecodeStreamId decodeStreamId = instance.Id;
-            if (decodeStreamId == global::Garvevik.Types.DecodeStreamId.Capture0)
+            if (decodeStreamId == global::Garvevik.Types.DecodeStreamId.None)
                 return;
             // Field 1 is a varint. For example, Capture3 encodes as the two bytes 0x08 0x03,
             // header then value.
@@ -415,31 +413,31 @@ namespace Garvevik
             // Capture8 throws.
             switch (decodeStreamId)
             {
-                case global::Garvevik.Types.DecodeStreamId.Capture0:
+                case global::Garvevik.Types.DecodeStreamId.None:
                     ProtoWriter.WriteInt32(0, writer);
                     break;
-                case global::Garvevik.Types.DecodeStreamId.Capture1:
+                case global::Garvevik.Types.DecodeStreamId.AudioBalance:
                     ProtoWriter.WriteInt32(1, writer);
                     break;
-                case global::Garvevik.Types.DecodeStreamId.Capture2:
+                case global::Garvevik.Types.DecodeStreamId.AudioErrorConcealment:
                     ProtoWriter.WriteInt32(2, writer);
                     break;
-                case global::Garvevik.Types.DecodeStreamId.Capture3:
+                case global::Garvevik.Types.DecodeStreamId.AudioRecovery:
                     ProtoWriter.WriteInt32(3, writer);
                     break;
-                case global::Garvevik.Types.DecodeStreamId.Capture4:
+                case global::Garvevik.Types.DecodeStreamId.BufferUsageMeasuring:
                     ProtoWriter.WriteInt32(4, writer);
                     break;
-                case global::Garvevik.Types.DecodeStreamId.Capture5:
+                case global::Garvevik.Types.DecodeStreamId.LoadingMeasuring:
                     ProtoWriter.WriteInt32(5, writer);
                     break;
-                case global::Garvevik.Types.DecodeStreamId.Capture6:
+                case global::Garvevik.Types.DecodeStreamId.StatusChanges:
                     ProtoWriter.WriteInt32(6, writer);
                     break;
-                case global::Garvevik.Types.DecodeStreamId.Capture7:
+                case global::Garvevik.Types.DecodeStreamId.ScalingHistoryEdit:
                     ProtoWriter.WriteInt32(7, writer);
                     break;
-                case global::Garvevik.Types.DecodeStreamId.Capture8:
+                case global::Garvevik.Types.DecodeStreamId.ScalingHistoryLog:
                     ProtoWriter.WriteInt32(8, writer);
                     break;
                 default:
@@ -456,7 +454,7 @@ namespace Garvevik
             // The local is declared outside the loop and overwritten on each occurrence of field
             // 1. Its initial value is never stored, because Id is assigned only after a field 1 is
             // decoded.
-            global::Garvevik.Types.DecodeStreamId decodeStreamId = global::Garvevik.Types.DecodeStreamId.Capture0;
+            global::Garvevik.Types.DecodeStreamId decodeStreamId = global::Garvevik.Types.DecodeStreamId.None;
             int fieldNumber;
             while ((fieldNumber = reader.ReadFieldHeader()) > 0)
             {
@@ -475,31 +473,31 @@ namespace Garvevik
                         switch (value)
                         {
                             case 0:
-                                decodeStreamId = global::Garvevik.Types.DecodeStreamId.Capture0;
+                                decodeStreamId = global::Garvevik.Types.DecodeStreamId.None;
                                 break;
                             case 1:
-                                decodeStreamId = global::Garvevik.Types.DecodeStreamId.Capture1;
+                                decodeStreamId = global::Garvevik.Types.DecodeStreamId.AudioBalance;
                                 break;
                             case 2:
-                                decodeStreamId = global::Garvevik.Types.DecodeStreamId.Capture2;
+                                decodeStreamId = global::Garvevik.Types.DecodeStreamId.AudioErrorConcealment;
                                 break;
                             case 3:
-                                decodeStreamId = global::Garvevik.Types.DecodeStreamId.Capture3;
+                                decodeStreamId = global::Garvevik.Types.DecodeStreamId.AudioRecovery;
                                 break;
                             case 4:
-                                decodeStreamId = global::Garvevik.Types.DecodeStreamId.Capture4;
+                                decodeStreamId = global::Garvevik.Types.DecodeStreamId.BufferUsageMeasuring;
                                 break;
                             case 5:
-                                decodeStreamId = global::Garvevik.Types.DecodeStreamId.Capture5;
+                                decodeStreamId = global::Garvevik.Types.DecodeStreamId.LoadingMeasuring;
                                 break;
                             case 6:
-                                decodeStreamId = global::Garvevik.Types.DecodeStreamId.Capture6;
+                                decodeStreamId = global::Garvevik.Types.DecodeStreamId.StatusChanges;
                                 break;
                             case 7:
-                                decodeStreamId = global::Garvevik.Types.DecodeStreamId.Capture7;
+                                decodeStreamId = global::Garvevik.Types.DecodeStreamId.ScalingHistoryEdit;
                                 break;
                             case 8:
-                                decodeStreamId = global::Garvevik.Types.DecodeStreamId.Capture8;
+                                decodeStreamId = global::Garvevik.Types.DecodeStreamId.ScalingHistoryLog;
                                 break;
                             default:
                                 reader.ThrowEnumException(typeof(global::Garvevik.Types.DecodeStreamId), value);
@@ -892,4 +890,3 @@ namespace Garvevik
             return instance;
         }
     }
-}

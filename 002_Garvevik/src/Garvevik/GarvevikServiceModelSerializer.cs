@@ -1,5 +1,3 @@
-namespace Garvevik
-{
 	public sealed partial class GarvevikServiceModelSerializer : ProtoBuf.Meta.TypeModel
 	{
 		/// <summary>
@@ -225,7 +223,7 @@ namespace Garvevik
 				// This switch fixes the wire numbers as None 0, ReadOnly 1, User 2 and Admin 3,
 				// whatever the C# values are. A Role equal to the enum default is not written at
 				// all.
-				if (tmp2 != default) { ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, source); switch (tmp2) { case Garvevik.Types.UserRole.None: ProtoBuf.ProtoWriter.WriteInt32((int)0, source); break; case Garvevik.Types.UserRole.ReadOnly: ProtoBuf.ProtoWriter.WriteInt32((int)1, source); break; case Garvevik.Types.UserRole.User: ProtoBuf.ProtoWriter.WriteInt32((int)2, source); break; case Garvevik.Types.UserRole.Admin: ProtoBuf.ProtoWriter.WriteInt32((int)3, source); break; default: ProtoBuf.ProtoWriter.ThrowEnumException(source, (object)tmp2); break; }; }
+				if (tmp2 != default) { ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, source); switch (tmp2) { case Garvevik.Types.UserRole.Administrator: ProtoBuf.ProtoWriter.WriteInt32((int)0, source); break; case Garvevik.Types.UserRole.Operator: ProtoBuf.ProtoWriter.WriteInt32((int)1, source); break; case Garvevik.Types.UserRole.User: ProtoBuf.ProtoWriter.WriteInt32((int)2, source); break; case Garvevik.Types.UserRole.NotLogged: ProtoBuf.ProtoWriter.WriteInt32((int)3, source); break; default: ProtoBuf.ProtoWriter.ThrowEnumException(source, (object)tmp2); break; }; }
 			}
 		}
 		private static global::Garvevik.WebServiceModel.AddUserRequest Read(Garvevik.WebServiceModel.AddUserRequest obj, ProtoBuf.ProtoReader source)
@@ -246,7 +244,7 @@ namespace Garvevik
 				case 3: 
 					// Only wire values 0 to 3 are accepted. Any other role number throws rather
 					// than being mapped.
-					if (obj == null) ProtoBuf.ProtoReader.NoteObject(obj = new global::Garvevik.WebServiceModel.AddUserRequest(), source); int tmp3 = source.ReadInt32(); switch (tmp3) { case (int)0: tmp0 = (Garvevik.Types.UserRole.None); break; case (int)1: tmp0 = (Garvevik.Types.UserRole.ReadOnly); break; case (int)2: tmp0 = (Garvevik.Types.UserRole.User); break; case (int)3: tmp0 = (Garvevik.Types.UserRole.Admin); break; default: source.ThrowEnumException(typeof(global::Garvevik.Types.UserRole), tmp3); break; }; obj.Role = tmp0; break;
+					if (obj == null) ProtoBuf.ProtoReader.NoteObject(obj = new global::Garvevik.WebServiceModel.AddUserRequest(), source); int tmp3 = source.ReadInt32(); switch (tmp3) { case (int)0: tmp0 = (Garvevik.Types.UserRole.Administrator); break; case (int)1: tmp0 = (Garvevik.Types.UserRole.Operator); break; case (int)2: tmp0 = (Garvevik.Types.UserRole.User); break; case (int)3: tmp0 = (Garvevik.Types.UserRole.NotLogged); break; default: source.ThrowEnumException(typeof(global::Garvevik.Types.UserRole), tmp3); break; }; obj.Role = tmp0; break;
 				default: 
 					if (obj == null) ProtoBuf.ProtoReader.NoteObject(obj = new global::Garvevik.WebServiceModel.AddUserRequest(), source); source.SkipField(); break;
 				}
@@ -333,4 +331,3 @@ namespace Garvevik
 			}
 		}
 	}
-}

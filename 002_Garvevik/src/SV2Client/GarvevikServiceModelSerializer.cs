@@ -4,8 +4,6 @@ using ProtoBuf.Meta;
 using Garvevik.WebServiceModel;
 using Garvevik.Types;
 
-namespace SV2Client
-{
     /// <summary>
     /// Precompiled protobuf-net .NET Portable serializer for the
     /// Garvevik.WebServiceModel types.
@@ -367,10 +365,10 @@ namespace SV2Client
                 // unknown number.
                 switch(val)
                 {
-                    case Garvevik.Types.PartitionSelect.None:
+                    case Garvevik.Types.PartitionSelect.Running:
                         global::ProtoBuf.ProtoWriter.WriteInt32((Int32)0, dest);
                         break;
-                    case Garvevik.Types.PartitionSelect.BootPartitionMain:
+                    case Garvevik.Types.PartitionSelect.Restore:
                         global::ProtoBuf.ProtoWriter.WriteInt32((Int32)1, dest);
                         break;
                     default:
@@ -413,10 +411,10 @@ namespace SV2Client
                         switch(num)
                         {
                             case 0:
-                                pPartition = Garvevik.Types.PartitionSelect.None;
+                                pPartition = Garvevik.Types.PartitionSelect.Running;
                                 break;
                             case 1:
-                                pPartition = Garvevik.Types.PartitionSelect.BootPartitionMain;
+                                pPartition = Garvevik.Types.PartitionSelect.Restore;
                                 break;
                             default:
                                 // ThrowEnumException throws. The assignment after it only
@@ -829,4 +827,3 @@ namespace SV2Client
         }
         #endregion
     }
-}

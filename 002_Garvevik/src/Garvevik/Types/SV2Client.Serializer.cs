@@ -1,5 +1,3 @@
-namespace Garvevik.Types
-{
     using System;
     using ProtoBuf;
     using ProtoBuf.Meta;
@@ -690,4 +688,3 @@ namespace Garvevik.Types
             }
         }
     }
-}

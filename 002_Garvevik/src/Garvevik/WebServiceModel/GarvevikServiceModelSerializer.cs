@@ -2,7 +2,6 @@
 #pragma warning disable 0612             // obsolete member
 #pragma warning disable 1573             // no param doc
 #pragma warning disable 0169             // unused private member
-namespace Garvevik.WebServiceModel {
     public sealed partial class GarvevikServiceModelSerializer : global::ProtoBuf.Meta.TypeModel {
         private static void Write(global::Garvevik.WebServiceModel.GetEncoderDataResponse obj, global::ProtoBuf.ProtoWriter writer) {
             // Only the exact type is accepted and a derived instance throws. This writer emits
@@ -372,17 +371,16 @@ namespace Garvevik.WebServiceModel {
                 if(tmp != 0) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer); switch((global::Garvevik.Types.UserRole)(tmp)) {
                         // Each named member is written as its own numeric value, so renumbering a
                         // member changes what goes on the wire.
-                        case global::Garvevik.Types.UserRole.ADMIN: global::ProtoBuf.ProtoWriter.WriteInt32((int)Garvevik.Types.UserRole.ADMIN, writer); break;
-                        case global::Garvevik.Types.UserRole.USER: global::ProtoBuf.ProtoWriter.WriteInt32((int)Garvevik.Types.UserRole.USER, writer); break;
-                        case global::Garvevik.Types.UserRole.NOACCESS: global::ProtoBuf.ProtoWriter.WriteInt32((int)Garvevik.Types.UserRole.NOACCESS, writer); break;
-                        case global::Garvevik.Types.UserRole.NONE: global::ProtoBuf.ProtoWriter.WriteInt32((int)Garvevik.Types.UserRole.NONE, writer); break;
+                        case global::Garvevik.Types.UserRole.Administrator: global::ProtoBuf.ProtoWriter.WriteInt32((int)Garvevik.Types.UserRole.Administrator, writer); break;
+                        case global::Garvevik.Types.UserRole.Operator: global::ProtoBuf.ProtoWriter.WriteInt32((int)Garvevik.Types.UserRole.Operator, writer); break;
+                        case global::Garvevik.Types.UserRole.User: global::ProtoBuf.ProtoWriter.WriteInt32((int)Garvevik.Types.UserRole.User, writer); break;
+                        case global::Garvevik.Types.UserRole.NotLogged: global::ProtoBuf.ProtoWriter.WriteInt32((int)Garvevik.Types.UserRole.NotLogged, writer); break;
                         // Any value outside the four named members, such as one produced by
                         // casting an int, throws here instead of reaching the wire.
                         default: global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, tmp); break;
                     } } }
         }
     }
-}
 #pragma warning restore 1591             // no XML doc
 #pragma warning restore 0612             // obsolete member
 #pragma warning restore 1573             // no param doc

@@ -1,6 +1,4 @@
 #pragma warning disable CS0612, CS1591
-namespace ProtoBuf.Serializers
-{
     public sealed partial class GarvevikServiceModelSerializer : ProtoBuf.Meta.TypeModel
     {
         /// <summary>
@@ -380,5 +378,4 @@ namespace ProtoBuf.Serializers
             return value;
         }
     }
-}
 #pragma warning restore CS0612, CS1591

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 
-namespace SV2Client.Serializer
-{
     public sealed partial class GarvevikServiceModelSerializer
         : ProtoBuf.Meta.TypeModel
     {
@@ -11,7 +9,7 @@ namespace SV2Client.Serializer
         /// the model was built. Renumbering or reordering cases without changing the key assignment
         /// makes a payload be read as the wrong type.
         /// </summary>
-        protected internal override object Deserialize(int key, object value, global::ProtoBuf.ProtoReader source)
+        protected override object Deserialize(int key, object value, global::ProtoBuf.ProtoReader source)
         {
             // Keys run without gaps from 0 to 160. Keys 0 to 120 and 157 and 159 are reference
             // types and are cast directly. The other keys from 121 to 160 are enums or structs and
@@ -425,4 +423,3 @@ namespace SV2Client.Serializer
             return (value == null) ? Read(default(System.Collections.Generic.KeyValuePair<string, string>), source) : Read((System.Collections.Generic.KeyValuePair<string, string>)value, source);
         }
     }
-}

@@ -4,8 +4,6 @@ using ProtoBuf.Meta;
 
 #pragma warning disable 1591
 
-namespace SV2Client.Serializers
-{
     
     
     public sealed partial class GarvevikServiceModelSerializer : ProtoBuf.Meta.TypeModel
@@ -29,7 +27,7 @@ namespace SV2Client.Serializers
             // AspectRatio is the value the reader maps from 0, so it is the wire default and is
             // never written. Because of this guard, the AspectRatio case inside the switch is
             // never reached.
-            if ((val != global::Garvevik.Types.FrameSizeOrigin.AspectRatio))
+            if ((val != global::Garvevik.Types.FrameSizeOrigin.UseInputFrame))
             {
                 // The header is written before the switch. If the value is not a known member,
                 // ThrowEnumException is raised after the header has gone out, so the writer's
@@ -40,11 +38,11 @@ namespace SV2Client.Serializers
                 // its output unreadable.
                 switch (val)
                 {
-                    case global::Garvevik.Types.FrameSizeOrigin.AspectRatio:
-                        ProtoBuf.ProtoWriter.WriteInt32(((int)(global::Garvevik.Types.FrameSizeOrigin.AspectRatio)), b);
+                    case global::Garvevik.Types.FrameSizeOrigin.UseInputFrame:
+                        ProtoBuf.ProtoWriter.WriteInt32(((int)(global::Garvevik.Types.FrameSizeOrigin.UseInputFrame)), b);
                         break;
-                    case global::Garvevik.Types.FrameSizeOrigin.Specific:
-                        ProtoBuf.ProtoWriter.WriteInt32(((int)(global::Garvevik.Types.FrameSizeOrigin.Specific)), b);
+                    case global::Garvevik.Types.FrameSizeOrigin.UseExplicit:
+                        ProtoBuf.ProtoWriter.WriteInt32(((int)(global::Garvevik.Types.FrameSizeOrigin.UseExplicit)), b);
                         break;
                     default:
                         ProtoBuf.ProtoWriter.ThrowEnumException(b, val);
@@ -65,16 +63,16 @@ namespace SV2Client.Serializers
             global::Garvevik.Types.EncodingPreset val3 = a.Preset;
             // Quality is the value the reader maps from 0, so it is the default and is left out.
             // For the same reason the Quality case in the switch is never reached.
-            if ((val3 != global::Garvevik.Types.EncodingPreset.Quality))
+            if ((val3 != global::Garvevik.Types.EncodingPreset.BetterSpeed))
             {
                 ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, b);
                 switch (val3)
                 {
-                    case global::Garvevik.Types.EncodingPreset.Quality:
-                        ProtoBuf.ProtoWriter.WriteInt32(((int)(global::Garvevik.Types.EncodingPreset.Quality)), b);
+                    case global::Garvevik.Types.EncodingPreset.BetterSpeed:
+                        ProtoBuf.ProtoWriter.WriteInt32(((int)(global::Garvevik.Types.EncodingPreset.BetterSpeed)), b);
                         break;
-                    case global::Garvevik.Types.EncodingPreset.LowLatency:
-                        ProtoBuf.ProtoWriter.WriteInt32(((int)(global::Garvevik.Types.EncodingPreset.LowLatency)), b);
+                    case global::Garvevik.Types.EncodingPreset.BetterQuality:
+                        ProtoBuf.ProtoWriter.WriteInt32(((int)(global::Garvevik.Types.EncodingPreset.BetterQuality)), b);
                         break;
                     default:
                         ProtoBuf.ProtoWriter.ThrowEnumException(b, val3);
@@ -145,10 +143,10 @@ namespace SV2Client.Serializers
                         switch (num2)
                         {
                             case 0:
-                                val11 = global::Garvevik.Types.FrameSizeOrigin.AspectRatio;
+                                val11 = global::Garvevik.Types.FrameSizeOrigin.UseInputFrame;
                                 break;
                             case 1:
-                                val11 = global::Garvevik.Types.FrameSizeOrigin.Specific;
+                                val11 = global::Garvevik.Types.FrameSizeOrigin.UseExplicit;
                                 break;
                             default:
                                 b.ThrowEnumException(typeof(global::Garvevik.Types.FrameSizeOrigin), num2);
@@ -193,10 +191,10 @@ namespace SV2Client.Serializers
                         switch (num2)
                         {
                             case 0:
-                                val2 = global::Garvevik.Types.EncodingPreset.Quality;
+                                val2 = global::Garvevik.Types.EncodingPreset.BetterSpeed;
                                 break;
                             case 1:
-                                val2 = global::Garvevik.Types.EncodingPreset.LowLatency;
+                                val2 = global::Garvevik.Types.EncodingPreset.BetterQuality;
                                 break;
                             default:
                                 b.ThrowEnumException(typeof(global::Garvevik.Types.EncodingPreset), num2);
@@ -288,25 +286,25 @@ namespace SV2Client.Serializers
             // Idle is the value the reader maps from 0, so it is never written and its case below
             // is never reached. The reader accepts 0 to 4, in the order Idle, Encoding, Paused,
             // Error, Stopped.
-            if ((val != global::Garvevik.Types.EncoderState.Idle))
+            if ((val != global::Garvevik.Types.EncoderState.Initializing))
             {
                 ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
                 switch (val)
                 {
-                    case global::Garvevik.Types.EncoderState.Idle:
-                        ProtoBuf.ProtoWriter.WriteInt32(((int)(global::Garvevik.Types.EncoderState.Idle)), b);
+                    case global::Garvevik.Types.EncoderState.Initializing:
+                        ProtoBuf.ProtoWriter.WriteInt32(((int)(global::Garvevik.Types.EncoderState.Initializing)), b);
+                        break;
+                    case global::Garvevik.Types.EncoderState.Ready:
+                        ProtoBuf.ProtoWriter.WriteInt32(((int)(global::Garvevik.Types.EncoderState.Ready)), b);
+                        break;
+                    case global::Garvevik.Types.EncoderState.AwaitingConnection:
+                        ProtoBuf.ProtoWriter.WriteInt32(((int)(global::Garvevik.Types.EncoderState.AwaitingConnection)), b);
                         break;
                     case global::Garvevik.Types.EncoderState.Encoding:
                         ProtoBuf.ProtoWriter.WriteInt32(((int)(global::Garvevik.Types.EncoderState.Encoding)), b);
                         break;
-                    case global::Garvevik.Types.EncoderState.Paused:
-                        ProtoBuf.ProtoWriter.WriteInt32(((int)(global::Garvevik.Types.EncoderState.Paused)), b);
-                        break;
-                    case global::Garvevik.Types.EncoderState.Error:
-                        ProtoBuf.ProtoWriter.WriteInt32(((int)(global::Garvevik.Types.EncoderState.Error)), b);
-                        break;
-                    case global::Garvevik.Types.EncoderState.Stopped:
-                        ProtoBuf.ProtoWriter.WriteInt32(((int)(global::Garvevik.Types.EncoderState.Stopped)), b);
+                    case global::Garvevik.Types.EncoderState.Recording:
+                        ProtoBuf.ProtoWriter.WriteInt32(((int)(global::Garvevik.Types.EncoderState.Recording)), b);
                         break;
                     default:
                         ProtoBuf.ProtoWriter.ThrowEnumException(b, val);
@@ -374,19 +372,19 @@ namespace SV2Client.Serializers
                         switch (num2)
                         {
                             case 0:
-                                val2 = global::Garvevik.Types.EncoderState.Idle;
+                                val2 = global::Garvevik.Types.EncoderState.Initializing;
                                 break;
                             case 1:
-                                val2 = global::Garvevik.Types.EncoderState.Encoding;
+                                val2 = global::Garvevik.Types.EncoderState.Ready;
                                 break;
                             case 2:
-                                val2 = global::Garvevik.Types.EncoderState.Paused;
+                                val2 = global::Garvevik.Types.EncoderState.AwaitingConnection;
                                 break;
                             case 3:
-                                val2 = global::Garvevik.Types.EncoderState.Error;
+                                val2 = global::Garvevik.Types.EncoderState.Encoding;
                                 break;
                             case 4:
-                                val2 = global::Garvevik.Types.EncoderState.Stopped;
+                                val2 = global::Garvevik.Types.EncoderState.Recording;
                                 break;
                             default:
                                 b.ThrowEnumException(typeof(global::Garvevik.Types.EncoderState), num2);
@@ -477,16 +475,16 @@ namespace SV2Client.Serializers
             global::Garvevik.Types.PartitionSelect val = a.BootPartition;
             // Normal is the value the reader maps from 0, so it is the wire default. Only Failsafe
             // is ever actually written.
-            if ((val != global::Garvevik.Types.PartitionSelect.Normal))
+            if ((val != global::Garvevik.Types.PartitionSelect.Running))
             {
                 ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
                 switch (val)
                 {
-                    case global::Garvevik.Types.PartitionSelect.Normal:
-                        ProtoBuf.ProtoWriter.WriteInt32(((int)(global::Garvevik.Types.PartitionSelect.Normal)), b);
+                    case global::Garvevik.Types.PartitionSelect.Running:
+                        ProtoBuf.ProtoWriter.WriteInt32(((int)(global::Garvevik.Types.PartitionSelect.Running)), b);
                         break;
-                    case global::Garvevik.Types.PartitionSelect.Failsafe:
-                        ProtoBuf.ProtoWriter.WriteInt32(((int)(global::Garvevik.Types.PartitionSelect.Failsafe)), b);
+                    case global::Garvevik.Types.PartitionSelect.Restore:
+                        ProtoBuf.ProtoWriter.WriteInt32(((int)(global::Garvevik.Types.PartitionSelect.Restore)), b);
                         break;
                     default:
                         ProtoBuf.ProtoWriter.ThrowEnumException(b, val);
@@ -564,10 +562,10 @@ namespace SV2Client.Serializers
                         switch (num2)
                         {
                             case 0:
-                                val = global::Garvevik.Types.PartitionSelect.Normal;
+                                val = global::Garvevik.Types.PartitionSelect.Running;
                                 break;
                             case 1:
-                                val = global::Garvevik.Types.PartitionSelect.Failsafe;
+                                val = global::Garvevik.Types.PartitionSelect.Restore;
                                 break;
                             default:
                                 b.ThrowEnumException(typeof(global::Garvevik.Types.PartitionSelect), num2);
@@ -919,19 +917,19 @@ namespace SV2Client.Serializers
             // Auto10_100 is taken as the default and is never written, so its case below is never
             // reached. The switch accepts only the three members listed; any other value throws
             // after the header for field 13 has already been written.
-            if ((val13 != global::Garvevik.Types.NetworkLinkConfiguration.Auto10_100))
+            if ((val13 != global::Garvevik.Types.NetworkLinkConfiguration.Single))
             {
                 ProtoBuf.ProtoWriter.WriteFieldHeader(13, ProtoBuf.WireType.Variant, b);
                 switch (val13)
                 {
-                    case global::Garvevik.Types.NetworkLinkConfiguration.Auto10_100:
-                        ProtoBuf.ProtoWriter.WriteInt32(((int)(global::Garvevik.Types.NetworkLinkConfiguration.Auto10_100)), b);
+                    case global::Garvevik.Types.NetworkLinkConfiguration.Single:
+                        ProtoBuf.ProtoWriter.WriteInt32(((int)(global::Garvevik.Types.NetworkLinkConfiguration.Single)), b);
                         break;
-                    case global::Garvevik.Types.NetworkLinkConfiguration.Auto10_100_1000:
-                        ProtoBuf.ProtoWriter.WriteInt32(((int)(global::Garvevik.Types.NetworkLinkConfiguration.Auto10_100_1000)), b);
+                    case global::Garvevik.Types.NetworkLinkConfiguration.DualLink:
+                        ProtoBuf.ProtoWriter.WriteInt32(((int)(global::Garvevik.Types.NetworkLinkConfiguration.DualLink)), b);
                         break;
-                    case global::Garvevik.Types.NetworkLinkConfiguration.FixedFullDuplex10:
-                        ProtoBuf.ProtoWriter.WriteInt32(((int)(global::Garvevik.Types.NetworkLinkConfiguration.FixedFullDuplex10)), b);
+                    case global::Garvevik.Types.NetworkLinkConfiguration.Quad:
+                        ProtoBuf.ProtoWriter.WriteInt32(((int)(global::Garvevik.Types.NetworkLinkConfiguration.Quad)), b);
                         break;
                     default:
                         ProtoBuf.ProtoWriter.ThrowEnumException(b, val13);
@@ -940,5 +938,4 @@ namespace SV2Client.Serializers
             }
         }
     }
-}
 #pragma warning restore 1591

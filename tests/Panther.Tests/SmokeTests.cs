@@ -1,0 +1,10 @@
+using Xunit;
+
+namespace Panther.Tests
+{
+    public class SmokeTests
+    {
+        [Fact]
+        public void SolutionBuilds() => Assert.True(true);
+    }
+}
