@@ -130,7 +130,7 @@ namespace Panther.Core.Model
       // to the discrete frame. Colour frames are always easing, enums, inputs and doubles always
       // discrete.
       keyframe =
-        ( item.KeyFrameType == KeyFrameType.Easing && type == typeof( int ) ) ? new EasingIntKeyFrame() :
+        ( item.KeyFrameType == KeyFrameType.Linear && type == typeof( int ) ) ? new EasingIntKeyFrame() :
         ( type.IsEnum ) ? new DiscreteEnumKeyFrame() :
         type.IsAssignableTo( typeof( IWindowSource ) ) ? new DiscreteInputKeyFrame() :
         ( type == typeof( PortableColor ) ) ? new EasingPortableColorKeyFrame() :

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using MvvmCross.Exceptions;
 using MvvmCross.ViewModels;
 
@@ -42,6 +43,23 @@ namespace Panther.Core.Providers
 
             ProcessInitObject(initObject, createdObject);
 
+            return createdObject;
+        }
+
+        /// <summary>
+        /// Creates an object whose Create method takes the given arguments in order.
+        /// </summary>
+        [DebuggerStepThrough]
+        public static T Create<T>(object arg1, object arg2, params object[] args) where T : class
+        {
+            return Create<T>(new PositionalArguments(new[] { arg1, arg2 }.Concat(args).ToArray()));
+        }
+
+        [DebuggerStepThrough]
+        public static T CreateAndStart<T>(object arg1, object arg2, params object[] args) where T : class, IMvxViewModel
+        {
+            T createdObject = Create<T>(arg1, arg2, args);
+            createdObject.Start();
             return createdObject;
         }
 
@@ -97,9 +115,26 @@ namespace Panther.Core.Providers
 
             List<object> arguments = new List<object>();
 
+            var methodParameterTypes = createParameterlessMethod.GetParameters().Select(p => p.ParameterType).ToArray();
+
+            // Arguments given in order: several values, a tuple of them, or the one value the
+            // Create method takes.
+            if (initObject is PositionalArguments positional)
+            {
+                arguments.AddRange(positional.Values);
+            }
+            else if (initObject is ITuple tuple && tuple.Length == methodParameterTypes.Length)
+            {
+                for (int i = 0; i < tuple.Length; i++)
+                    arguments.Add(tuple[i]);
+            }
+            else if (initObject != null && methodParameterTypes.Length == 1 && methodParameterTypes[0].IsInstanceOfType(initObject))
+            {
+                arguments.Add(initObject);
+            }
             // With a null initObject the method is invoked with no arguments, which fails if
             // Create has parameters.
-            if (initObject != null)
+            else if (initObject != null)
             {
                 var type = initObject.GetType();
                 var methodParameters = createParameterlessMethod.GetParameters();
@@ -159,5 +194,7 @@ namespace Panther.Core.Providers
                 objTypeProperty.SetValue(obj, typeValue);
             }
         }
+
+        private sealed record PositionalArguments(object[] Values);
     }
 }

@@ -47,7 +47,7 @@ namespace Panther.Core.Services
 										await InteractionService.ShowContentDialogAsync(cdvm);
 										// Abort disconnects, yet the device is still added to the
 										// recent list below.
-										if (cdvm.Result == MessageDialogButtons.Abort)
+										if (cdvm.Result == MessageDialogButtons.Negative)
 												await DeviceContext.State.DisconnectAsync(true, true);
 								}
 								else

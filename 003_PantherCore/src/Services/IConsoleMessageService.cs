@@ -1,4 +1,3 @@
-using Panther.Core.MessageSender;
 using Panther.Core.ViewModels;
 using System.Threading.Tasks;
 

@@ -31,7 +31,7 @@ namespace Panther.Core.Services
 
         Label GetTimeCodeLabel();
 
-        (int, int) GetTimeCodeLabelWindowSize(double aspectRatio);
+        (int width, int height) GetTimeCodeLabelWindowSize(double aspectRatio);
 
         /// <summary>
         /// The availability flags let callers hide label options that cannot be used.

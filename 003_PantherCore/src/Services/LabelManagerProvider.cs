@@ -7,7 +7,6 @@ using MvvmCross.Plugin.Messenger;
 using Panther.Core.Devices;
 using Panther.Core.Devices.Scoping;
 using Panther.Core.Extensions;
-using Panther.Core.MessageTokens;
 using Panther.Core.Model;
 using Panther.Core.ViewModels;
 using Panther.Core.ViewModels.Dialogs;
@@ -177,7 +176,7 @@ public class LabelManagerProvider : ILabelManagerProvider
         return ConfigurationService.Configuration.Labels.FirstOrDefault(l => l is TimecodeLabel);
     }
 
-    public (int Width, int Height) GetTimeCodeLabelWindowSize(double aspectRatio)
+    public (int width, int height) GetTimeCodeLabelWindowSize(double aspectRatio)
     {
         // The height is fixed at 32. With an aspect ratio of 0.5 the width is 64; halfway values
         // round to the even number.
@@ -333,7 +332,7 @@ public class LabelManagerProvider : ILabelManagerProvider
                     NegativeButtonText = "Do not remove label"
                 });
 
-            if (dialogResult == MessageDialogResult.Negative)
+            if (dialogResult == MessageDialogButtons.Negative)
             {
                 return true;
             }

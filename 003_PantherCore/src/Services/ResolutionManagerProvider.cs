@@ -6,7 +6,6 @@ using MvvmCross.Plugin.Messenger;
 using Panther.Core.Devices;
 using Panther.Core.Devices.Fixers;
 using Panther.Core.DeviceDiscovery.ViewModels;
-using Panther.Core.Exceptions;
 using Panther.Core.Extensions;
 using Panther.Core.Model;
 using Panther.Core.MVVM;

@@ -202,7 +202,7 @@ namespace Panther.Core.Services
             return (closestHorizontal, closestVertical);
         }
 
-        public (int DeltaX, int DeltaY) ToDeltaValues(NumberDistance2 closestHorizontal, NumberDistance2 closestVertical)
+        public (int x, int y) ToDeltaValues(NumberDistance2 closestHorizontal, NumberDistance2 closestVertical)
         {
             // A null candidate, or one at or beyond SnapDistance, yields 0, so that axis is left
             // unmoved.

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Panther.Core.DeviceDiscovery.ViewModels;
-using Panther.Core.Exceptions;
 using Panther.Core.Model;
 using Panther.Core.ResolutionEditor.ViewModels.Timing;
 using Panther.Core.TimingFormulas;

@@ -54,7 +54,7 @@ public class CanvasGridViewModel : BaseViewModel
             // Thickness is 1 except in micron mode, where it is the x pixel size rounded away from
             // zero, e.g. 2.5 gives 3 and 0.4 gives 0.
             var xScale = 1;
-            if (Application.ApplicationSettings.EditorPixelMode == EditorPixelMode.Microns)
+            if (Application.ApplicationSettings.EditorPixelMode == PixelMode.Physical)
                 xScale = (int)Math.Round((xScale * WallXPixelSize), MidpointRounding.AwayFromZero);
 
             return xScale;
@@ -90,7 +90,7 @@ public class CanvasGridViewModel : BaseViewModel
         // Keeps the physical spacing fixed when the pixel size changes: e.g. 10 points at old size
         // 2 is 20 microns, at new size 4 that is 5 points. Other modes keep the point spacing
         // unchanged.
-        if (Application.ApplicationSettings.EditorPixelMode == EditorPixelMode.Microns)
+        if (Application.ApplicationSettings.EditorPixelMode == PixelMode.Physical)
         {
             var currentWidth = Application.CanvasPointsToMicrons(Canvas.GridSpacingWidth, OldWallXPixelSize, PixelMode.Physical);
             var currentHeight = Application.CanvasPointsToMicrons(Canvas.GridSpacingHeight, OldWallYPixelSize, PixelMode.Physical);

@@ -1,7 +1,6 @@
 using MvvmCross;
 using MvvmCross.Plugin.Messenger;
 using Panther.Core.Extensions;
-using Panther.Core.Messages;
 using Panther.Core.Model;
 using Panther.Core.Services;
 using Panther.Core.ViewModels.Editor.EditorContext;

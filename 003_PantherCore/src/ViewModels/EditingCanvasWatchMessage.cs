@@ -1,5 +1,4 @@
 using MvvmCross.Plugin.Messenger;
-using Panther.Core.Messages;
 
 namespace Panther.Core.ViewModels
 {

@@ -34,7 +34,7 @@ namespace Panther.Core.ViewModels
 		/// Action tells how the selection is changing, with the lists holding the items before and
 		/// after.
 		/// </summary>
-		public EditorItemSelectionChangingMessage(object sender, SelectionChangedAction action, IList<EditorItemViewModel> oldItems, IList<EditorItemViewModel> newItems)
+		public EditorItemSelectionChangingMessage(object sender, SelectionChangedAction action, IList<EditorItemViewModel> oldItems = null, IList<EditorItemViewModel> newItems = null)
 			: base(sender)
 		{
 			OldItems = oldItems;

@@ -86,6 +86,15 @@ namespace Panther.Core.ViewModels
 		/// </summary>
 		public VideoWallViewModel AssignedVideoWallViewModel { get; set; }
 
+		/// <summary>
+		/// Called by ObjectCreator with the item and the video wall that shows it.
+		/// </summary>
+		public void Create(IPlaceableItem m, VideoWallViewModel parent)
+		{
+			Item = m;
+			AssignedVideoWallViewModel = parent;
+		}
+
 		protected void ForceRotationStateChange()
 		{
 			//WORKAROUND - this forces the rotationState to semi-reset so we can call HandleRotate and execute the final logic

@@ -1,5 +1,4 @@
 using MvvmCross.ViewModels;
-using Panther.Core.Messengers;
 using Panther.Core.Services;
 
 namespace Panther.Core.ViewModels

@@ -1,6 +1,5 @@
 using Panther.Core.Devices.Events;
 using Panther.Core.MVVM;
-using Panther.Core.MVVM.CommandAttributes;
 using Panther.Core.Stores.IO;
 using Panther.Core.ViewModels.ConfigurationEditor;
 using Panther.Core.ViewModels.Dialogs;

@@ -1,6 +1,5 @@
 using MvvmCross;
 using Panther.Core.Devices.Controllers;
-using Panther.Core.InteractionServices;
 using Panther.Core.Labels.Model;
 using Panther.Core.Model;
 using Panther.Core.Providers;
@@ -39,7 +38,7 @@ namespace Panther.Core.ViewModels
             {
                 var uploadDialog = ObjectCreator.CreateAndStart<UploadMediaDialogViewModel>();
 
-                if ((await InteractionService.ShowContentDialogAsync(uploadDialog)) == MessageDialogResult.Primary)
+                if ((await InteractionService.ShowContentDialogAsync(uploadDialog)) == MessageDialogButtons.Affirmative)
                 {
                     // Refreshes the device image list before notifying, so the new uploads show in
                     // ImageSourcePaths.
@@ -60,7 +59,7 @@ namespace Panther.Core.ViewModels
             {
                 ManageMediaDialogViewModel manageDialog = ObjectCreator.CreateAndStart<ManageMediaDialogViewModel>();
 
-                if ((await InteractionService.ShowContentDialogAsync(manageDialog)) == MessageDialogResult.Primary)
+                if ((await InteractionService.ShowContentDialogAsync(manageDialog)) == MessageDialogButtons.Affirmative)
                 {
                     RaisePropertyChanged("ImageSourcePaths");
                 }

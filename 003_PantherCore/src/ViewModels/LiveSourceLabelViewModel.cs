@@ -1,5 +1,4 @@
 using MvvmCross;
-using Panther.Core.InteractionServices;
 using Panther.Core.Model;
 using Panther.Core.Providers;
 using Panther.Core.ViewModels.Dialogs;

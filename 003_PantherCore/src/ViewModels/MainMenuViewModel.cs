@@ -1,6 +1,5 @@
 using Panther.Core.Devices.Events;
 using Panther.Core.MVVM;
-using Panther.Core.MVVM.CommandAttributes;
 using Panther.Core.Resources;
 using Panther.Core.Services;
 using System;

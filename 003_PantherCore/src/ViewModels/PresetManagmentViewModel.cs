@@ -1,16 +1,11 @@
 using System;
-using MvvmCross.Core.ViewModels;
 using System.Threading.Tasks;
 using Panther.Core.Services;
 using Panther.Core.Model;
 using System.Linq;
-using MvvmCross.Platform.IoC;
 using System.Reflection;
-using MvvmCross.Plugins.Messenger;
-using MvvmCross.Platform;
 using System.Collections.ObjectModel;
 using Panther.Core.Resources;
-using Panther.Core.Plugins;
 using System.Collections.Specialized;
 
 namespace Panther.Core.ViewModels

@@ -1,4 +1,3 @@
-using Panther.Core.Items;
 
 namespace Panther.Core.ViewModels
     {

@@ -1,8 +1,5 @@
-using Panther.Core.Events;
-using Panther.Core.Items;
 using Panther.Core.Model;
 using Panther.Core.ViewModels;
-using Panther.Core.Responses;
 
 namespace Panther.Core.ViewModels
 {
@@ -53,7 +50,7 @@ namespace Panther.Core.ViewModels
                 // The base width is 3. In WallPixels mode it scales by the horizontal pixel size,
                 // which is also used for horizontal lines; for example a pixel size of 2 gives 6.
                 var thisThickness = 3d;
-                if (CurrentVideoWall.EditorPixelMode == PixelMode.WallPixels)
+                if (CurrentVideoWall.EditorPixelMode == PixelMode.Physical)
                 {
                     thisThickness = thisThickness * CurrentVideoWall.WallXPixelSize;
                 }

@@ -1,4 +1,3 @@
-using Panther.Core.Responses;
 using System;
 using System.Threading.Tasks;
 

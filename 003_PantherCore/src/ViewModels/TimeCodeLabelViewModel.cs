@@ -1,4 +1,3 @@
-using Panther.Core.InteractionServices;
 using Panther.Core.Labels.Model;
 using Panther.Core.Model;
 using Panther.Core.Providers;

@@ -1,6 +1,5 @@
 using Panther.Core.Model;
 using Panther.Core.Services;
-using Panther.Core.Utils;
 
 namespace Panther.Core.ViewModels
 {

@@ -8,7 +8,6 @@ using Panther.Core.Extensions;
 using Panther.Core.MVVM;
 using Panther.Core.Providers;
 using Panther.Core.Services;
-using Panther.Core.Utils;
 using Panther.Core.ViewModels.Dialogs;
 
 namespace Panther.Core.ViewModels
@@ -266,7 +265,7 @@ namespace Panther.Core.ViewModels
             // Fetch the updated sb the user has changed the number to a different one!
             sb = ConfigurationService.Configuration.Storyboards.FirstOrDefault(s => s.Number == apvm.Number);
 
-            if (result == MessageDialogButtons.Canceled)
+            if (result == MessageDialogButtons.Negative)
             {
                 UsageReporting.ReportUsage($"{UsageTrackingName}_{commandName}_Cancelled", $"{sb.Canvas} {sb.Number} {sb.Name} {sb.Duration}");
                 return;

@@ -2,14 +2,6 @@ using MvvmCross.Plugin.Messenger;
 
 namespace Panther.Core.ViewModels
 {
-    public enum WallKeyHandler
-    {
-        Space,
-        Control,
-        Shift,
-        Alt,
-    }
-
     public class WallKeyboardHandlerMessage : MvxMessage
     {
         /// <summary>

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace Panther.PDFExport.Model
+namespace Panther.Core.Model.ProductCode
 {
     /// <summary>
     /// Export data for one processor configuration; PartsList maps part name to quantity, so each

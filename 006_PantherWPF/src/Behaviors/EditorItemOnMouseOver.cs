@@ -27,7 +27,7 @@ public class EditorItemOnMouseOver : Behavior<Border> {
        // highlight unchanged.
        var vm = (e.OriginalSource as FrameworkElement)!.DataContext as EditorItemViewModel;
        if (vm is not null) {
-           vm.IsHighlighted = true;
+           EditorItemHighlightManager.SetHighlightedItem(vm);
        }
    }
 

@@ -1,11 +1,9 @@
 using Panther.Core.Model;
 using Panther.Core.Model.Wall;
-using Panther.WPF.Commands;
 using Panther.WPF.Controls.Wall;
 using Panther.WPF.Controls.Wall.EdgeBlend;
 using Panther.WPF.Converters;
 using Panther.WPF.Helpers;
-using Panther.WPF.Interface;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Controls;
@@ -50,7 +48,7 @@ public class EdgeBlendAreaAdorner : Adorner
                 Converter = new ZoomableTextSizeConverter(),
                 ConverterParameter = 16, // standard font size
                 Bindings = {
-                            new Binding(nameof(ZoomAndPanControl.DataContext) + "." + nameof(ControllerViewModelBase.CurrentVideoWall) + "." + nameof(VideoWall.Zoom)){
+                            new Binding(nameof(ZoomAndPanControl.DataContext) + "." + nameof(Panther.Core.ViewModels.WallEditorPageViewModel.CurrentVideoWall) + "." + nameof(Panther.Core.ViewModels.VideoWallViewModel.Zoom)){
                                 // The binding path is resolved from the zoom control's
                                 // DataContext, so it follows changes to the current wall and to
                                 // its Zoom.

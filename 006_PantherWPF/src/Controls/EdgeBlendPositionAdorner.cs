@@ -1,9 +1,6 @@
 using Panther.Core.Model;
-using Panther.WPF.Commands;
 using Panther.WPF.Converters;
-using Panther.WPF.Dialogs;
 using Panther.WPF.Helpers;
-using Panther.WPF.Interface;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Controls;
@@ -45,7 +42,7 @@ public class EdgeBlendPositionAdorner : Adorner
             Converter = new ZoomableTextSizeConverter(),
             ConverterParameter = 16,
             Bindings = {
-                        new Binding(nameof(ZoomAndPanControl.DataContext) + "." + nameof(ControllerViewModelBase.CurrentVideoWall) + "." + nameof(VideoWall.Zoom))
+                        new Binding(nameof(ZoomAndPanControl.DataContext) + "." + nameof(Panther.Core.ViewModels.WallEditorPageViewModel.CurrentVideoWall) + "." + nameof(Panther.Core.ViewModels.VideoWallViewModel.Zoom))
                         {
                             Source = zoomParent
                         }
@@ -59,7 +56,7 @@ public class EdgeBlendPositionAdorner : Adorner
 
 
         // the rotation is reversed so the control always stays level
-        var rtBez = new Binding( nameof( DataContext ) + "." + nameof( EdgeBlendPositionViewModel.Rotation ) )
+        var rtBez = new Binding( nameof( DataContext ) + "." + nameof( Panther.Core.ViewModels.EditorItemViewModel.Rotation ) )
         {
             Converter = new InvertNumberConverter(),
             Source = this._control

@@ -51,7 +51,7 @@ namespace Panther.WPF.Networking
         {
             try
             {
-                State = ConnectionState.Connecting;
+                State = ConnectionState.Opening;
 
                 // A repeated connect closes the previous client first, so the old socket is not
                 // left open alongside the new one.
@@ -74,7 +74,7 @@ namespace Panther.WPF.Networking
                 {
                     if (connectTask.Status == TaskStatus.Faulted)
                     {
-                        State = ConnectionState.Disconnected;
+                        State = ConnectionState.Closed;
                         // Rethrows the first inner exception so a SocketException reaches the
                         // catch below and gets mapped, instead of arriving wrapped in an
                         // AggregateException.
@@ -82,7 +82,7 @@ namespace Panther.WPF.Networking
                     }
 
                     _stream = _socket.GetStream();
-                    State = ConnectionState.Connected;
+                    State = ConnectionState.Open;
                 }
                 else
                 {
@@ -91,13 +91,13 @@ namespace Panther.WPF.Networking
                         _socket.Close();
                     }
 
-                    State = ConnectionState.Disconnected;
+                    State = ConnectionState.Closed;
                     throw new TimeoutException("Timed out trying to connect");
                 }
             }
             catch (SocketException ex)
             {
-                ConnectionError error = ConnectionError.Undefined;
+                ConnectionError error = ConnectionError.General;
 
                 // Only these four socket codes get their own category. Every other code is
                 // reported as Undefined.
@@ -108,11 +108,11 @@ namespace Panther.WPF.Networking
                         break;
 
                     case SocketError.AccessDenied:
-                        error = ConnectionError.PermissionDenied;
+                        error = ConnectionError.AccessDenined;
                         break;
 
                     case SocketError.NetworkUnreachable:
-                        error = ConnectionError.NetworkUnreachable;
+                        error = ConnectionError.HostUnreachable;
                         break;
 
                     case SocketError.ConnectionRefused:
@@ -129,7 +129,7 @@ namespace Panther.WPF.Networking
             }
             catch (Exception ex)
             {
-                throw new ConnectionException(ConnectionError.Undefined, ex);
+                throw new ConnectionException(ConnectionError.General, ex);
             }
         }
 
@@ -144,7 +144,7 @@ namespace Panther.WPF.Networking
                 }
 
                 _socket.Close();
-                State = ConnectionState.Disconnected;
+                State = ConnectionState.Closed;
             });
         }
 

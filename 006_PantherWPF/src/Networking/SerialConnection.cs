@@ -51,7 +51,7 @@ namespace Panther.WPF.Networking
             {
                 try
                 {
-                    State = ConnectionState.Connecting;
+                    State = ConnectionState.Opening;
 
                     // Framing is forced to 8 data bits, no parity, one stop bit and no handshake
                     // on every connect. The instrument must use the same settings.
@@ -80,25 +80,25 @@ namespace Panther.WPF.Networking
                         _serialPort.DiscardInBuffer();
                         _serialPort.DiscardOutBuffer();
 
-                        State = ConnectionState.Connected;
+                        State = ConnectionState.Open;
                     }
                     else
                     {
-                        State = ConnectionState.Disconnected;
+                        State = ConnectionState.Closed;
                         throw new TimeoutException("Timed out trying to connect");
                     }
 
                 }
                 catch (System.IO.IOException ioe)
                 {
-                    ConnectionError error = ConnectionError.Undefined;
+                    ConnectionError error = ConnectionError.General;
 
                     // Only these two HResult values get their own category. Any other IOException
                     // is reported as Undefined.
                     switch (ioe.HResult)
                     {
                         case -2147024891:
-                            error = ConnectionError.PermissionDenied;
+                            error = ConnectionError.AccessDenined;
                             break;
                         case -2146232800: //System.IO.IOException
                             error = ConnectionError.HostNotFound;
@@ -111,11 +111,11 @@ namespace Panther.WPF.Networking
                 {
                     // Open throws this when the port cannot be accessed, for example when another
                     // handle already holds it.
-                    throw new ConnectionException(ConnectionError.PermissionDenied, href);
+                    throw new ConnectionException(ConnectionError.AccessDenined, href);
                 }
                 catch (Exception ex)
                 {
-                    throw new ConnectionException(ConnectionError.Undefined, ex);
+                    throw new ConnectionException(ConnectionError.General, ex);
                 }
             });
         }
@@ -162,7 +162,7 @@ namespace Panther.WPF.Networking
                     // Disconnected and the field is always left null.
                     _serialPort?.Dispose();
                     _serialPort = null;
-                    State = ConnectionState.Disconnected;
+                    State = ConnectionState.Closed;
                 }
             });
         }

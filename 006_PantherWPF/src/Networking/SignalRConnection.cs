@@ -91,15 +91,14 @@ public class SignalRConnection : ConnectionBase, ISignalRConnection
 	{
 		switch (State)
 		{
-			case ConnectionState.Connected:
-			case ConnectionState.Connecting:
+			case ConnectionState.Open:
+			case ConnectionState.Opening:
 			default:
 				return;
-			case ConnectionState.Ready
-				or ConnectionState.Disconnected
+			case ConnectionState.Closed
 				or ConnectionState.ConnectionError:
 			{
-				State = ConnectionState.Connecting;
+				State = ConnectionState.Opening;
 
 				try
 				{
@@ -153,7 +152,7 @@ public class SignalRConnection : ConnectionBase, ISignalRConnection
 					// wait until device responds ok
 					await tcs.Task;
 
-					State = ConnectionState.Connected;
+					State = ConnectionState.Open;
 				}
 				catch (Exception ex)
 				{
@@ -196,7 +195,7 @@ public class SignalRConnection : ConnectionBase, ISignalRConnection
 				_connection = null;
 			}
 			
-			State          = ConnectionState.Disconnected;
+			State          = ConnectionState.Closed;
 		}
 	}
 

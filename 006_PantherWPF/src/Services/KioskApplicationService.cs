@@ -21,7 +21,7 @@ namespace Panther.WPF.Services
                 url = url.Replace("{APPVERSION2}", ApplicationVersion.ToString(2));
                 url = url.Replace("{APPVERSION4}", ApplicationVersion.ToString(4));
 
-                InteractionService.ShowContentDialogAsync("Kiosk mode", "Feature disabled in kiosk mode.", MessageDialogOptions.Ok,
+                InteractionService.ShowContentDialogAsync("Kiosk mode", "Feature disabled in kiosk mode.", MessageDialogOptions.Affirmative,
 
                     new DialogSettings()
                     {

@@ -6,7 +6,7 @@ namespace Panther.WPF.Services
     {
         public override bool TrySelectSingleFileLoad(ref string filename, string initialDirectory, string title, string filter = "")
         {
-            ShowContentDialogAsync("Kiosk mode", "Feature disabled in kiosk mode.", MessageDialogOptions.Ok,
+            ShowContentDialogAsync("Kiosk mode", "Feature disabled in kiosk mode.", MessageDialogOptions.Affirmative,
 
                 new DialogSettings()
                 {
@@ -18,7 +18,7 @@ namespace Panther.WPF.Services
 
         public override bool TrySelectSingleFileSave(ref string filename, string initialDirectory, string title, string filter = "")
         {
-            ShowContentDialogAsync("Kiosk mode", "Feature disabled in kiosk mode.", MessageDialogOptions.Ok,
+            ShowContentDialogAsync("Kiosk mode", "Feature disabled in kiosk mode.", MessageDialogOptions.Affirmative,
 
                 new DialogSettings()
                 {

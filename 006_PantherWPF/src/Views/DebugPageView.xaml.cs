@@ -4,9 +4,7 @@ using System.Windows.Media.Animation;
 using System.Windows.Shapes;
 using MvvmCross.Core;
 using Panther.WPF.Helpers;
-using Panther.WPF.Services.Dialogs;
 using Panther.WPF.Views;
-using Panther.WPF.MapContol;
 using Shape = System.Windows.Shapes.Shape;
 using Xceed.Wpf.Toolkit.PropertyGrid;
 

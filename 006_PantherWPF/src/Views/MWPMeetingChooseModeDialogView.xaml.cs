@@ -1,10 +1,7 @@
 using Panther.Core.Events.Modes;
 using Panther.Core.ViewModels.Dialogs;
 using Panther.WPF.Controls;
-using Panther.WPF.Events;
 using Panther.WPF.Helpers;
-using Panther.WPF.ProtoTypes;
-using Panther.WPF.ViewModels;
 using System.Windows;
 using System.Windows.Automation.Provider;
 using System.Windows.Controls;

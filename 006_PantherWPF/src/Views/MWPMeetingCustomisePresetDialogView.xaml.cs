@@ -1,7 +1,5 @@
 using Panther.Core.Events.Modes;
 using Panther.Core.ViewModels.Dialogs;
-using Panther.WPF.Events;
-using Panther.WPF.ProtoTypes;
 using System;
 using System.Windows;
 using System.Windows.Automation;

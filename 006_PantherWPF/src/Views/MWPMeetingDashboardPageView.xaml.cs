@@ -1,7 +1,6 @@
 using Panther.Core.Models.RCP;
 using Panther.Core.ViewModels.Pages;
 using Panther.WPF.Controls;
-using Panther.WPF.Events;
 using System.Windows;
 using System.Windows.Automation;
 using System.Windows.Controls;

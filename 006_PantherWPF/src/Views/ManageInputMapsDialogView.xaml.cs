@@ -1,11 +1,8 @@
 using MvvmCross.Commands;
-using Panther.WPF.Services.Dialogs;
 using Panther.WPF.Views;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using Panther.WPF.MapContol;
-using Panther.WPF.MarkupExtensions;
 using Microsoft.Win32.SafeHandles;
 using static MvvmCross.Platforms.Wpf.Presenters.Attributes.MvxWindowPresentationAttribute;
 using Panther.Core.Common;

@@ -37,33 +37,45 @@ namespace Panther.WPF.Views
 
 			switch (ButtonOption)
 			{
-				case MessageDialogOptions.OkCancelDestructive:
+				case MessageDialogOptions.DestructiveAffirmativeAndNegative:
 					DestructiveAffirmativeButton.Visibility = Visibility.Visible;
 					AffirmativeButton.Visibility = Visibility.Collapsed;
 					NegativeButton.Visibility = Visibility.Visible;
 					break;
-				case MessageDialogOptions.YesNoCancelDestructive:
+				case MessageDialogOptions.DestructiveAffirmativeAndNegativeAndSingleAuxiliary:
 					DestructiveAffirmativeButton.Visibility = Visibility.Visible;
 					AffirmativeButton.Visibility = Visibility.Collapsed;
 					NegativeButton.Visibility = Visibility.Visible;
 					FirstAuxiliaryButton.Visibility = Visibility.Visible;
 					break;
-				case MessageDialogOptions.OkCancel:
+				case MessageDialogOptions.AffirmativeAndNegative:
 					NegativeButton.Visibility = Visibility.Visible;
 					break;
-				case MessageDialogOptions.YesNoCancel:
+				case MessageDialogOptions.AffirmativeAndNegativeAndSingleAuxiliary:
 					NegativeButton.Visibility = Visibility.Visible;
 					FirstAuxiliaryButton.Visibility = Visibility.Visible;
 					break;
-				case MessageDialogOptions.AbortRetryIgnore:
+				case MessageDialogOptions.AffirmativeAndNegativeAndDoubleAuxiliary:
 					NegativeButton.Visibility = Visibility.Visible;
 					FirstAuxiliaryButton.Visibility = Visibility.Visible;
 					SecondAuxiliaryButton.Visibility = Visibility.Visible;
 					break;
-				case MessageDialogOptions.CancelTryAgainContinue:
+				case MessageDialogOptions.DoubleAuxiliary:
 					AffirmativeButton.Visibility = Visibility.Collapsed;
 					FirstAuxiliaryButton.Visibility = Visibility.Visible;
 					SecondAuxiliaryButton.Visibility = Visibility.Visible;
+					break;
+				case MessageDialogOptions.Negative:
+					AffirmativeButton.Visibility = Visibility.Collapsed;
+					NegativeButton.Visibility = Visibility.Visible;
+					break;
+				case MessageDialogOptions.AffirmativeAndSingleAuxiliary:
+					FirstAuxiliaryButton.Visibility = Visibility.Visible;
+					break;
+				case MessageDialogOptions.NegativeAndSingleAuxiliary:
+					AffirmativeButton.Visibility = Visibility.Collapsed;
+					NegativeButton.Visibility = Visibility.Visible;
+					FirstAuxiliaryButton.Visibility = Visibility.Visible;
 					break;
 			}
 		}
@@ -73,7 +85,7 @@ namespace Panther.WPF.Views
 		/// loading.
 		/// </summary>
 		public static readonly DependencyProperty ButtonStyleProperty = DependencyProperty.Register(
-			"ButtonStyle", typeof(MessageDialogOptions), typeof(MessageDialogView), new PropertyMetadata(MessageDialogOptions.Ok, (s, e) =>
+			"ButtonStyle", typeof(MessageDialogOptions), typeof(MessageDialogView), new PropertyMetadata(MessageDialogOptions.Affirmative, (s, e) =>
 			{
 				(s as MessageDialogView).SetButtonState();
 			})
@@ -89,7 +101,7 @@ namespace Panther.WPF.Views
 
 			// Only the plain Ok dialog focuses the affirmative button; every other option starts
 			// on the negative button.
-			if (ButtonOption == MessageDialogOptions.Ok)
+			if (ButtonOption == MessageDialogOptions.Affirmative)
 				AffirmativeButton.Focus();
 			else
 				NegativeButton.Focus();

@@ -108,25 +108,25 @@ namespace Panther.WPF.Views
             {
                 case Key.Up:
                 {
-                    MoveSelected(WallKeyHandler.MoveUp);
+                    MoveSelected(WallKeyHandler.Up);
                     e.Handled = true;
                     break;
                 }
                 case Key.Left:
                 {
-                    MoveSelected(WallKeyHandler.MoveLeft);
+                    MoveSelected(WallKeyHandler.Left);
                     e.Handled = true;
                     break;
                 }
                 case Key.Right:
                 {
-                    MoveSelected(WallKeyHandler.MoveRight);
+                    MoveSelected(WallKeyHandler.Right);
                     e.Handled = true;
                     break;
                 }
                 case Key.Down:
                 {
-                    MoveSelected(WallKeyHandler.MoveDown);
+                    MoveSelected(WallKeyHandler.Down);
                     e.Handled = true;
                     break;
                 }
@@ -164,10 +164,10 @@ namespace Panther.WPF.Views
             // example, Ctrl+Shift+Up sends -100 and plain Down sends 1.
             switch (keyHandler)
             {
-                case WallKeyHandler.MoveUp:
+                case WallKeyHandler.Up:
                     multiple *= -1;
                     break;
-                case WallKeyHandler.MoveRight:
+                case WallKeyHandler.Right:
                     multiple *= -1;
                     break;
             }
@@ -197,7 +197,7 @@ namespace Panther.WPF.Views
                 if (thing!.IsSelected)
                 {
                     _messenger?.Publish(new EditorItemSelectionChangingMessage(this,
-                        SelectionChangedAction.Toggle, new List<EditorItemViewModel> { thing }));
+                        SelectionChangedAction.Remove, new List<EditorItemViewModel> { thing }));
                 }
                 else if (thing.IsSelectable)
                 {
@@ -451,14 +451,14 @@ namespace Panther.WPF.Views
         {
             // The click position is converted from wall pixels to canvas points before the guide
             // line is added.
-            var y = _appService!.WallPixelsToCanvasPoints(e.CanvasClickPosition.X, (DataContext as WallEditorPageViewModel)!.CurrentVideoWall!.WallXPixelSize);
+            var y = _appService!.WallPixelsToCanvasPoints(e.CanvasClickPosition.Y, (DataContext as WallEditorPageViewModel)!.CurrentVideoWall!.WallXPixelSize);
 
             _messenger?.Publish(new GuideLineAddingMessage(this, LineOrientation.Horizontal, y, 0));
         }
 
         private void verticalGuidelineControl_Click(object sender, GuideLineControlClickEventArgs e)
         {
-            var x = _appService!.WallPixelsToCanvasPoints(e.CanvasClickPosition.Y, (DataContext as WallEditorPageViewModel)!.CurrentVideoWall!.WallXPixelSize);
+            var x = _appService!.WallPixelsToCanvasPoints(e.CanvasClickPosition.X, (DataContext as WallEditorPageViewModel)!.CurrentVideoWall!.WallXPixelSize);
 
             _messenger?.Publish(new GuideLineAddingMessage(this, LineOrientation.Vertical, 0, x));
         }

@@ -1,7 +1,5 @@
 using Panther.Core.Model;
-using Panther.WPF.Extensions;
 using Panther.WPF.Helpers;
-using Panther.WPF.ViewModels.Local;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;

@@ -1,7 +1,6 @@
 using System.Threading.Tasks;
 using Panther.Core.Messaging.Messages;
 using System.Xml.Linq;
-using panther.Core.MessageProcessors;
 using System.Linq;
 using System.Collections.Generic;
 

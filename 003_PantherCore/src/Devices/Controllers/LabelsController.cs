@@ -1,4 +1,6 @@
 using System.Xml.Linq;
+using Panther.Core.Messaging.Messages;
+using Panther.Core.Model;
 
 namespace Panther.Core.Devices.Controllers;
 

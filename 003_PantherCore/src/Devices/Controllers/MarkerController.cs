@@ -1,3 +1,8 @@
+using Panther.Core.Extensions;
+using Panther.Core.Messaging.Messages;
+using Panther.Core.Model;
+using Panther.Core.Model.Markers;
+
 namespace Panther.Core.Devices.Controllers;
 
 [Register(typeof(IMarkerController)), Shared]

@@ -102,14 +102,4 @@ namespace Panther.Core.Devices.Controllers
         }
 
     }
-
-    public interface ISyncGroupController : IController
-    {
-        Task CreateSyncGroupAsync(Card card, string syncGroupName);
-        Task ReplaceItemAtAsync(Card card, string syncGroupName, IActiveQueueItem item, int itemToReplace);
-        Task RemoveSyncGroupItemAtAsync(Card card, string syncGroupName, int indexToRemove);
-        Task<List<IActiveQueueItem>> ListItemsAsync(Card card, string syncGroupName);
-        Task SwapSyncGroupItemsAsync(Card card, string syncGroupName, int firstItem, int secondItem);
-    }
-
 }

@@ -1,5 +1,4 @@
 using Panther.Core.Messaging.Messages;
-using panther.Core.MessageProcessors;
 using System.Threading.Tasks;
 using System.Xml.Linq;
 

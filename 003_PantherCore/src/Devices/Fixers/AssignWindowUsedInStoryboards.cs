@@ -1,4 +1,3 @@
-using Panther.Core.Messages;
 using Panther.Core.Model;
 using Panther.Core.ViewModels.Dialogs;
 using System.Text;

@@ -5,7 +5,6 @@ using Panther.Core.Services;
 using System.Linq;
 using System.Collections.Generic;
 using Panther.Core.Model.Animations;
-using Panther.Core.Messages;
 
 namespace Panther.Core.Devices.Fixers
 {

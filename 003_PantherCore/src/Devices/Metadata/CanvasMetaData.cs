@@ -12,10 +12,10 @@ namespace Panther.Core.Devices.Metadata
 		{
 			this["Number"].Access.Ignore();
 
-			this["WindowList"].Access.DeviceReadOnly();
-			this["LayoutList"].Access.DeviceReadOnly();
+			this["WindowList"].Access.DeviceRead();
+			this["LayoutList"].Access.DeviceRead();
 
-			this["StbdCurrent"].Access.DeviceReadOnly();
+			this["StbdCurrent"].Access.DeviceRead();
 
 			this["CutToBlack"].Access.Ignore();
 		}

@@ -32,11 +32,11 @@ namespace Panther.Core.Devices.Metadata
             Register<SDIInputConnector, VWPSDIInputConnectorMetaData>();
             Register<SourceLinkDebug, VWP2SourceLinkDebugMetaData>();
             Register<VideoOutputConnector, VWP2VideoOutputConnectorMetaData>();
-            Register<DVIIOutputConnector, VWP2DVIIOutputConnectorMetaData>();
-            Register<DVIUOutputConnector, VWP2DVIUOutputConnectorMetaData>();
-            Register<HDBaseTOutputConnector, VWP2HDBaseTOutputConnectorMetaData>();
-            Register<VWP2HDMI2KOutputConnector, VWP2HDMI2KOutputConnectorMetaData>();
-            Register<VWP2HDMI4KOutputConnector, VWP2HDMI4KOutputConnectorMetaData>();
+            Register<DVIIOutputConnector, VWPDVIIOutputConnectorMetaData>();
+            Register<DVIUOutputConnector, VWPDVIUOutputConnectorMetaData>();
+            Register<HDBaseTOutputConnector, VWPHDBaseTOutputConnectorMetaData>();
+            Register<VWP2HDMI2KOutputConnector, VWPHDMI2KOutputConnectorMetaData>();
+            Register<VWP2HDMI4KOutputConnector, VWPHDMI4KOutputConnectorMetaData>();
             Register<SDIOutputConnector, VWP2SDIOutputConnectorMetaData>();
             Register<VWP2FrontPanelBacklight, VWP2FrontPanelBacklightMetaData>();
             Register<VWP2FrontPanelDisplay, VWP2FrontPanelDisplayMetaData>();
@@ -171,6 +171,10 @@ namespace Panther.Core.Devices.Metadata
     }
 
     public class VWP2OutputConnectorMetaData : VWPConnectorMetaData
+    {
+    }
+
+    public class VWP2VideoOutputConnectorMetaData : VWPVideoOutputConnectorMetaData
     {
     }
 }

@@ -647,28 +647,4 @@ namespace Panther.Core.Devices.Metadata
             this["HDMI"].Access.DeviceRead().DeviceReadOnFullSync().XmlReadWrite();
         }
     }
-
-    /// <summary>
-    /// <para>
-    /// <b>Changes</b>
-    ///     <list type="bullet">
-    ///         <item> Release 40.1          Nov 2014. NEW</item>
-    ///     </list>
-    /// </para>
-    /// </summary>
-    public class VWPHDMI2KOutputConnectorMetaData : HDCPVWPVideoOutputConnectorMetaData
-    {
-    }
-
-    /// <summary>
-    /// <para>
-    /// <b>Changes</b>
-    ///     <list type="bullet">
-    ///         <item> Release 40.1          Nov 2014. NEW</item>
-    ///     </list>
-    /// </para>
-    /// </summary>
-    public class VWPHDMI4KOutputConnectorMetaData : HDCPVWPVideoOutputConnectorMetaData
-    {
-    }
 }

@@ -1,6 +1,5 @@
 using System.Xml.Linq;
 using Panther.Core.Model;
-using Panther.Core.Models;
 using Panther.Core.Services;
 
 namespace Panther.Core.Devices.XmlSerializers

@@ -1,5 +1,4 @@
 using System.Xml.Linq;
-using Panther.Core.Annotations;
 using Panther.Core.Extensions;
 
 namespace Panther.Core.Devices.XmlSerializers

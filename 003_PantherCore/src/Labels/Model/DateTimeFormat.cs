@@ -1,6 +1,4 @@
-using Panther.Core.DataManagement.DataRules;
 using Panther.Core.MVVM;
-using Panther.Core.Validation;
 
 namespace Panther.Core.Labels.Model;
 

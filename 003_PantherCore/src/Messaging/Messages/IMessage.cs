@@ -70,11 +70,12 @@ public interface IMessage
 }
 
 /// <summary>
-/// NotCompleted is the default (0) until Completed is called.
+/// NotCompleted is the default (0) until Completed is called. NoResponse: the unit never answered.
 /// </summary>
 public enum ResponseCode
 {
     NotCompleted,
     Success,
-    Faulted
+    Faulted,
+    NoResponse
 }

@@ -2,7 +2,6 @@ using System;
 using System.Timers;
 
 using Panther.Core.MVVM;
-using Panther.Core.Messages;
 using Panther.Core.Model;
 using Panther.Core.Extensions;
 using Panther.Core.ViewModels;

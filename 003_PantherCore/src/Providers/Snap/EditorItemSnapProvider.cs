@@ -2,10 +2,8 @@ using MvvmCross;
 using MvvmCross.Commands;
 using MvvmCross.Plugin.Messenger;
 using Panther.Core.Extensions;
-using Panther.Core.Messages;
 using Panther.Core.Model;
 using Panther.Core.Services;
-using Panther.Core.Utilities;
 using Panther.Core.ViewModels;
 using System.Collections.Generic;
 using System.Linq;
@@ -50,7 +48,7 @@ public abstract class EditorItemSnapProvider<T> : SnapProvider<EditorItemSnapIte
         return YSnapItems.Where((s) => s.Item != targetItemVM.Item);
     }
 
-    public override (List<NumberDistance2> x, List<NumberDistance2> y) GetClosestItems(EditorItemViewModel targetItemVM, 
+    public override (List<NumberDistance2>, List<NumberDistance2>) GetClosestItems(EditorItemViewModel targetItemVM, 
         PortableRect itemRect, PortableRect targetRectBezel, ResizeEdge resizeEdge)
     {
         var xSnapItems = GetXSnapItems(targetItemVM);
@@ -122,7 +120,7 @@ public abstract class EditorItemSnapProvider<T> : SnapProvider<EditorItemSnapIte
         return (xValues, yValues);
     }
 
-    public override (NumberDistance2 x, NumberDistance2 y) GetClosestItemsToPoint(EditorItemViewModel targetItemVM,
+    public override (NumberDistance2, NumberDistance2) GetClosestItemsToPoint(EditorItemViewModel targetItemVM,
         PortablePoint targetPoint, PortablePoint targetPointWithBezel, PortableRect targetRect, ResizeEdge resizeEdge)
     {
         var xSnapItems = XSnapItems.Where((s) => s.Item != targetItemVM.Item);

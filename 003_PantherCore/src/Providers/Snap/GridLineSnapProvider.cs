@@ -23,7 +23,7 @@ public class GridLineSnapProvider(IMvxMessenger messenger) : SnapProvider<SnapIt
 
     public PortableSize GridSize { get; set; } = new PortableSize(4000, 4000);
 
-    public override (List<NumberDistance2> widthDistances, List<NumberDistance2> heightDistances) GetClosestItems(EditorItemViewModel targetItemVM, PortableRect itemRect, PortableRect targetRectBezel, ResizeEdge resizeEdge)
+    public override (List<NumberDistance2>, List<NumberDistance2>) GetClosestItems(EditorItemViewModel targetItemVM, PortableRect itemRect, PortableRect targetRectBezel, ResizeEdge resizeEdge)
     {
         // GridSize is overwritten in place on each call, so a spacing set from outside never lasts
         // past the next snap query.
@@ -65,7 +65,7 @@ public class GridLineSnapProvider(IMvxMessenger messenger) : SnapProvider<SnapIt
         return (widthDistances, heightDistances);
     }
 
-    public override (NumberDistance2 widthDistances, NumberDistance2 heightDistances) GetClosestItemsToPoint(EditorItemViewModel targetItemVM, PortablePoint targetPoint, PortablePoint targetPointWithBezel, PortableRect targetRect, ResizeEdge resizeEdge)
+    public override (NumberDistance2, NumberDistance2) GetClosestItemsToPoint(EditorItemViewModel targetItemVM, PortablePoint targetPoint, PortablePoint targetPointWithBezel, PortableRect targetRect, ResizeEdge resizeEdge)
     {
         GridSize.Width = Configuration.Canvases[Configuration.SelectionState.SelectedVideoWallIndex].GridSpacingWidth;
         GridSize.Height = Configuration.Canvases[Configuration.SelectionState.SelectedVideoWallIndex].GridSpacingHeight;

@@ -8,7 +8,6 @@ using Panther.Core.Services;
 using Panther.Core.ViewModels;
 using MvvmCross;
 using MvvmCross.Plugin.Messenger;
-using PantherMVVMCross;
 
 namespace Panther.Core.Providers.Snap;
 
@@ -182,7 +181,7 @@ public class GuideLinesSnapProvider : SnapProvider<GuideLineSnapItem>
       return (top, bottom);
    }
 
-   public override (NumberDistance2 top, NumberDistance2 bottom) GetClosestItemsToPoint(EditorItemViewModel targetItemVM, PortablePoint targetPoint, PortablePoint targetPointWithBezel, PortableRect targetRect, ResizeEdge resizeEdge)
+   public override (NumberDistance2, NumberDistance2) GetClosestItemsToPoint(EditorItemViewModel targetItemVM, PortablePoint targetPoint, PortablePoint targetPointWithBezel, PortableRect targetRect, ResizeEdge resizeEdge)
    {
       if (XSnapItems.Count == 0 && YSnapItems.Count == 0)
       {

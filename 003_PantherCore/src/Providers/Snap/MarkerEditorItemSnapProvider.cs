@@ -3,7 +3,6 @@ using Panther.Core.Devices;
 using Panther.Core.Model;
 using Panther.Core.Model.Markers;
 using Panther.Core.MVVM;
-using PantherMVVMCross;
 using MvvmCross;
 using MvvmCross.Plugin.Messenger;
 

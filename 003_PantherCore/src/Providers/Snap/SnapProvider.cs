@@ -36,11 +36,11 @@ public abstract class SnapProvider<T> : IDisposable, ISnapProvider
 	}
 
 	public abstract
-		(List<NumberDistance2> horiz, List<NumberDistance2> vert)
+		(List<NumberDistance2>, List<NumberDistance2>)
 		GetClosestItems(EditorItemViewModel targetItemVM, PortableRect itemRect, PortableRect targetRectBezel, ResizeEdge resizeEdge);
 
 	public abstract
-		(NumberDistance2 horiz, NumberDistance2 vert)
+		(NumberDistance2, NumberDistance2)
 		GetClosestItemsToPoint(EditorItemViewModel targetItemVM, PortablePoint targetPoint, PortablePoint targetPointWithBezel, PortableRect targetRect, ResizeEdge resizeEdge);
 
 

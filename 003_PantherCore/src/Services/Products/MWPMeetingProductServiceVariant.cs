@@ -1,14 +1,12 @@
 using System;
 using MvvmCross;
 using MvvmCross.IoC;
-using Panther.Core.Classes;
 using Panther.Core.Devices;
 using Panther.Core.Devices.Controllers;
 using Panther.Core.Devices.Events;
 using Panther.Core.Devices.Metadata;
 using Panther.Core.Devices.XmlSerializers;
 using Panther.Core.ViewModels;
-using Panther.Core.ViewModels.PresetManagement;
 using Panther.Core.Providers;
 using Panther.Core.Resources;
 using System.Threading.Tasks;

@@ -1,14 +1,9 @@
-using Panther.Core.Controls.Wall;
-using Panther.Core.Converters;
 using Panther.Core.Devices;
-using Panther.Core.Devices.Caching;
 using Panther.Core.Devices.Controllers;
-using Panther.Core.Devices.DataProviders;
 using Panther.Core.Devices.Scoping;
 using Panther.Core.Devices.XmlSerializers;
 using Panther.Core.Model;
 using Panther.Core.Providers;
-using Panther.Core.Utils;
 using Panther.Core.ViewModels.Dialogs;
 using Panther.Core.Devices.Events;
 using System;
@@ -17,36 +12,13 @@ using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
-using Panther.Core.ViewModels.Pages.Caption;
-using Panther.Core.ViewModels.Pages.Communications;
-using Panther.Core.ViewModels.Pages.Default;
-using Panther.Core.ViewModels.Pages.ContentSharing;
-using Panther.Core.ViewModels.Pages.Fault;
-using Panther.Core.ViewModels.Pages.Institutions;
-using Panther.Core.ViewModels.Pages.Meeting;
-using Panther.Core.ViewModels.Pages.Media;
-using Panther.Core.ViewModels.Pages.Presentations;
-using Panther.Core.ViewModels.Pages.Rooms;
-using Panther.Core.ViewModels.Pages.Storyboards;
-using Panther.Core.ViewModels.Pages.System;
-using Panther.Core.ViewModels.Pages.UserAccounts;
-using Panther.Core.ViewModels.Pages.UserInterface;
-using Panther.Core.ViewModels.Pages.Users;
-using Panther.Core.ViewModels.Pages.ViewManagers;
-using Panther.Core.ViewModels.Pages.Visualiser;
 using Panther.Core.Extensions;
 using MvvmCross;
 using MvvmCross.Plugin.Messenger;
-using Panther.Core.Devices.Collections;
-using Panther.Core.Controls.Storyboards;
 using Panther.Core.Configurations;
-using Panther.Core.Controls.Workspaces.Presets;
 using System.Collections.Concurrent;
 using MvvmCross.IoC;
-using Panther.Interfaces;
 using System.Runtime.CompilerServices;
-using Panther.Core.ViewModels.Pages.Login;
-using Panther.Core.UI.Device;
 
 namespace Panther.Core.Services.Products
 {
@@ -65,7 +37,7 @@ namespace Panther.Core.Services.Products
         /// <summary>
         /// BlueprintV2 version(s) that cannot be supported (e.g. 4001).
         /// </summary>
-        public abstract int[] UnsupportedBPVersions { get; set; }
+        public virtual int[] UnsupportedBPVersions { get; set; } = [];
 
         /// <summary>
         /// Gets the visit help home url appropriate to the device.
@@ -86,6 +58,11 @@ namespace Panther.Core.Services.Products
         /// Gets the visit help system alerts/errors url appropriate to the device.
         /// </summary>
         public virtual string VisitHelpSystemAlertsErrors { get; }
+
+        /// <summary>
+        /// Gets the visit help choose operating mode url appropriate to the device.
+        /// </summary>
+        public virtual string VisitHelpChooseOperatingMode { get; }
 
         /// <summary>
         /// Gets or sets whether the wall editor is visible.

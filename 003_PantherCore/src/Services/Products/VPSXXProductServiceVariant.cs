@@ -1,5 +1,4 @@
 using Panther.Core.Providers;
-using Panther.Core.Utils;
 using System;
 using Panther.Core.Resources;
 using Panther.Core.Model;

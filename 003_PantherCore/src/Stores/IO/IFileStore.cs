@@ -89,9 +89,9 @@ namespace Panther.Core.Stores.IO
         /// Gets the filename of a given path.
         /// </summary>
         /// <param name="pathToFile">Path containing the file.</param>
-        /// <param name="withFileExtension">Set to true to include the file extension (optional).</param>
+        /// <param name="withExtension">Set to true to include the file extension (optional).</param>
         /// <returns>The original filename.</returns>
-        string FileName(string pathToFile, bool withFileExtension = false);
+        string FileName(string pathToFile, bool withExtension = false);
 
         /// <summary>
         /// Combines two paths.

@@ -1,5 +1,6 @@
 using Panther.Core.Configurations;
 using Panther.Core.Model;
+using Panther.Core.Model.ProductCode;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -21,6 +22,11 @@ namespace Panther.Core.ViewModels.ConfigurationEditor
                 _currentBackPlaneRule = value;
                 RaisePropertyChanged(nameof(CurrentBackPlaneRule));
             }
+        }
+
+        protected override VWPConfigurationExport OnCreateConfigurationExport()
+        {
+            return new VWPConfigurationExport(ProductCode, Name, Configuration.Name, null, null);
         }
 
         protected override void OnCreateRules()

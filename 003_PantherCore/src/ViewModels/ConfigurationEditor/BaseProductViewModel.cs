@@ -1,7 +1,6 @@
 using Panther.Core.Configurations;
 using Panther.Core.Devices;
 using Panther.Core.Model;
-using Panther.Core.Model.Builder;
 using Panther.Core.Model.Cards;
 using System;
 using System.Collections.Generic;

@@ -138,7 +138,7 @@ public class ConfigurationEditorPageViewModel : BasePageViewModel
 			});
 
 			// Only an explicit No cancels; any other dialog result goes on to disconnect.
-			if (response == MessageDialogResult.Negative)
+			if (response == MessageDialogButtons.Negative)
 			{
 				return;
 			}

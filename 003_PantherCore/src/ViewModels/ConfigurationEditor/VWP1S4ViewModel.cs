@@ -13,7 +13,7 @@ namespace Panther.Core.ViewModels.ConfigurationEditor
     /// <summary>
     /// Do steps after all rules have been processed and items added to the ViewModel
     /// </summary>
-    protected override void OnAfterPolulateViewModels()
+    protected override void OnAfterPopulateViewModels()
     {
       // remove any non-supporting cards
       SlotViewModels.ForEach(s => s.SupportedCards.RemoveAll(c => !(c is IVWP1S4SupportCard)));

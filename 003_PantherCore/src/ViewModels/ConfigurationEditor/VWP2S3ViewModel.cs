@@ -1,8 +1,6 @@
 using System.Linq;
-using Panther.Core.Configurations.Linked;
 using Panther.Core.Extensions;
 using Panther.Core.Model;
-using Panther.Core.Model.Links;
 using Panther.Core.Model.ProductCode;
 using Panther.Core.Providers;
 using Panther.Core.Resources;
@@ -29,9 +27,9 @@ namespace Panther.Core.ViewModels.ConfigurationEditor
         protected override int SupportedProductCodeVersion => 2;
 
         //------------------------------------------------
-        protected override void OnAfterPolulateViewModels()
+        protected override void OnAfterPopulateViewModels()
 		{
-			base.OnAfterPolulateViewModels();
+			base.OnAfterPopulateViewModels();
 			// remove any cards from input and ouput slots that can not be used (mixed input and output cards)
 			InputSlotsViewModels.ForEach(s => s.SupportedCards.RemoveAll(c => !(c is InputCard)));
 			OutputSlotsViewModels.ForEach(s => s.SupportedCards.RemoveAll(c => !(c is OutputCard)));
@@ -69,7 +67,7 @@ namespace Panther.Core.ViewModels.ConfigurationEditor
 		}
 
 		//------------------------------------------------
-		public override bool LoadSlotsFromProductCode(string slotCodes)
+		public override bool TryLoadSlotsFromProductCode(string slotCodes)
 		{
 			// i is a 0-based index into the code string, and slot numbers are i + 1. For example,
 			// character 16 sets slot 17. Index 13 (slot 14) is never read.

@@ -1,6 +1,5 @@
 using MvvmCross.Plugin.Messenger;
 using Panther.Core.Contexts;
-using Panther.Core.Devices.Contexts;
 using Panther.Core.Model;
 using Panther.Core.Providers;
 using System.Linq;

@@ -6,7 +6,6 @@ using Panther.Core.MVVM;
 using Panther.Core.Providers;
 using Panther.Core.Services;
 using Panther.Core.ViewModels.Dialogs;
-using Panther.Core.Devices.Contexts;
 using Panther.Core.Model;
 
 namespace Panther.Core.ViewModels.Dashboard

@@ -1,7 +1,4 @@
-using Panther.Core.Devices.DeviceManagement.DeviceContexts;
 using Panther.Core.Extensions;
-using Panther.Core.Interfaces;
-using Panther.Core.Messages;
 using Panther.Core.Model;
 using Panther.Core.MVVM;
 using Panther.Core.Providers;

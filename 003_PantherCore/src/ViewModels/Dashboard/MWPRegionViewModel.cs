@@ -6,7 +6,6 @@ using System;
 using System.Linq;
 using MvvmCross;
 using MvvmCross.Plugin.Messenger;
-using Panther.Core.Devices.DeviceManagement.DeviceContexts;
 using Panther.Core.Model;
 
 namespace Panther.Core.ViewModels.Dashboard

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
-using MvvmCross.Core.ViewModels;
 using Panther.Core.DeviceDiscovery;
 using Panther.Core.Networking;
 using Panther.Core.Providers;

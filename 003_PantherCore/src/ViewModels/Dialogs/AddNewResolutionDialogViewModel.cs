@@ -427,7 +427,7 @@ namespace Panther.Core.ViewModels.Dialogs
                 if (_resolutionToUpdate is null)
                 {
                     using var dvm = ObjectCreator.CreateAndStart<SelectResolutionToReplaceDialogViewModel>(ConfigurationService.Configuration);
-                    if (await InteractionService.ShowContentDialogAsync(dvm) == MessageDialogResult.Negative)
+                    if (await InteractionService.ShowContentDialogAsync(dvm) == MessageDialogButtons.Negative)
                         return;
 
                     _resolutionToUpdate = dvm.SelectedResolution;

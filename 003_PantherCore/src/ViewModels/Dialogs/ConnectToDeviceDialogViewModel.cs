@@ -27,10 +27,10 @@ namespace Panther.Core.ViewModels.Dialogs
             Title = "Loaded configuration";
             // Closes itself if the device disconnects while this dialog is open.
             Settings.CloseOnDisconnect = true;
-            var userIsAllowedToSendToDevice = ConfigurationService.Configuration.Security.ValidateUserAccess(nameof(ConfigurationSecuritySettings.SendConfigAccessToken));
+            var userIsAllowedToSendToDevice = ConfigurationService.Configuration.Security.ValidateUserAccess(nameof(Model.Security.SendConfigAccessToken));
             // Send appears only for users whose security settings grant send access; otherwise
             // only Read is offered.
-            ButtonOptions = userIsAllowedToSendToDevice ? MessageDialogOptions.AffirmativeAndAuxiliary : MessageDialogOptions.Affirmative;
+            ButtonOptions = userIsAllowedToSendToDevice ? MessageDialogOptions.AffirmativeAndSingleAuxiliary : MessageDialogOptions.Affirmative;
         }
 
 

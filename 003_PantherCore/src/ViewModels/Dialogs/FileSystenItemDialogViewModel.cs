@@ -88,7 +88,7 @@ namespace Panther.Core.ViewModels.Dialogs
 		[WCCommand("Accept", nameof(CanExecuteAccept))]
 		public void Accept()
 		{
-			UsageReporting.ReportUsage(nameof(CreateFolderDialogViewModel) + "_" + nameof(Accept), Path + " " + Name);
+			UsageReporting.ReportUsage("CreateFolderDialogViewModel_" + nameof(Accept), Path + " " + Name);
 
 			Completed(FileSystenItemDialogButtons.Accepted);
 		}
@@ -96,7 +96,7 @@ namespace Panther.Core.ViewModels.Dialogs
 		[WCCommand("Cancel")]
 		public void Cancel()
 		{
-			UsageReporting.ReportUsage(nameof(CreateFolderDialogViewModel) + "_" + nameof(Cancel), Path + " " + Name);
+			UsageReporting.ReportUsage("CreateFolderDialogViewModel_" + nameof(Cancel), Path + " " + Name);
 
 			Completed(FileSystenItemDialogButtons.Cancel);
 		}

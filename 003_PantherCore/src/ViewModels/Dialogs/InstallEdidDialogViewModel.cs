@@ -182,7 +182,7 @@ public class InstallEdidDialogViewModel : MessageDialogViewModel
             dialogSettings.AffirmativeButtonText = "Yes, overwrite EDID";
             var result = await InteractionService.ShowContentDialogAsync(LocalStrings.Edid_Overwrite_Warning_Header, string.Format(LocalStrings.Edid_Overwrite_Warning, EdidFileName), MessageDialogOptions.DestructiveAffirmativeAndNegative, dialogSettings);
 
-            if (result == ContentDialogResult.Negative) 
+            if (result == MessageDialogButtons.Negative) 
             {
                 return;
             }

@@ -1,14 +1,9 @@
 #nullable enable
 using System.ComponentModel;
-using Panther.Core.Commands;
 using Panther.Core.Model;
 using Panther.Core.Providers;
-using Panther.Core.Resources.Units.DialogContent;
 using Panther.Core.Services;
-using Panther.Core.Services.KeyValueStorage;
 using Panther.Core.Stores.IO;
-using Panther.Core.Utilities;
-using Panther.Core.ViewModels.Shared;
 using MvvmCross.Commands;
 using MvvmCross.IoC;
 using MvvmCross.Plugin.Messenger;

@@ -370,7 +370,7 @@ namespace Panther.Core.ViewModels.Dialogs
                     );
 
                     // Overwrites an existing file of the same name without asking again.
-                    using var stream = FileStore.OpenFileWrite(FileStore.PathCombine(directory, filename), overwrite: true);
+                    using var stream = FileStore.OpenFileWrite(FileStore.PathCombine(directory, filename), clearIfExists: true);
 
                     var xdoc = exporter.Export();
                     xdoc.Save(stream);

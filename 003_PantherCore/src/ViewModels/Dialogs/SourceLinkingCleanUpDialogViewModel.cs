@@ -2,7 +2,6 @@ using System.Threading.Tasks;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
 using Panther.Core.Extensions;
-using Panther.Core.Messages;
 using Panther.Core.Model;
 using Panther.Core.Resources;
 using Panther.Core.Services;

@@ -3,7 +3,6 @@ using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using MvvmCross.Commands;
 using Panther.Core.Extensions;
-using Panther.Core.Messages;
 using Panther.Core.Resources;
 using Panther.Core.Services;
 using MvvmCross.ViewModels;
@@ -69,7 +68,7 @@ namespace Panther.Core.ViewModels.Dialogs
 
             // Buttons are chosen only after every alert has been read, because a single critical
             // alert switches the dialog to restart or disconnect.
-            ButtonOptions = HasCriticalError ? MessageDialogOptions.DestructiveAffirmativeAndNegative : MessageDialogOptions.NegativeAndHelp;
+            ButtonOptions = HasCriticalError ? MessageDialogOptions.DestructiveAffirmativeAndNegative : MessageDialogOptions.Negative;
         }
 
         public bool HasCriticalError

@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using System.Collections.ObjectModel;
 using MvvmCross.Plugin.Messenger;
 using System.Linq;
-using Panther.Core.Globalization;
 using Panther.Core.Model;
 
 namespace Panther.Core.ViewModels.EdgeBlend

@@ -4,8 +4,6 @@ using Panther.Core.Model.Equipment;
 using Panther.Core.Providers;
 using Panther.Core.Resources;
 using Panther.Core.Services;
-using Panther.Core.Services.InteractionSystems;
-using Panther.Core.Services.WCSystems;
 using Panther.Core.ViewModels.Dialogs;
 using System;
 using System.Collections.Generic;
@@ -190,7 +188,7 @@ namespace Panther.Core.ViewModels.Equipment
                 var result = await InteractionService.ShowContentDialogAsync(dvm);
 
                 // unless declined, refresh the list and select the new resolution
-                if (result != MessageDialogResult.Negative)
+                if (result != MessageDialogButtons.Negative)
                 {
                     // Resolutions builds a new list on each read, so raising it makes the binding
                     // pick up the added entry.

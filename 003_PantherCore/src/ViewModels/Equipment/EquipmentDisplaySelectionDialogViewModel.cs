@@ -3,7 +3,6 @@ using Panther.Core.Model.Equipment;
 using Panther.Core.MVVM;
 using Panther.Core.Providers;
 using Panther.Core.Resources;
-using Panther.Core.Services.WCSystems;
 using Panther.Core.ViewModels.Dialogs;
 using System.Linq;
 using System.Threading.Tasks;

@@ -1,6 +1,5 @@
 using Panther.Core.Model.Equipment;
 using Panther.Core.Providers;
-using Panther.Core.Services.WCSystems;
 using System.Linq;
 using System.Threading.Tasks;
 

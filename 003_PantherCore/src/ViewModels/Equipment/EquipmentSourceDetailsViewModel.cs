@@ -4,7 +4,6 @@ using Panther.Core.Model.Equipment;
 using Panther.Core.Providers;
 using Panther.Core.Resources;
 using Panther.Core.Services;
-using Panther.Core.Services.WCSystems;
 using Panther.Core.ViewModels.Dialogs;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -89,7 +88,7 @@ namespace Panther.Core.ViewModels.Equipment
                 var result = await InteractionService.ShowContentDialogAsync(dvm);
 
                 // unless declined, refresh the list and select the new resolution
-                if (result != MessageDialogResult.Negative)
+                if (result != MessageDialogButtons.Negative)
                 {
                     RaisePropertyChanged(nameof(Resolutions));
 

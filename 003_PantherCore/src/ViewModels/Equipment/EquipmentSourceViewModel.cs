@@ -4,7 +4,6 @@ using Panther.Core.Model.Equipment;
 using MvvmCross.Navigation;
 using Panther.Core.ViewModels.Dialogs;
 using System;
-using Panther.Core.Messages;
 using MvvmCross.Plugin.Messenger;
 using System.Linq;
 using Panther.Core.Providers;

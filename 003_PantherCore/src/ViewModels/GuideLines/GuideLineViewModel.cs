@@ -1,5 +1,4 @@
 using Panther.Core.Model;
-using Panther.Core.Services.WCSystems;
 using System;
 
 namespace Panther.Core.ViewModels.GuideLines
@@ -94,7 +93,7 @@ namespace Panther.Core.ViewModels.GuideLines
                 var result = MinGuideLineThickness;
 
                 // If wall pixel zoom then multiple by the wall pixel size
-                if (CurrentVideoWall.EditorPixelMode == ZoomMode.WallPixelZoom)
+                if (CurrentVideoWall.EditorPixelMode == PixelMode.Physical)
                     result *= CurrentVideoWall.WallXPixelSize;
 
                 return result;

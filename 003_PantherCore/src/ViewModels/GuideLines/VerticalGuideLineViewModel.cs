@@ -1,5 +1,4 @@
 using Panther.Core.Model;
-using Panther.Core.Services.WallSystems;
 
 namespace Panther.Core.ViewModels.GuideLines
 {

@@ -7,7 +7,6 @@ using Panther.Core.Providers;
 using Panther.Core.Services;
 using Panther.Core.ViewModels.Dialogs;
 using Panther.Core.ViewModels.Dialogs.Mediabrowser.MediaProviderViewModels;
-using Panther.FTP.Services;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -1,7 +1,5 @@
 using MvvmCross.ViewModels;
-using Panther.Core.Exceptions;
 using Panther.Core.Model;
-using Panther.Core.State;
 
 using System;
 using System.Threading.Tasks;

@@ -1,9 +1,7 @@
 using MvvmCross.ViewModels;
 using Panther.Core.Model;
 using Panther.Core.Providers;
-using Panther.Core.State;
 using Panther.Core.ViewModels.Dialogs;
-using Panther.Core.Exceptions;
 using Panther.Core.Model.Playlist;
 using System;
 using System.Linq;

@@ -1,7 +1,6 @@
 using MvvmCross.ViewModels;
 using Panther.Core.Model;
 using Panther.Core.Providers;
-using Panther.Core.State;
 using System;
 using System.ComponentModel;
 using System.Threading.Tasks;

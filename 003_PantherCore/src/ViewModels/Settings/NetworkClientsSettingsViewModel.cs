@@ -1,6 +1,5 @@
 using MvvmCross.ViewModels;
 using Panther.Core.Model;
-using Panther.Core.State;
 using System;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;

@@ -1,6 +1,5 @@
 using Panther.Core.Devices.Controllers;
 using Panther.Core.Model;
-using Panther.Core.State;
 using Panther.Core.ViewModels.Dialogs;
 using System.Threading.Tasks;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using Panther.Core.Attributes;
 using Panther.Core.Model;
 using Panther.Core.Providers;
 using Panther.Core.Resources;

@@ -1,5 +1,4 @@
 using Panther.Core;
-using Panther.Core.Messages;
 using Panther.Core.Model;
 using Panther.Core.Providers;
 using Panther.Core.ViewModels;

@@ -2,7 +2,6 @@ using System;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using MvvmCross;
-using Panther.Core.Attributes;
 using Panther.Core.Devices;
 using Panther.Core.Model;
 using Panther.Core.Providers;

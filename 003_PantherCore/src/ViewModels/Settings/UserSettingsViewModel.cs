@@ -8,9 +8,6 @@ using MvvmCross;
 using MvvmCross.Commands;
 using Panther.Core.Model;
 using Panther.Core.Resources;
-using Panther.Core.Utilities;
-using Panther.Core.ViewModels.Base;
-using Panther.Core.ViewModels.Content;
 
 namespace Panther.Core.ViewModels.Settings
 {

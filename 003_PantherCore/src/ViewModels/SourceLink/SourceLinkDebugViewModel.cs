@@ -1,5 +1,4 @@
 using Panther.Core.Helpers;
-using Panther.Core.Messaging.Threading;
 using Panther.Core.Model;
 using Panther.Core.Providers;
 using Panther.Core.ViewModels.Dialogs;

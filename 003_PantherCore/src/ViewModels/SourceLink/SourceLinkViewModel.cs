@@ -1,17 +1,8 @@
-using Panther.Core.Controls.Wall;
 using Panther.Core.Devices;
 using Panther.Core.Extensions;
 using Panther.Core.Model;
 using Panther.Core.Model.Animations;
-using Panther.Core.Model.Messages;
-using Panther.Core.Properties;
 using Panther.Core.Services;
-using Panther.Core.Source.Video.AMD;
-using Panther.Core.Source.Video.Graphics;
-using Panther.Core.Source.Video.Intel;
-using Panther.Core.Source.Video.Linear;
-using Panther.Core.Source.Video.NVIDIA;
-using Panther.Core.Utilities.Serialization;
 using Panther.Core.ViewModels.Dialogs;
 using System.Collections.Generic;
 using System.Linq;
@@ -131,7 +122,7 @@ namespace Panther.Core.ViewModels.SourceLink
                 }
                 vm.WindowToLookAt = sb2.ToString();
                 var result = await InteractionService.ShowContentDialogAsync(vm);
-                return result == ContentDialogResult.Primary;
+                return result == MessageDialogButtons.Affirmative;
             }
             return false;
         }

@@ -3,7 +3,6 @@ using MvvmCross.IoC;
 using MvvmCross.Plugin.Messenger;
 using Panther.Core.Messaging;
 using Panther.Core.MVVM;
-using Panther.Core.Messaging.Threading;
 using Panther.Core.Model;
 using Panther.Core.Providers;
 using Panther.Core.Services;

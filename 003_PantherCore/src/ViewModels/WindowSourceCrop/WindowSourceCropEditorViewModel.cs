@@ -129,7 +129,7 @@ namespace Panther.Core.ViewModels.WindowSourceCrop
             // First throws if the video wall has not yet built an editor item for the new window.
             // Selection therefore runs only after the window is added to WindowList.
             var newVm = VideoWallViewModel.AllEditorItems.First(vm => vm.Item == newWindow);
-            Messenger.Publish(new EditorItemSelectionChangingMessage(this, SelectionChangedAction.Set, null, [newVm]));
+            Messenger.Publish(new EditorItemSelectionChangingMessage(this, SelectionChangedAction.Add, null, [newVm]));
 
             Canvas.Configuration.EndBatchUpdates();
         }
@@ -156,7 +156,7 @@ namespace Panther.Core.ViewModels.WindowSourceCrop
             item.CaptureAspectRatio();
 
             var newVm = VideoWallViewModel.AllEditorItems.First(vm => vm.Item == item);
-            Messenger.Publish(new EditorItemSelectionChangingMessage(this, SelectionChangedAction.Set, null, [newVm]));
+            Messenger.Publish(new EditorItemSelectionChangingMessage(this, SelectionChangedAction.Add, null, [newVm]));
 
             Canvas.Configuration.EndBatchUpdates();
         }

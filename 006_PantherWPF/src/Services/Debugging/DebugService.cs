@@ -104,7 +104,7 @@ namespace Panther.WPF.Services.Debugging
             try
             {
                 var livm = ObjectCreator.CreateAndStart<LoginToDeviceDialogViewModel>(new { Application.ApplicationSettings.DeviceLastConnectTo });
-                if (await InteractionService.ShowContentDialogAsync(livm) == MessageDialogButtons.Cancel) { return; }
+                if (await InteractionService.ShowContentDialogAsync(livm) == MessageDialogButtons.Negative) { return; }
 
                 _doingTest = true;
                 Count = 0;
@@ -203,7 +203,7 @@ namespace Panther.WPF.Services.Debugging
                         // The secure flag matches only the text "true", in any letter case. Any
                         // other value means an insecure connection.
                         livm.IsSecureConnection = args[4].ToLower() == true.ToString().ToLower();
-                        if (await InteractionService.ShowContentDialogAsync(livm) == MessageDialogButtons.Cancel) { return; }
+                        if (await InteractionService.ShowContentDialogAsync(livm) == MessageDialogButtons.Negative) { return; }
                         args[1] = livm.Host;
                         args[2] = livm.Username;
                         args[3] = livm.Password;

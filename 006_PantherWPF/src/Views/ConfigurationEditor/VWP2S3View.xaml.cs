@@ -12,7 +12,7 @@ namespace Panther.WPF.Views.ConfigurationEditor
     /// <summary>
     /// VWP2S3.xaml 的互動邏輯
     /// </summary>
-    public partial class VWP2S3View : MvvmCross.Wpf.Views.MvxWpfView
+    public partial class VWP2S3View : MvvmCross.Platforms.Wpf.Views.MvxWpfView
     {
         public VWP2S3View()
         {

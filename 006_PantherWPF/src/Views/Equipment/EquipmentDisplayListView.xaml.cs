@@ -1,5 +1,5 @@
 using System.Windows;
-using MvvmCross.Wpf.Views;
+using MvvmCross.Platforms.Wpf.Views;
 
 namespace Panther.WPF.Views.Equipment
 {

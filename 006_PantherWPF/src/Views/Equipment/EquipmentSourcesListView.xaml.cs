@@ -1,6 +1,6 @@
 using System;
 using System.Windows;
-using MvvmCross.Wpf.Views;
+using MvvmCross.Platforms.Wpf.Views;
 using Panther.Core.Model.Equipment;
 
 namespace Panther.WPF.Views.Equipment

@@ -1,6 +1,6 @@
 using System;
 using System.Threading.Tasks;
-using MvvmCross.Core.ViewModels;
+using MvvmCross.Commands;
 using System.Reflection;
 
 namespace Cirrious.MvvmCross.ViewModels

@@ -6,8 +6,6 @@ using Panther.Core.Model.Playlists;
 using Panther.Core.MVVM;
 using Panther.Core.Providers;
 using Panther.Core.Resources;
-using Panther.Core.Resources.Extensions;
-using Panther.Core.Resources.Json;
 using Panther.Core.Services;
 using Panther.Core.ViewModels.Dialogs.Mediabrowser.MediaProviderViewModels;
 using Panther.Core.ViewModels.Dialogs.Playlists.ManagePlaylistsOperatingStates;

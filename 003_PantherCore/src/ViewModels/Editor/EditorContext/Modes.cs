@@ -1,5 +1,6 @@
 using Panther.Core.Features;
 using Panther.Core.Model;
+using Mode = Panther.Core.Features.Mode;
 
 namespace Panther.Core.ViewModels.Editor.EditorContext
 {

@@ -1,11 +1,9 @@
 using System.Linq;
 using System.Threading.Tasks;
 using MvvmCross.IoC;
-using Panther.Core.DynamicComponents;
 using Panther.Core.Model;
 using Panther.Core.Model.Animations;
 using Panther.Core.Providers;
-using Panther.Core.Routing;
 using Panther.Core.Services;
 
 namespace Panther.Core.ViewModels.MWP.Dashboard

@@ -1,15 +1,12 @@
 using MvvmCross.Plugin.Messenger;
 using MvvmCross.ViewModels;
 using Panther.Core.Behaviors;
-using Panther.Core.Converters;
 using Panther.Core.Devices.Controllers;
 using Panther.Core.Devices.Events;
 using Panther.Core.Devices.Playlists.ContentProviders;
 using Panther.Core.Extensions;
 using Panther.Core.Helpers;
 using Panther.Core.Model;
-using Panther.Core.Model.Avip;
-using Panther.Core.Model.Brightsign;
 using Panther.Core.Model.Playlists.MediaBrowser;
 using Panther.Core.Model.Playlists.MediaBrowser.MediaItemViewModels;
 using Panther.Core.Providers;
@@ -304,7 +301,7 @@ namespace Panther.Core.ViewModels.Dialogs.Mediabrowser.MediaProviderViewModels
                                                                 message: $"Playback will be stopped on both channels for module {Provider.Channel.Card.Slot.Number}.",
                                                                 options: MessageDialogOptions.DestructiveAffirmativeAndNegative,
                                                                 settings: new DialogSettings { AffirmativeButtonText = "Stop playback and copy item" });
-                    if (response == DialogResults.Negative)
+                    if (response == MessageDialogButtons.Negative)
                     {
                         return;
                     }
@@ -361,7 +358,7 @@ namespace Panther.Core.ViewModels.Dialogs.Mediabrowser.MediaProviderViewModels
                                                                 message: $"Playback will be stopped on both channels for module {Provider.Channel.Card.Slot.Number}.",
                                                                 options: MessageDialogOptions.DestructiveAffirmativeAndNegative,
                                                                 settings: new DialogSettings { AffirmativeButtonText = "Stop playback and move item" });
-                    if (response == DialogResults.Negative)
+                    if (response == MessageDialogButtons.Negative)
                     {
                         return;
                     }
@@ -426,7 +423,7 @@ namespace Panther.Core.ViewModels.Dialogs.Mediabrowser.MediaProviderViewModels
                                                             message: baseMessage,
                                                             options: MessageDialogOptions.DestructiveAffirmativeAndNegative,
                                                             settings: new DialogSettings { AffirmativeButtonText = okButtonText });
-                if (response == DialogResults.Negative)
+                if (response == MessageDialogButtons.Negative)
                 {
                     return;
                 }
@@ -492,7 +489,7 @@ namespace Panther.Core.ViewModels.Dialogs.Mediabrowser.MediaProviderViewModels
                         fsidwm.Settings.AffirmativeButtonText = "Create folder";
                     }
                     var response = await InteractionService.ShowContentDialogAsync(fsidwm);
-                    if (response == DialogResults.Negative)
+                    if (response == MessageDialogButtons.Negative)
                     {
                         return;
                     }
@@ -550,7 +547,7 @@ namespace Panther.Core.ViewModels.Dialogs.Mediabrowser.MediaProviderViewModels
                         fsidwm.Settings.AffirmativeButtonText = "Rename item";
                     }
                     var response = await InteractionService.ShowContentDialogAsync(fsidwm);
-                    if (response == DialogResults.Negative)
+                    if (response == MessageDialogButtons.Negative)
                     {
                         return;
                     }
@@ -611,7 +608,7 @@ namespace Panther.Core.ViewModels.Dialogs.Mediabrowser.MediaProviderViewModels
                                                                 message: $"Playback will be stopped on both channels for module {Provider.Channel.Card.Slot.Number}.",
                                                                 options: MessageDialogOptions.DestructiveAffirmativeAndNegative,
                                                                 settings: new DialogSettings { AffirmativeButtonText = "Stop playback and copy item" });
-                    if (response == DialogResults.Negative)
+                    if (response == MessageDialogButtons.Negative)
                     {
                         return;
                     }
@@ -672,7 +669,7 @@ namespace Panther.Core.ViewModels.Dialogs.Mediabrowser.MediaProviderViewModels
                     dialog.ConditionMessage = $"Playback will be stopped on both channels for module {provider.Slot.Number}.";
                 }
                 var response = await InteractionService.ShowContentDialogAsync(dialog);
-                if (response == DialogResults.Negative)
+                if (response == MessageDialogButtons.Negative)
                 {
                     return;
                 }
@@ -725,7 +722,7 @@ namespace Panther.Core.ViewModels.Dialogs.Mediabrowser.MediaProviderViewModels
                     dialog.ConditionMessage = $"Playback will be stopped on both channels for module {provider.Slot.Number}.";
                 }
                 var response = await InteractionService.ShowContentDialogAsync(dialog);
-                if (response == DialogResults.Negative)
+                if (response == MessageDialogButtons.Negative)
                 {
                     return;
                 }

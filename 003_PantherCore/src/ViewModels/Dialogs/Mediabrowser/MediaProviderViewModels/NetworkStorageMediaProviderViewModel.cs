@@ -1,4 +1,3 @@
-using Panther.Core.Common;
 using Panther.Core.Devices.Playlists.ContentProviders;
 
 namespace Panther.Core.ViewModels.Dialogs.Mediabrowser.MediaProviderViewModels

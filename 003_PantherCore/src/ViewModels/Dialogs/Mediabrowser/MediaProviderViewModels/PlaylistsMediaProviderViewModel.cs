@@ -1,10 +1,7 @@
+using Panther.Core.Model.Playlists.MediaBrowser.MediaItemViewModels;
 using MvvmCross;
 using MvvmCross.Plugin.Messenger;
 using Panther.Core.Devices.Playlists.ContentProviders;
-using Panther.Core.DevicesBl.Interface;
-using Panther.Core.Messages;
-using Panther.Core.Model.Ff4k;
-using Panther.Core.Model.Playlists.MediaBrowser.MediaItemViewModels;
 using Panther.Core.Providers;
 using Panther.Core.ViewModels.Dialogs.Playlists;
 using Panther.Core.ViewModels.Dialogs.Playlists.MediaBrowser.MediaItemViewModels;

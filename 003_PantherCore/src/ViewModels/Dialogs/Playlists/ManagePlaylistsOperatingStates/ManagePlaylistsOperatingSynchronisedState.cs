@@ -1,7 +1,6 @@
 using Panther.Core.Model.Playlists;
 using Panther.Core.Model.Playlists.MediaBrowser;
 using Panther.Core.ViewModels.Dialogs.Playlists.MediaBrowser.MediaItemViewModels;
-using Panther.Core.ViewModels.Dialogs.Playlists.PlaylistSettingsDialog;
 using System;
 using System.Collections.Generic;
 using System.Linq;

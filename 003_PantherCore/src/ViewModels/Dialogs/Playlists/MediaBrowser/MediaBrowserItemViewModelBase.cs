@@ -1,7 +1,6 @@
 using Panther.Core.Model.Playlists;
 using Panther.Core.Model.Playlists.MediaBrowser;
 using Panther.Core.ViewModels.Dialogs.Playlists.MediaBrowser;
-using Panther.Core.ViewModels.Dialogs.Playlists.MediaBrowser.MediaListViewModels;
 
 namespace Panther.Core.ViewModels.Dialogs.Playlists.MediaBrowser;
 

@@ -1,0 +1,37 @@
+using System;
+using System.Globalization;
+using System.Linq;
+
+namespace Panther.Core.Devices.CustomTypeConverters
+{
+    /// <summary>
+    /// An IPv4 address held as dotted text. The unit's text may carry zero-padded octets
+    /// ("192.168.001.010") or be empty; both sides are written as plain dotted decimal, and an empty
+    /// address is "0.0.0.0".
+    /// </summary>
+    public class IP4ToStringPropertyConverter : CustomTypeConverterBase
+    {
+        public const string NoAddress = "0.0.0.0";
+
+        public override string ConvertFrom(object value) => Normalise(value as string);
+
+        public override object ConvertTo(string value) => Normalise(value);
+
+        private static string Normalise(string value)
+        {
+            if (IsNoValue(value?.Trim('"')))
+            {
+                return NoAddress;
+            }
+
+            var octets = value.Trim().Trim('"').Split('.');
+            if (octets.Length != 4)
+            {
+                throw new FormatException($"'{value}' is not an IPv4 address.");
+            }
+
+            // Octets are decimal even with leading zeros (not octal as some parsers read them).
+            return string.Join(".", octets.Select(o => byte.Parse(o.Trim(), NumberStyles.None, CultureInfo.InvariantCulture)));
+        }
+    }
+}

@@ -1,0 +1,62 @@
+using Panther.Core.Model;
+using Panther.Core.Model.Markers;
+
+namespace Panther.Core.Devices.Metadata;
+
+/// <summary>
+/// Markers: the number is read from the unit and kept in XML; the rest is exchanged both ways.
+/// </summary>
+public class MarkerMetaData : DeviceModelMetaData
+{
+    public override void OnBuild()
+    {
+        base.OnBuild();
+
+        this[nameof(Marker.Number)].Access.DeviceRead().XmlReadWrite();
+        this[nameof(Marker.MarkerType)].Access.ReadWrite();
+        this[nameof(Marker.Canvas)].Access.ReadWrite();
+        this[nameof(Marker.X)].Access.ReadWrite();
+        this[nameof(Marker.Y)].Access.ReadWrite();
+        this[nameof(Marker.Width)].Access.ReadWrite();
+        this[nameof(Marker.Height)].Access.ReadWrite();
+        this[nameof(Marker.Rotation)].Access.ReadWrite();
+        this[nameof(Marker.IsAliasShown)].Access.ReadWrite();
+        this[nameof(Marker.FillColor)].Access.ReadWrite();
+        this[nameof(Marker.BorderColor)].Access.ReadWrite();
+        this[nameof(Marker.BorderThickness)].Access.ReadWrite();
+        this[nameof(Marker.Text)].Access.ReadWrite();
+        this[nameof(Marker.TextFontSize)].Access.ReadWrite();
+        this[nameof(Marker.TextColor)].Access.ReadWrite();
+        this[nameof(Marker.HorizontalAlignment)].Access.ReadWrite();
+        this[nameof(Marker.VerticalAlignment)].Access.ReadWrite();
+    }
+}
+
+public class GuideLineMetaData : DeviceModelMetaData
+{
+    public override void OnBuild()
+    {
+        base.OnBuild();
+
+        this[nameof(GuideLine.Number)].Access.DeviceRead().XmlReadWrite();
+        this[nameof(GuideLine.GuideLineType)].Access.ReadWrite();
+        this[nameof(GuideLine.Canvas)].Access.ReadWrite();
+        this[nameof(GuideLine.Value)].Access.ReadWrite();
+        this[nameof(GuideLine.LineLength)].Access.ReadWrite();
+    }
+}
+
+/// <summary>
+/// A keyframe travels as one compact field, (window.property,time,value,type), to the unit and
+/// to the file.
+/// </summary>
+public class KeyframeMetaData : DeviceModelMetaData
+{
+    public override void OnBuild()
+    {
+        base.OnBuild();
+
+        this[nameof(Keyframe.Alias)].Access.Ignore();
+        this[nameof(Keyframe.StringList)].Access.ReadWrite();
+    }
+}

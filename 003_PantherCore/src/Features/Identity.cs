@@ -1,0 +1,6 @@
+namespace Panther.Core.Features
+{
+    public class Identity
+    {
+    }
+}

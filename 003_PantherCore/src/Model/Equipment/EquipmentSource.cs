@@ -1,0 +1,6 @@
+namespace Panther.Core.Model.Equipment
+{
+    public class EquipmentSource
+    {
+    }
+}

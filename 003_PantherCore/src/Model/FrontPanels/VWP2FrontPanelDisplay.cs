@@ -1,0 +1,8 @@
+using Panther.Core.Model;
+
+namespace Panther.Core.Model.FrontPanels
+{
+    public class VWP2FrontPanelDisplay : DeviceModel
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Panther.Core.Model
+{
+    public interface IVWP1S4SupportCard
+    {
+    }
+}

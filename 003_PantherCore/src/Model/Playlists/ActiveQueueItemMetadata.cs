@@ -1,0 +1,6 @@
+namespace Panther.Core.Model.Playlists
+{
+    public class ActiveQueueItemMetadata
+    {
+    }
+}

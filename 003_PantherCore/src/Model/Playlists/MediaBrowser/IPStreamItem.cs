@@ -1,0 +1,6 @@
+namespace Panther.Core.Model.Playlists.MediaBrowser
+{
+    public class IPStreamItem : MediaBrowserItem
+    {
+    }
+}

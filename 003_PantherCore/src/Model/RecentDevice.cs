@@ -1,0 +1,6 @@
+namespace Panther.Core.Model
+{
+    public class RecentDevice
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Panther.Core.Model.Storage
+{
+    public class MediaStorage
+    {
+    }
+}

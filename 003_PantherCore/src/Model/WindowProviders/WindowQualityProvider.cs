@@ -1,0 +1,6 @@
+namespace Panther.Core.Model.WindowProviders
+{
+    public class WindowQualityProvider
+    {
+    }
+}

@@ -1,0 +1,163 @@
+// Stand-in for a VPS10/VPS7 video-wall processor (the real unit cannot be had): its state tree,
+// its one user, and the sessions of the clients talking to it over any transport.
+namespace Device;
+
+public sealed class UnitOptions
+{
+    public string Model { get; set; } = "VPS10";
+    public string User { get; set; } = "admin";
+    public string Password { get; set; } = "admin";
+    public int MaxSessions { get; set; } = 4;
+}
+
+public sealed class Unit
+{
+    private readonly List<LineSession> _sessions = new();
+
+    public Unit(UnitOptions options)
+    {
+        Options = options;
+        Seed();
+    }
+
+    public UnitOptions Options { get; }
+
+    public StateTree State { get; } = new();
+
+    /// <summary>Held while a request is handled, so each one sees and leaves a whole state.</summary>
+    public object Lock { get; } = new();
+
+    public bool InStandby => State.Find("System.StandbyMode")?.Value == "On";
+
+    /// <summary>A new client: the transport gives it a way to send lines.</summary>
+    public LineSession Open(Action<string> send)
+    {
+        var session = new LineSession(this, send);
+        lock (_sessions)
+        {
+            _sessions.Add(session);
+        }
+
+        return session;
+    }
+
+    public void Close(LineSession session)
+    {
+        lock (_sessions)
+        {
+            _sessions.Remove(session);
+        }
+    }
+
+    public int LoggedInSessions
+    {
+        get
+        {
+            lock (_sessions)
+            {
+                return _sessions.Count(s => s.User != null);
+            }
+        }
+    }
+
+    /// <summary>Sends "!Event : CATEGORY NAME data" to every session subscribed to the category.</summary>
+    public void RaiseEvent(string category, string name, params string[] data)
+    {
+        var line = $"!Event : {category} {name} {string.Join(",", data.Select(Quote))}".TrimEnd();
+        List<LineSession> sessions;
+        lock (_sessions)
+        {
+            sessions = _sessions.Where(s => s.IsSubscribed(category)).ToList();
+        }
+
+        foreach (var session in sessions)
+        {
+            session.Send(line);
+        }
+    }
+
+    private static string Quote(string field)
+    {
+        return field.IndexOfAny([',', ' ', '"']) < 0 ? field : "\"" + field.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
+    }
+
+    /// <summary>
+    /// The unit as it leaves the factory, from a short description of the model: its system
+    /// node, settings, slots with cards, a canvas with its layout, two windows and a preset.
+    /// </summary>
+    private void Seed()
+    {
+        var isVps7 = Options.Model.Equals("VPS7", StringComparison.OrdinalIgnoreCase);
+        var model = isVps7 ? "VPS7" : "VPS10";
+        var cards = isVps7
+            ? new[] { ("HDMI_4K 4-IN", "In", 4), ("OB_HDMI_4K 2-OUT", "Out", 2) }
+            : new[] { ("HDMI_4K 4-IN", "In", 4), ("HDMI_4K 4-OUT", "Out", 4) };
+
+        var root = State.Root;
+
+        var system = root.Ensure("System")
+            .Set("ModelNumber", model, true)
+            .Set("ModelName", "VisionPro-Video-Wall " + model, true)
+            .Set("SerialNumber", isVps7 ? "SN7000123" : "SN1000123", true)
+            .Set("BackplaneNumber", "BP-" + model, true)
+            .Set("BackplaneVersion", 9900, true)
+            .Set("SoftwareVersion", "1.4.2", true)
+            .Set("SoftwareDate", "2024-05-01", true)
+            .Set("APIVersion", "1.3.1", true)
+            .Set("Alerts", "OK", true)
+            .Set("UnitDescription", model + " stand-in")
+            .Set("StandbyMode", "Off")
+            .Set("MaxCanvases", 4, true)
+            .Set("MaxLayouts", 4, true)
+            .Set("MaxStoryboards", 500, true)
+            .Set("MaxKeyframesPerStoryboard", 1000, true)
+            .Set("MaxKeyframesPerProperty", 100, true)
+            .Set("MaxPlaylists", 32, true);
+        system.Ensure("Messages").Set("MinimalImageMode", "No", true);
+        system.Ensure("Time").Set("CurrentTime", "2024-05-01 12:00:00").Ensure("NTP").Set("Enabled", "No").Set("Server", "pool.ntp.org");
+        var security = system.Ensure("Security").Set("LoginRequired", "Yes");
+        security.Ensure("Defaults").Set("AutoLogoutTime", 0);
+        security.Ensure("Users").Ensure(Options.User).Set("Role", "Administrator", true);
+        security.Ensure("Certificates").Ensure("Current").Set("Name", "stand-in", true);
+        security.Ensure("Certificates").Ensure("User").Set("TransferPassword", "");
+        system.Ensure("Comms").Ensure("Ethernet").Set("Mode", "DHCP").Set("IPAddress", "127.0.0.1").Set("IPSubnetMask", "255.0.0.0").Set("IPGateway", "0.0.0.0")
+            .Ensure("DHCP").Set("IPAddress", "127.0.0.1", true).Set("IPSubnetMask", "255.0.0.0", true).Set("IPGateway", "0.0.0.0", true);
+        system.Ensure("Clients").Ensure("Ftp").Set("IPAddress", "0.0.0.0").Set("User", "").Set("Port", 21);
+        system.Ensure("Services").Ensure("SNMP").Set("Enabled", "No");
+
+        for (var slot = 1; slot <= cards.Length; slot++)
+        {
+            var (cardType, connectorType, connectors) = cards[slot - 1];
+            var node = root.Ensure("Slot" + slot).Set("Cardtype", cardType, true).Set("Status", "OK", true);
+            node.Ensure("Carddata").Set("Temperature", 40, true);
+            for (var n = 1; n <= connectors; n++)
+            {
+                var connector = node.Ensure(connectorType + n).Set("Alias", "NULL").Set("Status", "OK", true);
+                connector.Ensure("Maps");
+            }
+        }
+
+        root.Ensure("Canvas1").Set("Alias", "NULL").Set("Width", 3840).Set("Height", 2160);
+        root.Ensure("Layout1").Set("Alias", "NULL").Set("Canvas", "Canvas1").Set("Columns", 2).Set("Rows", 1);
+        root.Ensure("CanvasOptions").Set("ColourRange", "Full");
+        for (var w = 1; w <= 2; w++)
+        {
+            root.Ensure("Window" + w).Set("Alias", "NULL").Set("Canvas", "Canvas1").Set("Input", "Slot1.In" + w)
+                .Set("Width", 1920).Set("Height", 1080).Set("CenterX", 960 + (w - 1) * 1920).Set("CenterY", 540)
+                .Set("Zorder", w).Set("Rotation", 0).Set("HFlip", "No").Set("VFlip", "No");
+        }
+
+        root.Ensure("Stbd1").Set("Name", "Opening").Set("Canvas", "Canvas1").Set("Duration", 0).Ensure("Kfrms");
+        root.Ensure("Preset").Set("Take", 0).Set("Current", 0);
+
+        root.Ensure("Resolutions");
+        root.Ensure("EDID");
+        root.Ensure("IPStreams");
+        root.Ensure("Playlists");
+        root.Ensure("Resources").Ensure("Images");
+        root.Ensure("Resources").Ensure("TPG");
+        root.Ensure("FrontPanel").Ensure("Backlight").Set("Brightness", 50);
+        root.Ensure("FrontPanel").Ensure("Display").Set("Brightness", 50);
+        root.Ensure("OutputsSync").Set("Enabled", "No");
+    }
+}
