@@ -48,6 +48,7 @@ namespace Panther.Core
             ioc.ConstructAndRegisterSingleton<ISnapManagerService, SnapManagerService>();
             ioc.ConstructAndRegisterSingleton<IEditorItemService, EditorItemService>();
             ioc.ConstructAndRegisterSingleton<IDeviceDiscoveryService, DeviceDiscoveryService>();
+            ioc.ConstructAndRegisterSingleton<IFtpClientService, FtpClientService>();
             ioc.ConstructAndRegisterSingleton<IFirmwareUpdateManagerService, FirmwareUpdateManagerService>();
             ioc.ConstructAndRegisterSingleton<IEquipmentManagerService, EquipmentManagerService>();
             ioc.ConstructAndRegisterSingleton<IConfigurationExportService, ConfigurationExportService>();

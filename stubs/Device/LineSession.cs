@@ -21,6 +21,7 @@ public sealed class LineSession
     private readonly Action<string> _send;
     private readonly HashSet<string> _subscriptions = new();
     private readonly List<(string Category, string Name, string[] Data)> _pendingEvents = new();
+    private readonly List<Action> _afterEvents = new();
 
     public LineSession(Unit unit, Action<string> send)
     {
@@ -70,6 +71,13 @@ public sealed class LineSession
         }
 
         _pendingEvents.Clear();
+
+        foreach (var action in _afterEvents)
+        {
+            action();
+        }
+
+        _afterEvents.Clear();
     }
 
     #region Requests
@@ -249,7 +257,7 @@ public sealed class LineSession
 
         _pendingEvents.Add(("PRESET", "PRESET_TAKE", [number.ToString()]));
         var duration = int.TryParse(storyboard.Child("Duration")?.Value, out var ms) ? ms : 0;
-        _ = Task.Delay(duration).ContinueWith(_ => _unit.RaiseEvent("PRESET", "PRESET_COMPLETE", number.ToString()));
+        _afterEvents.Add(() => Task.Delay(duration).ContinueWith(_ => _unit.RaiseEvent("PRESET", "PRESET_COMPLETE", number.ToString())));
         return true;
     }
 

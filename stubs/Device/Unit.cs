@@ -137,6 +137,12 @@ public sealed class Unit
             }
         }
 
+        // The other slots are empty.
+        for (var slot = cards.Length + 1; slot <= 12; slot++)
+        {
+            root.Ensure("Slot" + slot);
+        }
+
         root.Ensure("Canvas1").Set("Alias", "NULL").Set("Width", 3840).Set("Height", 2160);
         root.Ensure("Layout1").Set("Alias", "NULL").Set("Canvas", "Canvas1").Set("Columns", 2).Set("Rows", 1);
         root.Ensure("CanvasOptions").Set("ColourRange", "Full");

@@ -86,8 +86,9 @@ namespace Panther.Tests
             await devices.DeviceContext.State.PullAsync();
 
             var configuration = devices.DeviceContext.Device.Configuration;
-            Assert.Equal(new[] { "Slot1", "Slot2" }, configuration.Slots.Select(s => s.FullName));
-            Assert.IsType<HDMI4K4InputCard>(configuration.Slots[0].Card);
+            Assert.Equal(12, configuration.Slots.Count);
+            Assert.IsType<HDMI4K4InputCard>(configuration.Slots.Single(s => s.Number == 1).Card);
+            Assert.IsType<HDMI4K4OutputCard>(configuration.Slots.Single(s => s.Number == 2).Card);
             Assert.Equal(new[] { "Window1", "Window2" }, configuration.Windows.Select(w => w.FullName));
             Assert.Equal(2880, configuration.Windows[1].CenterX);
         }

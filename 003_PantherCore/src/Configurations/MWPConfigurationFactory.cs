@@ -28,12 +28,12 @@ namespace Panther.Core.Configurations
 
         protected override void OnConfigure()
         {
-            Configuration.SystemSettings.Model_Number = LocalStrings.MWP1S4_ModelID;
-            Configuration.SystemSettings.Model_Name = Configuration.Variant.Name;
-            Configuration.SystemSettings.Software_Name = Configuration.Variant.Name;
-            Configuration.SystemSettings.Software_Version = LocalStrings.MWP1S4_Software_Version;
-            Configuration.SystemSettings.Software_Date = "Jul 11 2019 10:29:39";
-            Configuration.SystemSettings.API_Version = System.Version.Parse("4.7.12203");
+            Configuration.SystemSettings.ModelNumber = LocalStrings.MWP1S4_ModelID;
+            Configuration.SystemSettings.ModelName = Configuration.Variant.Name;
+            Configuration.SystemSettings.SoftwareName = Configuration.Variant.Name;
+            Configuration.SystemSettings.SoftwareVersion = LocalStrings.MWP1S4_Software_Version;
+            Configuration.SystemSettings.SoftwareDate = "Jul 11 2019 10:29:39";
+            Configuration.SystemSettings.APIVersion = System.Version.Parse("4.7.12203");
             Configuration.SystemSettings.OperatingMode = OperatingMode.Classic;
             Configuration.SystemSettings.MaxCanvases = 1;
             Configuration.SystemSettings.MaxLayouts = 1;
@@ -88,7 +88,7 @@ namespace Panther.Core.Configurations
 
             // This is the output's current resolution or the 1920x1080p60 default, and it sets the
             // pixel size of every keyframe.
-            var resolution = Configuration.AllVideoOutputs.FirstOrDefault()?.Resolution ?? Configuration.ResovleResolution(DefaultResolution);
+            var resolution = Configuration.AllVideoOutputs.FirstOrDefault()?.Resolution ?? Configuration.ResolveResolution(DefaultResolution);
             var regionCount = Configuration.AllVideoInputs.Count();
             foreach (var storyboard in Configuration.Storyboards)
             {
@@ -128,7 +128,7 @@ namespace Panther.Core.Configurations
             var output = Configuration.AllVideoOutputs.FirstOrDefault();
             if (output != null)
             {
-                output.Resolution = Configuration.ResovleResolution(DefaultResolution);
+                output.Resolution = Configuration.ResolveResolution(DefaultResolution);
             }
         }
 
@@ -145,8 +145,8 @@ namespace Panther.Core.Configurations
             {
                 var window = windowEnumurator.Current;
                 primary.WindowList.Add(window);
-                window.Input = inputEnumerator.Current as VideoInputConnector;
-                window.WDPQ = window.Input.BestWindowQuality;
+                window.Input = inputEnumerator.Current as WindowSourceVideoInputConnector;
+                window.WDPQ = ((VideoInputConnector)window.Input).BestWindowQuality;
             }
         }
 

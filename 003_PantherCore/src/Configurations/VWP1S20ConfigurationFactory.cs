@@ -11,13 +11,13 @@ namespace Panther.Core.Configurations
   {
     protected override void OnConfigure()
     {
-      Configuration.SystemSettings.Model_Number = LocalStrings.VWP1S20_ModelID;
-      Configuration.SystemSettings.Model_Name = Configuration.Variant.Name;
-      Configuration.SystemSettings.Software_Name = Configuration.Variant.Name;
-      Configuration.SystemSettings.Software_Version = LocalStrings.VWP1S20_Software_Version;
-      Configuration.SystemSettings.Software_Date = "Jul 11 2019 10:29:39";
+      Configuration.SystemSettings.ModelNumber = LocalStrings.VWP1S20_ModelID;
+      Configuration.SystemSettings.ModelName = Configuration.Variant.Name;
+      Configuration.SystemSettings.SoftwareName = Configuration.Variant.Name;
+      Configuration.SystemSettings.SoftwareVersion = LocalStrings.VWP1S20_Software_Version;
+      Configuration.SystemSettings.SoftwareDate = "Jul 11 2019 10:29:39";
       // Version parses the dotted text into its numeric parts, so a malformed string throws here.
-      Configuration.SystemSettings.API_Version = new Version("4.10.15110");
+      Configuration.SystemSettings.APIVersion = new Version("4.10.15110");
       Configuration.SystemSettings.MaxCanvases = 4;
       Configuration.SystemSettings.MaxLayouts = 4;
     }

@@ -12,12 +12,12 @@ namespace Panther.Core.Configurations
 
         protected override void OnConfigure()
         {
-            Configuration.SystemSettings.Model_Number = LocalStrings.VWP1S4_ModelID;
-            Configuration.SystemSettings.Model_Name = Configuration.Variant.Name;
-            Configuration.SystemSettings.Software_Name = Configuration.Variant.Name;
-            Configuration.SystemSettings.Software_Version = LocalStrings.VWP1S4_Software_Version;
-            Configuration.SystemSettings.Software_Date = "Jul 11 2019 10:29:39";
-            Configuration.SystemSettings.API_Version = System.Version.Parse("4.10.15110");
+            Configuration.SystemSettings.ModelNumber = LocalStrings.VWP1S4_ModelID;
+            Configuration.SystemSettings.ModelName = Configuration.Variant.Name;
+            Configuration.SystemSettings.SoftwareName = Configuration.Variant.Name;
+            Configuration.SystemSettings.SoftwareVersion = LocalStrings.VWP1S4_Software_Version;
+            Configuration.SystemSettings.SoftwareDate = "Jul 11 2019 10:29:39";
+            Configuration.SystemSettings.APIVersion = System.Version.Parse("4.10.15110");
 
             Configuration.SystemSettings.MaxCanvases = 2;
             Configuration.SystemSettings.MaxLayouts = 2;

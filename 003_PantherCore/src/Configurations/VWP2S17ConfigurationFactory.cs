@@ -13,12 +13,12 @@ namespace Panther.Core.Configurations
 
         protected override void OnConfigure()
         {
-            Configuration.SystemSettings.Model_Number = LocalStrings.VWP2S17_ModelID;
-            Configuration.SystemSettings.Model_Name = Configuration.Variant.Name;
-            Configuration.SystemSettings.Software_Name = Configuration.Variant.Name;
-            Configuration.SystemSettings.Software_Version = LocalStrings.VWP2S17_Software_Version;
-            Configuration.SystemSettings.Software_Date = "Apr  1 2019 00:00:00";
-            Configuration.SystemSettings.API_Version = System.Version.Parse("5.0.0");
+            Configuration.SystemSettings.ModelNumber = LocalStrings.VWP2S17_ModelID;
+            Configuration.SystemSettings.ModelName = Configuration.Variant.Name;
+            Configuration.SystemSettings.SoftwareName = Configuration.Variant.Name;
+            Configuration.SystemSettings.SoftwareVersion = LocalStrings.VWP2S17_Software_Version;
+            Configuration.SystemSettings.SoftwareDate = "Apr  1 2019 00:00:00";
+            Configuration.SystemSettings.APIVersion = System.Version.Parse("5.0.0");
 
             Configuration.SystemSettings.MaxCanvases = 3;
             Configuration.SystemSettings.MaxLayouts = 3;
@@ -55,10 +55,10 @@ namespace Panther.Core.Configurations
                 // The window number encodes the slot and the input, so input 2 on slot 3 gives
                 // window 3002; input numbers must stay below 1000 to keep numbers unique.
                 window.Number = inputEnumerator.Current.Card.Slot.Number * 1000 + inputEnumerator.Current.Number;
-                window.Input = inputEnumerator.Current as VideoInputConnector;
+                window.Input = inputEnumerator.Current as WindowSourceVideoInputConnector;
                 // The cast to VideoInputConnector yields null for any other input type, which
                 // would throw here.
-                window.WDPQ = window.Input.BestWindowQuality;
+                window.WDPQ = ((VideoInputConnector)window.Input).BestWindowQuality;
             }
         }
         #endregion

@@ -13,12 +13,12 @@ namespace Panther.Core.Configurations
 
         protected override void OnConfigure()
         {
-            Configuration.SystemSettings.Model_Number = LocalStrings.VWP2S17Mk2_ModelID;
-            Configuration.SystemSettings.Model_Name = Configuration.Variant.Name;
-            Configuration.SystemSettings.Software_Name = Configuration.Variant.Name;
-            Configuration.SystemSettings.Software_Version = LocalStrings.VWP2S17Mk2_Software_Version;
-            Configuration.SystemSettings.Software_Date = "Aug  1 2023 00:00:00";
-            Configuration.SystemSettings.API_Version = System.Version.Parse("6.0.0");
+            Configuration.SystemSettings.ModelNumber = LocalStrings.VWP2S17Mk2_ModelID;
+            Configuration.SystemSettings.ModelName = Configuration.Variant.Name;
+            Configuration.SystemSettings.SoftwareName = Configuration.Variant.Name;
+            Configuration.SystemSettings.SoftwareVersion = LocalStrings.VWP2S17Mk2_Software_Version;
+            Configuration.SystemSettings.SoftwareDate = "Aug  1 2023 00:00:00";
+            Configuration.SystemSettings.APIVersion = System.Version.Parse("6.0.0");
 
             Configuration.SystemSettings.MaxCanvases = 3;
             Configuration.SystemSettings.MaxLayouts = 3;

@@ -9,12 +9,12 @@ namespace Panther.Core.Configurations
 		protected override void OnConfigure()
 		{
 			// Default system settings for a new VWP2S3 configuration.
-			Configuration.SystemSettings.Model_Number = LocalStrings.VWP2S3_ModelID;
-			Configuration.SystemSettings.Model_Name = Configuration.Variant.Name;
-			Configuration.SystemSettings.Software_Name = Configuration.Variant.Name;
-			Configuration.SystemSettings.Software_Version = LocalStrings.VWP2S3_Software_Version;
-			Configuration.SystemSettings.Software_Date = "Jun  1 2023 00:00:00";
-			Configuration.SystemSettings.API_Version = Version.Parse("5.0.0");
+			Configuration.SystemSettings.ModelNumber = LocalStrings.VWP2S3_ModelID;
+			Configuration.SystemSettings.ModelName = Configuration.Variant.Name;
+			Configuration.SystemSettings.SoftwareName = Configuration.Variant.Name;
+			Configuration.SystemSettings.SoftwareVersion = LocalStrings.VWP2S3_Software_Version;
+			Configuration.SystemSettings.SoftwareDate = "Jun  1 2023 00:00:00";
+			Configuration.SystemSettings.APIVersion = Version.Parse("5.0.0");
 			// This model supports only one canvas and one layout.
 			Configuration.SystemSettings.MaxCanvases = 1;
 			Configuration.SystemSettings.MaxLayouts = 1;

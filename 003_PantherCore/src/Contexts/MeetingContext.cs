@@ -1,6 +1,5 @@
 using Panther.Core.Contexts.MeetingStates;
 using Panther.Core.Devices;
-using Panther.Core.Devices.DeviceManagement.DeviceContexts;
 using Panther.Core.Devices.Events;
 using Panther.Core.Extensions;
 using Panther.Core.Model;

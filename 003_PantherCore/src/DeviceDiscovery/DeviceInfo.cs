@@ -34,6 +34,10 @@ namespace Panther.Core.DeviceDiscovery
 		private FirmwareUpdateStatus _firmwareUpdateState = FirmwareUpdateStatus.NotUpdating;
 
 		public DateTime LastSeenIdentifyResponse { get; set; } = DateTime.MinValue;
+		/// <summary>
+		/// Identify rounds in a row this device has not answered (the discovery manager's count).
+		/// </summary>
+		public uint UnansweredBroadcastsCount { get; set; }
 		public string AdminUserName { get; set; } = "";
 		public string AdminPassword { get; set; } = "";
 

@@ -42,6 +42,8 @@ public class DeviceConfiguration : ConfigurationWithUndoRedo, IConfiguration
         Slots = ModelBuilder.Create<ObservableNotifiableCollection<Slot>>();
         Windows = ModelBuilder.Create<ObservableNotifiableCollection<Window>>();
         Labels = ModelBuilder.Create<ObservableNotifiableCollection<Label>>();
+        Regions = ModelBuilder.Create<ObservableNotifiableCollection<Region>>();
+        Control = ModelBuilder.Create<MeetingControl>(new { Configuration = this });
         DeletedMarkers = ModelBuilder.Create<VersionedObservableNotifiableCollection<Marker>>();
         Canvases = ModelBuilder.Create<CanvasCollection>(new { Configuration = this });
         Layouts = ModelBuilder.Create<LayoutsCollection>(new { Configuration = this });
@@ -145,6 +147,8 @@ public class DeviceConfiguration : ConfigurationWithUndoRedo, IConfiguration
         Slots.Clear(); Slots = null;
         Windows.Clear(); Windows = null;
         Labels.Clear(); Labels = null;
+        Regions.Clear(); Regions = null;
+        Control = null;
         DeletedMarkers.Clear(); DeletedMarkers = null;
         Canvases.Clear(); Canvases = null;
         Layouts.Clear(); Layouts = null;
@@ -248,6 +252,8 @@ public class DeviceConfiguration : ConfigurationWithUndoRedo, IConfiguration
     public ObservableNotifiableCollection<Slot> Slots { get; private set; }
     public ObservableNotifiableCollection<Window> Windows { get; private set; }
     public ObservableNotifiableCollection<Label> Labels { get; private set; }
+    public ObservableNotifiableCollection<Region> Regions { get; private set; }
+    public MeetingControl Control { get; private set; }
     public CanvasCollection Canvases { get; private set; }
     public ObservableNotifiableCollection<GuideLine> DeletedGuideLines { get; private set; }
     public ObservableNotifiableCollection<Marker> DeletedMarkers { get; private set; }
@@ -616,6 +622,39 @@ public class DeviceConfiguration : ConfigurationWithUndoRedo, IConfiguration
 
     public bool FixedWindowQuality { get; set; }
 
+    #region Fixed Windows
+    /// <summary>
+    /// The windows the unit ties to one input each (window numbers above 1000).
+    /// </summary>
+    public IEnumerable<FixedWindow> FixedWindows => Windows.OfType<FixedWindow>();
+
+    public IEnumerable<FixedWindow> FixedWindowsOnCanvases => FixedWindows.Where(w => w.Canvas != Canvas.NoCanvas);
+
+    /// <summary>
+    /// Gives the configuration one fixed window per video input, adding windows without an input
+    /// or removing the last ones; the caller then pairs them with the inputs.
+    /// </summary>
+    public void UpdateFixedWindows()
+    {
+        var inputCount = AllVideoInputs.Count();
+        for (var count = FixedWindows.Count(); count < inputCount; count++)
+        {
+            Windows.Add(Variant.CreateWindow(1001 + count, false));
+        }
+
+        while (FixedWindows.Count() > inputCount)
+        {
+            var lastFixedWindow = FixedWindows.Last();
+            foreach (var canvas in Canvases)
+            {
+                canvas.WindowList.Remove(lastFixedWindow);
+            }
+            RemoveAnimationsWith(lastFixedWindow);
+            Windows.Remove(lastFixedWindow);
+        }
+    }
+    #endregion
+
     private void RemoveLastWindowAndReferences()
     {
         // The window is detached from every canvas and every storyboard before it leaves Windows.
@@ -756,6 +795,27 @@ public class DeviceConfiguration : ConfigurationWithUndoRedo, IConfiguration
         }.SelectMany(o => o);
 
         return itemsWithProperties.Any(o => o.HasChanges());
+    }
+
+    /// <summary>
+    /// Makes the current values of every item the accepted ones, e.g. once a file is loaded or the
+    /// unit has taken them.
+    /// </summary>
+    public override void AcceptChanges()
+    {
+        var settings = new DeviceModel[]
+        {
+            SystemSettings, Security, CertificateSettings, EthernetSettings, Resources, TimeSettings,
+            NetworkClientsSettings, SystemServicesSettings, FrontPanel, VPFrontPanel, Control,
+            Canvases.CanvasOptions, Layouts.OutputsSync
+        };
+
+        foreach (var item in Aliases.Concat(AllCards).Concat(Regions).Concat(settings).Where(i => i != null))
+        {
+            item.AcceptChanges();
+        }
+
+        base.AcceptChanges();
     }
 
     public bool AreWindowsMissingFromStoryboards

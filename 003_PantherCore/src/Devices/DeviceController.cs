@@ -535,7 +535,8 @@ namespace Panther.Core.Devices
         public async Task ReadUpdatableReadOnlyProperties(DeviceModel item)
         {
             var properties = MetaDataManager?[item]?.Properties.Values
-                .Where(p => p.Access.OfType<DeviceProperty>().Any(a => a.Direction == SerializeDirection.Deserialize)
+                .Where(p => p.PropertyInfo != null
+                            && p.Access.OfType<DeviceProperty>().Any(a => a.Direction == SerializeDirection.Deserialize)
                             && !p.Access.OfType<DeviceProperty>().Any(a => a.Direction == SerializeDirection.Serialise))
                 .Select(p => p.PropertyInfo.Name)
                 .ToList() ?? [];
@@ -710,17 +711,7 @@ namespace Panther.Core.Devices
         /// </summary>
         public IEnumerable<PropertyInfo> GetPropertyList(object obj, SerializeDirection direction)
         {
-            var metaData = MetaDataManager?[obj];
-            if (metaData == null)
-            {
-                return [];
-            }
-
-            return metaData.Properties.Values
-                .Where(p => p.Access.OfType<DeviceProperty>().Any(a => a.Direction == direction && (a is not DeviceConditionalProperty || a.Evalutate(obj, p.PropertyInfo.GetValue(obj)))))
-                .OrderBy(p => p.SerializationOrder)
-                .Select(p => p.PropertyInfo)
-                .ToList();
+            return MetaDataManager?.GetPropertyList<DeviceProperty>(obj, direction) ?? [];
         }
 
         /// <summary>
@@ -728,14 +719,12 @@ namespace Panther.Core.Devices
         /// </summary>
         public bool ShouldSerializeProperty(SerializeDirection direction, ref string propertyName, object obj, object pValue)
         {
-            var name = propertyName;
-            var property = MetaDataManager?[obj]?.Properties.Values.FirstOrDefault(p => p.PropertyInfo.Name == name);
-            if (property == null || !property.Access.OfType<DeviceProperty>().Any(a => a.Direction == direction && a.Evalutate(obj, pValue)))
+            if (MetaDataManager?.ShouldSerializeProperty<DeviceProperty>(direction, propertyName, obj, pValue) != true)
             {
                 return false;
             }
 
-            if (direction == SerializeDirection.Serialise && property.PropertyInfo.GetCustomAttribute<RemapAttribute>() is { } remap)
+            if (direction == SerializeDirection.Serialise && obj.GetType().GetProperty(propertyName)?.GetCustomAttribute<RemapAttribute>() is { } remap)
             {
                 propertyName = remap.Name;
             }

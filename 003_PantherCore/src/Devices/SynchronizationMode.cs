@@ -6,6 +6,10 @@ namespace Panther.Core.Devices
     public enum SynchronizationMode
     {
         SyncAll = 0,
-        ChangesOnly = 1
+        ChangesOnly = 1,
+        /// <summary>
+        /// MWP: the analogue control device is in charge, and active storyboards are taken directly.
+        /// </summary>
+        Analog = 2
     }
 }

@@ -12,5 +12,21 @@ namespace Panther.Core.Extensions
             task.ContinueWith(t => MvxOldLog.TaggedError("task", "Forgotten task failed", t.Exception),
                 TaskContinuationOptions.OnlyOnFaulted);
         }
+
+        /// <summary>
+        /// The task's result, or a TimeoutException carrying the message when it takes longer than
+        /// the given milliseconds.
+        /// </summary>
+        public static async Task<T> TimeoutAsync<T>(this Task<T> task, int millisecondsTimeout, CancellationToken cancellationToken = default, string message = null)
+        {
+            try
+            {
+                return await task.WaitAsync(TimeSpan.FromMilliseconds(millisecondsTimeout), cancellationToken);
+            }
+            catch (TimeoutException)
+            {
+                throw new TimeoutException(message);
+            }
+        }
     }
 }

@@ -49,6 +49,14 @@ namespace Panther.Core.Helpers
 		}
 
 		/// <summary>
+		/// Obtains a null-terminated string of a given fixed length (a name padded with zeros).
+		/// </summary>
+		public static string GetString(byte[] msg, ref int offset, int fieldSize)
+		{
+			return GetString(msg, ref offset, fieldSize, true);
+		}
+
+		/// <summary>
 		/// Gets a single byte from the message.
 		/// </summary>
 		/// <param name="msg">The message.</param>

@@ -3,13 +3,13 @@ using System.Collections.Concurrent;
 using System.ComponentModel;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Text.Json.Serialization;
 using System.Xml.Linq;
 using System.Xml.Serialization;
 using MvvmCross.IoC;
 using MvvmCross.Plugin.Messenger;
 using Panther.Core.Devices;
 using Panther.Core.Devices.Events;
-using Panther.Core.Extensions;
 using Panther.Core.Model;
 
 namespace Panther.Core.MVVM
@@ -37,12 +37,14 @@ namespace Panther.Core.MVVM
 
         [MvxInject]
         [XmlIgnore]
+        [JsonIgnore]
         public IMvxMessenger Messenger { get; set; }
 
         /// <summary>
         /// The configuration the model belongs to; the model closes when it does.
         /// </summary>
         [XmlIgnore]
+        [JsonIgnore]
         public DeviceConfiguration Configuration
         {
             get => _configuration;

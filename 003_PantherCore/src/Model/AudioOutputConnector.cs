@@ -10,7 +10,7 @@ namespace Panther.Core.Model
     /// Audio output connector; it offers no video resolutions, and audio can follow a window, with
     /// each change of the followed window published to subscribers.
     /// </summary>
-    public class AudioOutputConnector : OutputConnector, IAudioOutputConnector
+    public class AudioOutputConnector : OutputConnector, IAudioOutputConnector, IVPAudioOutputConnector
     {
         public AudioOutputConnector()
         {

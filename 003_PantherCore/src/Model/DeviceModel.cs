@@ -7,6 +7,7 @@ using Panther.Core.Exceptions;
 using Panther.Core.Extensions;
 using Panther.Core.Helpers;
 using Panther.Core.MVVM;
+using Panther.Core.Providers;
 using System;
 using System.Globalization;
 using System.Linq;
@@ -21,7 +22,7 @@ namespace Panther.Core.Model
     /// Base for device models: stores values by property name, exposes Alias with fallback to
     /// FullName, and converts properties to and from strings for XML.
     /// </summary>
-    public abstract class DeviceModel : MvxModel, IXmlable, IXmlableOverride, IAliasable
+    public abstract class DeviceModel : MvxModel, IXmlable, IXmlableOverride, IAliasable, IVPDevice
     {
         #region Strings
 

@@ -8,7 +8,7 @@ namespace Panther.Core.Model
         /// The input is excluded from property resets, so a fixed window keeps its source.
         /// </summary>
         [DoNotResetProperty]
-        public override VideoInputConnector Input
+        public override IWindowSource Input
         {
             get { return base.Input; }
             set { base.Input = value; }

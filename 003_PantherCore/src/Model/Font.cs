@@ -16,5 +16,14 @@ namespace Panther.Core.Model
             get { return (string)GetValue("Name"); }
             set { SetValueNoTrackUndo(value, "Name"); }
         }
+
+        /// <summary>
+        /// A font resource is one name at one size; a name comes in several sizes.
+        /// </summary>
+        public int FontSize
+        {
+            get { return GetValue<int>("FontSize"); }
+            set { SetValueNoTrackUndo(value, "FontSize"); }
+        }
     }
 }

@@ -3,7 +3,7 @@ namespace Panther.Core.Model
     /// <summary>
     /// HDCP output base; setting the active state also derives the status.
     /// </summary>
-    public class HDCPVideoOutputConnector : VideoOutputConnector
+    public class HDCPVideoOutputConnector : VideoOutputConnector, IVPHDCPVideoOutputConnector
     {
         public HDCPVideoOutputConnector() : base()
         {

@@ -1,5 +1,5 @@
 using Panther.Core.Devices;
-using MvvmCross.Platform;
+using MvvmCross;
 namespace Panther.Core.Model
 {
     /// <summary>

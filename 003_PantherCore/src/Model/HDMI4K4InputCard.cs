@@ -67,7 +67,7 @@ public class HDMI4K4InputCard : InputCard, IVPS10SupportCard
 
             // Beyond that only progressive 2560x1440 is allowed, and its clock must equal a listed
             // value exactly, since no comparer is passed.
-            return r.HActive == 2560 && r.VActive == 1440 && r.ScanType == ScanType.Progressive && SupportedCustomPixelClockValues.Contains(r.PixelClock);
+            return r.HActive == 2560 && r.VActive == 1440 && r.ScanType == ScanType.p && SupportedCustomPixelClockValues.Contains(r.PixelClock);
         }
 
         return _validResolutions.Contains(r.Name);

@@ -113,7 +113,7 @@ namespace Panther.Core.Model
         /// Width and Height are truncated, so 1919.7 by 1080.0 reports 1919 x 1080, progressive,
         /// frame rate 0.
         /// </summary>
-        public override (int Width, int Height, ScanType Type, double FrameRate) ActualResolution => ((int)Width, (int)Height, ScanType.p, 0);
+        public override (int Width, int Height, ScanType ScanType, double Fresh) ActualResolution => ((int)Width, (int)Height, ScanType.p, 0);
 
         /// <summary>
         /// Set from the subclass id in Create and serialised at order 120.

@@ -59,11 +59,11 @@ public class Media4KInputCard : InputCard,IMediaStorage, IVPS10SupportCard
 
         // OwnerCard is set inside the builder callback, so the child knows its card from the
         // moment it is created.
-        AvipEthernetSettings = Configuration.ModelBuilder.Create<AvipEthernetSettings>(x => x.OwnerCard = this);
-        Storage = Configuration.ModelBuilder.Create<MediaStorage>(x => x.OwnerCard = this);
+        AvipEthernetSettings = Configuration.ModelBuilder.Create<AvipEthernetSettings>(new { card = this });
+        Storage = Configuration.ModelBuilder.Create<MediaStorage>(new { OwnerCard = this });
 
-        InputConnectors.Add(Configuration.ModelBuilder.Create<Media4KInputConnector>(x => x.Configuration = Configuration));
-        InputConnectors.Add(Configuration.ModelBuilder.Create<Media4KInputConnector>(x => x.Configuration = Configuration));
+        InputConnectors.Add(Configuration.ModelBuilder.Create<Media4KInputConnector>(new { Configuration }));
+        InputConnectors.Add(Configuration.ModelBuilder.Create<Media4KInputConnector>(new { Configuration }));
     }
 
     /// <summary>
@@ -121,7 +121,7 @@ public class Media4KInputCard : InputCard,IMediaStorage, IVPS10SupportCard
         {
             foreach (var cn in InputConnectors)
             {
-                if ((cn as Media4KInputConnector).ActiveQueue.Status != PlayStatus.INACTIVE)
+                if ((cn as Media4KInputConnector).ActiveQueue.Status != Playlists.PlayerStatus.Idle)
                 {
                     return true;
                 }

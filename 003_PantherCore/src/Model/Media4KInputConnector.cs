@@ -122,7 +122,7 @@ namespace Panther.Core.Model
         public override bool IsConnected
         {
             // Connection is taken from the queue state, not from signal detection.
-            get { return ActiveQueue.Status != ActiveQueueStatus.Inactive; }
+            get { return ActiveQueue.Status != PlayerStatus.Idle; }
         }
 
         /// <summary>

@@ -13,6 +13,10 @@ namespace Panther.Core.Model
         UPDATEFAILED,
         CARDFAILED,
         BUSY,
-        SYNCING
+        SYNCING,
+        /// <summary>
+        /// The unit does not know the card (yet), e.g. while it restarts after an update.
+        /// </summary>
+        UNKNOWN
     }
 }

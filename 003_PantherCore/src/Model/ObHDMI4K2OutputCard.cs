@@ -36,8 +36,8 @@ public class ObHDMI4K2OutputCard : OutputCard, IVPS10SupportCard, IVPS7SupportCa
     {
         this.Configuration = configuration;
         this.Slot = slot;
-        OutputConnectors.Add(Configuration.ModelBuilder.Create<HDMI4KOutputConnector>(x => x.Configuration = Configuration));
-        OutputConnectors.Add(Configuration.ModelBuilder.Create<HDMI4KOutputConnector>(x => x.Configuration = Configuration));
+        OutputConnectors.Add(Configuration.ModelBuilder.Create<HDMI4KOutputConnector>(new { Configuration }));
+        OutputConnectors.Add(Configuration.ModelBuilder.Create<HDMI4KOutputConnector>(new { Configuration }));
     }
 
     /// <summary>

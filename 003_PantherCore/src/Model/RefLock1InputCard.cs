@@ -30,7 +30,7 @@ public class RefLock1InputCard : InputCard, IVPS10SupportCard, IVPS7SupportCard
     {
         this.Configuration = configuration;
         this.Slot = slot;
-        InputConnectors.Add(Configuration.ModelBuilder.Create<RefLockInputConnector>(x => x.Configuration = Configuration));
+        InputConnectors.Add(Configuration.ModelBuilder.Create<RefLockInputConnector>(new { Configuration }));
     }
 
     /// <summary>

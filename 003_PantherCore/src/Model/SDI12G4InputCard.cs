@@ -39,10 +39,10 @@ public class SDI12G4InputCard : InputCard, IVPS10SupportCard
     {
         this.Configuration = configuration;
         this.Slot = slot;
-        InputConnectors.Add(Configuration.ModelBuilder.Create<SDI12GInputConnector>(x => x.Configuration = Configuration));
-        InputConnectors.Add(Configuration.ModelBuilder.Create<SDI12GInputConnector>(x => x.Configuration = Configuration));
-        InputConnectors.Add(Configuration.ModelBuilder.Create<SDI12GInputConnector>(x => x.Configuration = Configuration));
-        InputConnectors.Add(Configuration.ModelBuilder.Create<SDI12GInputConnector>(x => x.Configuration = Configuration));
+        InputConnectors.Add(Configuration.ModelBuilder.Create<SDI12GInputConnector>(new { Configuration }));
+        InputConnectors.Add(Configuration.ModelBuilder.Create<SDI12GInputConnector>(new { Configuration }));
+        InputConnectors.Add(Configuration.ModelBuilder.Create<SDI12GInputConnector>(new { Configuration }));
+        InputConnectors.Add(Configuration.ModelBuilder.Create<SDI12GInputConnector>(new { Configuration }));
     }
 
     /// <summary>

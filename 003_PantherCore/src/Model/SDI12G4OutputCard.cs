@@ -33,10 +33,10 @@ public class SDI12G4OutputCard : OutputCard, IVPS10SupportCard
     {
         this.Configuration = configuration;
         this.Slot = slot;
-        OutputConnectors.Add(Configuration.ModelBuilder.Create<SDI12GOutputConnector>(x => x.Configuration = Configuration));
-        OutputConnectors.Add(Configuration.ModelBuilder.Create<SDI12GOutputConnector>(x => x.Configuration = Configuration));
-        OutputConnectors.Add(Configuration.ModelBuilder.Create<SDI12GOutputConnector>(x => x.Configuration = Configuration));
-        OutputConnectors.Add(Configuration.ModelBuilder.Create<SDI12GOutputConnector>(x => x.Configuration = Configuration));
+        OutputConnectors.Add(Configuration.ModelBuilder.Create<SDI12GOutputConnector>(new { Configuration }));
+        OutputConnectors.Add(Configuration.ModelBuilder.Create<SDI12GOutputConnector>(new { Configuration }));
+        OutputConnectors.Add(Configuration.ModelBuilder.Create<SDI12GOutputConnector>(new { Configuration }));
+        OutputConnectors.Add(Configuration.ModelBuilder.Create<SDI12GOutputConnector>(new { Configuration }));
     }
 
     /// <summary>

@@ -32,10 +32,10 @@ public class SDI3G4InputCard : InputCard, IVPS10SupportCard
     {
         this.Configuration = configuration;
         this.Slot = slot;
-        InputConnectors.Add(Configuration.ModelBuilder.Create<SDIInputConnector>(x => x.Configuration = Configuration));
-        InputConnectors.Add(Configuration.ModelBuilder.Create<SDIInputConnector>(x => x.Configuration = Configuration));
-        InputConnectors.Add(Configuration.ModelBuilder.Create<SDIInputConnector>(x => x.Configuration = Configuration));
-        InputConnectors.Add(Configuration.ModelBuilder.Create<SDIInputConnector>(x => x.Configuration = Configuration));
+        InputConnectors.Add(Configuration.ModelBuilder.Create<SDIInputConnector>(new { Configuration }));
+        InputConnectors.Add(Configuration.ModelBuilder.Create<SDIInputConnector>(new { Configuration }));
+        InputConnectors.Add(Configuration.ModelBuilder.Create<SDIInputConnector>(new { Configuration }));
+        InputConnectors.Add(Configuration.ModelBuilder.Create<SDIInputConnector>(new { Configuration }));
     }
 
     /// <summary>

@@ -23,6 +23,6 @@ public class SPDIF1OutputCard : OutputCard, IVirtualCard
     {
         this.Configuration = configuration;
         this.Slot = slot;
-        OutputConnectors.Add(Configuration.ModelBuilder.Create<SPDIFOutputConnector>(x => x.Configuration = Configuration));
+        OutputConnectors.Add(Configuration.ModelBuilder.Create<SPDIFOutputConnector>(new { Configuration }));
     }
 }

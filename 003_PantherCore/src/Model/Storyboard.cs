@@ -31,6 +31,7 @@ namespace Panther.Core.Model
         private double _duration;
         private bool _isEditing;
         private bool _hasMissingWindows;
+        private bool _isLayoutOnly;
 
         public Storyboard()
         {
@@ -154,10 +155,14 @@ namespace Panther.Core.Model
         }
 
         /// <summary>
-        /// A layout-only preset animates only the layout group (geometry, not sources).
+        /// A layout-only preset animates only the layout group (geometry, not sources); Completed
+        /// takes it from the keyframes.
         /// </summary>
-        public bool IsLayoutOnly => Animations.Count > 0 && Animations.Values.All(a =>
-            a.TargetPropertyInfo?.GetCustomAttributes<KeyFrameTypeAttribute>().Any(k => (k.KeyframeGroup & KeyFrameGroup.Layout) != 0) == true);
+        public bool IsLayoutOnly
+        {
+            get => _isLayoutOnly;
+            set => Set(ref _isLayoutOnly, value);
+        }
 
         public IEnumerable<IKeyFrame> FlattenedIKeyFrames => Animations.Values.SelectMany(a => a.Keyframes.Cast<IKeyFrame>());
 
@@ -192,8 +197,9 @@ namespace Panther.Core.Model
         {
             var last = FlattenedIKeyFrames.Select(k => k.KeyTime.TotalMilliseconds).DefaultIfEmpty(0).Max();
             Set(ref _duration, last, nameof(Duration));
+            IsLayoutOnly = Animations.Count > 0 && Animations.Values.All(a =>
+                a.TargetPropertyInfo?.GetCustomAttributes<KeyFrameTypeAttribute>().Any(k => (k.KeyframeGroup & KeyFrameGroup.Layout) != 0) == true);
             RaisePropertyChanged(nameof(Animations));
-            RaisePropertyChanged(nameof(IsLayoutOnly));
         }
 
         /// <summary>

@@ -121,6 +121,11 @@ namespace Panther.Core.Model
     public string SoftwareVersion { get => ( string ) GetValue( nameof( SoftwareVersion ) ); set => SetValueNoTrackUndo( value, nameof( SoftwareVersion ) ); }
     public string SoftwareDate { get => ( string ) GetValue( nameof( SoftwareDate ) ); set => SetValueNoTrackUndo( value, nameof( SoftwareDate ) ); }
     public Version APIVersion { get => ( Version ) GetValue( nameof( APIVersion ) ); set => SetValueNoTrackUndo( value, nameof( APIVersion ) ); }
+    public string SoftwareName { get => ( string ) GetValue( nameof( SoftwareName ) ); set => SetValueNoTrackUndo( value, nameof( SoftwareName ) ); }
+    /// <summary>
+    /// MWP: the meeting mode the unit runs in.
+    /// </summary>
+    public OperatingMode OperatingMode { get => GetValue<OperatingMode>( nameof( OperatingMode ) ); set => SetValueNoTrackUndo( value, nameof( OperatingMode ) ); }
     /// <summary>
     /// Variant-derived limits are read-only; the empty setters let serialisation assign them
     /// without effect. Without a configuration they report 0 or false.

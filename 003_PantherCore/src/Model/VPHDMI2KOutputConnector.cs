@@ -6,7 +6,7 @@ namespace Panther.Core.Model
     /// Output connector restricted to the HDCP and colour scale options listed here, with its own
     /// pixel clock check against a linked output.
     /// </summary>
-    public class VPHDMI2KOutputConnector : HDMI2KOutputConnector
+    public class VPHDMI2KOutputConnector : HDMI2KOutputConnector, IVPHDMI2KOutputConnector
     {
         /// <summary>
         /// Only these two downstream HDCP modes are offered, narrowing what the base connector

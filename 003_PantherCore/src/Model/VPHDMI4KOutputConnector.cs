@@ -6,7 +6,7 @@ namespace Panther.Core.Model
     /// Output connector with the same HDCP and colour scale limits as the 2K variant, without the
     /// pixel clock rule.
     /// </summary>
-    public class VPHDMI4KOutputConnector : HDMI4KOutputConnector
+    public class VPHDMI4KOutputConnector : HDMI4KOutputConnector, IVPHDMI4KOutputConnector
     {
         public override HDCP_Downstream[] SupportedHDCP_Downstream => [
             HDCP_Downstream.HoldOn,

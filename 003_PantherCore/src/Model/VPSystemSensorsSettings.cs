@@ -6,7 +6,7 @@ namespace Panther.Core.Model
     /// <summary>
     /// Read-only sensor readings; every value starts at 0 and is set without undo tracking.
     /// </summary>
-    public class VPSystemSensorsSettings : DeviceModel
+    public class VPSystemSensorsSettings : DeviceModel, IVPSystemSensorsSettings
     {
         public VPSystemSensorsSettings() 
         {

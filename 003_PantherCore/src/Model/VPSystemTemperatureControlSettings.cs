@@ -6,7 +6,7 @@ namespace Panther.Core.Model
     /// <summary>
     /// Fan control state; all values start at 0 and changes are not tracked for undo.
     /// </summary>
-    public class VPSystemTemperatureControlSettings : DeviceModel
+    public class VPSystemTemperatureControlSettings : DeviceModel, IVPSystemTemperatureControlSettings
     {
         public VPSystemTemperatureControlSettings() 
         {

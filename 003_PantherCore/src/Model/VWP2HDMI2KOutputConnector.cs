@@ -41,7 +41,7 @@ namespace Panther.Core.Model
         /// <summary>
         /// The setter skips undo tracking, so HDCP state changes cannot be undone.
         /// </summary>
-        public override HDCP_Active HDCP_Active
+        public override HDCP_Active HDCPActive
         {
             get { return (HDCP_Active)GetValue(); }
             set { SetValueNoTrackUndo(value); }

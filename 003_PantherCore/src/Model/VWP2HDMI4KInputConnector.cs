@@ -14,6 +14,6 @@ namespace Panther.Core.Model
         /// <summary>
         /// The setter bypasses undo tracking.
         /// </summary>
-        public override HDCP_Required HDCP_Required { get { return (HDCP_Required)GetValue(); } set { SetValueNoTrackUndo(value); } }
+        public override HDCP_Required HDCPRequired { get { return (HDCP_Required)GetValue(); } set { SetValueNoTrackUndo(value); } }
     }
 }

@@ -275,7 +275,7 @@ public abstract class VideoInputConnector : InputConnector, IAudioInputConnector
 
     public virtual bool IsConnected => SetResolution != Resolution.NullResolution;
 
-    public virtual (int Width, int Height, ScanType scanType, double frameRate) AdjustedResolution => ActualResolution;
+    public virtual (int Width, int Height, ScanType ScanType, double Fresh) AdjustedResolution => ActualResolution;
 
     /// <summary>
     /// The first TileX*TileY video inputs on the card form the link group. With a 2x2 tile that is
@@ -313,7 +313,7 @@ public abstract class VideoInputConnector : InputConnector, IAudioInputConnector
     /// The set resolution is multiplied by the tile counts. 1920x1080 with TileX 2 and TileY 1
     /// gives 3840x1080. Scan type and frame rate are not changed.
     /// </summary>
-    public virtual (int Width, int Height, ScanType scanType, double frameRate) ActualResolution =>
+    public virtual (int Width, int Height, ScanType ScanType, double Fresh) ActualResolution =>
         new(SetResolution.HActive * TileX, SetResolution.VActive * TileY,
             SetResolution.ScanType, SetResolution.VFrequency);
 

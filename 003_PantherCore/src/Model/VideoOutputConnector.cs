@@ -19,7 +19,7 @@ using System.Xml.Linq;
 
 namespace Panther.Core.Model
 {
-    public abstract partial class VideoOutputConnector : OutputConnector, IViewport, IClosable, IAudioOutputConnector
+    public abstract partial class VideoOutputConnector : OutputConnector, IViewport, IClosable, IAudioOutputConnector, IVPVideoOutputConnector
     {
         #region S-Curve Backing Field
 
@@ -102,7 +102,7 @@ namespace Panther.Core.Model
         // overlap calculations should be applied according to the value of this property.
         // For different outputs they may be null. In those cases percentage based update op
         // should not updates. 
-        public EdgeBlendPairOverlapSide OverlappingSides { get; set; } = null;
+        public EdgeBlendPairOverlapSide? OverlappingSides { get; set; } = null;
         #endregion
 
         public bool IsProjector => DisplayType is DisplayType.Projector;
@@ -575,6 +575,15 @@ namespace Panther.Core.Model
                 SetValue(value, nameof(Rotation));
                 ApplyRules();
             }
+        }
+
+        /// <summary>
+        /// Rotation by the name the editor and the VWP units use for outputs.
+        /// </summary>
+        public int RotateOutDeg
+        {
+            get => Rotation;
+            set => Rotation = value;
         }
 
         #endregion

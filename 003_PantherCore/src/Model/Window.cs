@@ -305,6 +305,16 @@ namespace Panther.Core.Model
         }
 
         /// <summary>
+        /// The canvas area the rotated window covers.
+        /// </summary>
+        public PortableRect GetBoundingBox()
+        {
+            var rect = new TransformableRect(CanvasLeft, CanvasTop, CanvasWidth, CanvasHeight);
+            rect.RotateTransform(Rotation);
+            return rect.BoundingBox;
+        }
+
+        /// <summary>
         /// The point of this window's centre turned by rotation degrees about (cx, cy).
         /// </summary>
         public PortablePoint GetRotatedPoint(int rotation, double cx, double cy)

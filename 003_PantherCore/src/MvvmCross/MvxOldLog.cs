@@ -4,26 +4,27 @@ namespace MvvmCross
 {
     /// <summary>
     /// Tagged log lines in the old trace layout ("tag:Level     : message"), written to the
-    /// trace listeners, where the debugger and any attached log pick them up.
+    /// trace listeners, where the debugger and any attached log pick them up. The tagged forms
+    /// also read as "tag".TaggedTrace(message).
     /// </summary>
     public static class MvxOldLog
     {
-        public static void TaggedTrace(string tag, string message, Exception exception = null)
+        public static void TaggedTrace(this string tag, string message, Exception exception = null)
         {
             Write(MvxLogLevel.Trace, tag, message, exception);
         }
 
-        public static void TaggedInfo(string tag, string message, Exception exception = null)
+        public static void TaggedInfo(this string tag, string message, Exception exception = null)
         {
             Write(MvxLogLevel.Trace, tag, message, exception);
         }
 
-        public static void TaggedWarning(string tag, string message, Exception exception = null)
+        public static void TaggedWarning(this string tag, string message, Exception exception = null)
         {
             Write(MvxLogLevel.Warn, tag, message, exception);
         }
 
-        public static void TaggedError(string tag, string message, Exception exception = null)
+        public static void TaggedError(this string tag, string message, Exception exception = null)
         {
             Write(MvxLogLevel.Error, tag, message, exception);
         }

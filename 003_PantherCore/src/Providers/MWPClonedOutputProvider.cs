@@ -15,7 +15,7 @@ namespace Panther.Core.Providers
         /// <summary>
         /// Identity and per-connector status properties are never copied.
         /// </summary>
-        private static readonly string[] _exclusionList = { nameof(Connector.FullName), nameof(Connector.Alias), nameof(Connector.Number), nameof(VideoOutputConnector.HDMI), nameof(VideoOutputConnector.HDCP_Active), nameof(VideoOutputConnector.HDCP_Status), nameof(VideoOutputConnector.Status) };
+        private static readonly string[] _exclusionList = { nameof(Connector.FullName), nameof(Connector.Alias), nameof(Connector.Number), nameof(VideoOutputConnector.HDMI), nameof(HDCPVideoOutputConnector.HDCPActive), nameof(HDCPVideoOutputConnector.HDCPStatus), nameof(VideoOutputConnector.Status) };
 
         [MvxInject]
         public IMvxMessenger Messenger { get; set; }

@@ -76,8 +76,8 @@ namespace Panther.Core.Providers
                 obj.NewRegion.AcceptChanges();
 
                 // exchange keyframe animations
-                var r1Keys = ConfigurationService.Configuration.Storyboards.SelectMany(s => s.Animations.Where(a => a.TargetObject is Window).Where(a => a.TargetObject == r1)).ToList();
-                var r2Keys = ConfigurationService.Configuration.Storyboards.SelectMany(s => s.Animations.Where(a => a.TargetObject is Window).Where(a => a.TargetObject == r2)).ToList();
+                var r1Keys = ConfigurationService.Configuration.Storyboards.SelectMany(s => s.Animations.Values.Where(a => a.TargetObject is Window).Where(a => a.TargetObject == r1)).ToList();
+                var r2Keys = ConfigurationService.Configuration.Storyboards.SelectMany(s => s.Animations.Values.Where(a => a.TargetObject is Window).Where(a => a.TargetObject == r2)).ToList();
                 r1Keys.ForEach(k => k.TargetObject = r2);
                 r2Keys.ForEach(k => k.TargetObject = r1);
                 ConfigurationService.Configuration.Storyboards.ForEach(s => s.AcceptChanges());

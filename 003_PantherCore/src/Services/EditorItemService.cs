@@ -111,7 +111,7 @@ namespace Panther.Core.Services
         {
             // Only the horizontal centre changes, so the snap delta is measured with the current
             // vertical centre.
-            var deltas = _snapManagerService.GetSnapDelta(item, canvasX: newCanvasCenterX, canvasY: item.Item.CanvasCenterY);
+            var deltas = _snapManagerService.GetSnapDelta(item, offsetCenterX: newCanvasCenterX, offsetCenterY: item.Item.CanvasCenterY);
             var closestHorizontal = deltas.closestHorizontal;
             var closestVertical = deltas.closestVertical;
 
@@ -122,7 +122,7 @@ namespace Panther.Core.Services
 
         public void MoveVertical(EditorItemViewModel item, int newCanvasCenterY)
         {
-            var deltas = _snapManagerService.GetSnapDelta(item, canvasX: item.Item.CanvasCenterX, canvasY: newCanvasCenterY);
+            var deltas = _snapManagerService.GetSnapDelta(item, offsetCenterX: item.Item.CanvasCenterX, offsetCenterY: newCanvasCenterY);
             var closestHorizontal = deltas.closestHorizontal;
             var closestVertical = deltas.closestVertical;
 
@@ -141,8 +141,8 @@ namespace Panther.Core.Services
                 // screen.
                 if (!onlyAddexactlyMatch || (onlyAddexactlyMatch && closestHorizontal.AbsDelta == 0))
                 {
-                    item.AssignedVideoWallViewModel.CanvasSnapLineProvider.AddVerticalSnapLine(itemBoundingBox: bounds,
-                        snapItem: closestHorizontal.SnapItem, linePosition: closestHorizontal.LinePosition, autoRemoveSnapLine);
+                    item.AssignedVideoWallViewModel.CanvasSnapLineProvider.AddVerticalSnapLine(sourceItemRect: bounds,
+                        targetItem: closestHorizontal.SnapItem, linePosition: closestHorizontal.LinePosition, autoRemoveSnapLine);
                 }
                 else
                 {
@@ -161,8 +161,8 @@ namespace Panther.Core.Services
                 // rule as above.
                 if (!onlyAddexactlyMatch || (onlyAddexactlyMatch && closestVertical.AbsDelta == 0))
                 {
-                    item.AssignedVideoWallViewModel.CanvasSnapLineProvider.AddHorizontalSnapLine(itemBoundingBox: bounds,
-                            snapItem: closestVertical.SnapItem, linePosition: closestVertical.LinePosition, autoRemoveSnapLine);
+                    item.AssignedVideoWallViewModel.CanvasSnapLineProvider.AddHorizontalSnapLine(sourceItemRect: bounds,
+                            targetItem: closestVertical.SnapItem, linePosition: closestVertical.LinePosition, autoRemoveSnapLine);
                 }
                 else
                 {

@@ -5,7 +5,7 @@ namespace Panther.Core.Services
 {
     public class HoriztontalNumberDistance : NumberDistance2
     {
-        public HoriztontalNumberDistance(PortableRect targetRect, int targetEdge, int linePosition, Model.IPlaceableItem snapItem, ResizeEdge resizeEdge) : base(targetRect, targetEdge, linePosition, snapItem, resizeEdge)
+        public HoriztontalNumberDistance(PortableRect targetRect, int targetEdge, int linePosition, Model.IPlaceableItem snapItem = null, ResizeEdge resizeEdge = ResizeEdge.None) : base(targetRect, targetEdge, linePosition, snapItem, resizeEdge)
         {
 
         }

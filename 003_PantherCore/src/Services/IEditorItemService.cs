@@ -15,7 +15,7 @@ namespace Panther.Core.Services
         /// The closest horizontal and vertical values are of the type ISnapProvider returns.
         /// </summary>
         void ReSize(EditorItemViewModel item, PortablePoint startAnchor, Func<string, double, double, PortablePoint> getAnchorNow, double newWidth, double newHeight, string thumbName, NumberDistance2 closestHorizontal, NumberDistance2 closestVertical);
-        void Move(EditorItemViewModel item, int newCanvasCenterX, int newCanvasCenterY, NumberDistance2 closestHorizontal, NumberDistance2 closestVertical, bool onlyAddexactlyMatch = false, bool autoRemoveSnapLine = false);
+        void Move(EditorItemViewModel item, int newCanvasCenterX, int newCanvasCenterY, NumberDistance2 closestHorizontal = null, NumberDistance2 closestVertical = null, bool onlyAddexactlyMatch = false, bool autoRemoveSnapLine = false);
         void MoveHorizontal(EditorItemViewModel item, int newCanvasCenterX);
         void MoveVertical(EditorItemViewModel item, int newCanvasCenterY);
         void SetWidth(EditorItemViewModel item, double width);

@@ -19,7 +19,7 @@ namespace Panther.Core.Services
         /// <param name="username">Username to use for logging into target target ControlCard.</param>
         /// <param name="password">Password to use for logging into target target ControlCard.</param>
         /// <param name="filePath">Path to firmware file.</param>
-        Task UpdateDevice(string host, string username, string password, string filePath, bool shouldBackup, bool shouldRestore, Progress<FluentFTP.FtpProgress> ftpProgress, IProgress<FirmwareUpdateProgress> updateProgress, CancellationToken ct);
+        Task UpdateDevice(string host, string username, string password, string filePath, bool shouldBackup, bool shouldRestore, Progress<FluentFTP.FtpProgress> ftpProgress, IProgress<FirmwareUpdateProgress> updateProgress, CancellationToken ct = default);
 
         /// <summary>
         /// Lets callers check whether an update is already running before they start another one.

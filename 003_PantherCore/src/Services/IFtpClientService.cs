@@ -79,8 +79,8 @@ namespace Panther.Core.Services
             string host, 
             string filePath,
             string remoteDirectory,
-            Progress<FtpProgress> progress,
-            CancellationToken ct);
+            Progress<FtpProgress> progress = null,
+            CancellationToken ct = default);
 
         /// <summary>Sends one or more files to a remote device over FTP.</summary>
         /// <remarks>Connection is automatically closed once the file is sent.</remarks>
@@ -188,7 +188,7 @@ namespace Panther.Core.Services
             string host,
             string filePath,
             string remoteDirectory,
-            CancellationToken ct);
+            CancellationToken ct = default);
 
         /// <summary>Downloads a file from a remote device over FTP.</summary>
         /// 
@@ -212,7 +212,7 @@ namespace Panther.Core.Services
             string localDirectory,
             string remoteFileName, 
             string remoteDirectory,
-            Progress<FtpProgress> progress,
-            CancellationToken ct);
+            Progress<FtpProgress> progress = null,
+            CancellationToken ct = default);
     }
 }

@@ -9,7 +9,7 @@ namespace Panther.Core.Services
     /// </summary>
     public abstract class NumberDistance2 : IComparable<NumberDistance2>
     {
-        public NumberDistance2(PortableRect targetRect, int targetEdge, int linePosition, Model.IPlaceableItem snapItem, ResizeEdge resizeEdge)
+        public NumberDistance2(PortableRect targetRect, int targetEdge, int linePosition, Model.IPlaceableItem snapItem = null, ResizeEdge resizeEdge = ResizeEdge.None)
         {
             TargetEdge = targetEdge;
             // Delta is positive when the edge lies past the line. For example, edge 510 and line

@@ -164,7 +164,7 @@ namespace Panther.Core.Services
         private void SelectionState_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             // only regenerate on wall selection changes.
-            if (e.PropertyName == nameof(SelectionStateViewModel.SelectedVideoWallIndex))
+            if (e.PropertyName == nameof(SelectionState.SelectedVideoWallIndex))
             {
                 foreach (var provider in _providers)
                 {
@@ -173,7 +173,7 @@ namespace Panther.Core.Services
             }
         }
 
-        public (NumberDistance2, NumberDistance2) GetSnapDelta(EditorItemViewModel targetItem, int offsetCenterX, int offsetCenterY)
+        public (NumberDistance2 closestHorizontal, NumberDistance2 closestVertical) GetSnapDelta(EditorItemViewModel targetItem, int offsetCenterX, int offsetCenterY)
         {
             // The full size includes the bezels. For example, width 1000 with left and right
             // bezels of 20 each gives 1040.
@@ -214,7 +214,7 @@ namespace Panther.Core.Services
             return (dx, dy);
         }
 
-        public (NumberDistance2, NumberDistance2) GetSnapDelta(EditorItemViewModel targetItem, ResizeDirection direction, PortablePoint newThumbPostion, ResizeEdge resizeEdge, PortableRect? newItemRect = null)
+        public (NumberDistance2 closestHorizontal, NumberDistance2 closestVertical) GetSnapDelta(EditorItemViewModel targetItem, ResizeDirection direction, PortablePoint newThumbPostion, ResizeEdge resizeEdge, PortableRect? newItemRect = null)
         {
             var rect = targetItem.GetBoundingBoxCanvas(true);
             var bezelTransform = targetItem.GetBoundingBoxCanvas(false);

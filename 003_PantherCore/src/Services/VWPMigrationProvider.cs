@@ -110,7 +110,7 @@ public class VWPMigrationProvider : MVVM.ObservableObject, IMigrationProvider
         progress.Message = "Please wait...";
         progress.Status = "";
 
-        InteractionService.ShowProgressDialog(obj: progress);
+        InteractionService.ShowProgressDialog(progressvm: progress);
         await AbortAsync();
     }
 
@@ -121,7 +121,7 @@ public class VWPMigrationProvider : MVVM.ObservableObject, IMigrationProvider
     private async Task AbortAsync()
     {
         await NavigationService.Navigate<HomePageViewModel>();
-        await DeviceManagerService.DeviceContext.State.DisconnectAsync(showDialog: false);
+        await DeviceManagerService.DeviceContext.State.DisconnectAsync(shouldNotify: false);
         await ConfigurationService.LoadBlankAsync();
     }
 
@@ -139,11 +139,11 @@ public class VWPMigrationProvider : MVVM.ObservableObject, IMigrationProvider
                 progress.Message = "Please wait while we migrate your device";
                 progress.Status = "";
 
-                InteractionService.ShowProgressDialog(obj: progress);
+                InteractionService.ShowProgressDialog(progressvm: progress);
 
                 // The steps run inside one batch, with sorting and coalescing, so the migration's
                 // edits are applied together.
-                configuration.BeginBatchUpdates(sortAndCoalesce: true);
+                configuration.BeginBatchUpdates(requireFlush: true);
                 await ExecuteStepsAsync(steps: steps, progress: progress);
                 configuration.EndBatchUpdates();
             }
@@ -159,7 +159,7 @@ public class VWPMigrationProvider : MVVM.ObservableObject, IMigrationProvider
             await InteractionService.ShowContentDialogAsync(
                 title: "Migration completed",
                 message: "Configuration successfully migrated.",
-                options: MessageDialogOptions.Affirmative,
+                buttonOptions: MessageDialogOptions.Affirmative,
                 settings: new DialogSettings { AffirmativeButtonText = "Dismiss" });
 
 
@@ -229,7 +229,7 @@ public class VWPMigrationProvider : MVVM.ObservableObject, IMigrationProvider
         using (var progress = ObjectCreator.CreateAndStart<ProgressDialogViewModel>())
         {
             progress.Title = "Unable to migrate configuration...";
-            InteractionService.ShowProgressDialog(obj: progress);
+            InteractionService.ShowProgressDialog(progressvm: progress);
 
 
             // Rechecked at undo time. Only in ChangesOnly mode is the device restored from the
@@ -255,7 +255,7 @@ public class VWPMigrationProvider : MVVM.ObservableObject, IMigrationProvider
         _ = InteractionService.ShowContentDialogAsync(
             title: "Unable to migrate configuration",
             message: "Migration had some issues.\n\nFirst try loading the configuration, or connecting to your device again,\nthen contact your distributor or technical support.\n\n" + e.Message,
-            options: MessageDialogOptions.Affirmative,
+            buttonOptions: MessageDialogOptions.Affirmative,
             settings: new DialogSettings { AffirmativeButtonText = "Dismiss" });
     }
 

@@ -5,7 +5,7 @@ namespace Panther.Core.Services
 {
     public class VerticallNumberDistance : NumberDistance2
     {
-        public VerticallNumberDistance(PortableRect targetRect, int targetEdge, int linePosition, Model.IPlaceableItem snapItem, ResizeEdge resizeEdge) : base(targetRect, targetEdge, linePosition, snapItem, resizeEdge)
+        public VerticallNumberDistance(PortableRect targetRect, int targetEdge, int linePosition, Model.IPlaceableItem snapItem = null, ResizeEdge resizeEdge = ResizeEdge.None) : base(targetRect, targetEdge, linePosition, snapItem, resizeEdge)
         {
 
         }

@@ -66,6 +66,9 @@ namespace Panther.Core.ViewModels
         [MvxInject]
         public IDeviceDiscoveryService DeviceDiscoveryService { get; set; }
 
+        [MvxInject]
+        public ClipboardService ClipboardService { get; set; }
+
         #endregion
 
         #region Lifecycle

@@ -31,7 +31,7 @@ namespace Panther.Core.ViewModels
       foreach (Canvas canvas in ConfigurationService!.Configuration.Canvases)
       {
         // Canvas numbers start at 1 and the argument is a zero-based index: canvas 1 gets index 0.
-        DashboardViewModel dashboardViewModel = ObjectCreator.CreateAndStart<DashboardViewModel>(new ViewModelArgument<int>(canvas.Number - 1))!;
+        DashboardViewModel dashboardViewModel = ObjectCreator.CreateAndStart<DashboardViewModel>(new { Index = canvas.Number - 1 })!;
         // Keeps IsCutAllToBlack in step with changes made on single canvases. Removed in
         // OnNavigatingFrom.
         dashboardViewModel.Canvas.PropertyChanged += Dvm_PropertyChanged;
@@ -178,7 +178,7 @@ namespace Panther.Core.ViewModels
       get { return Application.ApplicationSettings.DashboardExecutionMode == DashboardExecutionMode.Immediate; }
       set
       {
-        Application.ApplicationSettings.DashboardExecutionMode = value ? DashboardExecutionMode.Immediate : DashboardExecutionMode.Manual;
+        Application.ApplicationSettings.DashboardExecutionMode = value ? DashboardExecutionMode.Immediate : DashboardExecutionMode.Synchronised;
         if (value)
           EnableImmediateModeAsync();
         else
@@ -228,7 +228,7 @@ namespace Panther.Core.ViewModels
     {
       // The dialog appears only for an open connection in Manual sync mode.
       if (DeviceManagerService!.DeviceContext.Device.Connection.State == ConnectionState.Open
-     && DeviceManagerService.DeviceContext.Device.SynchronizationMode == SynchronizationMode.Manual)
+     && DeviceManagerService.DeviceContext.Device.SynchronizationMode == SynchronizationMode.SyncAll)
       {
         DialogSettings settings = new DialogSettings();
         settings.AffirmativeButtonText = "Yes, send configuration now";

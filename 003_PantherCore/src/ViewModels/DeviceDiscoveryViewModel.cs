@@ -61,7 +61,7 @@ namespace Panther.Core.ViewModels
 			EthernetDevices = new ObservableViewModelCollection<DeviceInfoViewModel, DeviceInfo>(Application.Devices, (d) => ObjectCreator.Create<DeviceInfoViewModel>(new { deviceInfo = d }));
 			EthernetDevices.CollectionChanged += DeviceCollection_CollectionChanged;
 
-			DeviceDiscoveryService.DeviceManager.Start();
+			DeviceDiscoveryService.DeviceManager.BeginDeviceManagement();
 
 			this.RaisePropertyChanged(() => SerialPorts);
 
@@ -73,7 +73,7 @@ namespace Panther.Core.ViewModels
 			EthernetDevices.CollectionChanged -= DeviceCollection_CollectionChanged;
 
 			// Stops the discovery that Start began.
-			DeviceDiscoveryService.DeviceManager.Stop();
+			DeviceDiscoveryService.DeviceManager.StopDeviceManagement();
 
 			base.OnDisposeManaged();
 		}

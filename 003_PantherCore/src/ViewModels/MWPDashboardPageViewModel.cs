@@ -106,9 +106,9 @@ namespace Panther.Core.ViewModels
         {
             // The prompt is shown only with an open connection and a device that requires
             // synchronization; otherwise nothing is asked.
-            if(DeviceManagerService.DeviceContext.Device.Connection.State == Networking.ConnectionState.Open && DeviceManagerService.DeviceContext.Device.SynchronizationMode == Devices.SynchronizationMode.RequiresSynchronization)
+            if(DeviceManagerService.DeviceContext.Device.Connection.State == Networking.ConnectionState.Open && DeviceManagerService.DeviceContext.Device.SynchronizationMode == Devices.SynchronizationMode.SyncAll)
             {
-                var result = await InteractionService.ShowMessageDialogAsync(
+                var result = await InteractionService.ShowContentDialogAsync(
                     $"Full Synchronization Required!",
                     $"Before we can continue we need to\nsynchronize the active configuration with your device.",
                     MessageDialogOptions.AffirmativeAndNegative,
@@ -179,19 +179,19 @@ namespace Panther.Core.ViewModels
 
                         // This is reached only after a successful SaveAsync. Application.Save then
                         // persists the recent-file list.
-                        Application.ApplicationSettings.RecentFiles.Add(new Model.RecentConfiguration(configuration.SystemSettings.Model_Name, configuration.Name, filename, System.DateTime.Now));
+                        Application.ApplicationSettings.RecentFiles.Add(new Model.RecentConfiguration(configuration.SystemSettings.ModelName, configuration.Name, filename, System.DateTime.Now));
                         Application.Save();
 
-                        Core.DataProviders.Reporting.UsageReporting.ReportUsage($"MWP_Dashboard_SaveConfiguration_Saved", filename);
+                        UsageReporting.ReportUsage($"MWP_Dashboard_SaveConfiguration_Saved", filename);
                     }
                 }
                 catch(System.Exception ex)
                 {
-                    await InteractionService.ShowMessageDialogAsync("Save Configuration", $"We were unable to save the file.\n\n" + ex.Message + "\n\nPlease correct the problem and try again or save as another filename.",
+                    await InteractionService.ShowContentDialogAsync("Save Configuration", $"We were unable to save the file.\n\n" + ex.Message + "\n\nPlease correct the problem and try again or save as another filename.",
                         MessageDialogOptions.Affirmative,
                         new DialogSettings { AffirmativeButtonText = "Dismiss"});
                     // The file name and exception message are sent quoted in the failure report.
-                    Core.DataProviders.Reporting.UsageReporting.ReportUsage($"MWP_Dashboard_SaveConfiguration_Saved_Failed", $"\"{filename}\", \"{ex.Message}\"");
+                    UsageReporting.ReportUsage($"MWP_Dashboard_SaveConfiguration_Saved_Failed", $"\"{filename}\", \"{ex.Message}\"");
                 }
             }
         }
@@ -201,7 +201,7 @@ namespace Panther.Core.ViewModels
             UsageReporting.ReportUsage($"MWP_Dashboard_SaveLiveConfig");
             try
             {
-                var result = await InteractionService.ShowMessageDialogAsync(
+                var result = await InteractionService.ShowContentDialogAsync(
                 $"Save Live Configuration on your device",
                 $"You are about to replace the currently saved configuration.\n\nNOTE: Saving will allow us to reload your configuration when the device starts up.\n\nDo you want to continue and save the live configuration?",
                 MessageDialogOptions.AffirmativeAndNegative,

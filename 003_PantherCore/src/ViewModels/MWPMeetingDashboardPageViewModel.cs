@@ -134,9 +134,9 @@ namespace Panther.Core.ViewModels
         {
             // The prompt appears only when the connection is open and the device reports that it
             // requires synchronization; otherwise this returns without asking.
-            if (DeviceManagerService.DeviceContext.Device.Connection.State == Networking.ConnectionState.Open && DeviceManagerService.DeviceContext.Device.SynchronizationMode == Devices.SynchronizationMode.RequiresSynchronization)
+            if (DeviceManagerService.DeviceContext.Device.Connection.State == Networking.ConnectionState.Open && DeviceManagerService.DeviceContext.Device.SynchronizationMode == Devices.SynchronizationMode.SyncAll)
             {
-                var result = await InteractionService.ShowMessageDialogAsync(
+                var result = await InteractionService.ShowContentDialogAsync(
                     $"Full Synchronization Required!",
                     $"Before we can continue we need to\nsynchronize the active configuration with your device.",
                     MessageDialogOptions.AffirmativeAndNegative,
@@ -208,30 +208,30 @@ namespace Panther.Core.ViewModels
 
                         // This runs only after SaveAsync succeeds, so a failed save adds no
                         // recent-file entry. Application.Save persists the updated list.
-                        Application.ApplicationSettings.RecentFiles.Add(new Model.RecentConfiguration(configuration.SystemSettings.Model_Name, configuration.Name, filename, DateTime.Now));
+                        Application.ApplicationSettings.RecentFiles.Add(new Model.RecentConfiguration(configuration.SystemSettings.ModelName, configuration.Name, filename, DateTime.Now));
                         Application.Save();
 
-                        Core.DataProviders.Reporting.UsageReporting.ReportUsage($"MWP_Dashboard_SaveConfiguration_Saved", filename);
+                        UsageReporting.ReportUsage($"MWP_Dashboard_SaveConfiguration_Saved", filename);
                     }
                 }
                 catch (Exception ex)
                 {
-                    await InteractionService.ShowMessageDialogAsync("Save Configuration", $"We were unable to save the file.\n\n" + ex.Message + "\n\nPlease correct the problem and try again or save as another filename.",
+                    await InteractionService.ShowContentDialogAsync("Save Configuration", $"We were unable to save the file.\n\n" + ex.Message + "\n\nPlease correct the problem and try again or save as another filename.",
                         MessageDialogOptions.Affirmative,
                         new DialogSettings { AffirmativeButtonText = "Dismiss" });
                     // The failure report carries the file name and the exception message, each
                     // wrapped in quotes.
-                    Core.DataProviders.Reporting.UsageReporting.ReportUsage($"MWP_Dashboard_SaveConfiguration_Saved_Failed", $"\"{filename}\", \"{ex.Message}\"");
+                    UsageReporting.ReportUsage($"MWP_Dashboard_SaveConfiguration_Saved_Failed", $"\"{filename}\", \"{ex.Message}\"");
                 }
             }
         }
         [WCCommand(nameof(SaveLiveConfig), nameof(CanExecuteSaveLiveConfig))]
         public async Task SaveLiveConfig()
         {
-            Core.DataProviders.Reporting.UsageReporting.ReportUsage($"MWP_Dashboard_SaveLiveConfig");
+            UsageReporting.ReportUsage($"MWP_Dashboard_SaveLiveConfig");
             try
             {
-                var result = await InteractionService.ShowMessageDialogAsync(
+                var result = await InteractionService.ShowContentDialogAsync(
                 $"Save Live Configuration on your device",
                 $"You are about to replace the currently saved configuration.\n\nNOTE: Saving will allow us to reload your configuration when the device starts up.\n\nDo you want to continue and save the live configuration?",
                 MessageDialogOptions.AffirmativeAndNegative,
@@ -253,10 +253,10 @@ namespace Panther.Core.ViewModels
                         await DeviceManagerService.DeviceContext.State.SaveResourcesAsync();
                         await DeviceManagerService.DeviceContext.State.SaveFrontPanelAsync();
                     }
-                    Core.DataProviders.Reporting.UsageReporting.ReportUsage($"MWP_Dashboard_SaveLiveConfig_Finished");
+                    UsageReporting.ReportUsage($"MWP_Dashboard_SaveLiveConfig_Finished");
                 }
                 else
-                    Core.DataProviders.Reporting.UsageReporting.ReportUsage($"MWP_Dashboard_SaveLiveConfig_Cancelled");
+                    UsageReporting.ReportUsage($"MWP_Dashboard_SaveLiveConfig_Cancelled");
             }
             catch
             {

@@ -301,7 +301,7 @@ namespace Panther.Core.ViewModels
 
         private async void OnOutputMemoryStatusMessage(OutputMemoryStatusMessage message)
         {
-            if (message.MemoryStatus != OutputMemoryStatus.None)
+            if (message.MemoryStatus != OutputMemoryStatus.OK)
             {
                 using (var vm = ObjectCreator.CreateAndStart<OutputMemoryStatusDialogViewModel>(new { message.Card }))
                 {

@@ -206,7 +206,7 @@ namespace Panther.Core.ViewModels
             using (var mpdvm = ObjectCreator.CreateAndStart<ViewModels.Equipment.EquipmentDisplaySelectionDialogViewModel>
                 (new { Output = Item as VideoOutputConnector}))
             {
-                await InteractionService.ShowDialogAsync<ViewModels.Equipment.EquipmentDisplaySelectionDialogButtons>(mpdvm);
+                await InteractionService.ShowContentDialogAsync(mpdvm);
             }
         }
 

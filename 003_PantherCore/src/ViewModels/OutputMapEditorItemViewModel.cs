@@ -1,3 +1,4 @@
+using Panther.Core.Providers;
 using Panther.Core.Model;
 using Panther.Core.ViewModels.Dialogs;
 using System;

@@ -77,7 +77,7 @@ namespace Panther.Core.ViewModels
         m =>
         {
           // Connectors get their own editor item; every other viewport becomes an output map item.
-          var item = m is VideoOutputConnector
+          ViewportEditorItemViewModel item = m is VideoOutputConnector
             ? ObjectCreator.CreateAndStart<VideoOutputConnectorEditorItemViewModel>(new { m, Parent })
             : ObjectCreator.CreateAndStart<OutputMapEditorItemViewModel>(new { m, Parent });
 

@@ -124,10 +124,7 @@ namespace Panther.Core.ViewModels
                     ObjectCreator
                         .CreateAndStart<EquipmentSourceSelectionDialogViewModel>
                         (
-                            new StartParameter<VideoInputConnector>
-                            (
-                                Input
-                            )
+                            Input
                         )
             )
             {
@@ -135,7 +132,7 @@ namespace Panther.Core.ViewModels
                 // the dialog closes.
                 await
                     InteractionService
-                        .ShowDialogAsync<EquipmentSourceSelectionDialogButtons>
+                        .ShowContentDialogAsync
                             (
                                 mpdvm
                             );

@@ -46,10 +46,7 @@ namespace Panther.Core.ViewModels
                     ObjectCreator
                         .CreateAndStart<EquipmentDisplaySelectionDialogViewModel>
                         (
-                            new StartParameter<VideoOutputConnector>
-                            (
-                                Output
-                            )
+                            Output
                         )
             )
             {
@@ -57,7 +54,7 @@ namespace Panther.Core.ViewModels
                 // the dialog has closed.
                 await
                     InteractionService
-                        .ShowDialogAsync<EquipmentDisplaySelectionDialogButtons>
+                        .ShowContentDialogAsync
                             (
                                 mpdvm
                             );

@@ -8,6 +8,7 @@ using Panther.Core.Devices;
 using Panther.Core.Extensions;
 using Panther.Core.Labels.ViewModels;
 using Panther.Core.Model;
+using Panther.Core.Model.Markers;
 using Panther.Core.MVVM;
 using Panther.Core.Networking;
 using Panther.Core.Providers;
@@ -371,7 +372,7 @@ namespace Panther.Core.ViewModels
         {
             var device = DeviceManagerService.DeviceContext.Device;
 
-            if (device.Connection.State == ConnectionState.Open && device.SynchronizationMode == SynchronizationMode.RequiresSynchronization)
+            if (device.Connection.State == ConnectionState.Open && device.SynchronizationMode == SynchronizationMode.SyncAll)
             {
                 var result = await InteractionService.ShowContentDialogAsync(
                     "Full Synchronization Required!",
@@ -412,11 +413,11 @@ namespace Panther.Core.ViewModels
         {
             foreach (var window in SelectedItems.OfType<WindowEditorItemViewModel>().Select(w => w.ItemT))
             {
-                var (width, height) = window.Input.ActualResolution;
-                if (width > 0 && height > 0)
+                var resolution = window.Input.ActualResolution;
+                if (resolution.Width > 0 && resolution.Height > 0)
                 {
-                    window.Width = width;
-                    window.Height = height;
+                    window.Width = resolution.Width;
+                    window.Height = resolution.Height;
                     window.CaptureAspectRatio();
                 }
             }

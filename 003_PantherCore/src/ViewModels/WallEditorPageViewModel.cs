@@ -264,7 +264,7 @@ namespace Panther.Core.ViewModels
 
 		#region Take
 
-		[WCCommand("Take", CanExecute = nameof(CanExecuteTake))]
+		[WCCommand("Take", nameof(CanExecuteTake))]
 		public async Task Take()
 		{
 			try
@@ -349,7 +349,7 @@ namespace Panther.Core.ViewModels
 
 		#region Save
 
-		[WCCommand("SaveLiveConfig", CanExecute = nameof(CanExecuteSaveLiveConfig))]
+		[WCCommand("SaveLiveConfig", nameof(CanExecuteSaveLiveConfig))]
 		public async Task SaveLiveConfig()
 		{
 			UsageReporting.ReportUsage("VideoWall_SaveLiveConfig");

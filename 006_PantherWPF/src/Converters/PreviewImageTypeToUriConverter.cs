@@ -20,7 +20,7 @@ namespace Panther.WPF.Converters
             {
                 switch ((PreviewVideoType)value)
                 {
-                    case PreviewVideoType.BroadCast:
+                    case PreviewVideoType.Broadcast:
                         // BaseDirectory is absolute, so the combined path forms a valid absolute
                         // Uri. A file that is not present is not checked here.
                         return new Uri(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"Preview Videos\Broadcast.png"));

@@ -20,7 +20,7 @@ namespace Panther.WPF.Converters
             {
                 switch((PreviewVideoType)value)
                 {
-                    case PreviewVideoType.BroadCast:
+                    case PreviewVideoType.Broadcast:
                         return new Uri(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"Preview Videos\Broadcast.mp4"));
                     case PreviewVideoType.HoW:
                         return new Uri(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"Preview Videos\HoW.mp4"));

@@ -257,17 +257,19 @@ namespace Panther.WPF.Services
         /// </summary>
         private class InterfaceContractResolver : DefaultContractResolver
         {
+            private readonly Type _interfaceType;
             private readonly HashSet<string> _names;
 
             public InterfaceContractResolver(Type interfaceType)
             {
+                _interfaceType = interfaceType;
                 _names = interfaceType.GetProperties().Select(p => p.Name).ToHashSet();
             }
 
             protected override IList<JsonProperty> CreateProperties(Type type, MemberSerialization memberSerialization)
             {
                 var properties = base.CreateProperties(type, memberSerialization);
-                return typeof(IApplicationSettings).IsAssignableFrom(type)
+                return _interfaceType.IsAssignableFrom(type)
                     ? properties.Where(p => _names.Contains(p.PropertyName)).ToList()
                     : properties;
             }

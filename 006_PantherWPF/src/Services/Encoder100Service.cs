@@ -198,7 +198,7 @@ public class Encoder100Service : ObservableObject, IEncoder100Service
         // default.
         if(timeoutCancelTokenSource.Token.IsCancellationRequested)
         {
-            result.Value = ResultValue.RequestTimeout;
+            result.Value = ResultValue.Failed;
             result.Details += "RequestTimeout";
         }
        

@@ -102,15 +102,15 @@ namespace Panther.WPF.Services
             // An unknown encryption type leaves the mode as created by the model builder.
             if (item.encryptionType.Equals(@"bit128"))
             {
-                tmp.EncryptionMode = EncryptionMode.AesCounter128Bit;
+                tmp.EncryptionMode = EncryptionMode.aes128;
             }
             else if (item.encryptionType.Equals(@"bit128stb"))
             {
-                tmp.EncryptionMode = EncryptionMode.AesCounter128BitStb;
+                tmp.EncryptionMode = EncryptionMode.aes128stb;
             }
             else if (item.encryptionType.Equals(@"bit256"))
             {
-                tmp.EncryptionMode = EncryptionMode.AesCounter256Bit;
+                tmp.EncryptionMode = EncryptionMode.aes256;
             }
 
             if (tmp.EncryptionMode != EncryptionMode.None)

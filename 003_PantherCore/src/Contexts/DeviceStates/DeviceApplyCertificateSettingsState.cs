@@ -4,7 +4,6 @@ using Panther.Core.Devices;
 using Panther.Core.Devices.Controllers;
 using Panther.Core.Extensions;
 using Panther.Core.Messaging;
-using Panther.Core.Operations;
 using Panther.Core.Services;
 using Panther.Core.ViewModels.Dialogs;
 using System;

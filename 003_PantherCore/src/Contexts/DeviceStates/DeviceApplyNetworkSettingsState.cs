@@ -2,7 +2,6 @@ using System;
 using System.Threading.Tasks;
 using Panther.Core.Contexts.DeviceStates.Reasons;
 using Panther.Core.Devices.Controllers;
-using Panther.Core.Devices.Network;
 using Panther.Core.Extensions;
 using Panther.Core.Messaging;
 using Panther.Core.Services;

@@ -8,7 +8,6 @@ using MvvmCross.Plugin.Messenger;
 using Panther.Core.Contexts.DeviceStates.Reasons;
 using Panther.Core.Devices.Controllers;
 using Panther.Core.Devices.Scoping;
-using Panther.Core.Exceptions;
 using Panther.Core.Extensions;
 using Panther.Core.Messaging;
 using Panther.Core.Model;
@@ -955,7 +954,7 @@ namespace Panther.Core.Contexts.DeviceStates
                 }
 
                 var loadPlaylist = true;
-                if (channel.ActiveQueue.Status != MediaPlayerState.Default)
+                if (channel.ActiveQueue.Status != PlayerStatus.Idle)
                 {
                     var warningTitle = startPlayback ? LocalStrings.Playlist_LoadAndPlayPlaylist_Warning_Header : LocalStrings.Playlist_LoadPlaylist_Warning_Header;
                     var warningMessage = startPlayback ? LocalStrings.Playlist_LoadAndPlayPlaylist_Warning : LocalStrings.Playlist_LoadPlaylist_Warning;

@@ -4,21 +4,17 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json;
 using System.Threading.Tasks;
-using Panther.Core.Apps;
-using Panther.Core.Configuration;
 using Panther.Core.Contexts.DeviceStates.Reasons;
 using Panther.Core.Devices;
 using Panther.Core.Devices.Controllers;
 using Panther.Core.Devices.Events;
 using Panther.Core.Devices.Scoping;
-using Panther.Core.EventArguments;
 using Panther.Core.Extensions;
 using Panther.Core.Messaging;
 using Panther.Core.Model;
 using Panther.Core.Model.Playlists;
 using Panther.Core.MVVM;
 using Panther.Core.Services;
-using Panther.Core.Services.DataProviders;
 using UnexpectedResponseException = Panther.Core.Messaging.UnexpectedResponseException;
 
 namespace Panther.Core.Contexts.DeviceStates
@@ -394,7 +390,7 @@ namespace Panther.Core.Contexts.DeviceStates
             {
                 switch (devicePowerMode)
                 {
-                    case DevicePowerModes.StandBy:
+                    case DevicePowerModes.Standby:
                         // The state changes to disconnected first, so later property changes are
                         // tracked by the disconnected state rather than this one.
                         await DeviceContext.ChangeStateAsync(new DeviceDisconnectedWithReasonState(this, new StandbyReason()), "DevicePowerModeChangedAsync");

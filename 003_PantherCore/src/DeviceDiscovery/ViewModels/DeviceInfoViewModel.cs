@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
 using Panther.Core.ViewModels;
-using Panther.Core.DeviceDiscovery.ViewModels.Dialogs;
+using Panther.Core.ViewModels.Dialogs;
 using Panther.Core.MVVM;
 using Panther.Core.Providers;
 

@@ -27,7 +27,7 @@ namespace Panther.Core.Devices.Controllers
         {
             //This call ensures all guidelines will be placed on canvases
             //after clearing all guidelines off of the device canvas
-            if (Device.SynchronizationMode == SynchronizationMode.All)
+            if (Device.SynchronizationMode == SynchronizationMode.SyncAll)
             {
                 await MessageProcessor.SendAsync(new CommandMessage { CommandText = "GuideLines.ClearGuideLines()" }, true);
             }

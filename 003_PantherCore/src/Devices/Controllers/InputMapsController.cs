@@ -31,7 +31,7 @@ namespace Panther.Core.Devices.Controllers
 				IEnumerable<Model.InputMap> enumerable = input.InputMaps.AsEnumerable();
 				// In Null mode the device maps are cleared and rebuilt, so only valid maps are
 				// written back; in other modes every map is put in place.
-				if (Device.SynchronizationMode == SynchronizationMode.Null)
+				if (Device.SynchronizationMode == SynchronizationMode.SyncAll)
 				{
 					// For performance purposes clear the remote collection then restore it
 					// with the local collection. Doing it this way limits it to 

@@ -67,11 +67,11 @@ public class LabelsController : PushPullController, ILabelsController
 			if (labelType == DeviceModel.NULL)
 				return null;
             
-			label = _labelFactory.Create(ModelBuilder, labelType, Device.Configuration, number);
+			label = _labelFactory.Create(ModelBuilder, labelType, (Device.Configuration, number));
 		}
 		else
 		{
-			label = _labelFactory.Create(ModelBuilder, "NotSet", Device.Configuration, number);
+			label = _labelFactory.Create(ModelBuilder, "NotSet", (Device.Configuration, number));
 			xLabel = label.LazyLoad( Device );
         }
 
@@ -94,7 +94,7 @@ public class LabelsController : PushPullController, ILabelsController
 		{
 			// In UpdateDevice mode every defined label is written and applied even without
 			// changes; forceApply only reapplies an unchanged label.
-			if (label.HasChanges() || Device.SynchronizationMode == SynchronizationMode.UpdateDevice)
+			if (label.HasChanges() || Device.SynchronizationMode == SynchronizationMode.SyncAll)
 			{
 				await Device.PutObject(label, false, true);
 				var response = await ApplyLabelAsync(label);

@@ -4,7 +4,6 @@ using Panther.Core.Extensions;
 using Panther.Core.Messaging;
 using Panther.Core.Messaging.Messages;
 using Panther.Core.Model;
-using Panther.Core.ViewModels.PresetManagement;
 
 namespace Panther.Core.Devices.Controllers
 {

@@ -35,7 +35,7 @@ public class MarkerController : PushPullController, IMarkerController
 	{
 		// For a full device update every marker is cleared on the device first, so markers absent
 		// from the configuration do not remain.
-		if (Device.SynchronizationMode == SynchronizationMode.UpdateDevice)
+		if (Device.SynchronizationMode == SynchronizationMode.SyncAll)
 			await MessageProcessor.SendAsync(new CommandMessage { CommandText = "Markers.ClearMarkers()" });
 		// Deleted markers are sent before the current ones, so a deletion cannot overwrite a
 		// marker written in the same push.
@@ -86,7 +86,7 @@ public class MarkerController : PushPullController, IMarkerController
 		if (markerType == DeviceModel.NULL)
 			return null;
 
-        var marker = _markerFactory.Create(Device.Configuration.ModelBuilder, markerType, Device.Configuration, number);
+        var marker = _markerFactory.Create(Device.Configuration.ModelBuilder, markerType, (Device.Configuration, number));
  		marker.Deserialise(xMarker, Device, Device.Configuration);
 
 		return marker;

@@ -11,7 +11,6 @@ using Panther.Core.Messaging;
 using Panther.Core.Messaging.Errors;
 using Panther.Core.Messaging.Messages;
 using Panther.Core.Model;
-using Panther.Core.ViewModels.PresetManagement;
 
 namespace Panther.Core.Devices.Controllers
 {

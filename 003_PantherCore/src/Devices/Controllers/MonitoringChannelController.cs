@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using MvvmCross.Platform;
 using Panther.Core.Extensions;
 using Panther.Core.Model;
 

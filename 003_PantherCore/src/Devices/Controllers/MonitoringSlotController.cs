@@ -3,7 +3,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using MvvmCross;
 using MvvmCross.Plugin.Messenger;
-using Panther.Core.Events;
 using Panther.Core.Devices.Scoping;
 using Panther.Core.Extensions;
 using Panther.Core.Messaging.Messages;

@@ -33,7 +33,7 @@ namespace Panther.Core.Devices.Controllers
 			foreach (Model.VideoOutputConnector output in vos)
 			{
 				IEnumerable<Model.OutputMap> enumerable = output.OutputMaps.AsEnumerable();
-				if (Device.SynchronizationMode == SynchronizationMode.Null)
+				if (Device.SynchronizationMode == SynchronizationMode.SyncAll)
 				{
 					// For performance purposes clear the remote collection then restore it
 					// with the local collection. Doing it this way limits it to 

@@ -17,9 +17,9 @@ namespace Panther.Core.Devices.Controllers
         public async Task UpdatePropertiesAsync(Model.Media4KInputConnector connector)
         {
             // Each property is refreshed in its own awaited round trip, in this order.
-            await Device.UpdatePropertyAsync(connector.ActiveQueue, connector.FullName + ".ActiveQueue", nameof(Model.Playlist.Status));
-            await Device.UpdatePropertyAsync(connector.ActiveQueue, connector.FullName + ".ActiveQueue", nameof(Model.Playlist.CurrentIndex));
-            await Device.UpdatePropertyAsync(connector.ActiveQueue, connector.FullName + ".ActiveQueue", nameof(Model.Playlist.Resolution));
+            await Device.UpdatePropertyAsync(connector.ActiveQueue, connector.FullName + ".ActiveQueue", nameof(Model.Playlists.ActiveQueue.Status));
+            await Device.UpdatePropertyAsync(connector.ActiveQueue, connector.FullName + ".ActiveQueue", nameof(Model.Playlists.ActiveQueue.CurrentIndex));
+            await Device.UpdatePropertyAsync(connector.ActiveQueue, connector.FullName + ".ActiveQueue", nameof(Model.Playlists.ActiveQueue.Resolution));
         }
 
         public async Task<List<Model.Playlists.IActiveQueueItem>> GetItemsAsync(Model.Media4KInputConnector connector)

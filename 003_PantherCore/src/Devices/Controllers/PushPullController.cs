@@ -1,4 +1,3 @@
-using Panther.Core.Devices.Interfaces;
 using System.Threading.Tasks;
 
 namespace Panther.Core.Devices.Controllers

@@ -5,7 +5,6 @@ using Panther.Core.Model;
 using Panther.Core.Devices.Controllers;
 using System.Threading.Tasks;
 using Panther.Core.Messaging.Messages;
-using Panther.Core.ReferenceTables;
 
 namespace Panther.Core.Devices.Controllers
 {

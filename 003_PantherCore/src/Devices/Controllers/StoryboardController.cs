@@ -65,7 +65,7 @@ public class StoryboardController : PushPullController, IStoryboardController
 
     protected async Task<Storyboard> GetAsync(int number, bool fullRead)
     {
-        var storyboard = ModelBuilder.Create<Storyboard>(new { Device.Configuration, number });
+        var storyboard = ModelBuilder.Create<Storyboard>(new { Device.Configuration, id = number });
 
         XElement storyboardXml;
         if (fullRead)
@@ -84,19 +84,28 @@ public class StoryboardController : PushPullController, IStoryboardController
             storyboardXml = storyboard.LazyLoad(Device);
         }
 
-        _ = storyboard.Deserialise(storyboardXml, Device, Device.Configuration, false);
+        storyboard.Deserialise(storyboardXml, Device, Device.Configuration, false);
 
         // Keyframes are requested only for fully read storyboards that have a non-empty name.
         if (fullRead && storyboard.Name != string.Empty)
         {
-#pragma warning disable IDE0017 // property initializer not possible
-            var readMessage = new ReadMessage();
-#pragma warning restore IDE0017 // property initializer not possible
-            readMessage.CommandText = Storyboard.NameFormat.FormatWith(storyboard.Number) + ".Kfrms";
-            _storyboardResponses.Add(new(storyboard, await MessageProcessor.SendAsync(readMessage, true)));
+            await OnLoadStoryboardChildren(storyboard);
         }
 
         return storyboard;
+    }
+
+    /// <summary>
+    /// Reads what belongs to a fully read storyboard: here its keyframes, parsed once all
+    /// storyboards are in.
+    /// </summary>
+    protected virtual async Task OnLoadStoryboardChildren(Storyboard storyboard)
+    {
+#pragma warning disable IDE0017 // property initializer not possible
+        var readMessage = new ReadMessage();
+#pragma warning restore IDE0017 // property initializer not possible
+        readMessage.CommandText = Storyboard.NameFormat.FormatWith(storyboard.Number) + ".Kfrms";
+        _storyboardResponses.Add(new(storyboard, await MessageProcessor.SendAsync(readMessage, true)));
     }
 
     private async Task GetStoryBoardKeyframes(Storyboard storyboard, IMessage message)
@@ -109,7 +118,7 @@ public class StoryboardController : PushPullController, IStoryboardController
             MvxOldLog.Trace(v);
             if (keyframe.TrySetFromFullCLILine(v))
             {
-                _ = storyboard.Animations.Add(keyframe);
+                storyboard.Animations.Add(keyframe);
             }
         }
 
@@ -129,7 +138,7 @@ public class StoryboardController : PushPullController, IStoryboardController
         Scoping.ForceFullSyncRequired? ffsr = null;
         try
         {
-            if (Device.SynchronizationMode is SynchronizationMode.Full)
+            if (Device.SynchronizationMode is SynchronizationMode.SyncAll)
             {
                 ffsr = new(Device);
             }
@@ -150,7 +159,7 @@ public class StoryboardController : PushPullController, IStoryboardController
         var (requiresRedefinition, requiresUpdate) = storyboard.HasWhatChanges();
         // With no changes the storyboard is skipped, except in Full sync mode where it is always
         // redefined.
-        if (!requiresRedefinition && !requiresUpdate && Device.SynchronizationMode is not SynchronizationMode.Full)
+        if (!requiresRedefinition && !requiresUpdate && Device.SynchronizationMode is not SynchronizationMode.SyncAll)
         {
             return;
         }

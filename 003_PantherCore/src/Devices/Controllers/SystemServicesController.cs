@@ -61,7 +61,7 @@ namespace Panther.Core.Devices.Controllers
 			}
 			// WARNING - Deserialising a collections object results in all collection members being removed.
 			item.Deserialise(xItem, Device, Device.Configuration);
-			if (Device.SynchronizationMode == SynchronizationMode.Null)
+			if (Device.SynchronizationMode == SynchronizationMode.SyncAll)
 			{
 				// Strings are not populated in the deserialisation. Need to manually populate or we can lose the information.
 				Device.ReadUpdatableReadOnlyProperties(item);

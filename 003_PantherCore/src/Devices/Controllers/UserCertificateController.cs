@@ -52,7 +52,7 @@ namespace Panther.Core.Devices.Controllers
 
 		public async Task<string> GetEncrpytionKey()
 		{
-			string property = nameof(Model.UserCertificateSettings.TransferPassword);
+			string property = "TransferPassword";
 			IMessage m = await MessageProcessor.SendAsync(new ReadMessage() { CommandText = "System.Security.Certificates.User." + property });
 			// The result of TryGetValue is ignored, so a missing property gives whatever it leaves
 			// in transferPassword.

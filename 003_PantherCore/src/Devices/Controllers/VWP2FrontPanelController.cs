@@ -11,7 +11,6 @@ using Panther.Core.Messaging.Messages;
 using Panther.Core.Model;
 using Panther.Core.Model.FrontPanels;
 using Panther.Core.Providers;
-using Panther.Core.Utilities;
 
 
 namespace Panther.Core.Devices.Controllers

@@ -4,8 +4,8 @@ namespace Panther.Core.Devices.CustomTypeConverters
 {
     /// <summary>
     /// Base of the property converters. DeviceModel creates one per conversion through
-    /// ObjectCreator with a Permutation of the configuration and the model, whose Item1 and Item2
-    /// reach Create by name.
+    /// ObjectCreator with a Permutation of the configuration and the model, the arguments of
+    /// Create.
     /// </summary>
     public abstract class CustomTypeConverterBase : ICustomTypeConverter
     {
@@ -16,10 +16,10 @@ namespace Panther.Core.Devices.CustomTypeConverters
         /// </summary>
         public DeviceModel Model { get; set; }
 
-        public void Create(DeviceConfiguration item1, DeviceModel item2)
+        public void Create(DeviceConfiguration configuration, DeviceModel model)
         {
-            Configuration = item1;
-            Model = item2;
+            Configuration = configuration;
+            Model = model;
         }
 
         public abstract string ConvertFrom(object value);

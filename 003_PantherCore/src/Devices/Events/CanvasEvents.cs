@@ -17,7 +17,7 @@ namespace Panther.Core.Devices.Events
         // data[0] canvas FullName, data[1] property, data[2] value
         public bool PROPERTY_CHANGED(IList<string> data)
         {
-            if (Device.SyncStatusWithDevice != SyncStatus.Off)
+            if (Device.SyncStatusWithDevice != SyncStatus.Unsynced)
             {
                 var canvas = Device.Configuration.Canvases.FirstOrDefault(c => c.FullName == data[0]);
                 _eventDebouncer.UpdatePropertyAsync(Device, canvas, data);

@@ -17,7 +17,7 @@ namespace Panther.Core.Devices.Events
         public bool STATUS_GROUP(IList<string> data)
         {
             // Events are dropped while syncing with the device is off.
-            if (Device.SyncStatusWithDevice != SyncStatus.Off)
+            if (Device.SyncStatusWithDevice != SyncStatus.Unsynced)
             {
                 var channel = GetChannel(data[0]);
                 var name = data[1];
@@ -32,7 +32,7 @@ namespace Panther.Core.Devices.Events
         // NOTE: Events for data update handled by the Factory
         public bool PROPERTY_CHANGED(IList<string> data)
         {
-            if (Device.SyncStatusWithDevice != SyncStatus.Off)
+            if (Device.SyncStatusWithDevice != SyncStatus.Unsynced)
             {
                 var channel = GetChannel(data[0]);
                 var name = data[1];
@@ -51,7 +51,7 @@ namespace Panther.Core.Devices.Events
 
         public bool SOURCELINK_SYNC_CHANGED(IList<string> data)
         {
-            if (Device.SyncStatusWithDevice != SyncStatus.Off)
+            if (Device.SyncStatusWithDevice != SyncStatus.Unsynced)
             {
                 // Only video inputs have a source link; any other connector type gives null and
                 // the event is ignored.

@@ -17,7 +17,7 @@ namespace Panther.Core.Devices.Events
         // NOTE: Events for data update handled by the Factory
         public bool PROPERTY_CHANGED(IList<string> data)
         {
-            if (Device.SyncStatusWithDevice != SyncStatus.Off)
+            if (Device.SyncStatusWithDevice != SyncStatus.Unsynced)
             {
                 var layout = GetLayout(data[0]);
                 // Not awaited, so the handler returns true at once and the layout property is

@@ -10,10 +10,16 @@ namespace Panther.Core.Devices.Events
     {
         public Card Card { get; protected set; }
 
-        public MediaStorageOperationDoneMessage(object sender, Card card)
+        /// <summary>
+        /// 0 for success, else the unit's error code.
+        /// </summary>
+        public int ResultCode { get; protected set; }
+
+        public MediaStorageOperationDoneMessage(object sender, Card card, int resultCode)
             : base(sender)
         {
             Card = card;
+            ResultCode = resultCode;
         }
     }
 }

@@ -17,7 +17,7 @@ namespace Panther.Core.Devices.Events
         // outputconnector
         public bool STATUS_GROUP(IList<string> data)
         {
-            if (Device.SyncStatusWithDevice != SyncStatus.Off)
+            if (Device.SyncStatusWithDevice != SyncStatus.Unsynced)
             {
                 var channel = GetChannel(data[0]);
                 var name = data[1];
@@ -43,7 +43,7 @@ namespace Panther.Core.Devices.Events
 
         public bool AUDIO_FOLLOW_WINDOW_CHANGED(IList<string> data)
         {
-            if (Device.SyncStatusWithDevice != SyncStatus.Off)
+            if (Device.SyncStatusWithDevice != SyncStatus.Unsynced)
             {
                 // Only audio outputs take this property; other connector types give null and the
                 // event is ignored.
@@ -67,7 +67,7 @@ namespace Panther.Core.Devices.Events
         // NOTE: Events for data update handled by the Factory
         public bool PROPERTY_CHANGED(IList<string> data)
         {
-            if (Device.SyncStatusWithDevice != SyncStatus.Off)
+            if (Device.SyncStatusWithDevice != SyncStatus.Unsynced)
             {
                 var channel =  GetChannel(data[0]);
                 var name = data[1];

@@ -15,7 +15,7 @@ namespace Panther.Core.Devices.Events
         // NOTE: Events for data update handled by the Factory
         public bool PROPERTY_CHANGED(IList<string> data)
         {
-            if (Device.SyncStatusWithDevice != SyncStatus.Off)
+            if (Device.SyncStatusWithDevice != SyncStatus.Unsynced)
             {
                 // Here the first field is the property name and the second the value, unlike other
                 // categories where the first names a target.

@@ -16,7 +16,7 @@ namespace Panther.Core.Devices.Events
         // data[0] region FullName, data[1] property, data[2] value
         public bool PROPERTY_CHANGED(IList<string> data)
         {
-            if (Device.SyncStatusWithDevice != SyncStatus.Off)
+            if (Device.SyncStatusWithDevice != SyncStatus.Unsynced)
             {
                 var region = Device.Configuration.Regions.FirstOrDefault(r => r.FullName == data[0]);
 

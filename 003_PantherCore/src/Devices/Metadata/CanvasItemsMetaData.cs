@@ -60,3 +60,27 @@ public class KeyframeMetaData : DeviceModelMetaData
         this[nameof(Keyframe.StringList)].Access.ReadWrite();
     }
 }
+
+/// <summary>
+/// The on-screen label of a media input.
+/// </summary>
+public class AvipLabelMetaData : DeviceModelMetaData
+{
+    public override void OnBuild()
+    {
+        base.OnBuild();
+
+        this[nameof(AvipLabel.FullName)].Access.Ignore();
+        this[nameof(AvipLabel.Alias)].Access.Ignore();
+        this[nameof(AvipLabel.LabelEnabled)].Access.ReadWrite();
+        this[nameof(AvipLabel.LabelFormat)].Access.ReadWrite();
+        this[nameof(AvipLabel.LabelPosition)].Access.ReadWrite();
+        this[nameof(AvipLabel.LabelXOffset)].Access.ReadWrite();
+        this[nameof(AvipLabel.LabelYOffset)].Access.ReadWrite();
+        this[nameof(AvipLabel.LabelTextSize)].Access.ReadWrite();
+        this[nameof(AvipLabel.LabelText)].Access.ReadWrite();
+        this[nameof(AvipLabel.LabelInverse)].Access.ReadWrite();
+        this[nameof(AvipLabel.LabelBorderWidth)].Access.ReadWrite();
+        this[nameof(AvipLabel.LabelBorderRGB)].Access.ReadWrite();
+    }
+}

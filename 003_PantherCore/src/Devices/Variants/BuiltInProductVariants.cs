@@ -33,7 +33,7 @@ namespace Panther.Core.Devices.Variants
             this.SupportsKeying = true;
             this.SupportsAVIPOperatingModeChange = true;
             this.SupportsAVIPEncryptedAesStreams = true;
-            this.WindowQualityProvider = ObjectCreator.Create<VWP1S20VariableWindowQualityProvider>();
+            this.WindowQualityProvider = ObjectCreator.Create<WindowQualityProvider>();
 
             // Each token pairs an operation (Enabled or Visibilty) with the lowest user role that
             // gets it.
@@ -75,7 +75,7 @@ namespace Panther.Core.Devices.Variants
             this.SupportsKeying = true;
             this.SupportsAVIPOperatingModeChange = true;
             this.SupportsAVIPEncryptedAesStreams = true;
-            this.WindowQualityProvider = ObjectCreator.Create<VWP1S6VariableWindowQualityProvider>();
+            this.WindowQualityProvider = ObjectCreator.Create<WindowQualityProvider>();
 
             this.AllowedAccessTokens.Add(new WallEditorAccessToken          { SecurityAccessOperation = SecurityAccessOperation.Enabled, MinRequiredUserRole = UserRole.PowerUser });
             this.AllowedAccessTokens.Add(new DashboardAccessToken           { SecurityAccessOperation = SecurityAccessOperation.Enabled, MinRequiredUserRole = UserRole.User });
@@ -121,7 +121,7 @@ namespace Panther.Core.Devices.Variants
             this.SupportsKeying = true;
             this.SupportsAVIPOperatingModeChange = true;
             this.SupportsAVIPEncryptedAesStreams = true;
-            this.WindowQualityProvider = ObjectCreator.Create<VWP1S4VariableWindowQualityProvider>();
+            this.WindowQualityProvider = ObjectCreator.Create<WindowQualityProvider>();
 
             this.AllowedAccessTokens.Add(new WallEditorAccessToken          { SecurityAccessOperation = SecurityAccessOperation.Enabled, MinRequiredUserRole = UserRole.PowerUser });
             this.AllowedAccessTokens.Add(new DashboardAccessToken           { SecurityAccessOperation = SecurityAccessOperation.Enabled, MinRequiredUserRole = UserRole.User });
@@ -187,7 +187,7 @@ namespace Panther.Core.Devices.Variants
             // elsewhere for this variant.
             this.ModelBuilder                          = new VWP2ModelBuilder();
 
-            this.WindowQualityProvider                 = ObjectCreator.Create<VWP2S17VariableWindowQualityProvider>();
+            this.WindowQualityProvider                 = ObjectCreator.Create<WindowQualityProvider>();
 
             this.AllowedAccessTokens.Add(new WallEditorAccessToken          { SecurityAccessOperation = SecurityAccessOperation.Enabled, MinRequiredUserRole = UserRole.PowerUser });
             this.AllowedAccessTokens.Add(new DashboardAccessToken           { SecurityAccessOperation = SecurityAccessOperation.Enabled, MinRequiredUserRole = UserRole.User });

@@ -19,8 +19,8 @@ namespace Panther.Core.Devices.Variants
         /// </summary>
         public static void AssignFixedWindowsQuality(this Window fixedWindow)
         {
-            WindowQuality bestQuality = GetWindowQuality(fixedWindow.Input);
-            fixedWindow.WDPQ = bestQuality?.TypeID ?? fixedWindow.Input.BestWindowQuality;
+            WindowQuality bestQuality = GetWindowQuality((VideoInputConnector)fixedWindow.Input);
+            fixedWindow.WDPQ = bestQuality?.TypeID ?? ((VideoInputConnector)fixedWindow.Input).BestWindowQuality;
         }
 
         private static WindowQuality GetWindowQuality(VideoInputConnector channel)

@@ -28,7 +28,7 @@ namespace Panther.Core.Devices.Variants
             SupportsAVIPPlayToEnd = false;
             CloneOutputDefault = CloneOutput.On;
             ModelBuilder = new MWPModelBuilder();
-            WindowQualityProvider = ObjectCreator.Create<MWPVariableWindowQualityProvider>(null);
+            WindowQualityProvider = ObjectCreator.Create<WindowQualityProvider>(null);
         }
 
         /// <summary>

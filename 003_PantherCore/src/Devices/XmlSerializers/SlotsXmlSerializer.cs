@@ -52,7 +52,6 @@ namespace Panther.Core.Devices.XmlSerializers
                     card.Deserialise(xCard, this.SerializerManager, this.Configuration);
                     DeserialiseConnectors(card, xCard);
                     slot.Card = card;
-                    slot.Carddata = _cardFactory.CreateCardData(modelBuilder, card);
                 }
 
                 this.Configuration.Slots.Add(slot);

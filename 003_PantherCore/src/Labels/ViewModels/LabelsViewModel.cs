@@ -31,7 +31,7 @@ public class LabelsViewModel : BasePageViewModel
     /// Undefined labels are excluded along with the source alias and timecode kinds.
     /// </summary>
     private IEnumerable<Label> FilteredForUsedLabels() => ConfigurationService.Configuration.Labels.Where(
-        l => l.LabelType != LabelType.Undefined &&
+        l => l.LabelType != LabelType.NotSet &&
         l as SourceTextLabel == null && 
         l as TimecodeLabel == null);
 

@@ -30,9 +30,12 @@ public abstract class MessageBase : IMessage
     public bool IsFromCache { get; set; }
     public ResponseCode ResponseCode { get; private set; }
 
+    /// <summary>
+    /// The unit echoes the request trimmed in its end line, so it is sent trimmed.
+    /// </summary>
     public virtual void BuildMessage()
     {
-        CommandTextToSend = CommandText;
+        CommandTextToSend = CommandText?.Trim();
     }
 
     /// <summary>

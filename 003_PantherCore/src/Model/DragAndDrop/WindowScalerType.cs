@@ -1,10 +1,11 @@
 namespace Panther.Core.Model.DragAndDrop
 {
     /// <summary>
-    /// Flexible is the only scaler type, and therefore the default.
+    /// Flexible is the default scaler type; Fixed is kept for the older fixed-window units.
     /// </summary>
     public enum WindowScalerType
     {
         Flexible,
+        Fixed,
     }
 }

@@ -5,7 +5,7 @@ namespace Panther.Core.Model.FrontPanels
     /// <summary>
     /// Backlight child of VPFrontPanel. Brightness defaults to 2, and changes are not undo-tracked.
     /// </summary>
-    public class VPFrontPanelBacklight: DeviceModel
+    public class VPFrontPanelBacklight: DeviceModel, IVPFrontPanelBacklight
     {
         public VPFrontPanelBacklight()
         {            

@@ -1,6 +1,6 @@
 namespace Panther.Core.Model.WindowProviders
 {
-    public class WindowQualityCollection
+    public class WindowQualityCollection : List<WindowQuality>
     {
     }
 }

@@ -107,7 +107,7 @@ namespace Panther.Core.Providers.Guidelines
                 // -20 gives 80.
                 var d = _offset < 0 ? _height + _offset : _height;
                 var snapLine = new VerticalSnapLine(_offset, point, length, d, _sourceHeight);
-                SnapLines.Add(ObjectCreator.Create<VerticalSnapLineViewModel>(new SnapLineWithWall<VerticalSnapLine, VideoWallViewModel>(snapLine, VideoWallViewModel)));
+                SnapLines.Add(ObjectCreator.Create<VerticalSnapLineViewModel>((snapLine, VideoWallViewModel)));
             }
             else
             {
@@ -165,7 +165,7 @@ namespace Panther.Core.Providers.Guidelines
                 ClearHorizontalSnapLines();
                 var offsetValue = _offset < 0 ? _width + _offset : _width;
                 var snapLine = new HorizontalSnapLine(_offset, point, length, offsetValue, _sourceWidth);
-                SnapLines.Add(ObjectCreator.Create<HorizontalSnapLineViewModel>(new SnapLineWithWall<HorizontalSnapLine, VideoWallViewModel>(snapLine, VideoWallViewModel)));
+                SnapLines.Add(ObjectCreator.Create<HorizontalSnapLineViewModel>((snapLine, VideoWallViewModel)));
             }
             else
             {

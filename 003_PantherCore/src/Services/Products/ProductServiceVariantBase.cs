@@ -70,6 +70,11 @@ namespace Panther.Core.Services.Products
         public virtual bool ShowWallEditor { get; set; } = true;
 
         /// <summary>
+        /// Gets or sets whether the user can choose the device's operating mode.
+        /// </summary>
+        public bool SupportsChoosingOperatingMode { get; set; }
+
+        /// <summary>
         /// Gets the default file extension appropriate to the device.
         /// </summary>
         public abstract string FileExtension { get; set; }

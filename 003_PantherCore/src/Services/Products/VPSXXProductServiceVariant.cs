@@ -206,8 +206,8 @@ namespace Panther.Core.Services.Products
 				case UserRole.Administrator:
 					type = typeof(IDashboardPageViewModel);
 					break;
-				case UserRole.Operator:
-				case UserRole.Monitor:
+				case UserRole.PowerUser:
+				case UserRole.User:
 					break;
 			}
 			return type;

@@ -160,15 +160,15 @@ namespace Panther.Core.Services.Products
             Type type = typeof(WallEditorPageViewModel);
             switch (userRole) 
             {
-                case UserRole.Admin:
+                case UserRole.Administrator:
                     // An interface type rather than a class, matching the RegisterType mapping in
                     // OnSetupServices.
                     type = typeof(IDashboardPageViewModel);
                     break;
-                case UserRole.Operator:
+                case UserRole.PowerUser:
                     type = typeof(WallEditorPageViewModel);
                     break;
-                case UserRole.Restricted:
+                case UserRole.User:
                     type = typeof(WallEditorPageViewModel);
                     break;
             }

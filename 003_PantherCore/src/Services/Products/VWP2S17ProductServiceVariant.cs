@@ -39,7 +39,7 @@ namespace Panther.Core.Services.Products
             fs.Serializers.Unregister<SystemSettingsXmlSerializer>();
             // The key stays the base serializer type, so code that looks up
             // SystemSettingsXmlSerializer gets the VWP2 instance.
-            fs.Serializers.Register<SystemSettingsXmlSerializer>(ObjectCreator.Create<VWP2SystemSettingsXmlSerializer>());
+            fs.Serializers.Register<SystemSettingsXmlSerializer>(ObjectCreator.Create<VPSystemSettingsXmlSerializer>());
 
             fs.Serializers.Register<OutputsSyncXmlSerializer>(ObjectCreator.Create<OutputsSyncXmlSerializer>());
 

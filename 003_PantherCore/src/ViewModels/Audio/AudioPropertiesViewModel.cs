@@ -39,7 +39,7 @@ namespace Panther.Core.ViewModels.Audio
             // Only S/PDIF outputs are listed.
             foreach (SPDIFOutputConnector spdifOutputConnector in ConfigurationService.Configuration.AllAudioOutputs.OfType<SPDIFOutputConnector>())
             {
-                var audioOutputViewModel = ObjectCreator.CreateAndStart<AudioOutputViewModel>(spdifOutputConnector.AsParameters());
+                var audioOutputViewModel = ObjectCreator.CreateAndStart<AudioOutputViewModel>(new { Channel = spdifOutputConnector });
                 AudioOutputViewModels.Add(audioOutputViewModel);
             }
 

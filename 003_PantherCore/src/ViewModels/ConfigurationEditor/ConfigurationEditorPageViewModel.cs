@@ -145,7 +145,7 @@ public class ConfigurationEditorPageViewModel : BasePageViewModel
 
 			// Only a logical disconnect is done, and without a second prompt because the user has
 			// already confirmed.
-			await DeviceManagerService.DeviceContext.State.DisconnectAsync(withConfirmation: false, logicalDisconnectOnly: true);
+			await DeviceManagerService.DeviceContext.State.DisconnectAsync(shouldNotify: false, shouldLogout: false);
 		}
 
 

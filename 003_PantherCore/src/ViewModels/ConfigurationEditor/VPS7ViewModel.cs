@@ -173,7 +173,7 @@ namespace Panther.Core.ViewModels.ConfigurationEditor
 
             // Only one product variant exists, so First() below always finds it on new
             // configurations.
-            ProductViewModels.Add(ObjectCreator.Create<C7PRO1200ProductViewModel>(Configuration.AsParameters()));
+            ProductViewModels.Add(ObjectCreator.Create<C7PRO1200ProductViewModel>(new { Configuration }));
             
 
             if (IsNewConfig)
@@ -187,7 +187,7 @@ namespace Panther.Core.ViewModels.ConfigurationEditor
                 s7.ExcludedFromRules = true;
                 s7.SupportedCards.Clear();
 
-                s7.SupportedCards.Add(Configuration.ModelBuilder.Create<RefLock1InputCard>(Configuration.AsParameters(s7.Slot)));
+                s7.SupportedCards.Add(Configuration.ModelBuilder.Create<RefLock1InputCard>(new { Configuration, s7.Slot }));
                 s7.Card = s7.SupportedCards.First();
             }
             else

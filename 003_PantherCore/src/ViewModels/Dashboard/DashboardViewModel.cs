@@ -121,7 +121,7 @@ namespace Panther.Core.ViewModels.Dashboard
 
             // In Direct mode the choice takes effect at once. Otherwise it stays pending (0) and
             // the input that is still live stays marked 1 until a take.
-            if (Application.ApplicationSettings.DashboardExecutionMode == DashboardExecutionMode.Direct)
+            if (Application.ApplicationSettings.DashboardExecutionMode == DashboardExecutionMode.Immediate)
             {
                 input.CurrentState = 1;
             }
@@ -351,7 +351,7 @@ namespace Panther.Core.ViewModels.Dashboard
         /// <param name="isCutToBlack">if set to <c>true</c> [is cut to black].</param>
         public void SetCutToBlack(bool isCutToBlack)
         {
-            this.Canvas.CutToBlack = isCutToBlack ? CutToBlack.CutToBlack : CutToBlack.Disable;
+            this.Canvas.CutToBlack = isCutToBlack ? CutToBlack.On : CutToBlack.Off;
         }
 
         /// <summary>

@@ -28,7 +28,7 @@ namespace Panther.Core.ViewModels.Dashboard
         /// <summary>
         /// This throws when Window or its Input is null.
         /// </summary>
-        public bool IsConnected => Window.Input.IsConnected;
+        public bool IsConnected => (Window.Input as VideoInputConnector)?.IsConnected ?? false;
 
         private MvxSubscriptionToken _videoInputConnectionMessageToken;
         private MvxSubscriptionToken _propertyChangedMessageToken;
@@ -77,7 +77,7 @@ namespace Panther.Core.ViewModels.Dashboard
             // A non-media input gives a null item, so the command is meant for the case where
             // ShowManagePlaylists is true.
             ManagePlaylistsDialogViewModel vm = ObjectCreator.CreateAndStart<ManagePlaylistsDialogViewModel>(new { Item = Window.Input as Media4KInputConnector });
-            await InteractionService.ShowDialogAsync<ManagePlaylistDialogButtons>(vm);
+            await InteractionService.ShowContentDialogAsync(vm);
 
             // When Encoder100Service is null, ?. produces a null task, and awaiting it throws
             // NullReferenceException.

@@ -49,7 +49,7 @@ public class CanvasOptionsViewModel : BaseViewModel
         {
             // Turning HDR off always falls back to limited-range SDR RGB, whatever non-HDR range
             // was chosen earlier.
-            ColourRange = value ? ColourScale.HLG_YCCL_2020 : ColourScale.SDR_RGB_LIMITED;
+            ColourRange = value ? ColourScale.HLG_YCCL_2020 : ColourScale.SDR_RGBL_709;
             RaisePropertyChanged(nameof(UseHdr));
             RaisePropertyChanged(nameof(HasUnsupportedHdrLegacyModules));
         }

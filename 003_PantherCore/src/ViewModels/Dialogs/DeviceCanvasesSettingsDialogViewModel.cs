@@ -378,7 +378,7 @@ namespace Panther.Core.ViewModels.Dialogs
                     RULE_CanvasFrameRateFilterHasToBeSetWhenLocked();
                     RULE_YouNeedToSelectOneOrMoreCanvasesForTheLockToBeActive();
                 }
-                if (Parent.OutputsSyncViewModel.LockMode == OutputsSyncLockMode.FreeRun)
+                if (Parent.OutputsSyncViewModel.LockMode == OutputsSyncLockMode.SyncLock)
                 {
                     RULE_MoreThanOneCanvasHasToBeCanvasLinked();
                 }

@@ -102,7 +102,7 @@ public class EditQueueItemDialogViewModel : MediaItemDialogViewModelBase<Message
         }
         set
         {
-            ItemProtocol = value ? ActiveQueueItemProtocol.RTSPMulticast : ActiveQueueItemProtocol.RTSP;
+            ItemProtocol = value ? ActiveQueueItemProtocol.RTSPMulticast : ActiveQueueItemProtocol.Auto;
         }
     }
 

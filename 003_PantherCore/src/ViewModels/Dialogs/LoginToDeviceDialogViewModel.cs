@@ -157,7 +157,7 @@ namespace Panther.Core.ViewModels.Dialogs
 
                 SystemInfo systemInfo = await DeviceManagerService.DeviceContext.Device.Controllers.Get<IIdentifyProductController>().GetSystemInfoAsync();
                 DeviceInfo deviceInfo = new DeviceInfo { Host = Host, SerialNumber = systemInfo.SerialNumber, ModelName = systemInfo.ModelName, ModelNumber = systemInfo.ModelNumber, FirmwareVersion = systemInfo.SoftwareVersion };
-                FirmwareUpdateDialogViewModel fwdvm = ObjectCreator.CreateAndStart<FirmwareUpdateDialogViewModel>(new CT<string, string, DeviceInfo>(Username, Password, deviceInfo));
+                FirmwareUpdateDialogViewModel fwdvm = ObjectCreator.CreateAndStart<FirmwareUpdateDialogViewModel>(new { Username, Password, UpdateDeviceInfo = deviceInfo });
                 await InteractionService.ShowContentDialogAsync(fwdvm);
 
                 // Disconnect from the device and force actual disconnect

@@ -166,7 +166,7 @@ namespace Panther.Core.ViewModels.Dialogs
 			}
 			catch (CustomisePresetInProgressException)
 			{
-				await InteractionService.ShowMessageDialogAsync("Device busy", "Your're using the buttons of the front panel to customize a preset.\nWhile you're doing that, you can't customize this preset at the same time.\n\nTry again later.", MessageDialogOptions.Affirmative, new DialogSettings { AffirmativeButtonText = "Dismiss" });
+				await InteractionService.ShowContentDialogAsync("Device busy", "Your're using the buttons of the front panel to customize a preset.\nWhile you're doing that, you can't customize this preset at the same time.\n\nTry again later.", MessageDialogOptions.Affirmative, new DialogSettings { AffirmativeButtonText = "Dismiss" });
 			}
 		}
 

@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 using MvvmCross;
 using Panther.Core.Devices.Controllers;
 using Panther.Core.Labels.Model;
-using Panther.Core.MVVM;
+using Panther.Core.Model;
 using Panther.Core.Services;
 
 namespace Panther.Core.ViewModels.Dialogs

@@ -148,7 +148,7 @@ namespace Panther.Core.ViewModels.Dialogs
                 ProvidersViewModels.Add(ObjectCreator.CreateAndStart<InternalStorageMediaProviderViewModel>(internalContentProvider, _listDirectoryPauser));
                 // Standard mode offers IP streams; any other mode offers sync groups in that slot
                 // instead.
-                if (((Media4KInputCard)Channel.Card).OperatingMode == Media4KInputCard.Media4KInputCardOperatingMode.Standard)
+                if (((Media4KInputCard)Channel.Card).OperatingMode == MediaInputCardOperatingMode.Standard)
                 {
                     ProvidersViewModels.Add(ObjectCreator.CreateAndStart<IPStreamsMediaProviderViewModel>(ipStreamContentProvider, true));
                 }

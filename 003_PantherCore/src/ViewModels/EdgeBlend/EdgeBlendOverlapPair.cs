@@ -98,7 +98,7 @@ namespace Panther.Core.ViewModels.EdgeBlend
                 VideoOutputConnector o1 = Output1.ItemT;
                 VideoOutputConnector o2 = Output2.ItemT;
 
-                if ((o1.EdgeBlendMode == EdgeBlendMode.NotEnabled) || (o2.EdgeBlendMode == EdgeBlendMode.NotEnabled)) {
+                if ((o1.EdgeBlendMode == EdgeBlend_Mode.Off) || (o2.EdgeBlendMode == EdgeBlend_Mode.Off)) {
                     return false;
                 }
 

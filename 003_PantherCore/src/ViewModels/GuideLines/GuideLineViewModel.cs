@@ -1,3 +1,4 @@
+using Panther.Core.Services;
 using Panther.Core.Model;
 using System;
 

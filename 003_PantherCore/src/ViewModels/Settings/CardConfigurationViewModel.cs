@@ -29,7 +29,7 @@ namespace Panther.Core.ViewModels.Settings
 
         public override void Start()
         {
-            var operationState = new OperationState<bool, DeviceConfiguration>(false, ConfigurationService.Configuration);
+            var operationState = new { IsNewConfig = false, Configuration = ConfigurationService.Configuration };
 
             // The exact type is compared, so a variant other than VPS10 or VPS7, including a
             // subclass of either, leaves Current null.

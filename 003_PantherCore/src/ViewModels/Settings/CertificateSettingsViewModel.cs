@@ -242,9 +242,7 @@ namespace Panther.Core.ViewModels.Settings
                 // Only the FirstAuxiliary result means the dialog installed a certificate, and
                 // only then are the details pulled again.
                 if (await InteractionService.ShowContentDialogAsync(ObjectCreator.CreateAndStart<InstallUserCertificateDialogViewModel>(
-                    new DualOperationState<String, String, String>(Pkcs12FilePath,
-                    Pkcs12Password,
-                    PrivateKeyPassword))) == MessageDialogButtons.FirstAuxiliary)
+                    new { Pkcs12FilePath = Pkcs12FilePath, Pkcs12Password = Pkcs12Password, KeyPassword = PrivateKeyPassword })) == MessageDialogButtons.FirstAuxiliary)
                 {
                     await UpdateUserCertificateDetailsAsync();
                 }

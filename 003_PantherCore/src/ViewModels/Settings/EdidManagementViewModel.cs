@@ -84,7 +84,7 @@ namespace Panther.Core.ViewModels.Settings
 			Edids.Clear();
 			foreach (var edidData in ConfigurationService.Configuration.Resources.Edids)
 			{
-				var edidVM = ObjectCreator.CreateAndStart<EdidViewModel>(new Dialogs.Mediabrowser.MediaBrowserViewModelArgs.Edid(edidData));
+				var edidVM = ObjectCreator.CreateAndStart<EdidViewModel>(edidData);
 				Edids.Add(edidVM);
 			}
 			RaiseAllPropertiesChanged();

@@ -2,7 +2,6 @@ using MvvmCross.ViewModels;
 using Panther.Core.Model;
 using Panther.Core.Providers;
 using Panther.Core.ViewModels.Dialogs;
-using Panther.Core.Model.Playlist;
 using System;
 using System.Linq;
 using System.Threading.Tasks;

@@ -102,7 +102,7 @@ namespace Panther.Core.ViewModels.Settings
                 {
                     if (!playlist.IsPlaylistEmpty)
                     {
-                        await playlist.RemovePlaylist(undoable: false);
+                        await playlist.RemovePlaylist(saveChanges: false);
                     }
                 }
                 await DeviceManagerService.DeviceContext.State.ClearSavedPlaylistsAsync();

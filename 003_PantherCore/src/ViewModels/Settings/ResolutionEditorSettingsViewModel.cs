@@ -18,7 +18,7 @@ namespace Panther.Core.ViewModels.Settings
             base.Start();
             // The flag passed to the page model is true; its meaning is set by
             // ResolutionsPageViewModel.
-            ViewModel = ObjectCreator.CreateAndStart<ResolutionsPageViewModel>(true.AsParameters());
+            ViewModel = ObjectCreator.CreateAndStart<ResolutionsPageViewModel>(new { AutoSave = true });
         }
     }
 }

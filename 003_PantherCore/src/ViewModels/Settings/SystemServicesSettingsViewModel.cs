@@ -19,7 +19,7 @@ namespace Panther.Core.ViewModels.Settings
         public void Create(SystemServicesSettings item)
         {
             SNMPSettingsViewModel = ObjectCreator.CreateAndStart<SNMPSettingsViewModel>(
-                parameters: new { item = item.SNMPSettings });
+                initObject: new { item = item.SNMPSettings });
                 // Child property changes are re-raised here so bindings and the Save button state
                 // follow the SNMP editor.
                 SNMPSettingsViewModel.PropertyChanged += SNMPSettingsViewModel_PropertyChanged;

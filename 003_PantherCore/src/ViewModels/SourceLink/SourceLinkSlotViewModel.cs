@@ -1,3 +1,4 @@
+using Panther.Core.Providers;
 using MvvmCross.Commands;
 using Panther.Core.Devices;
 using Panther.Core.Extensions;

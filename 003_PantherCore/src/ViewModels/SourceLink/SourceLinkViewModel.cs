@@ -1,3 +1,4 @@
+using Panther.Core.Providers;
 using Panther.Core.Devices;
 using Panther.Core.Extensions;
 using Panther.Core.Model;

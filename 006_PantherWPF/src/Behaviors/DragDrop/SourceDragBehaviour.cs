@@ -16,7 +16,7 @@ public class SourceDragBehaviour : ItemsControlDragBehaviour
         nameof(DefaultWindowScalerType),
         typeof(WindowScalerType),
         typeof(SourceDragBehaviour),
-        new PropertyMetadata(WindowScalerType.None));
+        new PropertyMetadata(WindowScalerType.Flexible));
 
     public static readonly DependencyProperty CanAddFlexibleWindowProperty = DependencyProperty.Register(
         nameof(CanAddFlexibleWindow),

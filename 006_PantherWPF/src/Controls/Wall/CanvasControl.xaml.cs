@@ -145,7 +145,7 @@ namespace Panther.WPF.Controls.Wall
 					itemControl.ReleaseMouseCapture();
 
 					// Notifiy the editor that the editor item was dropped.
-					_messenger?.Publish(new EditorItemPositionChangedMessage(this, vm.Item, PositionChangedAction.StopDrag));
+					_messenger?.Publish(new EditorItemPositionChangedMessage(this, vm.Item, PositionChangedAction.Completed));
 					return;
 				}
 			}
@@ -294,7 +294,7 @@ namespace Panther.WPF.Controls.Wall
 
             _messenger?.Publish(new EditorItemPositionChangedMessage(this,
                 ((control.DataContext as EditorItemViewModel)!).Item,
-                PositionChangedAction.StartDrag,
+                PositionChangedAction.RecordInitial,
                 wallPositionX, wallPositionY));
         }
 
@@ -337,7 +337,7 @@ namespace Panther.WPF.Controls.Wall
 					// Notify the editor that the item has moved.
 					_messenger?.Publish(new EditorItemPositionChangedMessage(this,
 						vm.Item,
-						PositionChangedAction.Drag,
+						PositionChangedAction.Update,
 						wallPositionX, wallPositionY));
 
 					e.Handled = true;
@@ -572,7 +572,7 @@ namespace Panther.WPF.Controls.Wall
 
 			_messenger?.Publish(new EditorItemPositionChangedMessage(this,
 				null,
-				PositionChangedAction.StartDrag,
+				PositionChangedAction.RecordInitial,
 				wallPositionX, wallPositionY));
 
 			// Handling the preview event stops the paired bubbling MouseLeftButtonDown. Without
@@ -613,7 +613,7 @@ namespace Panther.WPF.Controls.Wall
 					// Notifiy the editor that the item has moved.
 					_messenger?.Publish(new EditorItemPositionChangedMessage(this,
 						null,
-						PositionChangedAction.Drag,
+						PositionChangedAction.Update,
 						wallPositionX, wallPositionY));
 
 					e.Handled = true;
@@ -634,7 +634,7 @@ namespace Panther.WPF.Controls.Wall
 			ReleaseMouseCapture();
 
 			// Notifiy the editor that the editor item was dropped.
-			_messenger?.Publish(new EditorItemPositionChangedMessage(this, null, PositionChangedAction.StopDrag));
+			_messenger?.Publish(new EditorItemPositionChangedMessage(this, null, PositionChangedAction.Completed));
 		}
 	}
 }

@@ -19,7 +19,7 @@ public class CanvasGuideLine : Control
     /// </summary>
     public static readonly DependencyProperty LineOrientationProperty =
         DependencyProperty.Register("LineOrientation", typeof(LineOrientation), typeof(CanvasGuideLine),
-            new() { DefaultValue = LineOrientation.Horocontal });
+            new() { DefaultValue = LineOrientation.Horizontal });
 
     public static readonly DependencyProperty DistanceProperty =
         DependencyProperty.Register("Distance", typeof(double), typeof(CanvasGuideLine),
@@ -89,7 +89,7 @@ public class CanvasGuideLine : Control
         
         switch (LineOrientation)
         {
-            case LineOrientation.Horocontal:
+            case LineOrientation.Horizontal:
                 DistanceLineElement.X2 = Distance;
                 break;
             case LineOrientation.Vertical:

@@ -82,7 +82,7 @@ namespace Panther.WPF.Services.Debugging
                     await DeviceManagerService.DeviceContext.State.PullAsync();
                     // Manual synchronization is set before each push, so every iteration performs
                     // an explicit push of the configuration just pulled.
-                    DeviceManagerService.DeviceContext.Device.SynchronizationMode = Core.Devices.SynchronizationMode.Manual;
+                    DeviceManagerService.DeviceContext.Device.SynchronizationMode = Core.Devices.SynchronizationMode.SyncAll;
                     await DeviceManagerService.DeviceContext.State.PushAsync();
                     MvxOldLog.TaggedTrace("pr", $"pull count = {++Count}");
                     Messenger.Publish(new MessageProcessorConsoleMessage(this, $" == DEBUG: PULL/PUSH COUNT = {Count}"));
@@ -116,7 +116,7 @@ namespace Panther.WPF.Services.Debugging
                     await DeviceManagerService.ConnectAsync(livm.Host, livm.Username, livm.Password, livm.IsSecureConnection, false);
 
                     await DeviceManagerService.DeviceContext.State.PullAsync();
-                    DeviceManagerService.DeviceContext.Device.SynchronizationMode = Core.Devices.SynchronizationMode.Manual;
+                    DeviceManagerService.DeviceContext.Device.SynchronizationMode = Core.Devices.SynchronizationMode.SyncAll;
                     await DeviceManagerService.DeviceContext.State.PushAsync();
 
                     await DeviceManagerService.DeviceContext.State.LogoutAsync();
@@ -145,7 +145,7 @@ namespace Panther.WPF.Services.Debugging
                 var window = DeviceManagerService.DeviceContext.Device.Configuration.Windows.First(w => w.Number == 1);
                 // Synchronized mode is set back to Sequential only when the loop finishes
                 // normally. If an exception skips past this, the mode stays Synchronized.
-                DeviceManagerService.DeviceContext.Device.ChangeExecutionMode = Core.Devices.ChangeExecutionMode.Synchronized;
+                DeviceManagerService.DeviceContext.Device.ChangeExecutionMode = Core.Devices.ChangeExecutionMode.Synchronised;
 
                 Count = 30;
 
@@ -160,7 +160,7 @@ namespace Panther.WPF.Services.Debugging
                     Messenger.Publish(new MessageProcessorConsoleMessage(this, $" == DEBUG: SendPropertyChanges COUNT = {Count}"));
                 }
 
-                DeviceManagerService.DeviceContext.Device.ChangeExecutionMode = Core.Devices.ChangeExecutionMode.Sequential;
+                DeviceManagerService.DeviceContext.Device.ChangeExecutionMode = Core.Devices.ChangeExecutionMode.Immediate;
             }
             catch { }
             finally
@@ -238,7 +238,7 @@ namespace Panther.WPF.Services.Debugging
                                     break;
 
                                 case "readconfiguration": await DeviceManagerService.DeviceContext.State.PullAsync(); break;
-                                case "sendconfiguration": DeviceManagerService.DeviceContext.Device.SynchronizationMode = Core.Devices.SynchronizationMode.Manual; await DeviceManagerService.DeviceContext.State.PushAsync(); break;
+                                case "sendconfiguration": DeviceManagerService.DeviceContext.Device.SynchronizationMode = Core.Devices.SynchronizationMode.SyncAll; await DeviceManagerService.DeviceContext.State.PushAsync(); break;
                                 case "send":
                                     // The text after the verb and its following character is sent
                                     // as typed, so quotes and spacing are kept. The verb must be

@@ -90,8 +90,8 @@ namespace Panther.Core.Devices.Playlists.ContentProviders
         public async IAsyncEnumerable<T> LoadItems<T>(
             FolderItem parent,
             ItemTypes filter,
-            int pageSize,
-            PauseToken pt,
+            int pageSize = 1,
+            PauseToken pt = default,
             [EnumeratorCancellation] CancellationToken ct = new CancellationToken()) where T : MediaBrowserItem
         {
             // Offset of the next page on the device. It grows by pageSize after each full page.

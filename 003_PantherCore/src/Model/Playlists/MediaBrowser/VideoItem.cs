@@ -2,5 +2,6 @@ namespace Panther.Core.Model.Playlists.MediaBrowser
 {
     public class VideoItem : FileItem
     {
+        protected override ActiveItemType ActiveItemType => ActiveItemType.Video;
     }
 }

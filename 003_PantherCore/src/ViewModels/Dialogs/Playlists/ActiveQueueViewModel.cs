@@ -1,3 +1,5 @@
+using Panther.Core.Model.DragAndDrop;
+using Panther.Core.Devices;
 using MvvmCross.Commands;
 using MvvmCross.Plugin.Messenger;
 using Panther.Core.Extensions;
@@ -141,7 +143,7 @@ namespace Panther.Core.ViewModels.Dialogs.Playlists
 
             // Label toggles are pushed straight to the device unless the label dialog is open or
             // the device applies changes only on edit.
-            if (ReferenceEquals(obj.Sender, Channel.AvipLabel) && !_isEditingLabels && obj.PropertyName == "LabelEnabled" && DeviceManagerService.DeviceContext.Device.ChangeExecutionMode != ChangeExecutionMode.OnEdit)
+            if (ReferenceEquals(obj.Sender, Channel.AvipLabel) && !_isEditingLabels && obj.PropertyName == "LabelEnabled" && DeviceManagerService.DeviceContext.Device.ChangeExecutionMode != ChangeExecutionMode.Immediate)
             {
                 await DeviceManagerService.DeviceContext.State.TakeConnectorAsync(Channel);
             }
@@ -155,7 +157,7 @@ namespace Panther.Core.ViewModels.Dialogs.Playlists
                     case "PlayMode":
                     case "Resolution":
                     case "PlayOnStartup":
-                        if (DeviceManagerService.DeviceContext.Device.ChangeExecutionMode != ChangeExecutionMode.OnEdit)
+                        if (DeviceManagerService.DeviceContext.Device.ChangeExecutionMode != ChangeExecutionMode.Immediate)
                         {
                             await DeviceManagerService.DeviceContext.State.TakeConnectorAsync(Channel);
                         }

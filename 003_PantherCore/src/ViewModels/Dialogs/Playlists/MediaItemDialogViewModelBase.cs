@@ -50,7 +50,7 @@ namespace Panther.Core.ViewModels.Dialogs.Playlists
         protected void ValidateKey()
         {
             // No key, or encryption off, means no key check is needed.
-            if (_itemKey == null || ItemMode == EncryptionMode.Off)
+            if (_itemKey == null || ItemMode == EncryptionMode.None)
 
             {
                 RemoveError(nameof(ItemKey));

@@ -83,7 +83,7 @@ namespace Panther.Core.ViewModels.MWP.Dashboard
             // The dialog view model is disposed once the dialog closes.
             using (var vm = ObjectCreator.CreateAndStart<MWPMeetingCustomisePresetDialogViewModel>(new { Item = Storyboard }))
             {
-                await Mvx.IoCProvider.Resolve<IInteractionService>().ShowDialogAsync<MWPMeetingCustomisePresetDialogButtons>(vm);
+                await Mvx.IoCProvider.Resolve<IInteractionService>().ShowContentDialogAsync(vm);
             }
         }
 

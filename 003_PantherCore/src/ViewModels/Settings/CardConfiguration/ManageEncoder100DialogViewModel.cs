@@ -339,7 +339,7 @@ namespace Panther.Core.ViewModels.Settings.CardConfiguration
         [WCCommand("StopEncoding")]
         public async Task StopEncoding()
         {
-            UsageReporting.ReportUsage(reason: "ManageEncoder100DialogView_StopEncoding", context: Encoder.Name ?? "");
+            UsageReporting.ReportUsage(featureID: "ManageEncoder100DialogView_StopEncoding", message: Encoder.Name ?? "");
 
             // The progress dialog lasts only as long as this using block. Disposing it when the
             // call finishes, or when the call throws, takes it down.
@@ -355,7 +355,7 @@ namespace Panther.Core.ViewModels.Settings.CardConfiguration
         [WCCommand("StartEncoding")]
         public async Task StartEncoding()
         {
-            UsageReporting.ReportUsage(reason: "ManageEncoder100DialogView_StartEncoding", context: Encoder.Name ?? "");
+            UsageReporting.ReportUsage(featureID: "ManageEncoder100DialogView_StartEncoding", message: Encoder.Name ?? "");
 
             using (var progress = ObjectCreator.CreateAndStart<ProgressDialogViewModel>())
             {
@@ -370,7 +370,7 @@ namespace Panther.Core.ViewModels.Settings.CardConfiguration
         [WCCommand("RebootDevice")]
         public async Task RebootDevice()
         {
-            UsageReporting.ReportUsage(reason: "ManageEncoder100DialogView_Reboot", context: Encoder.Name ?? "");
+            UsageReporting.ReportUsage(featureID: "ManageEncoder100DialogView_Reboot", message: Encoder.Name ?? "");
 
             bool requestSucceeded = false;
             using (var progress = ObjectCreator.CreateAndStart<ProgressDialogViewModel>())
@@ -410,16 +410,16 @@ namespace Panther.Core.ViewModels.Settings.CardConfiguration
                 dialogSettings.AffirmativeButtonText = "Dismiss";
                 Mvx.IoCProvider.Resolve<IInteractionService>()
                                     .ShowContentDialogAsync(title: LocalStrings.Settings_Encoder100_RebootFailed_Title,
-                                                            content: LocalStrings.Settings_Encoder100_RebootFailed_Message,
-                                                            options: MessageDialogOptions.Affirmative,
-                                                            dialogSettings: dialogSettings).Forget();
+                                                            message: LocalStrings.Settings_Encoder100_RebootFailed_Message,
+                                                            buttonOptions: MessageDialogOptions.Affirmative,
+                                                            settings: dialogSettings).Forget();
             }
         }
 
         [WCCommand("Apply", "CanApply")]
         public async Task Apply()
         {
-            UsageReporting.ReportUsage(reason: "ManageEncoder100DialogView_Apply", context: Encoder.Name ?? "");
+            UsageReporting.ReportUsage(featureID: "ManageEncoder100DialogView_Apply", message: Encoder.Name ?? "");
 
             this.SettingsAppliedSuccess = false;
 
@@ -444,9 +444,9 @@ namespace Panther.Core.ViewModels.Settings.CardConfiguration
                     dialogSettings.AffirmativeButtonText = "Dismiss";
                     Mvx.IoCProvider.Resolve<IInteractionService>()
                                         .ShowContentDialogAsync(title: LocalStrings.Settings_Encoder100_ApplyFailed_Title,
-                                                                content: LocalStrings.Settings_Encoder100_ApplyFailed_Message,
-                                                                options: MessageDialogOptions.Affirmative,
-                                                                dialogSettings: dialogSettings).Forget();
+                                                                message: LocalStrings.Settings_Encoder100_ApplyFailed_Message,
+                                                                buttonOptions: MessageDialogOptions.Affirmative,
+                                                                settings: dialogSettings).Forget();
                 }
 
             
@@ -492,9 +492,9 @@ namespace Panther.Core.ViewModels.Settings.CardConfiguration
 
                 var response = await InteractionService.ShowContentDialogAsync(
                                      title: LocalStrings.Settings_Encoder100_Close_Title,
-                                     content: LocalStrings.Settings_Encoder100_Close_Message,
-                                     options: MessageDialogOptions.AffirmativeAndNegative,
-                                     dialogSettings: dialogSettings);
+                                     message: LocalStrings.Settings_Encoder100_Close_Message,
+                                     buttonOptions: MessageDialogOptions.AffirmativeAndNegative,
+                                     settings: dialogSettings);
 
                 // Did the user say they wanted to apply?
                 //
@@ -510,7 +510,7 @@ namespace Panther.Core.ViewModels.Settings.CardConfiguration
                 }
             }
 
-            UsageReporting.ReportUsage(reason: "ManageEncoder100DialogView_Close", context: Encoder.Name ?? "");
+            UsageReporting.ReportUsage(featureID: "ManageEncoder100DialogView_Close", message: Encoder.Name ?? "");
         }
     }
 

@@ -28,7 +28,7 @@ namespace Panther.Core.ViewModels.Dialogs.Mediabrowser.MediaProviderViewModels
     /// </summary>
     public class  Encoder100MulticastAddToQueueMessage : Encoder100AddMessage
     {
-        public Encoder100MulticastAddToQueueMessage(object sender, IActiveQueueItem item, int insertIndex)
+        public Encoder100MulticastAddToQueueMessage(object sender, IActiveQueueItem item, int insertIndex = -1)
             : base(sender, item, insertIndex)
 		{
 		}
@@ -39,7 +39,7 @@ namespace Panther.Core.ViewModels.Dialogs.Mediabrowser.MediaProviderViewModels
     /// </summary>
     public class Encoder100MulticastAddToPlaylistMessage : Encoder100AddMessage
     {
-        public Encoder100MulticastAddToPlaylistMessage(object sender, IActiveQueueItem item, int insertIndex)
+        public Encoder100MulticastAddToPlaylistMessage(object sender, IActiveQueueItem item, int insertIndex = -1)
             : base(sender, item, insertIndex)
         {
         }
@@ -50,7 +50,7 @@ namespace Panther.Core.ViewModels.Dialogs.Mediabrowser.MediaProviderViewModels
     /// </summary>
     public class Encoder100UnicastAddToQueueMessage : Encoder100AddMessage
     {
-        public Encoder100UnicastAddToQueueMessage(object sender, IActiveQueueItem item, int insertIndex)
+        public Encoder100UnicastAddToQueueMessage(object sender, IActiveQueueItem item, int insertIndex = -1)
             : base(sender, item, insertIndex)
         {
         }
@@ -61,7 +61,7 @@ namespace Panther.Core.ViewModels.Dialogs.Mediabrowser.MediaProviderViewModels
     /// </summary>
     public class Encoder100UnicastAddToPlaylistMessage : Encoder100AddMessage
     {
-        public Encoder100UnicastAddToPlaylistMessage(object sender, IActiveQueueItem item, int insertIndex)
+        public Encoder100UnicastAddToPlaylistMessage(object sender, IActiveQueueItem item, int insertIndex = -1)
             : base(sender, item, insertIndex)
         {
         }

@@ -332,7 +332,7 @@ namespace Panther.Core.ViewModels.Dialogs.Mediabrowser.MediaProviderViewModels
         {
             try
             {
-                var vm = ObjectCreator.CreateAndStart<AddEditIPStreamDialogViewModel>(new ValueArgument<bool>(false));
+                var vm = ObjectCreator.CreateAndStart<AddEditIPStreamDialogViewModel>(false);
 
                 await InteractionService.ShowContentDialogAsync(vm);
 

@@ -22,7 +22,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Threading.Tasks;
 
-using ConverterAttribute = Panther.Core.Converters.ConverterAttribute;
 
 namespace Panther.Core.ViewModels.Dialogs.Mediabrowser.MediaProviderViewModels
 {
@@ -299,7 +298,7 @@ namespace Panther.Core.ViewModels.Dialogs.Mediabrowser.MediaProviderViewModels
                     // goes straight to the copy. Any response other than Negative proceeds.
                     var response = await InteractionService.ShowContentDialogAsync(title: title,
                                                                 message: $"Playback will be stopped on both channels for module {Provider.Channel.Card.Slot.Number}.",
-                                                                options: MessageDialogOptions.DestructiveAffirmativeAndNegative,
+                                                                buttonOptions: MessageDialogOptions.DestructiveAffirmativeAndNegative,
                                                                 settings: new DialogSettings { AffirmativeButtonText = "Stop playback and copy item" });
                     if (response == MessageDialogButtons.Negative)
                     {
@@ -356,7 +355,7 @@ namespace Panther.Core.ViewModels.Dialogs.Mediabrowser.MediaProviderViewModels
                 {
                     var response = await InteractionService.ShowContentDialogAsync(title: title,
                                                                 message: $"Playback will be stopped on both channels for module {Provider.Channel.Card.Slot.Number}.",
-                                                                options: MessageDialogOptions.DestructiveAffirmativeAndNegative,
+                                                                buttonOptions: MessageDialogOptions.DestructiveAffirmativeAndNegative,
                                                                 settings: new DialogSettings { AffirmativeButtonText = "Stop playback and move item" });
                     if (response == MessageDialogButtons.Negative)
                     {
@@ -421,7 +420,7 @@ namespace Panther.Core.ViewModels.Dialogs.Mediabrowser.MediaProviderViewModels
                 }
                 var response = await InteractionService.ShowContentDialogAsync(title: title,
                                                             message: baseMessage,
-                                                            options: MessageDialogOptions.DestructiveAffirmativeAndNegative,
+                                                            buttonOptions: MessageDialogOptions.DestructiveAffirmativeAndNegative,
                                                             settings: new DialogSettings { AffirmativeButtonText = okButtonText });
                 if (response == MessageDialogButtons.Negative)
                 {
@@ -606,7 +605,7 @@ namespace Panther.Core.ViewModels.Dialogs.Mediabrowser.MediaProviderViewModels
                 {
                     var response = await InteractionService.ShowContentDialogAsync(title: title,
                                                                 message: $"Playback will be stopped on both channels for module {Provider.Channel.Card.Slot.Number}.",
-                                                                options: MessageDialogOptions.DestructiveAffirmativeAndNegative,
+                                                                buttonOptions: MessageDialogOptions.DestructiveAffirmativeAndNegative,
                                                                 settings: new DialogSettings { AffirmativeButtonText = "Stop playback and copy item" });
                     if (response == MessageDialogButtons.Negative)
                     {
@@ -807,7 +806,7 @@ namespace Panther.Core.ViewModels.Dialogs.Mediabrowser.MediaProviderViewModels
                 {
                     progress.Message = "Stopping playback on " + channel.FullName + '.';
                     progress.Status = "Please wait...";
-                    if (channel.ActiveQueue.Status != MediaPlayerStatus.Idle)
+                    if (channel.ActiveQueue.Status != Model.Playlists.PlayerStatus.Idle)
                     {
                         // The waiter is created before the stop is sent, so an Idle update
                         // published while ActiveQueueStopAsync is still running is not missed. It

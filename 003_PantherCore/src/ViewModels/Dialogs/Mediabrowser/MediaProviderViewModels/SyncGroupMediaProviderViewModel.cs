@@ -320,7 +320,7 @@ namespace Panther.Core.ViewModels.Dialogs.Mediabrowser.MediaProviderViewModels {
         if (channel != null) {
           progress.Message = "Stopping playback on " + channel.FullName + ".";
           progress.Status = "Please wait...";
-          if (channel.ActiveQueue.Status != Model.MediaQueueStatus.Idle) {
+          if (channel.ActiveQueue.Status != Model.Playlists.PlayerStatus.Idle) {
             // The waiter is created before the stop call so that an Idle update arriving quickly
             // is not missed.
             using (WaitForEvent<Devices.Events.MediaPlayerStatusUpdateMessage> wpsu = new WaitForEvent<Devices.Events.MediaPlayerStatusUpdateMessage>(this.Messenger, (Func<Devices.Events.MediaPlayerStatusUpdateMessage, bool>) (e => e.Channel == channel && e.Status == "Idle"))) {

@@ -1,3 +1,4 @@
+using Panther.Core.Services;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

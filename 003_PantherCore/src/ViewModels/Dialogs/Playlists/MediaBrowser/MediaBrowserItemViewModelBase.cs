@@ -1,6 +1,6 @@
 using Panther.Core.Model.Playlists;
 using Panther.Core.Model.Playlists.MediaBrowser;
-using Panther.Core.ViewModels.Dialogs.Playlists.MediaBrowser;
+using Panther.Core.ViewModels.Dialogs.Playlists.MediaBrowser.MediaItemViewModels;
 
 namespace Panther.Core.ViewModels.Dialogs.Playlists.MediaBrowser;
 

@@ -1,3 +1,4 @@
+using Panther.Core.Services;
 using Panther.Core.Behaviors;
 using Panther.Core.Model.Playlists.MediaBrowser;
 using Panther.Core.ViewModels.Dialogs.Mediabrowser.MediaProviderViewModels;

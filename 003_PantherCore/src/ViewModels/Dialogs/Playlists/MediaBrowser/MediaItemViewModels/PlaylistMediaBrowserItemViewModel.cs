@@ -1,3 +1,4 @@
+using Panther.Core.Model.DragAndDrop;
 using System.ComponentModel;
 using System.Windows.Input;
 using MvvmCross;

@@ -1,3 +1,5 @@
+using Panther.Core.Model.DragAndDrop;
+using MvvmCross;
 using MvvmCross.Commands;
 using Panther.Core.Model.Playlists;
 using Panther.Core.Model.Playlists.MediaBrowser;
@@ -216,7 +218,7 @@ namespace Panther.Core.ViewModels.Dialogs.Playlists.MediaBrowser.MediaItemViewMo
             }
             catch (Exception ex)
             {
-                Log.TaggedError("IPS", $" {this}.SyncGroupEdit: {Item.Name} {ex.Message}");
+                MvxOldLog.TaggedError("IPS", $" {this}.SyncGroupEdit: {Item.Name} {ex.Message}");
             }
         }
 
@@ -231,7 +233,7 @@ namespace Panther.Core.ViewModels.Dialogs.Playlists.MediaBrowser.MediaItemViewMo
             }
             catch (Exception ex)
             {
-                Log.TaggedError("IPS", $" {this}.SyncGroupRemove: {Item.Name} {ex.Message}");
+                MvxOldLog.TaggedError("IPS", $" {this}.SyncGroupRemove: {Item.Name} {ex.Message}");
             }
         }
 

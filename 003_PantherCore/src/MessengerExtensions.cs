@@ -1,6 +1,6 @@
 using MvvmCross.Plugin.Messenger;
 
-namespace Panther.Core.Extensions
+namespace Panther.Core
 {
     public static class MessengerExtensions
     {

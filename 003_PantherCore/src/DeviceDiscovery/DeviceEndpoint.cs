@@ -1,19 +1,22 @@
-using MvvmCross.Platform;
+using MvvmCross;
 using Panther.Core.Resources;
 using Panther.Core.Services;
 using System;
 using System.Net;
 
-namespace Panther.WPF.DeviceDiscovery
+namespace Panther.Core.DeviceDiscovery
 {
     public class DeviceEndpoint : DeviceEndpointBase
     {
+        private readonly DeviceDiscoveryManager _manager;
+
         /// <summary>
         /// Port 0 makes each socket bind to an ephemeral port; replies come back to that port.
         /// </summary>
-        public DeviceEndpoint()
+        public DeviceEndpoint(DeviceDiscoveryManager manager)
             : base(0)
         {
+            _manager = manager;
         }
 
         protected override void ProcessMessage(UdpDiscoveryMessage msgReceived, IPEndPoint senderIPEndPoint)
@@ -26,14 +29,14 @@ namespace Panther.WPF.DeviceDiscovery
                 // the vendor validates are accepted; the rest are dropped.
                 if (cdi.ModelName.StartsWith(LocalStrings.Vendor_DeviceDiscoveryID, StringComparison.InvariantCultureIgnoreCase))
                 {
-                    var vendor = Mvx.Resolve<IVendorService>()?.Vendor;
+                    var vendor = Mvx.IoCProvider.Resolve<IVendorService>()?.Vendor;
                     if(vendor != null && vendor.ValidateSupportedModelNumber(cdi.ModelNumber))
                     {
-                        cdi.ConnectionState = Core.DeviceDiscovery.DeviceInfo.ConnectionStates.Online;
+                        cdi.ConnectionState = ConnectionStates.Online;
                         // The same object goes to both queues: one for the offline check, one to
                         // update the UI list.
-                        DeviceDiscoveryManager.Instance.AddDeviceDiscovery(cdi);
-                        DeviceDiscoveryManager.Instance.AddPolledDevices(cdi);
+                        _manager.AddDeviceDiscovery(cdi);
+                        _manager.AddPolledDevices(cdi);
                     }
                 }
             }

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
 
-namespace Panther.WPF.DeviceDiscovery.Helpers
+namespace Panther.Core.DeviceDiscovery.Helpers
 {
     /// <summary>
     /// Awaitable queue: items wait for consumers, or consumers wait for items, never both at once.

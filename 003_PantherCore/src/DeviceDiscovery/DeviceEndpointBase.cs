@@ -4,11 +4,11 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading.Tasks;
 
-namespace Panther.WPF.DeviceDiscovery
+namespace Panther.Core.DeviceDiscovery
 {
     public abstract class DeviceEndpointBase
     {
-        private readonly List<UdpClient> udpClients = new List<UdpClient>();
+        private List<UdpClient> udpClients = new List<UdpClient>();
 
         private int _udpPort = DeviceDiscoveryManager.PORT;
         protected abstract void ProcessMessage(UdpDiscoveryMessage msgReceived, IPEndPoint senderIPEndPoint);
@@ -27,7 +27,8 @@ namespace Panther.WPF.DeviceDiscovery
             // or none, in which case sending and receiving do nothing.
             try
             {
-                udpClients.Clear();
+                // A new list, so a message loop still ending keeps the (closed) sockets it had.
+                udpClients = new List<UdpClient>();
                 string me = Dns.GetHostName();
                 IPHostEntry enteries = Dns.GetHostEntry(me);
 
@@ -59,6 +60,10 @@ namespace Panther.WPF.DeviceDiscovery
                     {
                         UdpDiscoveryMessage msgReceived = ReceiveMessage(udpClient, out senderIPEndPoint);
                         if (msgReceived != null) ProcessMessage(msgReceived, senderIPEndPoint);
+                    }
+                    catch (ObjectDisposedException)
+                    {
+                        break;
                     }
                     catch (Exception)
                     {
@@ -93,7 +98,7 @@ namespace Panther.WPF.DeviceDiscovery
 
         public void SendMessage(UdpDiscoveryMessage message, IPEndPoint recipient)
         {
-            var sendBytes = message.ToByteArray();
+            var sendBytes = message.ToByteArray(message.Command == UdpDiscoveryMessage.CommandCode.CONFIGURE);
             // The same packet goes out from every local IPv4 socket, so it reaches each attached
             // subnet.
             Parallel.ForEach(udpClients, udpClient =>

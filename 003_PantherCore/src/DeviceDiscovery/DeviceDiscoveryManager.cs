@@ -1,15 +1,13 @@
-using MvvmCross.Platform;
-using MvvmCross.Platform.Platform;
+using MvvmCross;
 using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Threading;
-using Panther.Core.DeviceDiscovery;
 using Panther.Core.Resources;
 using Panther.Core.Services;
-using Panther.WPF.DeviceDiscovery.Helpers;
+using Panther.Core.DeviceDiscovery.Helpers;
 
-namespace Panther.WPF.DeviceDiscovery
+namespace Panther.Core.DeviceDiscovery
 {
     public class DeviceDiscoveryManager : IDeviceDiscoveryManager
     {
@@ -22,12 +20,14 @@ namespace Panther.WPF.DeviceDiscovery
         public uint MaxUnansweredBroadcasts = 1;
 
         public static readonly int PORT = 10001;
-        /// <summary>
-        /// Singleton; the private constructor forces all access through Instance.
-        /// </summary>
-        public static DeviceDiscoveryManager Instance = new DeviceDiscoveryManager();
 
-        private readonly DeviceEndpoint _endpoint = new DeviceEndpoint();
+        /// <summary>
+        /// Where IDENTIFY and CONFIGURE go: the units' discovery port on the broadcast address.
+        /// </summary>
+        public int Port { get; set; } = PORT;
+        public IPAddress BroadcastAddress { get; set; } = IPAddress.Broadcast;
+
+        private readonly DeviceEndpoint _endpoint;
         private readonly AsyncProducerConsumerCollection<DeviceInfo> _polledDevices = new AsyncProducerConsumerCollection<DeviceInfo>();
         private readonly AsyncProducerConsumerCollection<DeviceInfo> _deviceDiscoveryQueue = new AsyncProducerConsumerCollection<DeviceInfo>();
         private Thread _receiver;
@@ -39,7 +39,10 @@ namespace Panther.WPF.DeviceDiscovery
         private static readonly int IDENTIFY_RESPONSE_WINDOW = 4000; // 4 seconds
         private static readonly int IDENTIFY_POST_RESPONSE_WINDOW_INTERVAL = 4000; // 4 seconds
 
-        private DeviceDiscoveryManager() { }
+        public DeviceDiscoveryManager()
+        {
+            _endpoint = new DeviceEndpoint(this);
+        }
 
         /// <summary>
         /// Start the refresh process for the devices list
@@ -69,9 +72,11 @@ namespace Panther.WPF.DeviceDiscovery
             {
                 var identifyMessage = UdpDiscoveryMessageFactory.CreateIdentifyMessage();
 
-                IPEndPoint recipient = new IPEndPoint(IPAddress.Broadcast, PORT);
+                IPEndPoint recipient = new IPEndPoint(BroadcastAddress, Port);
                 // Keeps track of the responses of devices during the broadcast interval
                 System.Collections.Generic.List<DeviceInfo> checkedDevices = new System.Collections.Generic.List<DeviceInfo>();
+                try
+                {
                 while (_isRunning)
                 {
                     // Cleared before the broadcast, so a request that arrives during this round
@@ -98,7 +103,7 @@ namespace Panther.WPF.DeviceDiscovery
                         {
                             // You've missed multiple consecutive broadcasts from the device. Mark this device as Offline
                             if (++oldDevice.UnansweredBroadcastsCount >= MaxUnansweredBroadcasts)
-                                oldDevice.ConnectionState = DeviceInfo.ConnectionStates.Offline;
+                                oldDevice.ConnectionState = ConnectionStates.Offline;
 
                             CheckFirmwareUpdateStatus(oldDevice, true);
 
@@ -142,6 +147,9 @@ namespace Panther.WPF.DeviceDiscovery
                         catch (System.NullReferenceException) { }
                     }
                 }
+                }
+                // StopDeviceManagement interrupts the poller's sleep to end it.
+                catch (ThreadInterruptedException) { }
             });
 
             _receiver.IsBackground = true;
@@ -169,18 +177,18 @@ namespace Panther.WPF.DeviceDiscovery
             Thread PollIntervalWaitThreadReference = _PollIntervalWaitThread;
             if (PollIntervalWaitThreadReference != null)
                 PollIntervalWaitThreadReference.Interrupt();
-            if(_receiver != null) _receiver.Abort();
+            // The receiver ends once its sockets are closed.
             _receiver = null;
-            if(_poller != null) _poller.Abort();
+            if(_poller != null) _poller.Interrupt();
             _poller = null;
         }
 
-        public void AddDeviceDiscovery(Core.DeviceDiscovery.DeviceInfo cdi)
+        public void AddDeviceDiscovery(DeviceInfo cdi)
         {
             _deviceDiscoveryQueue.Add(cdi);
         }
 
-        public void AddPolledDevices(Core.DeviceDiscovery.DeviceInfo cdi)
+        public void AddPolledDevices(DeviceInfo cdi)
         {
             _polledDevices.Add(cdi);
         }
@@ -205,7 +213,7 @@ namespace Panther.WPF.DeviceDiscovery
                 // offline entries, and merges them into the application's device list.
                 DeviceInfo recentDevice = await _polledDevices.Take();
 
-                var appService = Mvx.Resolve<IApplicationService>();
+                var appService = Mvx.IoCProvider.Resolve<IApplicationService>();
                 DeviceInfo foundDevice = LookupDevice(appService.Devices, recentDevice.SerialNumber);
                 if (foundDevice == null)
                 {
@@ -213,37 +221,37 @@ namespace Panther.WPF.DeviceDiscovery
                 }
                 else
                 {
-                    // CopyFrom would overwrite the update state with the snapshot's, so it is
-                    // saved and restored, and only CheckFirmwareUpdateStatus moves it forward.
+                    // The update state is saved and restored, and only CheckFirmwareUpdateStatus
+                    // moves it forward.
                     var firmwareUpdateState = foundDevice.FirmwareUpdateState;
-                    foundDevice.CopyFrom(recentDevice);
+                    foundDevice.UpdateFrom(recentDevice);
                     foundDevice.FirmwareUpdateState = firmwareUpdateState;
 
-                    CheckFirmwareUpdateStatus(foundDevice, (recentDevice.ConnectionState == DeviceInfo.ConnectionStates.Offline));
+                    CheckFirmwareUpdateStatus(foundDevice, (recentDevice.ConnectionState == ConnectionStates.Offline));
                 }
             }
         }
 
         /// <summary>
-        /// Updating becomes Lost when the device goes offline, and Lost becomes Completed when it
-        /// comes back; every other state is left unchanged.
+        /// Awaiting loss of presence becomes awaiting its return when the device goes offline, and
+        /// that becomes not updating when it comes back; every other state is left unchanged.
         /// </summary>
         private void CheckFirmwareUpdateStatus(DeviceInfo cdi, bool itIsOffline)
         {
             var NextFirmwareUpdateState = cdi.FirmwareUpdateState;
 
-            if(NextFirmwareUpdateState == DeviceInfo.FirmwareUpdateStatus.Updating)
+            if(NextFirmwareUpdateState == FirmwareUpdateStatus.AwaitingLossOfPresence)
             {
                 if(itIsOffline)
                 {
-                    NextFirmwareUpdateState = DeviceInfo.FirmwareUpdateStatus.Lost;
+                    NextFirmwareUpdateState = FirmwareUpdateStatus.AwaitingReturnOfPresence;
                 }
             }
-            else if(NextFirmwareUpdateState == DeviceInfo.FirmwareUpdateStatus.Lost)
+            else if(NextFirmwareUpdateState == FirmwareUpdateStatus.AwaitingReturnOfPresence)
             {
                 if(!itIsOffline)
                 {
-                    NextFirmwareUpdateState = DeviceInfo.FirmwareUpdateStatus.Completed;
+                    NextFirmwareUpdateState = FirmwareUpdateStatus.NotUpdating;
                 }
             }
 
@@ -271,15 +279,15 @@ namespace Panther.WPF.DeviceDiscovery
             }
 
             // since we're configuring this device we know its online
-            devInfo.ConnectionState = DeviceInfo.ConnectionStates.Configuring;
+            devInfo.ConnectionState = ConnectionStates.ConfiguringNetwork;
 
             if (!_DeviceManagementStarted)
                 BeginDeviceManagement();
 
             // The configure message is broadcast rather than sent to the device's IP, so it still
             // arrives when the device's current address is unreachable.
-            _endpoint.SendMessage(new UdpDiscoveryV1Message(UdpDiscoveryMessage.CommandCode.CONFIGURE, devInfo),
-                new IPEndPoint(IPAddress.Broadcast, PORT));
+            _endpoint.SendMessage(new UdpDiscoveryCalicoV1Message(UdpDiscoveryMessage.CommandCode.CONFIGURE, devInfo),
+                new IPEndPoint(BroadcastAddress, Port));
         }
 
         public void RequestDeviceScan()

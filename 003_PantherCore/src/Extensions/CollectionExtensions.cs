@@ -1,0 +1,33 @@
+namespace Panther.Core.Extensions
+{
+    public static class CollectionExtensions
+    {
+        public static void ForEach<T>(this IEnumerable<T> items, Action<T> action)
+        {
+            foreach (var item in items.ToList())
+            {
+                action(item);
+            }
+        }
+
+        /// <summary>
+        /// Removes every item that matches; returns how many went.
+        /// </summary>
+        public static int RemoveAll<T>(this ICollection<T> items, Func<T, bool> match)
+        {
+            var removed = items.Where(match).ToList();
+            foreach (var item in removed)
+            {
+                items.Remove(item);
+            }
+
+            return removed.Count;
+        }
+
+        public static void AddIfNotNull<T>(this ICollection<T> items, T item) where T : class
+        {
+            if (item != null)
+                items.Add(item);
+        }
+    }
+}

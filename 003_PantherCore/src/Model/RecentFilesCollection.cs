@@ -1,6 +1,0 @@
-namespace Panther.Core.Model
-{
-    public class RecentFilesCollection
-    {
-    }
-}
