@@ -15,6 +15,19 @@ namespace Panther.Core
         }
 
         /// <summary>
+        /// Unsubscribes the token from TMessage if there is one and clears the field.
+        /// </summary>
+        public static void UnsubscribeGuarded<TMessage>(this IMvxMessenger messenger, ref MvxSubscriptionToken token)
+            where TMessage : MvxMessage
+        {
+            if (token == null)
+                return;
+
+            messenger.Unsubscribe<TMessage>(token);
+            token = null;
+        }
+
+        /// <summary>
         /// Publishes on the calling thread, or from the thread pool when runAsync is true.
         /// </summary>
         public static void Publish<TMessage>(this IMvxMessenger messenger, TMessage message, bool runAsync)

@@ -12,9 +12,9 @@ namespace Panther.PDFExport
     /// </summary>   
     public class PDFExporter
     {
-        private readonly iTextSharp.text.Font headerFont = FontFactory.GetFont("Helvetica", 18, Font.BOLD, Color.DARK_GRAY);
-        private readonly iTextSharp.text.Font header2Font = FontFactory.GetFont("Helvetica", 12, Font.BOLD, Color.DARK_GRAY);
-        private readonly iTextSharp.text.Font header3Font = FontFactory.GetFont("Helvetica", 10, Font.BOLD, Color.BLACK);
+        private readonly iTextSharp.text.Font headerFont = FontFactory.GetFont("Helvetica", 18, Font.BOLD, BaseColor.DarkGray);
+        private readonly iTextSharp.text.Font header2Font = FontFactory.GetFont("Helvetica", 12, Font.BOLD, BaseColor.DarkGray);
+        private readonly iTextSharp.text.Font header3Font = FontFactory.GetFont("Helvetica", 10, Font.BOLD, BaseColor.Black);
 
         /// <summary>
         /// Writes the whole PDF in page order: logo, model heading, configuration name, rear-panel

@@ -8,7 +8,7 @@ namespace Device;
 public sealed class LineSession
 {
     // Item lists: a read of the list name lists the top-level items named prefix + number.
-    private static readonly Dictionary<string, string> ItemLists = new()
+    private static readonly Dictionary<string, string> ItemLists = new(StringComparer.OrdinalIgnoreCase)
     {
         ["Slots"] = "Slot", ["Windows"] = "Window", ["Canvases"] = "Canvas", ["Layouts"] = "Layout",
         ["Stbds"] = "Stbd", ["Labels"] = "Label", ["Markers"] = "Marker", ["GuideLines"] = "GuideLine", ["Regions"] = "Region",
@@ -19,7 +19,7 @@ public sealed class LineSession
 
     private readonly Unit _unit;
     private readonly Action<string> _send;
-    private readonly HashSet<string> _subscriptions = new();
+    private readonly HashSet<string> _subscriptions = new(StringComparer.OrdinalIgnoreCase);
     private readonly List<(string Category, string Name, string[] Data)> _pendingEvents = new();
     private readonly List<Action> _afterEvents = new();
 
@@ -124,7 +124,7 @@ public sealed class LineSession
             return true;
         }
 
-        if (_unit.InStandby && path != "System.StandbyMode")
+        if (_unit.InStandby && !Same(path, "System.StandbyMode"))
         {
             return Error(reply, -152, "Operation not possible in standby");
         }
@@ -160,7 +160,7 @@ public sealed class LineSession
 
     private bool Read(string path, List<string> reply)
     {
-        if (path == "CurrentUser")
+        if (Same(path, "CurrentUser"))
         {
             reply.Add($"CurrentUser = System.Security.Users.{User}");
             return true;
@@ -224,7 +224,7 @@ public sealed class LineSession
             return Error(reply, -125, "Error writing to field");
         }
 
-        if (path == "Preset.Take")
+        if (Same(path, "Preset.Take"))
         {
             return TakePreset(value, reply);
         }
@@ -253,6 +253,11 @@ public sealed class LineSession
         }
 
         _unit.State.Find("Preset").Set("Take", number).Set("Current", number);
+        if (storyboard.Child("Canvas")?.Value is { } canvas && _unit.State.Find(canvas) is { } canvasNode)
+        {
+            canvasNode.Set("StbdCurrent", number);
+        }
+
         reply.Add($"Preset.Take = {number}");
 
         _pendingEvents.Add(("PRESET", "PRESET_TAKE", [number.ToString()]));
@@ -263,10 +268,18 @@ public sealed class LineSession
 
     private bool Call(string path, List<string> arguments, List<string> reply)
     {
-        switch (path)
+        foreach (var handler in _unit.Methods)
         {
-            case "AddEvents":
-            case "RemoveEvents":
+            if (handler(path, arguments, reply) is { } ran)
+            {
+                return ran;
+            }
+        }
+
+        switch (path.ToLowerInvariant())
+        {
+            case "addevents":
+            case "removeevents":
                 if (arguments.Count < 1)
                 {
                     return Error(reply, -110, "More parameters expected");
@@ -274,7 +287,7 @@ public sealed class LineSession
 
                 lock (_subscriptions)
                 {
-                    if (path == "AddEvents")
+                    if (Same(path, "AddEvents"))
                     {
                         _subscriptions.Add(arguments[0]);
                     }
@@ -285,8 +298,8 @@ public sealed class LineSession
                 }
 
                 return true;
-            case "StartBatch":
-            case "EndBatch":
+            case "startbatch":
+            case "endbatch":
             case "startftp":
             case "stopftp":
                 return true;
@@ -306,15 +319,15 @@ public sealed class LineSession
             return Error(reply, -113, "Unrecognised field name");
         }
 
-        switch (method)
+        switch (method.ToLowerInvariant())
         {
-            case "Remove":
+            case "remove":
                 return _unit.State.Remove(objectPath);
-            case "List":
+            case "list":
                 return Read(objectPath, reply);
         }
 
-        if (ItemLists.TryGetValue(objectPath, out var prefix) && method.StartsWith("Clear"))
+        if (ItemLists.TryGetValue(objectPath, out var prefix) && method.StartsWith("Clear", StringComparison.OrdinalIgnoreCase))
         {
             _unit.State.Root.Children.RemoveAll(c => IsItem(c.Name, prefix));
             return true;
@@ -344,6 +357,7 @@ public sealed class LineSession
         {
             _ when Regex.IsMatch(objectPath, @"^Slot\d+\.In\d+$") => "INPUT",
             _ when Regex.IsMatch(objectPath, @"^Slot\d+\.Out\d+$") => "OUTPUT",
+            _ when IsItem(objectPath, "Window") => "WINDOW",
             _ when IsItem(objectPath, "Canvas") => "CANVAS",
             _ when IsItem(objectPath, "Layout") => "LAYOUT",
             _ when IsItem(objectPath, "Region") => "REGION",
@@ -365,9 +379,11 @@ public sealed class LineSession
 
     #region Helpers
 
+    private static bool Same(string a, string b) => string.Equals(a, b, StringComparison.OrdinalIgnoreCase);
+
     private static bool IsItem(string name, string prefix)
     {
-        var rest = name.Length > prefix.Length && name.StartsWith(prefix, StringComparison.Ordinal) ? name[prefix.Length..] : "";
+        var rest = name.Length > prefix.Length && name.StartsWith(prefix, StringComparison.OrdinalIgnoreCase) ? name[prefix.Length..] : "";
         return rest.Length > 0 && (prefix == "Region" ? rest.All(char.IsLetterOrDigit) : rest.All(char.IsDigit));
     }
 

@@ -1,5 +1,5 @@
 // Stand-in for a video-wall processor's object tree (the unit itself cannot be had): the
-// "Name.Name.Name = value" state the line protocol reads and writes.
+// "Name.Name.Name = value" state the line protocol reads and writes. Names are not case-sensitive.
 namespace Device;
 
 public sealed class Node
@@ -21,7 +21,7 @@ public sealed class Node
 
     public bool IsLeaf => Value != null;
 
-    public Node Child(string name) => Children.FirstOrDefault(c => c.Name == name);
+    public Node Child(string name) => Children.FirstOrDefault(c => string.Equals(c.Name, name, StringComparison.OrdinalIgnoreCase));
 
     /// <summary>The child, made as an object when missing.</summary>
     public Node Ensure(string name)

@@ -60,6 +60,27 @@ public sealed class Unit
         }
     }
 
+    /// <summary>
+    /// Methods carried out elsewhere (stored files, say): each gives null for a method it does
+    /// not know, or else whether it ran (false: "!Failed").
+    /// </summary>
+    public List<Func<string, List<string>, List<string>, bool?>> Methods { get; } = new();
+
+    /// <summary>Sends a line of the unit's own ("!Info : Rebooting") to every session.</summary>
+    public void Broadcast(string line)
+    {
+        List<LineSession> sessions;
+        lock (_sessions)
+        {
+            sessions = _sessions.ToList();
+        }
+
+        foreach (var session in sessions)
+        {
+            session.Send(line);
+        }
+    }
+
     /// <summary>Sends "!Event : CATEGORY NAME data" to every session subscribed to the category.</summary>
     public void RaiseEvent(string category, string name, params string[] data)
     {
@@ -128,7 +149,7 @@ public sealed class Unit
         for (var slot = 1; slot <= cards.Length; slot++)
         {
             var (cardType, connectorType, connectors) = cards[slot - 1];
-            var node = root.Ensure("Slot" + slot).Set("Cardtype", cardType, true).Set("Status", "OK", true);
+            var node = root.Ensure("Slot" + slot).Set("CardType", cardType, true).Set("Status", "OK", true);
             node.Ensure("Carddata").Set("Temperature", 40, true);
             for (var n = 1; n <= connectors; n++)
             {
@@ -143,8 +164,8 @@ public sealed class Unit
             root.Ensure("Slot" + slot);
         }
 
-        root.Ensure("Canvas1").Set("Alias", "NULL").Set("Width", 3840).Set("Height", 2160);
-        root.Ensure("Layout1").Set("Alias", "NULL").Set("Canvas", "Canvas1").Set("Columns", 2).Set("Rows", 1);
+        root.Ensure("Canvas1").Set("Alias", "NULL").Set("StbdCurrent", 0);
+        root.Ensure("Layout1").Set("Alias", "NULL").Set("Canvas", "Canvas1").Set("CanWidth4kUnit", 1).Set("CanHeight4kUnit", 1).Set("CanXCentre", 0).Set("CanYCentre", 0);
         root.Ensure("CanvasOptions").Set("ColourRange", "Full");
         for (var w = 1; w <= 2; w++)
         {

@@ -46,7 +46,7 @@ namespace Panther.Tests
 
             var slot = configuration.Slots.First(s => s.Number == 1);
             slot.Card = new CardFactory().Create(configuration.ModelBuilder, HDMI4K4InputCard.CardTypeID, new { configuration, slot });
-            var inputs = configuration.AllVideoInputs.ToList();
+            var inputs = configuration.WindowSourceVideoInputs.ToList();
 
             var canvas = configuration.Canvases.First(c => c.Number == 1);
             var windows = configuration.Windows.Take(2).ToList();
@@ -108,7 +108,7 @@ namespace Panther.Tests
             Assert.IsType<HDMI4K4InputCard>(loaded.Slots.First(s => s.Number == 1).Card);
             var canvas = loaded.Canvases.First(c => c.Number == 1);
             Assert.Equal(new[] { 1, 2 }, canvas.WindowList.Select(w => w.Number));
-            Assert.Same(loaded.AllVideoInputs.ElementAt(1), canvas.WindowList[1].Input);
+            Assert.Same(loaded.WindowSourceVideoInputs.ElementAt(1), canvas.WindowList[1].Input);
             var storyboard = loaded.Storyboards.First(s => s.Number == 1);
             Assert.Equal("Opening", storyboard.Name);
             Assert.Same(canvas, storyboard.Canvas);

@@ -136,7 +136,7 @@ namespace Panther.Tests
         }
 
         [Fact]
-        public void ModelChangeCountsUntilAccepted()
+        public void ModelChangeCountsUntilAcceptedAndRevertsToTheAcceptedValue()
         {
             var sensor = new SystemSensor();
 
@@ -145,6 +145,11 @@ namespace Panther.Tests
 
             sensor.AcceptChanges();
             Assert.False(sensor.HasChanged(nameof(SystemSensor.Value)));
+
+            sensor.Value = 9;
+            sensor.RevertToOriginals(true);
+            Assert.Equal(5, sensor.Value);
+            Assert.False(sensor.HasChanges());
         }
 
         [Fact]

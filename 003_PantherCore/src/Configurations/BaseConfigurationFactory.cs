@@ -214,7 +214,7 @@ public class BaseConfigurationFactory : IConfigurationFactory
     {
         for (int no = 1; no <= Configuration.SystemSettings.MaxStoryboards; no++)
         {
-            var storyboard = Configuration.ModelBuilder.Create<Storyboard>(new { configuration = Configuration, number = no });
+            var storyboard = Configuration.ModelBuilder.Create<Storyboard>(new { configuration = Configuration, id = no });
                 storyboard.Completed();
             Configuration.Storyboards.Add(storyboard);
         }

@@ -4,7 +4,6 @@ using Panther.Core.Resources;
 using System;
 using System.Linq;
 using System.Xml.Linq;
-using Panther.Core.Converters;
 using Panther.Core.Providers;
 using Panther.Core.Devices;
 using Panther.Core.Devices.XmlSerializers;

@@ -1,5 +1,3 @@
-using Panther.Core.Converters;
-using Panther.Core.Logger;
 using Panther.Core.Model;
 using Panther.Core.Providers;
 

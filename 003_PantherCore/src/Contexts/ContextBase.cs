@@ -67,7 +67,7 @@ namespace Panther.Core.Contexts
 		const string LogTag = "cb";
 		private async Task TranitionToStateAsync(T newState, string eventName)
 		{
-			Log.TaggedTrace(LogTag, $"{eventName} changing State from [{Name}].{State} to {newState}.");
+			MvxOldLog.TaggedTrace(LogTag, $"{eventName} changing State from [{Name}].{State} to {newState}.");
 			if (State != null)
 			{
 				try
@@ -78,7 +78,7 @@ namespace Panther.Core.Contexts
 				}
 				catch (Exception ex)
 				{
-					Log.Error($"{eventName}.[{Name}].{State}.ExitAsync() failed", ex.Message);
+					MvxOldLog.Error($"{eventName}.[{Name}].{State}.ExitAsync() failed", ex);
 				}
 			}
 

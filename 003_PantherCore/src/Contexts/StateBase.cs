@@ -13,7 +13,7 @@ namespace Panther.Core.Contexts
 
 		public async Task EnterAsync()
 		{
-			Log.TaggedTrace(LogTag, $"Entering State {this}.");
+			MvvmCross.MvxOldLog.TaggedTrace(LogTag, $"Entering State {this}.");
 			await OnEnterAsync();
 		}
 
@@ -24,7 +24,7 @@ namespace Panther.Core.Contexts
 
 		public async Task ExitAsync()
 		{
-			Log.TaggedTrace(LogTag, $"Exiting State {this}.");
+			MvvmCross.MvxOldLog.TaggedTrace(LogTag, $"Exiting State {this}.");
 			await OnExitAsync();
 
 		}

@@ -7,7 +7,6 @@ using Panther.Core.Devices.Scoping;
 using Panther.Core.Helpers;
 using Panther.Core.Model;
 using Panther.Core.MVVM;
-using Panther.Core.Presenters;
 using Panther.Core.Services;
 using Panther.Core.ViewModels;
 

@@ -37,7 +37,7 @@ public class ChangeInfo
         Value        = value;
         ObjectValue   = objectValue;
 
-        SerializationOrderAttribute? att = item.PropertyInfo(PropertyName).GetCustomAttribute<SerializationOrderAttribute>();
+        SerializationOrderAttribute? att = Reflected.PropertyInfo(item, PropertyName).GetCustomAttribute<SerializationOrderAttribute>();
         // Properties without a serialization order sort after every ordered one.
         Order = att?.OrderNumber ?? int.MaxValue;
 

@@ -50,6 +50,7 @@ public class DeviceConfiguration : ConfigurationWithUndoRedo, IConfiguration
         Storyboards = ModelBuilder.Create<VersionedObservableNotifiableCollection<Storyboard>>(new { Configuration = this });
         FrontPanel = ModelBuilder.Create<FrontPanel>(new { Configuration = this });
         VPFrontPanel = ModelBuilder.Create<VPFrontPanel>(new { Configuration = this });
+        VWP2FrontPanel = ModelBuilder.Create<VWP2FrontPanel>(new { Configuration = this });
         SupportedOutputFrameRates = ModelBuilder.Create<ObservableNotifiableCollection<FrameRate>>();
         SystemSensors = ModelBuilder.Create<ObservableNotifiableCollection<SystemSensor>>();
         DeletedGuideLines = ModelBuilder.Create<VersionedObservableNotifiableCollection<GuideLine>>();
@@ -155,6 +156,7 @@ public class DeviceConfiguration : ConfigurationWithUndoRedo, IConfiguration
         Storyboards = null;
         FrontPanel = null;
         VPFrontPanel = null;
+        VWP2FrontPanel = null;
         SupportedOutputFrameRates.Clear(); SupportedOutputFrameRates = null;
         SystemSensors = null;
         DeletedGuideLines.Clear(); DeletedGuideLines = null;
@@ -262,6 +264,8 @@ public class DeviceConfiguration : ConfigurationWithUndoRedo, IConfiguration
     public FrontPanel FrontPanel { get; set; }
 
     public VPFrontPanel VPFrontPanel { get; set; }
+
+    public VWP2FrontPanel VWP2FrontPanel { get; set; }
     public ObservableNotifiableCollection<FrameRate> SupportedOutputFrameRates { get; private set; }
     public ObservableNotifiableCollection<SystemSensor> SystemSensors { get; private set; }
     #endregion
@@ -806,7 +810,7 @@ public class DeviceConfiguration : ConfigurationWithUndoRedo, IConfiguration
         var settings = new DeviceModel[]
         {
             SystemSettings, Security, CertificateSettings, EthernetSettings, Resources, TimeSettings,
-            NetworkClientsSettings, SystemServicesSettings, FrontPanel, VPFrontPanel, Control,
+            NetworkClientsSettings, SystemServicesSettings, FrontPanel, VPFrontPanel, VWP2FrontPanel, Control,
             Canvases.CanvasOptions, Layouts.OutputsSync
         };
 

@@ -63,6 +63,7 @@ namespace Panther.Core.Devices
             EventManager = new EventManager(this);
             EventManager.Register(ObjectCreator.Create<InputEvents>());
             EventManager.Register(ObjectCreator.Create<OutputEvents>());
+            EventManager.Register(ObjectCreator.Create<WindowEvents>());
 
             Controllers = new ControllerManager();
             Controllers.Create(this);

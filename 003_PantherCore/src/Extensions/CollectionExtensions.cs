@@ -24,6 +24,24 @@ namespace Panther.Core.Extensions
             return removed.Count;
         }
 
+        public static bool None<T>(this IEnumerable<T> items)
+        {
+            return !items.Any();
+        }
+
+        public static bool None<T>(this IEnumerable<T> items, Func<T, bool> match)
+        {
+            return !items.Any(match);
+        }
+
+        /// <summary>
+        /// The items that are not a TExcluded.
+        /// </summary>
+        public static IEnumerable<T> NotOfType<T, TExcluded>(this IEnumerable<T> items)
+        {
+            return items.Where(i => i is not TExcluded);
+        }
+
         public static void AddIfNotNull<T>(this ICollection<T> items, T item) where T : class
         {
             if (item != null)

@@ -24,6 +24,35 @@ namespace Panther.Core.Extensions
         }
 
         /// <summary>
+        /// Every whole divisor of the value, smallest first.
+        /// </summary>
+        public static IEnumerable<int> Factors(this int value)
+        {
+            var small = new List<int>();
+            var large = new List<int>();
+            for (var i = 1; i * i <= value; i++)
+            {
+                if (value % i != 0)
+                    continue;
+
+                small.Add(i);
+                if (i != value / i)
+                    large.Add(value / i);
+            }
+
+            large.Reverse();
+            return small.Concat(large);
+        }
+
+        /// <summary>
+        /// An odd value goes up to the next even one.
+        /// </summary>
+        public static int MakeEven(this int value)
+        {
+            return value % 2 == 0 ? value : value + 1;
+        }
+
+        /// <summary>
         /// The letter of a number: by default 1 is "A", 2 is "B"; firstNumber says which number
         /// gets firstLetter.
         /// </summary>

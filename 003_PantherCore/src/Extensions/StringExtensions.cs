@@ -18,12 +18,35 @@ namespace Panther.Core.Extensions
             return string.Equals(value, other, StringComparison.OrdinalIgnoreCase);
         }
 
+        public static bool IsNot(this string value, string other)
+        {
+            return !value.Is(other);
+        }
+
         /// <summary>
         /// At most the first maxLength characters.
         /// </summary>
         public static string Truncate(this string value, int maxLength)
         {
             return value.Length <= maxLength ? value : value.Substring(0, maxLength);
+        }
+
+        /// <summary>
+        /// True when the text is an absolute URI; otherwise false, with the parse error.
+        /// </summary>
+        public static bool ValidateUri(this string value, out Exception exception)
+        {
+            try
+            {
+                _ = new Uri(value, UriKind.Absolute);
+                exception = null;
+                return true;
+            }
+            catch (UriFormatException ex)
+            {
+                exception = ex;
+                return false;
+            }
         }
 
         /// <summary>

@@ -14,6 +14,22 @@ namespace Panther.Core.Extensions
         }
 
         /// <summary>
+        /// Completes with the task, or throws a TimeoutException carrying the message when it takes
+        /// longer than the given milliseconds.
+        /// </summary>
+        public static async Task TimeoutAsync(this Task task, int millisecondsTimeout, CancellationToken cancellationToken = default, string message = null)
+        {
+            try
+            {
+                await task.WaitAsync(TimeSpan.FromMilliseconds(millisecondsTimeout), cancellationToken);
+            }
+            catch (TimeoutException)
+            {
+                throw new TimeoutException(message);
+            }
+        }
+
+        /// <summary>
         /// The task's result, or a TimeoutException carrying the message when it takes longer than
         /// the given milliseconds.
         /// </summary>

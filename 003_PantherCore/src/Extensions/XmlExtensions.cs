@@ -11,5 +11,17 @@ namespace Panther.Core.Extensions
         {
             return parent.Name.LocalName + "." + name;
         }
+
+        /// <summary>
+        /// Gives the attribute a new name, keeping its value and its place among its element's
+        /// attributes.
+        /// </summary>
+        public static void Rename(this XAttribute attribute, string newName)
+        {
+            var element = attribute.Parent;
+            element.ReplaceAttributes(element.Attributes()
+                .Select(a => a == attribute ? new XAttribute(newName, a.Value) : a)
+                .ToList());
+        }
     }
 }

@@ -23,14 +23,14 @@ namespace Panther.Core.Helpers
         /// The aspect whose ratio is closest to width / height, e.g. 1920x1080 gives 16:9; a size
         /// without height gives 16:9.
         /// </summary>
-        public static Aspect FindNearestAspect(int width, int height)
+        public static Aspect FindNearestAspect(double width, double height)
         {
             if (height <= 0)
             {
                 return Aspects.First(a => a.Name == "16:9");
             }
 
-            var ratio = (double)width / height;
+            var ratio = width / height;
             return Aspects.OrderBy(a => Math.Abs(a.Ratio - ratio)).First();
         }
     }

@@ -12,7 +12,7 @@ namespace Panther.Core.Helpers
             return obj?.GetType().GetProperty(propertyName);
         }
 
-        public static T PropertyAttribute<T>(object obj, string propertyName) where T : System.Attribute
+        public static T PropertyAttribute<T>(this object obj, string propertyName) where T : System.Attribute
         {
             return PropertyInfo(obj, propertyName)?.GetCustomAttribute<T>(true);
         }

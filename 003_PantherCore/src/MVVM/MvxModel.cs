@@ -98,19 +98,16 @@ namespace Panther.Core.MVVM
         /// <summary>
         /// Stores the value in the given state (the current one by default). Returns false, and
         /// raises nothing, when the state already holds an equal value. trackUndo records the change
-        /// for undo; autoPropagate lets the published change go to the device live; force makes the
-        /// property count as changed from now on.
+        /// for undo; autoPropagate lets the published change go to the device live; force stores
+        /// and notifies even an equal value.
         /// </summary>
         public bool SetValue<T>(T value, [CallerMemberName] string propertyName = null, Operation? operation = null,
             bool trackUndo = true, bool autoPropagate = true, bool force = false)
         {
             var item = GetItem(propertyName);
-            if (force)
-                item.ForcedHasChanges = true;
-
             var op = operation ?? CurrentOperation;
             var oldValue = item.GetValue(op);
-            if (Equals(oldValue, value))
+            if (!force && Equals(oldValue, value))
                 return false;
 
             item.SetValue(value, op);
@@ -164,15 +161,51 @@ namespace Panther.Core.MVVM
         /// Puts every stored value back to its default, except properties marked
         /// [DoNotResetProperty].
         /// </summary>
-        public virtual void RevertToDefaults()
+        public void RevertToDefaults()
         {
             foreach (var (name, item) in Items())
             {
                 if (item.PropertyInfo?.GetCustomAttribute<DoNotResetPropertyAttribute>(true) != null)
                     continue;
 
-                SetValue(item.DefaultValue, name);
+                RevertToDefaults(name, true);
             }
+        }
+
+        /// <summary>
+        /// Puts the property back to its default. With fixupForSourceLinked the change is notified
+        /// and published, so its listeners (such as the source-link rules) fix up after it;
+        /// without, it is silent.
+        /// </summary>
+        public void RevertToDefaults(string propertyName, bool fixupForSourceLinked)
+        {
+            var raise = RaiseEvents;
+            RaiseEvents = raise && fixupForSourceLinked;
+            SetValue(GetItem(propertyName).DefaultValue, propertyName);
+            RaiseEvents = raise;
+        }
+
+        /// <summary>
+        /// Drops the pending edits: every property goes back to its accepted value.
+        /// </summary>
+        public void RevertToOriginals(bool raiseEvents)
+        {
+            foreach (var (name, _) in Items())
+            {
+                RevertToOriginals(name, raiseEvents);
+            }
+        }
+
+        /// <summary>
+        /// Puts the property back to its accepted value, not as an undo step; raiseEvents says
+        /// whether the change is notified and published.
+        /// </summary>
+        public void RevertToOriginals(string propertyName, bool raiseEvents)
+        {
+            var raise = RaiseEvents;
+            RaiseEvents = raise && raiseEvents;
+            SetValue(GetItem(propertyName).OriginalValue, propertyName, Operation.BaseValue, trackUndo: false);
+            RaiseEvents = raise;
         }
 
         #endregion
@@ -217,7 +250,9 @@ namespace Panther.Core.MVVM
         /// </summary>
         public void AcceptChange(string propertyName, object value)
         {
-            GetItem(propertyName).OriginalValue = value;
+            var item = GetItem(propertyName);
+            item.OriginalValue = value;
+            item.ForcedHasChanges = false;
             if (RaiseEvents)
                 Messenger?.Publish(new PropertyAcceptedChangeMessage(this, propertyName));
         }
@@ -227,6 +262,18 @@ namespace Panther.Core.MVVM
             foreach (var (_, item) in Items())
             {
                 item.OriginalValue = item.BaseValue;
+                item.ForcedHasChanges = false;
+            }
+        }
+
+        /// <summary>
+        /// Makes every stored property count as changed until accepted, so all of it is sent.
+        /// </summary>
+        public void ForceHasChanges()
+        {
+            foreach (var (_, item) in Items())
+            {
+                item.ForcedHasChanges = true;
             }
         }
 

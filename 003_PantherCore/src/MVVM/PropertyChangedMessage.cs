@@ -34,5 +34,13 @@ namespace Panther.Core.MVVM
         public int Revision { get; }
 
         public bool AllowLiveUpdates { get; }
+
+        /// <summary>
+        /// One log line: who changed what, from and to.
+        /// </summary>
+        public string Trace()
+        {
+            return $"{Sender?.GetType().Name}.{PropertyName}: {OldValue} -> {NewValue} (rev {Revision}{(IsAnimating ? ", animating" : "")})";
+        }
     }
 }

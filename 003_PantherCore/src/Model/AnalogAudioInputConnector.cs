@@ -1,5 +1,3 @@
-using Panther.Core.Common;
-using Panther.Core.Network;
 
 namespace Panther.Core.Model;
 

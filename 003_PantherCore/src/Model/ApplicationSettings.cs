@@ -1,10 +1,8 @@
 namespace Panther.Core.Model
 {
     using MvvmCross.Plugin.Messenger;
-    using Panther.Core.Messages;
     using Panther.Core.MVVM;
     using Panther.Core.Services;
-    using Panther.Core.Util;
     using System;
     using System.Text;
 

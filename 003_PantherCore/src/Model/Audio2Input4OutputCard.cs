@@ -1,8 +1,5 @@
 using System.Collections.Generic;
 using Panther.Core.Devices;
-using Panther.Core.Interfaces;
-using Panther.Core.Messengers.Subscriptions;
-using Convert = Panther.Core.Utilities.Convert;
 using Panther.Core.Model.Markers;
 
 namespace Panther.Core.Model

@@ -1,5 +1,3 @@
-using Panther.Core.Common;
-using Panther.Core.Config.Enum;
 
 namespace Panther.Core.Model;
 

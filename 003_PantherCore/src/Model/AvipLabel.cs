@@ -2,8 +2,6 @@ using System.Xml.Linq;
 using Panther.Core.Devices;
 using Panther.Core.Devices.CustomTypeConverters;
 using Panther.Core.Extensions;
-using Panther.Core.Interfaces;
-using Panther.Core.Utilities;
 
 namespace Panther.Core.Model
 {

@@ -6,10 +6,6 @@ using MvvmCross;
 using Panther.Core.Devices;
 using Panther.Core.Devices.CustomTypeConverters;
 using Panther.Core.Extensions;
-using Panther.Core.Interfaces;
-using Panther.Core.Messages;
-using Panther.Core.Messengers.Messages;
-using Panther.Core.Messengers.Payloads;
 using Panther.Core.Model.Markers;
 using Panther.Core.ViewModels;
 

@@ -1,5 +1,4 @@
 using Panther.Core.Devices;
-using Panther.Core.Messages;
 
 namespace Panther.Core.Model
 {

@@ -1,11 +1,6 @@
 using System.Linq;
 using Panther.Core.Devices;
 using Panther.Core.Extensions;
-using Panther.Core.Messenger;
-using Panther.Core.Messengers.Messages;
-using Panther.Core.Messengers.Messages.Models;
-using Panther.Core.Messengers.Payloads.Models;
-using Panther.Core.Messengers.Subscriptions;
 using Panther.Core.ViewModels;
 
 namespace Panther.Core.Model

@@ -1,9 +1,5 @@
 using Panther.Core.Devices;
 using Panther.Core.Extensions;
-using Panther.Core.Interfaces;
-using Panther.Core.Messengers.Messages.Models;
-using Panther.Core.Messengers.Payloads.Models;
-using Panther.Core.Messengers.Subscriptions;
 using Panther.Core.Model.Markers;
 
 namespace Panther.Core.Model

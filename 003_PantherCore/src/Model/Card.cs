@@ -60,6 +60,16 @@ public abstract class Card : DeviceModel
         }
     }
 
+    /// <summary>
+    /// Output group the product variant gives the card from its slot; outputs of one group share
+    /// a layout.
+    /// </summary>
+    public int Group
+    {
+        get => GetValue<int>(nameof(Group));
+        set => SetValueNoTrackUndo(value, nameof(Group));
+    }
+
     public string CardType
     {
         get => (string)GetValue("CardType");

@@ -1,4 +1,3 @@
-using Panther.Core.Common;
 using Panther.Core.Extensions;
 using Panther.Core.Providers;
 using System.Xml.Serialization;

@@ -1,5 +1,4 @@
 using Panther.Core.Devices;
-using Panther.Core.Modules;
 using System.IO;
 using System.Xml.Serialization;
 

@@ -3,7 +3,6 @@ using MvvmCross.Plugin.Messenger;
 using Panther.Core.Devices;
 using Panther.Core.Devices.Checkers;
 using Panther.Core.Devices.CustomTypeConverters;
-using Panther.Core.Exceptions;
 using Panther.Core.Extensions;
 using Panther.Core.Helpers;
 using Panther.Core.MVVM;

@@ -1,5 +1,4 @@
 using Panther.Core.Devices;
-using Panther.Core.Modules;
 using System;
 using System.ComponentModel;
 using System.IO;

@@ -1,6 +1,5 @@
 using Panther.Core.Devices;
 using Panther.Core.Devices.CustomTypeConverters;
-using Panther.Core.Modules;
 using System.Xml.Serialization;
 
 //PubApi

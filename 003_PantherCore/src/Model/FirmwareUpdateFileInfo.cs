@@ -1,5 +1,4 @@
 using Panther.Core.Devices;
-using Panther.Core.Linq;
 using System;
 using System.Text.RegularExpressions;
 

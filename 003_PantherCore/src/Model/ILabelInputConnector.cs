@@ -1,4 +1,3 @@
-using Panther.Core.Commands;
 
 namespace Panther.Core.Model
 {

@@ -1,4 +1,3 @@
-using Panther.Core.CoreHelpers;
 using Panther.Core.Devices;
 using Panther.Core.Devices.CustomTypeConverters;
 using Panther.Core.Model.Playlists;

@@ -1,4 +1,3 @@
-using Panther.Core.Commands;
 using Panther.Core.Devices;
 using Panther.Core.MVVM;
 using Panther.Core.ViewModels;

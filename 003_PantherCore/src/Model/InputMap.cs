@@ -4,9 +4,7 @@ namespace Panther.Core.Model
     using MvvmCross.IoC;
     using MvvmCross.Plugin.Messenger;
     using Panther.Core.Devices;
-    using Panther.Core.Messages;
     using Panther.Core.Services;
-    using Panther.Core.Util;
     using Panther.Core.ViewModels;
     using System;
     using System.Text.RegularExpressions;

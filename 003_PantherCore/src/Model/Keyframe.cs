@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using System.Reflection;
 using System.Xml.Linq;
-using Panther.Core.Interpolators;
 using Panther.Core.Devices;
 using Panther.Core.Helpers;
 using System.Runtime.CompilerServices;

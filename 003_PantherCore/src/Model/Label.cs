@@ -1,10 +1,7 @@
 using System;
 using Panther.Core.Devices;
 using Panther.Core.Devices.CustomTypeConverters;
-using Panther.Core.Controllers.Devices;
-using Panther.Core.Controllers;
 using System.Text.RegularExpressions;
-using Panther.Core.Controllers.Owf67;
 
 
 namespace Panther.Core.Model

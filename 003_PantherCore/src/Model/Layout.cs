@@ -1,4 +1,3 @@
-using Panther.Core.Controllers;
 using Panther.Core.Devices;
 using Panther.Core.Devices.CustomTypeConverters;
 using System;
@@ -35,7 +34,7 @@ namespace Panther.Core.Model
         {
             Configuration = configuration;
             Number = number;
-            OutputList = Configuration.ModelBuilder.Create<LayoutOutputCollection>(new { parent = this, configuration = configuration });
+            OutputList = Configuration.ModelBuilder.Create<LayoutOutputCollection>(new { layout = this, configuration = configuration });
         }
         public static readonly string NameFormat = "Layout{0}";
         /// <summary>

@@ -1,7 +1,4 @@
 using MvvmCross.Plugin.Messenger;
-using Panther.Core.Controllers;
-using Panther.Core.Controllers.Devices;
-using Panther.Core.Controllers.Owf67;
 using Panther.Core.Devices;
 using Panther.Core.Model;
 using System.Dynamic;

@@ -1,7 +1,6 @@
 using MvvmCross;
 using MvvmCross.Plugin.Messenger;
 using MvvmCross.ViewModels;
-using Panther.Core.Controllers;
 using Panther.Core.Devices;
 using Panther.Core.Model;
 namespace Panther.Core.Model

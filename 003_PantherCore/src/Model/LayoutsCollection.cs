@@ -1,4 +1,3 @@
-using Panther.Core.Controllers;
 using Panther.Core.Devices;
 
 namespace Panther.Core.Model

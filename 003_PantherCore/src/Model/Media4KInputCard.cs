@@ -1,12 +1,5 @@
-using Panther.Core.Common;
-using Panther.Core.Config.Format;
-using Panther.Core.Attributes;
-using Panther.Core.Config.Enum;
-using Panther.Core.Control;
 using Panther.Core.Devices;
 using Panther.Core.Extensions;
-using Panther.Core.Interfaces.Control;
-using Panther.Core.Message;
 using Panther.Core.Model.Storage;
 using Panther.Core.Resources;
 using System;

@@ -1,5 +1,4 @@
 using Panther.Core.Model.Playlists;
-using Panther.Core.ProjectManager;
 using System.Collections.Generic;
 using System.Linq;
 using Panther.Core.Devices;

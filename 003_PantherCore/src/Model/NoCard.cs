@@ -1,5 +1,3 @@
-using Panther.Core.Common;
-using Panther.Core.Attributes;
 using System.Collections.Generic;
 
 namespace Panther.Core.Model;

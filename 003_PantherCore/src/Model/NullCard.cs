@@ -1,9 +1,3 @@
-using Panther.Core.Attributes;
-using Panther.Core.Common;
-using Panther.Core.Config.Enum;
-using Panther.Core.Control;
-using Panther.Core.Message;
-using Panther.Core.Messenger;
 using System.Collections.Generic;
 
 namespace Panther.Core.Model;

@@ -11,6 +11,14 @@ namespace Panther.Core.Model
     {
         public event ItemPropertyChangedEventHandler ItemPropertyChanged;
 
+        public void AddRange(IEnumerable<T> items)
+        {
+            foreach (var item in items)
+            {
+                Add(item);
+            }
+        }
+
         /// <summary>
         /// Brings the collection in line with the given items and their order, with the fewest
         /// removes, inserts and moves.

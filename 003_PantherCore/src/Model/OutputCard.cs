@@ -1,5 +1,3 @@
-using Panther.Core.Common;
-using Panther.Core.Config.Enum;
 using System;
 using System.Collections.Generic;
 using System.Xml.Linq;

@@ -21,7 +21,7 @@ namespace Panther.Core.Model
 
         public PortablePoint Point { get; private set; }
 
-        public PortablePoint RotateTransform(int rotation, double dx, double dy)
+        public PortablePoint RotateTransform(int rotation, double dx = 0, double dy = 0)
         {
             return CalculateRotatePoint(rotation, dx, dy);
         }

@@ -1,6 +1,3 @@
-using Panther.Core.Common;
-using Panther.Core.Attributes;
-using Panther.Core.Config.Enum;
 using Panther.Core.Devices;
 using System.Collections.Generic;
 

@@ -1,11 +1,7 @@
-using Panther.Core.Common;
-using Panther.Core.Attributes;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Panther.Core.Config.Enum;
 using Panther.Core.Devices;
-using Panther.Core.Model.Extensions;
 
 namespace Panther.Core.Model;
 

@@ -1,9 +1,6 @@
-using Panther.Core.Common;
-using Panther.Core.Attributes;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Panther.Core.Config.Enum;
 using Panther.Core.Devices;
 
 namespace Panther.Core.Model;

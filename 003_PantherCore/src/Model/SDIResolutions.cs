@@ -1,5 +1,3 @@
-using Panther.Core.Common;
-using Panther.Core.Config.Enum;
 using System.Collections.Generic;
 
 namespace Panther.Core.Model;

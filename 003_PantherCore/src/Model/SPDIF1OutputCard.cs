@@ -1,7 +1,4 @@
-using Panther.Core.Common;
-using Panther.Core.Config.Enum;
 using Panther.Core.Devices;
-using Panther.Core.Attributes;
 
 namespace Panther.Core.Model;
 

@@ -1,6 +1,4 @@
 using Panther.Core.Devices;
-using Panther.Core.Drawing;
-using Panther.Core.Drawing.Tools;
 using System.Xml.Serialization;
 
 namespace Panther.Core.Model

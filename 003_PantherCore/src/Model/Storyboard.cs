@@ -213,6 +213,14 @@ namespace Panther.Core.Model
         }
 
         /// <summary>
+        /// Applies the animated values at the clock's current time.
+        /// </summary>
+        public void Evaluate()
+        {
+            Animations.Evaluate();
+        }
+
+        /// <summary>
         /// Removes every animation of the window; true when there were any.
         /// </summary>
         public bool TryRemoveAnimationsWith(Window window)
@@ -236,6 +244,30 @@ namespace Panther.Core.Model
             Animations.Clear();
             Regions.Clear();
             Completed();
+        }
+
+        /// <summary>
+        /// Makes the destination slot a copy of this preset under the given name; the destination
+        /// keeps its number. Call Completed on it afterwards.
+        /// </summary>
+        public void CopyTo(Storyboard destination, string name)
+        {
+            destination.Name = name;
+            destination.Canvas = Canvas;
+            destination.PixelScaleX = PixelScaleX;
+            destination.PixelScaleY = PixelScaleY;
+            destination.Animations.Clear();
+            foreach (var keyframe in FlattenedKeyframes)
+            {
+                keyframe.Storyboard = destination;
+                destination.Animations.Add(keyframe);
+            }
+
+            destination.Regions.Clear();
+            foreach (var region in Regions)
+            {
+                destination.Regions.Add(region);
+            }
         }
 
         #endregion
@@ -284,8 +316,17 @@ namespace Panther.Core.Model
         /// </summary>
         public int NameHash { get; set; }
 
-        private int KeyframesHash()
-            => string.Join(";", FlattenedKeyframes.Select(k => $"{(k.TargetObject as DeviceModel)?.FullName}.{k.TargetProperty},{k.KeyTime.TotalMilliseconds},{k.Value},{k.KeyFrameType}")).GetHashCode();
+        private string KeyframesText()
+            => string.Join(";", FlattenedKeyframes.Select(k => $"{(k.TargetObject as DeviceModel)?.FullName}.{k.TargetProperty},{k.KeyTime.TotalMilliseconds},{k.Value},{k.KeyFrameType}").Order(StringComparer.Ordinal));
+
+        private int KeyframesHash() => KeyframesText().GetHashCode();
+
+        /// <summary>
+        /// 0 when both presets have the same name, canvas and keyframes (whatever order they were
+        /// added in); otherwise their ordinal order.
+        /// </summary>
+        public int CompareTo(Storyboard other)
+            => string.CompareOrdinal($"{Name}|{Canvas?.FullName}|{KeyframesText()}", other is null ? null : $"{other.Name}|{other.Canvas?.FullName}|{other.KeyframesText()}");
 
         private int PropertiesHash() => HashCode.Combine(Name, Canvas?.FullName, PixelScaleX, PixelScaleY);
 

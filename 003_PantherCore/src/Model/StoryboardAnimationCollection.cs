@@ -2,7 +2,6 @@ using System.Reflection;
 using System.Runtime.CompilerServices;
 
 using Panther.Core.Model.Animations;
-using Panther.Core.Utilities;
 
 namespace Panther.Core.Model
 {

@@ -1,4 +1,3 @@
-using Panther.Core.Attributes;
 using Panther.Core.Devices;
 using Panther.Core.Devices.CustomTypeConverters;
 using System.Linq;

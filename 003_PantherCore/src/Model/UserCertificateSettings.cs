@@ -19,7 +19,7 @@ namespace Panther.Core.Model
             SetValue(string.Empty, nameof(ExpiryDate));
 
             // Enabled is the only value marked as a default, starting Off.
-            SetValue(UserCertificate_Enabled.Off, nameof(Enabled), Operation.DefaultValue, isDefault: true);
+            SetValue(UserCertificate_Enabled.Off, nameof(Enabled), Operation.DefaultValue);
         }
 
         /// <summary>

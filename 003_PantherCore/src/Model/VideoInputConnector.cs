@@ -9,7 +9,6 @@ using MvvmCross.Plugin.Messenger;
 using Panther.Core.Devices;
 using Panther.Core.Devices.CustomTypeConverters;
 using Panther.Core.Extensions;
-using Panther.Core.General;
 using Panther.Core.Services;
 
 namespace Panther.Core.Model;

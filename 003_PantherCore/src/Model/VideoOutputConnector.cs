@@ -529,6 +529,11 @@ namespace Panther.Core.Model
         #region Canvas Properties
         public bool IsOnLayout => !(Layout is NoLayout);
 
+        /// <summary>
+        /// The output group of the output's card.
+        /// </summary>
+        public int Group => Card?.Group ?? 0;
+
         // New Maps can only be added when the output is on a layout and is valid
         public bool CanAddToLayout => !IsOnLayout || CanAddValidMaps;
         #endregion Canvas Properties

@@ -360,7 +360,7 @@ namespace Panther.Core.Providers
                         var yCentre = region.OutYCentre * displayHeight;
 
                         // Update the regions' window dimensions to the storyboard
-                        var animations = sb.Animations.Where(a => a.TargetObject == region.Region.VideoSource);
+                        var animations = sb.Animations.Values.Where(a => a.TargetObject == region.Region.VideoSource);
                         ((animations.First(a => a.TargetProperty == nameof(Window.CanWidth)).Keyframes[0]) as IKeyFrame).Value = (int)width;
                         ((animations.First(a => a.TargetProperty == nameof(Window.CanHeight)).Keyframes[0]) as IKeyFrame).Value = (int)height;
                         ((animations.First(a => a.TargetProperty == nameof(Window.CanXCentre)).Keyframes[0]) as IKeyFrame).Value = (int)xCentre;

@@ -164,8 +164,8 @@ namespace Panther.Core.Providers
         }
 
         /// <summary>
-        /// Copies every public property of initObject onto the same-named property of obj; a
-        /// property missing on obj throws.
+        /// Copies every public property of initObject onto the same-named property of obj, names
+        /// matched ignoring case as the Create arguments are; a property missing on obj throws.
         /// </summary>
         [DebuggerStepThrough]
         private static void SetProperties(object initObject, object obj)
@@ -176,7 +176,7 @@ namespace Panther.Core.Providers
 
             foreach (var typeProperty in typeProperties)
             {
-                var objTypeProperty = objType.GetProperty(typeProperty.Name);
+                var objTypeProperty = objType.GetProperty(typeProperty.Name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
 
                 if (objTypeProperty == null)
                 {

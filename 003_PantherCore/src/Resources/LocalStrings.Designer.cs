@@ -8,7 +8,7 @@ namespace Panther.Core.Resources {
     ///   A strongly-typed resource class, for looking up localized strings, etc.
     /// </summary>
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    public class LocalStrings {
+    public partial class LocalStrings {
         private static LocalStrings.MultiResourceManager _manager;
 
         public static LocalStrings.MultiResourceManager Manager {

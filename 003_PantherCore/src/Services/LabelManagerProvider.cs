@@ -140,7 +140,7 @@ public class LabelManagerProvider : ILabelManagerProvider
             return label == null
                 ? null
                 : _labelFactory.Create(ConfigurationService.Configuration.ModelBuilder, labelType.ToString(),
-                    ConfigurationService.Configuration, label.Number);
+                    (ConfigurationService.Configuration, label.Number));
         }
     }
 
@@ -220,7 +220,7 @@ public class LabelManagerProvider : ILabelManagerProvider
             // The slot keeps its number but becomes an empty NotSet label, which makes it free for
             // allocation again.
             label = _labelFactory.Create(ConfigurationService.Configuration.ModelBuilder, LabelType.NotSet.ToString(),
-                ConfigurationService.Configuration, label.Number);
+                (ConfigurationService.Configuration, label.Number));
             ConfigurationService.Configuration.Labels[idx] = label;
 
             Messenger.Publish(new LabelRemoveMessage(this, label));

@@ -73,7 +73,7 @@ namespace Panther.Core.Services
             int centerX = CalculateNewValue(child.RelativeX, parent.CanvasWidth, offset: parent.CanvasCenterX);
             var point = TransformableRect.RotatePoint(parent.CanvasRotation, new PortablePoint(centerX, previousPoint.Y), parent.CanvasCenterX, parent.CanvasCenterY);
 
-            SetChildProperty(child, (int)Math.Round(point.X, 0), nameof(IPlaceableItem.CenterX));
+            SetChildProperty(child, (int)Math.Round(point.X, 0), nameof(Window.CenterX));
         }
 
         private static void SetCenterY(IPlaceableItem parent, Window child, string propertyName, int oldValue, int newValue)
@@ -85,7 +85,7 @@ namespace Panther.Core.Services
             int centerY = CalculateNewValue(child.RelativeY, parent.CanvasHeight, offset: parent.CanvasCenterY);
             var point = TransformableRect.RotatePoint(parent.CanvasRotation, new PortablePoint(previousPoint.X, centerY), parent.CanvasCenterX, parent.CanvasCenterY);
 
-            SetChildProperty(child, (int)Math.Round(point.Y, 0), nameof(IPlaceableItem.CenterY));
+            SetChildProperty(child, (int)Math.Round(point.Y, 0), nameof(Window.CenterY));
         }
 
         private void OnPropertyChangedMessage(PropertyChangedMessage message)
@@ -111,35 +111,35 @@ namespace Panther.Core.Services
         {
             switch (propertyName)
             {
-                case nameof(IPlaceableItem.CenterX):
+                case nameof(Window.CenterX):
                     SetCenterX(parent, child, propertyName, oldValue, newValue);
                     break;
-                case nameof(IPlaceableItem.CenterY):
+                case nameof(Window.CenterY):
                     SetCenterY(parent, child, propertyName, oldValue, newValue);
                     break;
-                case nameof(IPlaceableItem.Width):
+                case nameof(Window.Width):
                     // Relative offsets scale with the parent size, so a resize moves the child as
                     // well as resizing it.
-                    SetChildProperty(child, CalculateNewValue(child.RelativeWidth, parent.CanvasWidth), nameof(IPlaceableItem.Width));
-                    SetCenterX(parent, child, nameof(IPlaceableItem.CenterX), child.CenterX, child.CenterX);
-                    SetCenterY(parent, child, nameof(IPlaceableItem.CenterY), child.CenterY, child.CenterY);
+                    SetChildProperty(child, CalculateNewValue(child.RelativeWidth, parent.CanvasWidth), nameof(Window.Width));
+                    SetCenterX(parent, child, nameof(Window.CenterX), child.CenterX, child.CenterX);
+                    SetCenterY(parent, child, nameof(Window.CenterY), child.CenterY, child.CenterY);
                     break;
-                case nameof(IPlaceableItem.Height):
-                    SetChildProperty(child, CalculateNewValue(child.RelativeHeight, parent.CanvasHeight), nameof(IPlaceableItem.Height));
-                    SetCenterY(parent, child, nameof(IPlaceableItem.CenterY), child.CenterY, child.CenterY);
-                    SetCenterX(parent, child, nameof(IPlaceableItem.CenterX), child.CenterX, child.CenterX);
+                case nameof(Window.Height):
+                    SetChildProperty(child, CalculateNewValue(child.RelativeHeight, parent.CanvasHeight), nameof(Window.Height));
+                    SetCenterY(parent, child, nameof(Window.CenterY), child.CenterY, child.CenterY);
+                    SetCenterX(parent, child, nameof(Window.CenterX), child.CenterX, child.CenterX);
                     break;
                 // The unrotated position is kept unrounded and rounded once after rotation. The
                 // child takes the parent's new angle as its own rotation.
-                case nameof(IPlaceableItem.Rotation):
+                case nameof(Window.Rotation):
                     var centerX = CalculateNewValueNoRound(child.RelativeX, parent.CanvasWidth, offset: parent.CanvasCenterX);
                     var centerY = CalculateNewValueNoRound(child.RelativeY, parent.CanvasHeight, offset: parent.CanvasCenterY);
                     var point = new PortablePoint(centerX, centerY);
 
                     var rotatedPoint = TransformableRect.RotatePoint(newValue, point, parent.CanvasCenterX, parent.CanvasCenterY);
-                    SetChildProperty(child, (int)Math.Round(rotatedPoint.X,0), nameof(IPlaceableItem.CenterX));
-                    SetChildProperty(child, (int)Math.Round(rotatedPoint.Y,0), nameof(IPlaceableItem.CenterY));
-                    SetChildProperty(child, newValue, nameof(IPlaceableItem.Rotation));
+                    SetChildProperty(child, (int)Math.Round(rotatedPoint.X,0), nameof(Window.CenterX));
+                    SetChildProperty(child, (int)Math.Round(rotatedPoint.Y,0), nameof(Window.CenterY));
+                    SetChildProperty(child, newValue, nameof(Window.Rotation));
                     break;
             }
 

@@ -1,3 +1,6 @@
+using MvvmCross;
+using MvvmCross.Commands;
+using MvvmCross.Plugin.Messenger;
 using System;
 using System.Xml.Serialization;
 using System.Collections.Generic;
@@ -975,9 +978,9 @@ namespace Panther.Core.ViewModels
             if (Item is VideoOutputConnector)
             {
                 var output = Item as VideoOutputConnector;
-                if (output.EdgeBlend_Mode != EdgeBlend_Mode.Normal)
+                if (output.EdgeBlendMode != EdgeBlend_Mode.Normal)
                 {
-                    output.EdgeBlend_Mode = EdgeBlend_Mode.Normal;
+                    output.EdgeBlendMode = EdgeBlend_Mode.Normal;
                 }
 
                 output.OuterGrid = OuterGrid.Off;

@@ -60,34 +60,24 @@ namespace Panther.Core.ViewModels
                     ForceRotationStateChange();
                     break;
 
-                case nameof(ItemT.LayoutXCentre):
+                case nameof(ItemT.CenterX):
                     RaisePropertyChanged(nameof(Left));
                     break;
 
-                case nameof(ItemT.LayoutYCentre):
+                case nameof(ItemT.CenterY):
                     RaisePropertyChanged(nameof(Top));
                     break;
 
                 // Left and Top depend on the layout size as well as the centre, so a size change
                 // must refresh position too.
-                case nameof(ItemT.WidthInLayout):
+                case nameof(ItemT.Width):
                     RaisePropertyChanged(nameof(Width));
                     RaisePropertyChanged(nameof(Left));
                     RaisePropertyChanged(nameof(WidthFull));
                     break;
 
-                case nameof(ItemT.HeightInLayout):
-                    RaisePropertyChanged(nameof(Height));
-                    RaisePropertyChanged(nameof(Top));
-                    RaisePropertyChanged(nameof(HeightFull));
-                    break;
-
-                case nameof(ItemT.Width):
-                    RaisePropertyChanged(nameof(Left));
-                    RaisePropertyChanged(nameof(WidthFull));
-                    break;
-
                 case nameof(ItemT.Height):
+                    RaisePropertyChanged(nameof(Height));
                     RaisePropertyChanged(nameof(Top));
                     RaisePropertyChanged(nameof(HeightFull));
                     break;
@@ -148,7 +138,7 @@ namespace Panther.Core.ViewModels
                     RaiseAllPropertiesChanged();
                     break;
 
-                case nameof(IPlaceableItem.IsSelected):
+                case nameof(ItemT.IsSelected):
                     RaisePropertyChanged(nameof(IsSelected));
                     break;
 
@@ -215,7 +205,7 @@ namespace Panther.Core.ViewModels
             RaisePropertyChanged(nameof(ClonedOutput));
         }
 
-        public CloneOutput? ClonedOutput
+        public CloneOutput ClonedOutput
         {
             get => ItemT.CloneOutput;
             // The model is not set here; a changing message is published with the new and old
@@ -274,9 +264,9 @@ namespace Panther.Core.ViewModels
         private void SetEdgeBlendModeToNormal()
         {
             // Writing only when the mode differs avoids a change notification for the same value.
-            if (ItemT.EdgeBlend_Mode != EdgeBlend_Mode.Normal)
+            if (ItemT.EdgeBlendMode != EdgeBlend_Mode.Normal)
             {
-                ItemT.EdgeBlend_Mode = EdgeBlend_Mode.Normal;
+                ItemT.EdgeBlendMode = EdgeBlend_Mode.Normal;
             }
 
             ItemT.OuterGrid = OuterGrid.Off;

@@ -1,3 +1,7 @@
+using MvvmCross;
+using MvvmCross.Commands;
+using MvvmCross.IoC;
+using MvvmCross.Plugin.Messenger;
 using System;
 using System.Threading.Tasks;
 using Panther.Core.Services;

@@ -173,7 +173,7 @@ namespace Panther.Core.Contexts.DeviceStates
                 MessageDialogOptions.AffirmativeAndNegative,
                 new DialogSettings { AffirmativeButtonText = "Yes, discard and continue", NegativeButtonText = "No, keep configuration" });
 
-            if (result == DialogButton.Negative)
+            if (result == MessageDialogButtons.Negative)
             {
                 throw new OperationCanceledException();
             }

@@ -82,7 +82,7 @@ namespace Panther.Core.Contexts.DeviceStates
 
             // Choosing to stay connected throws OperationCanceledException, so the caller drops
             // the configuration load.
-            if (result == DialogResult.Negative)
+            if (result == MessageDialogButtons.Negative)
                 throw new OperationCanceledException();
             
             // Disconnects through the current state, with logout and no notification, so the
@@ -948,7 +948,7 @@ namespace Panther.Core.Contexts.DeviceStates
                             MessageDialogOptions.AffirmativeAndNegative,
                             new DialogSettings { AffirmativeButtonText = "Yes, load playlist", NegativeButtonText = "No" });
 
-                        if (channel2LoadResult == DialogResult.Negative)
+                        if (channel2LoadResult == MessageDialogButtons.Negative)
                             return;
                     }
                 }
@@ -964,7 +964,7 @@ namespace Panther.Core.Contexts.DeviceStates
                         MessageDialogOptions.AffirmativeAndNegative,
                         new DialogSettings { AffirmativeButtonText = "Yes, load playlist", NegativeButtonText = "No" });
 
-                    if (result == DialogResult.Negative)
+                    if (result == MessageDialogButtons.Negative)
                         loadPlaylist = false;
                 }
 
@@ -1012,6 +1012,69 @@ namespace Panther.Core.Contexts.DeviceStates
             });
         }
 
+        public override async Task MWPMLobbyAsync()
+        {
+            await DisconnectionOnExeceptionsAsync(async () =>
+            {
+                await DeviceContext.Device.Controllers.Get<IMeetingControlController>().LobbyAsync();
+            });
+        }
+
+        public override async Task MWPMPresetAsync(int preset)
+        {
+            await DisconnectionOnExeceptionsAsync(async () =>
+            {
+                await DeviceContext.Device.Controllers.Get<IMeetingControlController>().PresetAsync(preset);
+            });
+        }
+
+        public override async Task MWPMPresentThumbnailsAsync(string presenterLetter)
+        {
+            await DisconnectionOnExeceptionsAsync(async () =>
+            {
+                await DeviceContext.Device.Controllers.Get<IMeetingControlController>().PresentThumbnailsAsync(presenterLetter);
+            });
+        }
+
+        public override async Task MWPMPresentFullscreenAsync(string presenterLetter)
+        {
+            await DisconnectionOnExeceptionsAsync(async () =>
+            {
+                await DeviceContext.Device.Controllers.Get<IMeetingControlController>().PresentFullscreenAsync(presenterLetter);
+            });
+        }
+
+        public override async Task MWPMCustomizePresetAsync(int preset, string[] presenterLetters)
+        {
+            await DisconnectionOnExeceptionsAsync(async () =>
+            {
+                await DeviceContext.Device.Controllers.Get<IMeetingControlController>().CustomizePresetAsync(preset, presenterLetters);
+            });
+        }
+
+        /// <summary>
+        /// The preset is defined again on the unit from the configuration, with the sources it
+        /// was saved with.
+        /// </summary>
+        public override async Task MWPMPresetRestoreDefaultSourcesAsync(Storyboard storyboard)
+        {
+            await DisconnectionOnExeceptionsAsync(async () =>
+            {
+                using (new ForceFullSyncRequired(DeviceContext.Device))
+                {
+                    await DeviceContext.Device.Controllers.Get<IStoryboardController>().PutAsync(storyboard, true);
+                }
+            });
+        }
+
+        public override async Task ExchangedRegions(Region currentRegion, Region newRegion)
+        {
+            await DisconnectionOnExeceptionsAsync(async () =>
+            {
+                await DeviceContext.Device.Controllers.Get<IRegionController>().ExchangedRegions(currentRegion, newRegion);
+            });
+        }
+
         public override async Task SubscribeToEventCategoryAsync(string categoryID)
         {
             await DisconnectionOnExeceptionsAsync(async () =>
@@ -1034,6 +1097,23 @@ namespace Panther.Core.Contexts.DeviceStates
             {
                 await DeviceContext.Device.Controllers.Get<IFrontPanelController>().PutAsync(true);
                 await DeviceContext.Device.Controllers.Get<IFrontPanelController>().Save();
+            });
+        }
+
+        /// <summary>
+        /// The button mapping is part of the front panel, so it is saved the same way.
+        /// </summary>
+        public override Task SaveFrontPanelButtonMappingAsync()
+        {
+            return SaveFrontPanelSettingsAsync();
+        }
+
+        public override async Task SaveVWP2FrontPanelSettingsAsync()
+        {
+            await DisconnectionOnExeceptionsAsync(async () =>
+            {
+                await DeviceContext.Device.Controllers.Get<IVWP2FrontPanelController>().PutAsync(true);
+                await DeviceContext.Device.Controllers.Get<IVWP2FrontPanelController>().Save();
             });
         }
 

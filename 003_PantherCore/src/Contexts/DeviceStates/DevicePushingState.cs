@@ -50,7 +50,7 @@ namespace Panther.Core.Contexts.DeviceStates
 
                 // In LAN mode the colour range is updated and the system settings are read again
                 // before the send, so the push runs against the device's current settings.
-                if (this.DeviceContext.Device.SynchronizationMode == SynchronizationMode.SyncAll)
+                if (this.DeviceContext.Device.SynchronizationMode == Devices.SynchronizationMode.SyncAll)
                 {
                     progress.Message = $"Please wait while we send\nthe configuration to your device\n\nThis can take several minutes.";
 

@@ -742,6 +742,45 @@ namespace Panther.Core.Contexts.DeviceStates
         }
         #endregion
 
+        #region MEETING CONTROL
+
+        public virtual Task MWPMLobbyAsync()
+        {
+            return Task.CompletedTask;
+        }
+
+        public virtual Task MWPMPresetAsync(int preset)
+        {
+            return Task.CompletedTask;
+        }
+
+        public virtual Task MWPMPresentThumbnailsAsync(string presenterLetter)
+        {
+            return Task.CompletedTask;
+        }
+
+        public virtual Task MWPMPresentFullscreenAsync(string presenterLetter)
+        {
+            return Task.CompletedTask;
+        }
+
+        public virtual Task MWPMCustomizePresetAsync(int preset, string[] presenterLetters)
+        {
+            return Task.CompletedTask;
+        }
+
+        public virtual Task MWPMPresetRestoreDefaultSourcesAsync(Storyboard storyboard)
+        {
+            return Task.CompletedTask;
+        }
+
+        public virtual Task ExchangedRegions(Region currentRegion, Region newRegion)
+        {
+            return Task.CompletedTask;
+        }
+
+        #endregion
+
         #region MVx EVENT MESSAGING
 
         public virtual Task SubscribeToEventCategoryAsync(string categoryID)
@@ -769,6 +808,16 @@ namespace Panther.Core.Contexts.DeviceStates
         /// </summary>
         public bool CanSaveFrontPanelSettingsAsync { get; set; }
         public virtual Task SaveFrontPanelSettingsAsync()
+        {
+            return Task.CompletedTask;
+        }
+
+        public virtual Task SaveFrontPanelButtonMappingAsync()
+        {
+            return Task.CompletedTask;
+        }
+
+        public virtual Task SaveVWP2FrontPanelSettingsAsync()
         {
             return Task.CompletedTask;
         }

@@ -59,7 +59,7 @@ public class DeviceTakingPresetState : DeviceStateBase
         {
             // Standby disconnects without showing a dialog.
             DeviceContext.ChangeStateAsync(new DeviceDisconnectedWithReasonState(this, new Reasons.StandbyReason(e),
-                displayDialog: false));
+                shouldNotify: false));
             throw;
         }
         catch (Exception e)

@@ -36,7 +36,7 @@ namespace Panther.Core.Contexts.MeetingStates
     public override void UpdateValue(string value)
     {
       // In this view the incoming value names the current presenter.
-      MeetingContext.DeviceContext.Device.Configuration.Control.SetPropertyFromString(nameof(ControlSettings.PresentCurrent), value);
+      MeetingContext.DeviceContext.Device.Configuration.Control.SetPropertyFromString(nameof(MeetingControl.PresentCurrent), value);
     }
   }
 }

@@ -37,7 +37,7 @@ namespace Panther.Core.Contexts.MeetingStates
     public override void UpdateValue(string value)
     {
       // In this view too the incoming value names the current presenter.
-      MeetingContext.DeviceContext.Device.Configuration.Control.SetPropertyFromString(nameof(ControlSettings.PresentCurrent), value);
+      MeetingContext.DeviceContext.Device.Configuration.Control.SetPropertyFromString(nameof(MeetingControl.PresentCurrent), value);
     }
   }
 }

@@ -24,7 +24,7 @@ namespace Panther.Core.Contexts.MeetingStates
     }
     public override void UpdateValue(string value)
     {
-      MeetingContext.DeviceContext.Device.Configuration.Control.SetPropertyFromString(nameof(ControlSettings.PresetCurrent), value);
+      MeetingContext.DeviceContext.Device.Configuration.Control.SetPropertyFromString(nameof(MeetingControl.PresetCurrent), value);
     }
   }
 }

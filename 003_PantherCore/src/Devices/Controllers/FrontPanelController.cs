@@ -44,7 +44,7 @@ namespace Panther.Core.Devices.Controllers
             {
                 CommandText = Device.Configuration.VPFrontPanel.Backlight.FullName
             }, true);
-            var element = Device.MakeXElement(nameof(Backlight), response);
+            var element = Device.MakeXElement(nameof(VPFrontPanel.Backlight), response);
             Device.Configuration.VPFrontPanel.Backlight.Deserialise(element, Device, Device.Configuration);
         }
 
@@ -54,7 +54,7 @@ namespace Panther.Core.Devices.Controllers
             {
                 CommandText = Device.Configuration.VPFrontPanel.Display.FullName
             }, true);
-            var element = Device.MakeXElement(nameof(Display), response);
+            var element = Device.MakeXElement(nameof(VPFrontPanel.Display), response);
             Device.Configuration.VPFrontPanel.Display.Deserialise(element, Device, Device.Configuration);
         }
 

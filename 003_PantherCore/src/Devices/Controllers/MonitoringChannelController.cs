@@ -62,7 +62,7 @@ namespace Panther.Core.Devices.Controllers
 
 		public async Task StartAsync()
         {
-            Mvx.TaggedTrace("pol", $"StartPollingSlotsAsync cts created {this._pollingSlotsCount}");
+            MvvmCross.MvxOldLog.TaggedTrace("pol", $"StartPollingSlotsAsync cts created {this._pollingSlotsCount}");
 
             // A running loop is cancelled first so only one loop holds the current token source.
             if(this._cts != null)
@@ -81,13 +81,13 @@ namespace Panther.Core.Devices.Controllers
             {
                 try
                 {
-                    Mvx.TaggedTrace("pol", $"StartPollingSlotsAsync {this._pollingSlotsCount}");
+                    MvvmCross.MvxOldLog.TaggedTrace("pol", $"StartPollingSlotsAsync {this._pollingSlotsCount}");
 
                     try
                     {
                         while (this.ShouldPollSlots)
                         {
-                            Mvx.TaggedTrace("pol", $"StartPollingSlotsAsync begin {this._pollingSlotsCount}");
+                            MvvmCross.MvxOldLog.TaggedTrace("pol", $"StartPollingSlotsAsync begin {this._pollingSlotsCount}");
 
                             // Also catches a Stop that came between the delay ending and this
                             // pass.
@@ -95,7 +95,7 @@ namespace Panther.Core.Devices.Controllers
 
                             await this.UpdateSlotsAsync(this._cts.Token);
 
-                            Mvx.TaggedTrace("pol", $"StartPollingSlotsAsync end {this._pollingSlotsCount}");
+                            MvvmCross.MvxOldLog.TaggedTrace("pol", $"StartPollingSlotsAsync end {this._pollingSlotsCount}");
 
                             // Five second wait; cancelling the token ends it at once with
                             // OperationCanceledException.
@@ -104,13 +104,13 @@ namespace Panther.Core.Devices.Controllers
                     }
                     finally
                     {
-                        Mvx.TaggedTrace("pol", $"StartPollingSlotsAsync stopped {this._pollingSlotsCount}");
+                        MvvmCross.MvxOldLog.TaggedTrace("pol", $"StartPollingSlotsAsync stopped {this._pollingSlotsCount}");
                         this.IsPollingSlots = false;
                     }
                 }
                 catch (OperationCanceledException)
                 {
-                    Mvx.TaggedTrace("pol", $"StartPollingSlotsAsync cancelled {this._pollingSlotsCount}");
+                    MvvmCross.MvxOldLog.TaggedTrace("pol", $"StartPollingSlotsAsync cancelled {this._pollingSlotsCount}");
 
                     // Stop is called again on cancellation, so the count can fall twice for one
                     // start; zero is its floor.
@@ -119,7 +119,7 @@ namespace Panther.Core.Devices.Controllers
             }
             finally
             {
-                Mvx.TaggedTrace("pol", $"StartPollingSlotsAsync cts = null {this._pollingSlotsCount}");
+                MvvmCross.MvxOldLog.TaggedTrace("pol", $"StartPollingSlotsAsync cts = null {this._pollingSlotsCount}");
 
                 // Clears the field only if a newer start has not replaced it, so a later loop
                 // keeps its token source.
@@ -132,7 +132,7 @@ namespace Panther.Core.Devices.Controllers
 
         public void Stop()
         {
-            Mvx.TaggedTrace("pol", $"StopPollingSlots {this._pollingSlotsCount}");
+            MvvmCross.MvxOldLog.TaggedTrace("pol", $"StopPollingSlots {this._pollingSlotsCount}");
 
             // Cleared before cancelling so a loop past its token check still leaves at the while
             // test.
@@ -142,13 +142,13 @@ namespace Panther.Core.Devices.Controllers
 
             if (this._pollingSlotsCount > 0)
             {
-                Mvx.TaggedTrace("pol", $"StopPollingSlots subtracted 1 from count {this._pollingSlotsCount}");
+                MvvmCross.MvxOldLog.TaggedTrace("pol", $"StopPollingSlots subtracted 1 from count {this._pollingSlotsCount}");
 
                 this._pollingSlotsCount--;
 
                 if (this._pollingSlotsCount == 0)
                 {
-                    Mvx.TaggedTrace("pol", $"StopPollingSlots no more polling required {this._pollingSlotsCount}");
+                    MvvmCross.MvxOldLog.TaggedTrace("pol", $"StopPollingSlots no more polling required {this._pollingSlotsCount}");
                 }
             }
         }

@@ -1,6 +1,5 @@
 using System;
 using System.Globalization;
-using System.Linq;
 
 namespace Panther.Core.Devices.CustomTypeConverters
 {
@@ -24,14 +23,18 @@ namespace Panther.Core.Devices.CustomTypeConverters
                 return NoAddress;
             }
 
+            // Octets are decimal even with leading zeros (not octal as some parsers read them).
             var octets = value.Trim().Trim('"').Split('.');
-            if (octets.Length != 4)
+            var numbers = new byte[4];
+            for (var i = 0; i < 4; i++)
             {
-                throw new FormatException($"'{value}' is not an IPv4 address.");
+                if (octets.Length != 4 || !byte.TryParse(octets[i].Trim(), NumberStyles.None, CultureInfo.InvariantCulture, out numbers[i]))
+                {
+                    throw new FormatException($"'{value}' is not an IPv4 address.");
+                }
             }
 
-            // Octets are decimal even with leading zeros (not octal as some parsers read them).
-            return string.Join(".", octets.Select(o => byte.Parse(o.Trim(), NumberStyles.None, CultureInfo.InvariantCulture)));
+            return string.Join(".", numbers);
         }
     }
 }

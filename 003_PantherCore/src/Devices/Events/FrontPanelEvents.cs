@@ -17,14 +17,14 @@ namespace Panther.Core.Devices.Events
         {
             // Either handler only sets the lock state; the data fields are ignored and a missing
             // panel is skipped.
-            Device?.Configuration?.FrontPanel?.SetPropertyFromString("Lock", Lock.On.ToString(), true);
+            Device?.Configuration?.FrontPanel?.SetPropertyFromString("Lock", Model.FrontPanels.Lock.On.ToString(), true);
 
             return true;
         }
 
         public bool UNLOCKED(IList<string> data)
         {
-            Device?.Configuration?.FrontPanel?.SetPropertyFromString("Lock", Lock.Off.ToString(), true);
+            Device?.Configuration?.FrontPanel?.SetPropertyFromString("Lock", Model.FrontPanels.Lock.Off.ToString(), true);
 
             return true;
         }

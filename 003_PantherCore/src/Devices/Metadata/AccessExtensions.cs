@@ -131,5 +131,57 @@ namespace Panther.Core.Devices.Metadata
         {
             return list.DeviceConditionalRead (condition).DeviceConditionalWrite (condition);
         }
+
+        /// <summary>
+        /// Drops the device rules, so the property is kept out of device traffic but still saved.
+        /// </summary>
+        public static IList<PropertyAccess> DeviceIgnore (this IList<PropertyAccess> list)
+        {
+            foreach (var rule in list.OfType<DeviceProperty> ().ToList ())
+            {
+                list.Remove (rule);
+            }
+            return list;
+        }
+
+        public static IList<PropertyAccess> DeviceReadOnly (this IList<PropertyAccess> list)
+        {
+            return list.DeviceIgnore ().DeviceRead ();
+        }
+
+        public static IList<PropertyAccess> DeviceWriteOnly (this IList<PropertyAccess> list)
+        {
+            return list.DeviceIgnore ().DeviceWrite ();
+        }
+
+        /// <summary>
+        /// Drops the XML rules, so the property is kept out of the saved file but still synced.
+        /// </summary>
+        public static IList<PropertyAccess> XmlIgnore (this IList<PropertyAccess> list)
+        {
+            foreach (var rule in list.OfType<XmlProperty> ().ToList ())
+            {
+                list.Remove (rule);
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// Makes every rule so far conditional: the property is ignored wherever the condition is
+        /// true. The rules are not tied to one property, so the condition gets no PropertyInfo.
+        /// </summary>
+        public static IList<PropertyAccess> ConditionalIgnore (this IList<PropertyAccess> list, System.Func<object, System.Reflection.PropertyInfo, object, bool> condition)
+        {
+            var rules = list.ToList ();
+            list.Clear ();
+            foreach (var rule in rules)
+            {
+                System.Func<object, object, bool> keep = (obj, pValue) => !condition (obj, null, pValue) && rule.Evalutate (obj, pValue);
+                list.Add (rule is DeviceProperty
+                    ? new DeviceConditionalProperty (keep, rule.Direction)
+                    : new XmlConditionalProperty (keep, rule.Direction));
+            }
+            return list;
+        }
     }
 }

@@ -13,7 +13,7 @@ public class DHCPSettingsMetaData : DHCPSettingsBaseMetaData
 }
 
 /// <summary>
-/// The unit's FTP client: where it fetches files from.
+/// The unit's FTP client: where it fetches files from. The password is not kept in a file.
 /// </summary>
 public class FtpClientSettingsMetaData : DeviceModelMetaData
 {
@@ -25,7 +25,7 @@ public class FtpClientSettingsMetaData : DeviceModelMetaData
         this[nameof(FtpClientSettings.Alias)].Access.Ignore();
         this[nameof(FtpClientSettings.IPAddress)].Access.ReadWrite();
         this[nameof(FtpClientSettings.User)].Access.ReadWrite();
-        this[nameof(FtpClientSettings.Password)].Access.ReadWrite();
+        this[nameof(FtpClientSettings.Password)].Access.DeviceReadWrite();
         this[nameof(FtpClientSettings.Port)].Access.ReadWrite();
         this[nameof(FtpClientSettings.Tls)].Access.ReadWrite();
     }
@@ -97,8 +97,9 @@ public class SNMPServiceSettingsMetaData : DeviceModelMetaData
 }
 
 /// <summary>
-/// The unit's accounts. The logged-in user is the unit's to report and is never kept in a file, so
-/// a loaded file is edited with every part open.
+/// The unit's accounts. Passwords go to and from the unit only, never into a file. The logged-in
+/// user is the unit's to report and is never kept in a file either, so a loaded file is edited
+/// with every part open.
 /// </summary>
 public class SecuritySettingsMetaData : DeviceModelMetaData
 {
@@ -109,23 +110,23 @@ public class SecuritySettingsMetaData : DeviceModelMetaData
         this[nameof(SecuritySettings.FullName)].Access.Ignore();
         this[nameof(SecuritySettings.Alias)].Access.Ignore();
         this[nameof(SecuritySettings.AdminUsername)].Access.ReadWrite();
-        this[nameof(SecuritySettings.AdminPassword)].Access.ReadWrite();
+        this[nameof(SecuritySettings.AdminPassword)].Access.DeviceReadWrite();
         this[nameof(SecuritySettings.AdminRole)].Access.ReadWrite();
         this[nameof(SecuritySettings.AdminTimeout)].Access.ReadWrite();
         this[nameof(SecuritySettings.User1Username)].Access.ReadWrite();
-        this[nameof(SecuritySettings.User1Password)].Access.ReadWrite();
+        this[nameof(SecuritySettings.User1Password)].Access.DeviceReadWrite();
         this[nameof(SecuritySettings.User1Role)].Access.ReadWrite();
         this[nameof(SecuritySettings.User1Timeout)].Access.ReadWrite();
         this[nameof(SecuritySettings.User2Username)].Access.ReadWrite();
-        this[nameof(SecuritySettings.User2Password)].Access.ReadWrite();
+        this[nameof(SecuritySettings.User2Password)].Access.DeviceReadWrite();
         this[nameof(SecuritySettings.User2Role)].Access.ReadWrite();
         this[nameof(SecuritySettings.User2Timeout)].Access.ReadWrite();
         this[nameof(SecuritySettings.User3Username)].Access.ReadWrite();
-        this[nameof(SecuritySettings.User3Password)].Access.ReadWrite();
+        this[nameof(SecuritySettings.User3Password)].Access.DeviceReadWrite();
         this[nameof(SecuritySettings.User3Role)].Access.ReadWrite();
         this[nameof(SecuritySettings.User3Timeout)].Access.ReadWrite();
         this[nameof(SecuritySettings.User4Username)].Access.ReadWrite();
-        this[nameof(SecuritySettings.User4Password)].Access.ReadWrite();
+        this[nameof(SecuritySettings.User4Password)].Access.DeviceReadWrite();
         this[nameof(SecuritySettings.User4Role)].Access.ReadWrite();
         this[nameof(SecuritySettings.User4Timeout)].Access.ReadWrite();
         this[nameof(SecuritySettings.CurrentUser)].Access.DeviceRead();

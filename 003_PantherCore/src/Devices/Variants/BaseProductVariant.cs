@@ -1,7 +1,5 @@
 using System.Resources;
 using Panther.Core.Model;
-using Panther.Core.Models;
-using Panther.Core.Models.PhysicalEditor;
 using Panther.Core.Model.Security;
 using Panther.Core.Model.WindowProviders;
 using Panther.Core.Providers;
@@ -118,10 +116,16 @@ namespace Panther.Core.Devices.Variants
         public bool HasFrontPanelBacklight { get; set; } = false;
         public bool HasFrontPanelDisplay { get; set; } = false;
         public bool SupportsFrontPanelBrightness { get; set; } = false;
+        public bool SupportsFrontPanelButtonMapping { get; set; } = false;
+        public bool SupportsFrontPanelLogo { get; set; } = false;
 
         public bool SupportsStandby { get; set; }
 
         public bool SupportsOneSourcePerDeviceSourceLocking { get; set; } = false;
+
+        public bool SupportsPerOutputSourceLocking { get; set; } = false;
+
+        public bool SupportsFixedWindowScalers { get; set; } = false;
 
         public bool SupportsHighSpeedInputModules { get; set; } = false;
 
@@ -173,7 +177,7 @@ namespace Panther.Core.Devices.Variants
 
         public virtual Label CreateLabel(int labelID)
         {
-            var label = this.ModelBuilder.Create<NotSetLabel>(new { configuration = this.Configuration, id = labelID });
+            var label = this.ModelBuilder.Create<NotSetLabel>(new { configuration = this.Configuration, number = labelID });
             return label;
         }
         
@@ -192,5 +196,7 @@ namespace Panther.Core.Devices.Variants
             return vendor is not null && vendor.ValidateSupportedModelNumber(modelNumber);
 
         }
+
+        public virtual bool IsCompatibileWith(string modelNumber, string operatingMode) => IsCompatibileWith(modelNumber);
     }
 }

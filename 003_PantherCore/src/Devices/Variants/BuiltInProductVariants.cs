@@ -203,6 +203,11 @@ namespace Panther.Core.Devices.Variants
             this.AllowedAccessTokens.Add(new ManageResolutionsAccessToken   { SecurityAccessOperation = SecurityAccessOperation.Visibilty, MinRequiredUserRole = UserRole.Administrator });
             this.AllowedAccessTokens.Add(new ManageEquipmentAccessToken     { SecurityAccessOperation = SecurityAccessOperation.Visibilty, MinRequiredUserRole = UserRole.Administrator });
 
+            CreateOutputGroups();
+        }
+
+        protected virtual void CreateOutputGroups()
+        {
             // Slots 3, 6 and 9 form group 1, slots 12, 15 and 16 form group 2, and slot 17 forms
             // group 3. Any other slot gets group 0.
             this.OutputGroups.Add(new OutputGroup(3, 1));
@@ -278,7 +283,7 @@ namespace Panther.Core.Devices.Variants
                     // no input and no quality assigned.
                     if (input != null)
                     {
-                        newFixedWindow.Input = input;
+                        newFixedWindow.Input = (IWindowSource)input;
                         // Quality is set only after the input is attached, because it is derived
                         // from that input.
                         newFixedWindow.AssignFixedWindowsQuality();

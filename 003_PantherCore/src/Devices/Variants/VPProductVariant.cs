@@ -1,7 +1,5 @@
 using System.Resources;
 using Panther.Core.Model;
-using Panther.Core.Models;
-using Panther.Core.Models.PhysicalEditor;
 using Panther.Core.Model.Security;
 using Panther.Core.Model.WindowProviders;
 using Panther.Core.Providers;

@@ -93,6 +93,11 @@ public abstract class MessageBase : IMessage
     }
 
     /// <summary>
+    /// The unit's names are not case-sensitive.
+    /// </summary>
+    private static bool SameName(string a, string b) => string.Equals(a, b, StringComparison.OrdinalIgnoreCase);
+
+    /// <summary>
     /// With usePropertyFullPath the line's path must be the property's full path (the command
     /// read, or the command read plus the property); otherwise the last part of the path is
     /// compared.
@@ -107,8 +112,8 @@ public abstract class MessageBase : IMessage
             }
 
             var matches = usePropertyFullPath
-                ? path == propertyName || path == CommandText + "." + propertyName || (path == CommandText && path.LastPathPart() == propertyName)
-                : path.LastPathPart() == propertyName;
+                ? SameName(path, propertyName) || SameName(path, CommandText + "." + propertyName) || (SameName(path, CommandText) && SameName(path.LastPathPart(), propertyName))
+                : SameName(path.LastPathPart(), propertyName);
 
             if (matches)
             {

@@ -42,7 +42,7 @@ namespace Panther.Core.Providers.Snap
 
             switch (obj.PropertyName)
             {
-                case nameof(item.UseMaps):
+                case nameof(VideoOutputConnector.UseMaps):
                 case nameof(item.CenterX):
                 case nameof(item.CenterY):
                 case nameof(item.Width):

@@ -1,3 +1,4 @@
+using MvvmCross.Commands;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -159,7 +160,7 @@ namespace Panther.Core.ViewModels.DeviceDiscovery
                 // chosen device when this runs.
                 loginDialog.IsSecureConnection = SelectedDevice.IsSecureConnection;
 				await InteractionService.ShowDialogAsync(loginDialog);
-				if (loginDialog.Result == LoginToDeviceDialogButtons.Ok)
+				if (loginDialog.Result == LoginToDeviceDialogButtons.Login)
 				{
 					// The connect dialog takes the host and user name from the login dialog, not
 					// from the list item.
@@ -183,7 +184,7 @@ namespace Panther.Core.ViewModels.DeviceDiscovery
 				// For serial devices the port name is used as Host.
 				var loginDialog = ObjectCreator.CreateAndStart<LoginToDeviceDialogViewModel>(new { Host = deviceName });
 				await InteractionService.ShowDialogAsync(loginDialog);
-				if (loginDialog.Result == LoginToDeviceDialogButtons.Ok)
+				if (loginDialog.Result == LoginToDeviceDialogButtons.Login)
 				{
 					var connectToDeviceDialog = ObjectCreator.CreateAndStart<ConnectToDeviceDialogViewModel>(new { loginDialog.Host, loginDialog.Username });
 					await InteractionService.ShowDialogAsync(connectToDeviceDialog);

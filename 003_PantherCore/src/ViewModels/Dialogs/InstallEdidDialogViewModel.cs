@@ -47,7 +47,7 @@ public class InstallEdidDialogViewModel : MessageDialogViewModel
         get => _edidFileName;
         set
         {
-            var fileName = Mvx.IoCProvider.Resolve<IFileStore>().FileName(value);
+            var fileName = Mvx.IoCProvider.Resolve<IFileStore>().FileName(value, true);
 
             // Validation runs on the file name only, but the full path is stored; CanStartInstall
             // also checks that the file exists at that path.

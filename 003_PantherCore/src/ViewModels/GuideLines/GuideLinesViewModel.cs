@@ -123,7 +123,7 @@ namespace Panther.Core.ViewModels.GuideLines
 
             var guideLineNumber = GetNextGuideLineNumber();
 
-            var guideLine = deviceConfiguration.ModelBuilder.Create<T>(deviceConfiguration, guideLineNumber);
+            var guideLine = deviceConfiguration.ModelBuilder.Create<T>((deviceConfiguration, guideLineNumber));
 
             guideLine.Canvas = Canvas;
 

@@ -293,7 +293,7 @@ namespace Panther.Core.ViewModels.Markers
 
             var markerNumber = GetNextMarkerNumber();
 
-            var marker = deviceConfiguration.ModelBuilder.Create<T>(deviceConfiguration, markerNumber);
+            var marker = deviceConfiguration.ModelBuilder.Create<T>((deviceConfiguration, markerNumber));
 
             marker.Canvas = Canvas;
 

@@ -340,14 +340,14 @@ public class PlaylistMediaBrowserItemViewModel : MediaBrowserItemViewModelBase<P
 		Messenger.Publish(new PlaylistShowDetailsMessage(this));
 	}
 
-	[WCCommand(nameof(CanPlaylistLoad))]
+	[WCCommand(nameof(PlaylistLoad), nameof(CanPlaylistLoad))]
 	public async Task PlaylistLoad()
 	{
 		UsageReporting.ReportUsage("PlaylistMediaBrowser_PlaylistLoad", $"{Item.Name} {Item.Slot}");
 		await LoadPlaylist();
 	}
 
-	[WCCommand(nameof(CanPlaylistLoad))]
+	[WCCommand(nameof(PlaylistLoadAndPlay), nameof(CanPlaylistLoad))]
 	public async Task PlaylistLoadAndPlay()
 	{
 		UsageReporting.ReportUsage("PlaylistMediaBrowser_PlaylistLoadAndPlay", $"{Item.Name} {Item.Slot}");
@@ -368,7 +368,7 @@ public class PlaylistMediaBrowserItemViewModel : MediaBrowserItemViewModelBase<P
 		await UpdatePlaylistItems();
 	}
 
-	[WCCommand(nameof(CanPlaylistSave))]
+	[WCCommand(nameof(PlaylistSave), nameof(CanPlaylistSave))]
 	public async Task PlaylistSave()
 	{
 		UsageReporting.ReportUsage("PlaylistMediaBrowser_PlaylistSave", $"{Item.Name} {Item.Slot}");

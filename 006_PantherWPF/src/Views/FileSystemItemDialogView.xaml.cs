@@ -4,11 +4,11 @@ using MvvmCross.Platforms.Wpf.Views;
 namespace Panther.WPF.Views
 {
     /// <summary>
-    /// Interaction logic for FileSystenItemDialogView.xaml
+    /// Interaction logic for FileSystemItemDialogView.xaml
     /// </summary>
-    public partial class FileSystenItemDialogView : BasePageView
+    public partial class FileSystemItemDialogView : BasePageView
     {
-        public FileSystenItemDialogView()
+        public FileSystemItemDialogView()
         {
             InitializeComponent();
             this.Loaded += View_Loaded;

@@ -1,0 +1,13 @@
+namespace Panther.WPF.Views
+{
+    /// <summary>
+    /// Interaction logic for AddEditPresetDialogView.xaml
+    /// </summary>
+    public partial class AddEditPresetDialogView : BasePageView
+    {
+        public AddEditPresetDialogView()
+        {
+            InitializeComponent();
+        }
+    }
+}

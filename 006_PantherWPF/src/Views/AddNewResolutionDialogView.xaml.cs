@@ -1,0 +1,13 @@
+namespace Panther.WPF.Views
+{
+    /// <summary>
+    /// Interaction logic for AddNewResolutionDialogView.xaml
+    /// </summary>
+    public partial class AddNewResolutionDialogView : BasePageView
+    {
+        public AddNewResolutionDialogView()
+        {
+            InitializeComponent();
+        }
+    }
+}

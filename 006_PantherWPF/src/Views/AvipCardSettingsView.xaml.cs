@@ -1,0 +1,13 @@
+namespace Panther.WPF.Views
+{
+    /// <summary>
+    /// Interaction logic for AvipCardSettingsView.xaml
+    /// </summary>
+    public partial class AvipCardSettingsView : BasePageView
+    {
+        public AvipCardSettingsView()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace Panther.WPF.Views
+{
+    /// <summary>
+    /// Interaction logic for ChooseResolutionDialogView.xaml
+    /// </summary>
+    public partial class ChooseResolutionDialogView : BasePageView
+    {
+        public ChooseResolutionDialogView()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace Panther.WPF.Views
+{
+    /// <summary>
+    /// Interaction logic for ConfigureDeviceDialogView.xaml
+    /// </summary>
+    public partial class ConfigureDeviceDialogView : BasePageView
+    {
+        public ConfigureDeviceDialogView()
+        {
+            InitializeComponent();
+        }
+    }
+}

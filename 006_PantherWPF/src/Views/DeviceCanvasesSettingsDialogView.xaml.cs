@@ -1,0 +1,13 @@
+namespace Panther.WPF.Views
+{
+    /// <summary>
+    /// Interaction logic for DeviceCanvasesSettingsDialogView.xaml
+    /// </summary>
+    public partial class DeviceCanvasesSettingsDialogView : BasePageView
+    {
+        public DeviceCanvasesSettingsDialogView()
+        {
+            InitializeComponent();
+        }
+    }
+}

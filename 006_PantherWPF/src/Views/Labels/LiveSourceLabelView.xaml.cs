@@ -1,0 +1,13 @@
+namespace Panther.WPF.Views.Labels
+{
+    /// <summary>
+    /// Interaction logic for LiveSourceLabelView.xaml
+    /// </summary>
+    public partial class LiveSourceLabelView : BaseView
+    {
+        public LiveSourceLabelView()
+        {
+            InitializeComponent();
+        }
+    }
+}

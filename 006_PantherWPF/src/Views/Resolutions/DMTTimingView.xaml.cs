@@ -1,0 +1,13 @@
+namespace Panther.WPF.Views.Resolutions
+{
+    /// <summary>
+    /// Interaction logic for DMTTimingView.xaml
+    /// </summary>
+    public partial class DMTTimingView : BaseView
+    {
+        public DMTTimingView()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace Panther.WPF.Views.Resolutions
+{
+    /// <summary>
+    /// Interaction logic for ManualTimingView.xaml
+    /// </summary>
+    public partial class ManualTimingView : BaseView
+    {
+        public ManualTimingView()
+        {
+            InitializeComponent();
+        }
+    }
+}

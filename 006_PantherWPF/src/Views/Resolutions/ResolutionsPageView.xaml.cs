@@ -1,0 +1,13 @@
+namespace Panther.WPF.Views.Resolutions
+{
+    /// <summary>
+    /// Interaction logic for ResolutionsPageView.xaml
+    /// </summary>
+    public partial class ResolutionsPageView : BaseView
+    {
+        public ResolutionsPageView()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace Panther.WPF.Views
+{
+    /// <summary>
+    /// Interaction logic for SelectResolutionToReplaceDialogView.xaml
+    /// </summary>
+    public partial class SelectResolutionToReplaceDialogView : BasePageView
+    {
+        public SelectResolutionToReplaceDialogView()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,355 @@
+using System.Collections.ObjectModel;
+using System.Globalization;
+using System.Net;
+using Device;
+using MvvmCross;
+using MvvmCross.IoC;
+using MvvmCross.Plugin.Messenger;
+using Panther.Core;
+using Panther.Core.Contexts;
+using Panther.Core.Contexts.DeviceStates;
+using Panther.Core.Contexts.DeviceStates.Reasons;
+using Panther.Core.DeviceDiscovery;
+using Panther.Core.Devices.Controllers;
+using Panther.Core.Devices.Events;
+using Panther.Core.Devices.Variants;
+using Panther.Core.Licence;
+using Panther.Core.Model;
+using Panther.Core.Networking;
+using Panther.Core.Providers;
+using Panther.Core.Services;
+using Panther.Core.ViewModels.Dialogs;
+using Panther.WPF.Networking;
+using Xunit;
+
+namespace Panther.Tests
+{
+    /// <summary>
+    /// Finding units (the discovery manager the DeviceDiscoveryService hands out), the SignalR
+    /// connection and the FTP transfers, through the program's classes, against the stand-in unit
+    /// on loopback. Discovery is sent to the stand-in's loopback address and port, not broadcast.
+    /// </summary>
+    [Collection("Mvx.IoCProvider")]
+    public class DiscoveryAndFilesTests : IAsyncDisposable
+    {
+        private static readonly TimeSpan Patience = TimeSpan.FromSeconds(15);
+
+        private readonly string _folder = Directory.CreateTempSubdirectory("disco").FullName;
+        private readonly Unit _unit = new(new UnitOptions { Model = "VPS10", Password = "secret" });
+        private readonly UnitFiles _files;
+        private readonly TcpLineServer _server;
+        private readonly DiscoveryResponder _responder;
+        private readonly FtpServer _ftp;
+        private readonly TestInteractionService _interaction = new();
+        private DeviceDiscoveryManager _manager;
+
+        public DiscoveryAndFilesTests()
+        {
+            _files = new UnitFiles(_unit, Directory.CreateDirectory(Path.Combine(_folder, "unit")).FullName);
+            _server = new TcpLineServer(_unit, IPAddress.Loopback, 0);
+            _server.Start();
+            _responder = new DiscoveryResponder(_unit, _files, IPAddress.Loopback, 0, _server.Port);
+            _responder.Start();
+            _ftp = new FtpServer(_unit, _files, IPAddress.Loopback, 0);
+            _ftp.StartAsync().GetAwaiter().GetResult();
+        }
+
+        public async ValueTask DisposeAsync()
+        {
+            _manager?.StopDeviceManagement();
+            _responder.Dispose();
+            _server.Dispose();
+            await _ftp.DisposeAsync();
+            Directory.Delete(_folder, true);
+        }
+
+        #region Discovery
+
+        [Fact]
+        public async Task DiscoveryListsTheUnitWithItsModelAndSerial()
+        {
+            StartProgram();
+
+            var unit = await FindAsync(_responder.Port);
+
+            Assert.Equal("VPS10", unit.ModelNumber);
+            Assert.Equal("SN1000123", unit.SerialNumber);
+            Assert.Equal(ConnectionStates.Online, unit.ConnectionState);
+        }
+
+        [Fact]
+        public async Task DiscoveryLeavesOutAUnitOfAModelTheVendorDoesNotSupport()
+        {
+            var vps7 = new Unit(new UnitOptions { Model = "VPS7" });
+            using var responder = new DiscoveryResponder(vps7, new UnitFiles(vps7, Path.Combine(_folder, "vps7")), IPAddress.Loopback, 0, 10001);
+            responder.Start();
+            StartProgram();
+            var roundEnded = new TaskCompletionSource();
+            _manager = StartDiscovery(responder.Port);
+            _manager.DeviceDiscoveryEnded += (_, _) => roundEnded.TrySetResult();
+
+            await roundEnded.Task.WaitAsync(Patience);
+
+            Assert.Empty(Mvx.IoCProvider.Resolve<IApplicationService>().Devices);
+        }
+
+        [Fact]
+        public async Task AUnitThatMissesARoundIsMarkedOffline()
+        {
+            StartProgram();
+            var unit = await FindAsync(_responder.Port);
+
+            _responder.Dispose();
+            _manager.RequestDeviceScan();
+
+            await Until(() => unit.ConnectionState == ConnectionStates.Offline);
+        }
+
+        [Fact]
+        public async Task ConfiguringAUnitSendsItTheNewAddressSettings()
+        {
+            StartProgram();
+            var unit = await FindAsync(_responder.Port);
+            _interaction.OnDialog = dialog => ((ConfigureDeviceDialogViewModel)dialog).IPSubnetMask = "255.255.255.0";
+
+            await Mvx.IoCProvider.Resolve<IDeviceDiscoveryService>().ConfigureDevice(unit);
+
+            Assert.Equal(ConnectionStates.ConfiguringNetwork, unit.ConnectionState);
+            await Until(() => UnitValue("System.Comms.Ethernet.IPSubnetMask") == "255.255.255.0");
+        }
+
+        #endregion
+
+        #region SignalR
+
+        [Fact]
+        public async Task ConnectingOverSignalRLogsInAndPulls()
+        {
+            await using var chat = new ChatServer(_unit, _files, IPAddress.Loopback, 0);
+            await chat.StartAsync();
+            var devices = StartProgram();
+
+            await ConnectAsync(devices, $"127.0.0.1:{chat.Port}");
+            await devices.DeviceContext.State.PullAsync();
+
+            Assert.IsType<SignalRConnection>(devices.DeviceContext.Device.Connection);
+            Assert.Equal(DeviceState.LoggedIn, devices.DeviceContext.DeviceState);
+            Assert.Equal(new[] { "Window1", "Window2" }, devices.DeviceContext.Device.Configuration.Windows.Select(w => w.FullName));
+        }
+
+        #endregion
+
+        #region Files
+
+        [Fact]
+        public async Task InstallingAnEdidPutsTheFileOnTheUnitWhichListsIt()
+        {
+            var devices = StartProgram();
+            await ConnectAsync(devices, "127.0.0.1" + IEthernetConnection.ConnectionPortID);
+            var edidFile = Path.Combine(_folder, "monitor1.edd");
+            File.WriteAllBytes(edidFile, Edid());
+
+            var dialog = ObjectCreator.CreateAndStart<InstallEdidDialogViewModel>();
+            dialog.EdidFilePath = edidFile;
+            Assert.True(dialog.CanStartInstall);
+            await dialog.StartInstall();
+
+            Assert.True(string.IsNullOrEmpty(dialog.ErrorMessage), dialog.ErrorMessage);
+            Assert.True(File.Exists(Path.Combine(_files.RootPath, UnitFiles.EdidFolder, "monitor1.edd")));
+            await devices.DeviceContext.Device.Controllers.Get<IEdidController>().UpdateEdidsAsync();
+            var edid = Assert.Single(devices.DeviceContext.Device.Configuration.Resources.Edids);
+            Assert.Equal("MONITOR1", edid.EdidFileName);
+            Assert.Equal("PAN", edid.Manufacturer);
+        }
+
+        [Fact]
+        public async Task AnEdidFileTheUnitCannotReadIsReportedAsInvalid()
+        {
+            var devices = StartProgram();
+            await ConnectAsync(devices, "127.0.0.1" + IEthernetConnection.ConnectionPortID);
+            var edidFile = Path.Combine(_folder, "broken.edd");
+            File.WriteAllBytes(edidFile, new byte[128]);
+
+            var dialog = ObjectCreator.CreateAndStart<InstallEdidDialogViewModel>();
+            dialog.EdidFilePath = edidFile;
+            await dialog.StartInstall();
+
+            Assert.Equal("Error: Validation failed. Not a valid EDID.", dialog.ErrorMessage);
+        }
+
+        [Fact]
+        public async Task AFirmwareUpdateTakesThePackagePutInUpdateAndTheUnitRestarts()
+        {
+            var devices = StartProgram();
+            await ConnectAsync(devices, "127.0.0.1" + IEthernetConnection.ConnectionPortID, isFirmwareUpdate: true);
+            var package = Path.Combine(_folder, "VPS10-1.5.0.12.zip");
+            File.WriteAllText(package, "package");
+            using var completed = new WaitForEvent<FirmwareUpdateCompletedMesssage>(Mvx.IoCProvider.Resolve<IMvxMessenger>(), _ => true);
+
+            await Mvx.IoCProvider.Resolve<IFirmwareUpdateManagerService>().UpdateDevice("127.0.0.1", "admin", "secret", package, false, false, null, null);
+
+            Assert.Equal(FirmwareUpdateResult.CompleteSuccess, (await completed.WaitAsync().WaitAsync(Patience)).Result);
+            // The unit took its software version from the package it found in UPDATE.
+            Assert.Equal("1.5.0.12", UnitValue("System.SoftwareVersion"));
+            await Until(() => devices.DeviceContext.State is DeviceDisconnectedWithReasonState { Reason: FirmwareUpdateReason });
+        }
+
+        [Fact]
+        public async Task AWrongFtpPasswordFailsTheFirmwareUpdate()
+        {
+            var devices = StartProgram();
+            await ConnectAsync(devices, "127.0.0.1" + IEthernetConnection.ConnectionPortID, isFirmwareUpdate: true);
+            var package = Path.Combine(_folder, "VPS10-1.5.0.12.zip");
+            File.WriteAllText(package, "package");
+            using var completed = new WaitForEvent<FirmwareUpdateCompletedMesssage>(Mvx.IoCProvider.Resolve<IMvxMessenger>(), _ => true);
+
+            await Mvx.IoCProvider.Resolve<IFirmwareUpdateManagerService>().UpdateDevice("127.0.0.1", "admin", "wrong", package, false, false, null, null);
+
+            Assert.Equal(FirmwareUpdateResult.CompleteFailure, (await completed.WaitAsync().WaitAsync(Patience)).Result);
+            Assert.Empty(Directory.GetFiles(Path.Combine(_files.RootPath, UnitFiles.UpdateFolder)));
+            Assert.Equal("1.4.2", UnitValue("System.SoftwareVersion"));
+        }
+
+        #endregion
+
+        #region Helpers
+
+        /// <summary>
+        /// The core App's registrations, with test doubles for what the platform provides, the
+        /// connections pointed at the stand-in and FTP at its port.
+        /// </summary>
+        private IDeviceManagerService StartProgram()
+        {
+            var ioc = new MvxIoCContainer();
+            Mvx.IoCProvider = ioc;
+            ioc.RegisterSingleton<IInteractionService>(_interaction);
+            ioc.RegisterSingleton<IApplicationService>(new TestApplicationService());
+            ioc.RegisterSingleton<IEthernetConnection>(new EthernetConnection("127.0.0.1", _server.Port));
+            ioc.RegisterType<ISignalRConnection, SignalRConnection>();
+            new App().Initialize();
+            ioc.Resolve<IVendorService>().Vendor = new Vps10Vendor();
+            ((FtpClientService)ioc.Resolve<IFtpClientService>()).Port = _ftp.Port;
+            return ioc.Resolve<IDeviceManagerService>();
+        }
+
+        private static DeviceDiscoveryManager StartDiscovery(int port)
+        {
+            var manager = Mvx.IoCProvider.Resolve<IDeviceDiscoveryService>().DeviceManager;
+            manager.BroadcastAddress = IPAddress.Loopback;
+            manager.Port = port;
+            manager.BeginDeviceManagement();
+            return manager;
+        }
+
+        private async Task<DeviceInfo> FindAsync(int port)
+        {
+            _manager = StartDiscovery(port);
+            var devices = Mvx.IoCProvider.Resolve<IApplicationService>().Devices;
+            await Until(() => devices.Count > 0);
+            return Assert.Single(devices);
+        }
+
+        /// <summary>
+        /// As the login dialog does: the device starts from the editor's configuration.
+        /// </summary>
+        private static async Task ConnectAsync(IDeviceManagerService devices, string host, bool isFirmwareUpdate = false)
+        {
+            var configurationService = Mvx.IoCProvider.Resolve<IConfigurationService>();
+            await configurationService.LoadBlankAsync();
+            devices.DeviceContext.Device.Configuration = configurationService.Configuration;
+
+            await devices.ConnectAsync(host, "admin", "secret", false, true, isFirmwareUpdate);
+        }
+
+        private string UnitValue(string path)
+        {
+            lock (_unit.Lock)
+            {
+                return _unit.State.Find(path)?.Value;
+            }
+        }
+
+        private static async Task Until(Func<bool> condition)
+        {
+            var end = DateTime.UtcNow + Patience;
+            while (!condition())
+            {
+                Assert.True(DateTime.UtcNow < end, "timed out");
+                await Task.Delay(20);
+            }
+        }
+
+        /// <summary>An EDID base block: manufacturer PAN, checksum made to fit.</summary>
+        private static byte[] Edid()
+        {
+            var edid = new byte[128];
+            new byte[] { 0x00, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0x00 }.CopyTo(edid, 0);
+            edid[8] = ('P' - 'A' + 1) << 2 | ('A' - 'A' + 1) >> 3;
+            edid[9] = ('A' - 'A' + 1) << 5 & 0xFF | ('N' - 'A' + 1);
+            edid[18] = 1;
+            edid[19] = 3;
+            edid[127] = (byte)(256 - edid.Take(127).Sum(b => b) % 256);
+            return edid;
+        }
+
+        private sealed class Vps10Vendor : VendorBase
+        {
+            public Vps10Vendor()
+            {
+                SupportedProductVariants = new List<BaseProductVariantInfo> { new VPS10ProductVariantInfo() };
+            }
+        }
+
+        private sealed class TestInteractionService : IInteractionService
+        {
+            public Action<MessageDialogViewModel> OnDialog { get; set; }
+
+            public bool TrySelectSingleFileLoad(ref string filename, string initialDirectory, string title, string filter = "") => false;
+            public bool TrySelectMultipleFilesLoad(ref string[] filenames, string initialDirectory, string title, string filter = "") => false;
+            public bool TrySelectSingleFileSave(ref string filename, string initialDirectory, string title, string filter = "") => false;
+            public bool TrySelectDirectory(ref string directoryName, string title) => false;
+            public bool ConfirmDialogBox(string title, string message) => true;
+
+            public Task<MessageDialogButtons> ShowContentDialogAsync(MessageDialogViewModel viewmodel)
+            {
+                OnDialog?.Invoke(viewmodel);
+                return Task.FromResult(MessageDialogButtons.Affirmative);
+            }
+
+            public Task<MessageDialogButtons> ShowContentDialogAsync(string title, string message, MessageDialogOptions buttonOptions, DialogSettings settings = null) => Task.FromResult(MessageDialogButtons.Affirmative);
+            public void ShowProgressDialog(ProgressDialogViewModel progressvm) { }
+        }
+
+        private sealed class TestApplicationService : IApplicationService
+        {
+            public Version ApplicationVersion { get; } = new(1, 0);
+            public IDisplayUnitsProvider DisplayUnitsProvider { get; set; }
+            public IDictionary<string, string> AppSettings { get; set; } = new Dictionary<string, string>();
+            public IApplicationSettings ApplicationSettings { get; set; } = new ApplicationSettings();
+            public double WallPixelsToDisplayUnits(double wallPixels) => wallPixels;
+            public double WallPixelsToDisplayUnits(double wallPixels, PixelMode pixelMode) => wallPixels;
+            public double DisplayUnitsToWallPixels(double displayUnits, CultureInfo culture) => displayUnits;
+            public double DisplayUnitsToWallPixels(double displayUnits, PixelMode pixelMode, CultureInfo culture) => displayUnits;
+            public int DisplayUnitsToCanvasPoints(double displayUnits, double pixelSize) => (int)displayUnits;
+            public double CanvasPointsToWallPixels(int canvasPointValue, double pixelSize) => canvasPointValue;
+            public double CanvasPointsToMicrons(int canvasPointValue, double pixelSize) => canvasPointValue;
+            public double CanvasPointsToMicrons(int canvasPointValue, double pixelSize, PixelMode pixelMode) => canvasPointValue;
+            public int MicronsToCanvasPoints(double microns, double pixelSize) => (int)microns;
+            public int MicronsToCanvasPoints(double microns, double pixelSize, PixelMode pixelMode) => (int)microns;
+            public int WallPixelsToCanvasPoints(double wallPixels, double pixelSize) => (int)wallPixels;
+            public ObservableCollection<DeviceInfo> Devices { get; } = new();
+            public string Open(string pathToHelpFile) => pathToHelpFile;
+            public void Save() { }
+            public Task CheckDesktopResolutionAsync() => Task.CompletedTask;
+            public Task<bool> RequestCloseAsync() => Task.FromResult(true);
+            public string ConnectToDeviceLastUsername => "admin";
+            public string ConnectToDevicePassword => "";
+            public string ConnectToLastDevice => "";
+            public LicenseInfo LicenseInfo { get; set; }
+            public void SaveWindowState() { }
+            public void LoadWindowState() { }
+        }
+
+        #endregion
+    }
+}
