@@ -107,7 +107,7 @@ namespace Panther.Streaming.Core
         /// Device information is read-only, so these values are always set and never checked
         /// against pending edits.
         /// </summary>
-        public static void UpdateInformation(Encoder100 encoder, EncoderInfoData encoderInfo, Operation setOperation = Operation.LocalAndSend)
+        public static void UpdateInformation(Encoder100 encoder, EncoderInfoData encoderInfo, Operation setOperation = Operation.BaseValue)
         {
             if (encoderInfo != null)
             {
@@ -124,7 +124,7 @@ namespace Panther.Streaming.Core
         /// <summary>
         /// Settings go through SetEncoderValue, so local edits that have not been sent are kept.
         /// </summary>
-        public static void UpdateSettings(Encoder100 encoder, EncoderSettingsData encoderSettings, Operation setOperation = Operation.LocalAndSend)
+        public static void UpdateSettings(Encoder100 encoder, EncoderSettingsData encoderSettings, Operation setOperation = Operation.BaseValue)
         {
             if (encoderSettings != null)
             {
@@ -175,7 +175,7 @@ namespace Panther.Streaming.Core
         /// encoding but no stream data has arrived yet. Elsewhere the rates come from the live
         /// stream statistics.
         /// </summary>
-        public static void UpdateStatistics(Encoder100 encoder, EncoderStatistics encoderStatistics, Operation setOperation = Operation.LocalAndSend)
+        public static void UpdateStatistics(Encoder100 encoder, EncoderStatistics encoderStatistics, Operation setOperation = Operation.BaseValue)
         {
             if (encoder.State == Encoder100EncoderState.Encoding)
             {

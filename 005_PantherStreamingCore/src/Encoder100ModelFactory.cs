@@ -8,7 +8,7 @@ namespace Panther.Streaming.Core
     public class Encoder100ModelFactory
     {
         /// <summary>
-        /// Builds a new model from a snapshot. Operation.Local fills the model without sending
+        /// Builds a new model from a snapshot. Operation.OriginalValue fills the model without sending
         /// anything back to the device.
         /// </summary>
         public Encoder100 Create(UnitSnapshot unitSnapshot)
@@ -20,11 +20,11 @@ namespace Panther.Streaming.Core
 
             // The unit's Uuid becomes the first Name. If the snapshot has settings with a friendly
             // name, UpdateSettings replaces it.
-            encoder.SetValue(unitSnapshot.Uuid, "Name", Operation.Local, true, true);
-            encoder.SetValue(unitSnapshot.IsPresent && unitSnapshot.Responsiveness == UnitResponsiveness.Responsive, "IsAccessible", Operation.Local, true, true);
+            encoder.SetValue(unitSnapshot.Uuid, "Name", Operation.OriginalValue, true, true);
+            encoder.SetValue(unitSnapshot.IsPresent && unitSnapshot.Responsiveness == UnitResponsiveness.Responsive, "IsAccessible", Operation.OriginalValue, true, true);
 
-            Encoder100Helper.UpdateInformation(encoder, encoderInfo, Operation.Local);
-            Encoder100Helper.UpdateSettings(encoder, encoderSettings, Operation.Local);
+            Encoder100Helper.UpdateInformation(encoder, encoderInfo, Operation.OriginalValue);
+            Encoder100Helper.UpdateSettings(encoder, encoderSettings, Operation.OriginalValue);
 
             return encoder;
         }

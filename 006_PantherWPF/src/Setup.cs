@@ -31,7 +31,7 @@ namespace Panther.WPF
         {
             base.InitializeFirstChance(iocProvider);
 
-            Application.Current?.Resources.MergedDictionaries.Add(new ResourceDictionary { Source = new Uri(ResourcesUri) });
+            MergeResources();
 
             if (KioskSerivce.ShouldEnable)
             {
@@ -48,6 +48,11 @@ namespace Panther.WPF
             iocProvider.RegisterType<ISerialConnection, SerialConnection>();
             iocProvider.RegisterType<IEthernetConnection, EthernetConnection>();
             iocProvider.RegisterType<ISignalRConnection, SignalRConnection>();
+        }
+
+        protected virtual void MergeResources()
+        {
+            Application.Current?.Resources.MergedDictionaries.Add(new ResourceDictionary { Source = new Uri(ResourcesUri) });
         }
 
         protected override void InitializeLastChance(IMvxIoCProvider iocProvider)

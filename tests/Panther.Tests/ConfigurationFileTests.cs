@@ -36,12 +36,13 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// A new VPS10 configuration with an input card in slot 1, canvas 1 showing two windows fed
-        /// from that card, and storyboard 1 on that canvas moving window 1.
+        /// A new VPS10 configuration, made as the configuration service makes its blank one, with an
+        /// input card in slot 1, canvas 1 showing two windows fed from that card, and storyboard 1
+        /// on that canvas moving window 1.
         /// </summary>
         private static DeviceConfiguration CreateConfiguration()
         {
-            var configuration = (DeviceConfiguration)new VPS10ConfigurationFactory().CreateAndComplete();
+            var configuration = (DeviceConfiguration)new VPS10ConfigurationFactory().Create();
             configuration.Name = "Lobby wall";
 
             var slot = configuration.Slots.First(s => s.Number == 1);

@@ -14,6 +14,7 @@ using Panther.Core.Devices.Variants;
 using Panther.Core.Licence;
 using Panther.Core.Model;
 using Panther.Core.Providers;
+using Panther.Core.Resources;
 using Panther.Core.Services;
 using Panther.Core.ViewModels;
 using Panther.Core.ViewModels.ConfigurationEditor;
@@ -34,6 +35,12 @@ namespace Panther.Tests
         private readonly RecordingPresenter _presenter = new RecordingPresenter();
         private readonly TestInteractionService _interaction = new TestInteractionService();
         private readonly App _app = new App();
+
+        static CoreAppTests()
+        {
+            // As the launcher does at start: its vendor strings (the card types it offers) before the core's.
+            LocalStrings.Manager.Load("Launcher.WPF.Resources.LocalStrings", typeof(CoreAppTests).Assembly);
+        }
 
         public CoreAppTests()
         {
@@ -157,39 +164,6 @@ namespace Panther.Tests
                 Shown.Add(viewModel);
                 (viewModel as IMvxPageViewModel)?.NavigatingTo();
                 return Task.FromResult(true);
-            }
-        }
-
-        private class TestInteractionService : IInteractionService
-        {
-            public string SaveFileName { get; set; }
-
-            public string LastDialogTitle { get; private set; }
-
-            public bool TrySelectSingleFileLoad(ref string filename, string initialDirectory, string title, string filter = "") => false;
-
-            public bool TrySelectMultipleFilesLoad(ref string[] filenames, string initialDirectory, string title, string filter = "") => false;
-
-            public bool TrySelectSingleFileSave(ref string filename, string initialDirectory, string title, string filter = "")
-            {
-                filename = SaveFileName;
-                return SaveFileName != null;
-            }
-
-            public bool TrySelectDirectory(ref string directoryName, string title) => false;
-
-            public bool ConfirmDialogBox(string title, string message) => true;
-
-            public Task<MessageDialogButtons> ShowContentDialogAsync(MessageDialogViewModel viewmodel) => Task.FromResult(MessageDialogButtons.Affirmative);
-
-            public Task<MessageDialogButtons> ShowContentDialogAsync(string title, string message, MessageDialogOptions buttonOptions, DialogSettings settings = null)
-            {
-                LastDialogTitle = title;
-                return Task.FromResult(MessageDialogButtons.Affirmative);
-            }
-
-            public void ShowProgressDialog(ProgressDialogViewModel progressvm)
-            {
             }
         }
 

@@ -182,6 +182,7 @@ namespace Panther.Tests
         {
             var ioc = new MvxIoCContainer();
             Mvx.IoCProvider = ioc;
+            ioc.RegisterSingleton<IMvxMessenger>(new MvxMessengerHub());
             ioc.RegisterSingleton<IInteractionService>(new AffirmativeInteractionService());
             ioc.RegisterSingleton<IApplicationService>(new TestApplicationService());
             ioc.RegisterSingleton<IEthernetConnection>(new EthernetConnection("127.0.0.1", _server.Port));

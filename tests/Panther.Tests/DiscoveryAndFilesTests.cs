@@ -30,7 +30,7 @@ namespace Panther.Tests
     /// on loopback. Discovery is sent to the stand-in's loopback address and port, not broadcast.
     /// </summary>
     [Collection("Mvx.IoCProvider")]
-    public class DiscoveryAndFilesTests : IAsyncDisposable
+    public class DiscoveryAndFilesTests : IAsyncLifetime
     {
         private static readonly TimeSpan Patience = TimeSpan.FromSeconds(15);
 
@@ -51,10 +51,14 @@ namespace Panther.Tests
             _responder = new DiscoveryResponder(_unit, _files, IPAddress.Loopback, 0, _server.Port);
             _responder.Start();
             _ftp = new FtpServer(_unit, _files, IPAddress.Loopback, 0);
-            _ftp.StartAsync().GetAwaiter().GetResult();
         }
 
-        public async ValueTask DisposeAsync()
+        public async Task InitializeAsync()
+        {
+            await _ftp.StartAsync();
+        }
+
+        public async Task DisposeAsync()
         {
             _manager?.StopDeviceManagement();
             _responder.Dispose();
@@ -133,7 +137,7 @@ namespace Panther.Tests
             await devices.DeviceContext.State.PullAsync();
 
             Assert.IsType<SignalRConnection>(devices.DeviceContext.Device.Connection);
-            Assert.Equal(DeviceState.LoggedIn, devices.DeviceContext.DeviceState);
+            Assert.IsType<DeviceLoggedInState>(devices.DeviceContext.State);
             Assert.Equal(new[] { "Window1", "Window2" }, devices.DeviceContext.Device.Configuration.Windows.Select(w => w.FullName));
         }
 
@@ -188,7 +192,8 @@ namespace Panther.Tests
 
             await Mvx.IoCProvider.Resolve<IFirmwareUpdateManagerService>().UpdateDevice("127.0.0.1", "admin", "secret", package, false, false, null, null);
 
-            Assert.Equal(FirmwareUpdateResult.CompleteSuccess, (await completed.WaitAsync().WaitAsync(Patience)).Result);
+            var result = await completed.WaitAsync().WaitAsync(Patience);
+            Assert.True(result.Result == FirmwareUpdateResult.CompleteSuccess, result.Error?.ToString());
             // The unit took its software version from the package it found in UPDATE.
             Assert.Equal("1.5.0.12", UnitValue("System.SoftwareVersion"));
             await Until(() => devices.DeviceContext.State is DeviceDisconnectedWithReasonState { Reason: FirmwareUpdateReason });
@@ -222,6 +227,7 @@ namespace Panther.Tests
         {
             var ioc = new MvxIoCContainer();
             Mvx.IoCProvider = ioc;
+            ioc.RegisterSingleton<IMvxMessenger>(new MvxMessengerHub());
             ioc.RegisterSingleton<IInteractionService>(_interaction);
             ioc.RegisterSingleton<IApplicationService>(new TestApplicationService());
             ioc.RegisterSingleton<IEthernetConnection>(new EthernetConnection("127.0.0.1", _server.Port));
@@ -250,15 +256,20 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// As the login dialog does: the device starts from the editor's configuration.
+        /// As the login dialog and DeviceManagerService.ConnectAsync do, but logging in only once
+        /// the connecting state has entered the connected state (it does so without awaiting it).
         /// </summary>
         private static async Task ConnectAsync(IDeviceManagerService devices, string host, bool isFirmwareUpdate = false)
         {
+            // The service loads its own blank configuration at start without awaiting it.
             var configurationService = Mvx.IoCProvider.Resolve<IConfigurationService>();
+            await Until(() => configurationService.Configuration != null);
             await configurationService.LoadBlankAsync();
             devices.DeviceContext.Device.Configuration = configurationService.Configuration;
 
-            await devices.ConnectAsync(host, "admin", "secret", false, true, isFirmwareUpdate);
+            await devices.DeviceContext.State.ConnectAsync(host, false);
+            await Until(() => devices.DeviceContext.State.GetType() == typeof(DeviceConnectedState));
+            await devices.DeviceContext.State.LoginAsync("admin", "secret", true, isFirmwareUpdate);
         }
 
         private string UnitValue(string path)

@@ -116,7 +116,7 @@ public class BaseConfigurationFactory : IConfigurationFactory
 
     /// <summary>
     /// Any failure while reading or parsing the resource falls back to two fixed resolutions, both
-    /// marked default.
+    /// standard (not custom: numbered below 1000).
     /// </summary>
     protected void CreateResolutionsFromEmbeddedResource(string resourceName)
     {
@@ -136,18 +136,18 @@ public class BaseConfigurationFactory : IConfigurationFactory
             // Gak, some problem loading the file. Just add a couple of hard-coded ones.
             Configuration.Resources.Resolutions.Add(Configuration.ModelBuilder.Create<Resolution>(new
             {
-                configuration = Configuration, id = 5, name = "1920x1080p60", aspectRatio = "16:9", isDefault = true,
-                pixelClock = 148500000, scanType = ScanType.p, hActive = 1920, hFrontPorch = 88, hSyncWidth = 44,
+                configuration = Configuration, number = 5, name = "1920x1080p60", aspectRatio = "16:9",
+                pixelClock = 148500000, scanType = ScanType.p, hActive = 1920, hFrontPorch = 88, hSyncPulse = 44,
                 hBackPorch = 148,
-                vActive = 1080, vFrontPorch = 4, vSyncWidth = 5, vBackPorch = 36, hSyncPolarity = SyncPolarity.P,
-                vSyncPolarity = SyncPolarity.P, vic = 16, manufacturer = "pelbeTo"
+                vActive = 1080, vFrontPorch = 4, vSyncPulse = 5, vBackPorch = 36, hSyncPolarity = SyncPolarity.P,
+                vSyncPolarity = SyncPolarity.P, ceaId = 16, origin = "pelbeTo"
             }));
             Configuration.Resources.Resolutions.Add(Configuration.ModelBuilder.Create<Resolution>(new
             {
-                configuration = Configuration, id = 30, name = "1280x768p60cvt", aspectRatio = "5:3", isDefault = true,
-                pixelClock = 79500000, scanType = ScanType.p, hActive = 1280, hFrontPorch = 64, hSyncWidth = 128,
-                hBackPorch = 192, vActive = 768, vFrontPorch = 3, vSyncWidth = 7, vBackPorch = 36,
-                hSyncPolarity = SyncPolarity.N, vSyncPolarity = SyncPolarity.N, vic = 0, manufacturer = "pelbeTo"
+                configuration = Configuration, number = 30, name = "1280x768p60cvt", aspectRatio = "5:3",
+                pixelClock = 79500000, scanType = ScanType.p, hActive = 1280, hFrontPorch = 64, hSyncPulse = 128,
+                hBackPorch = 192, vActive = 768, vFrontPorch = 3, vSyncPulse = 7, vBackPorch = 36,
+                hSyncPolarity = SyncPolarity.N, vSyncPolarity = SyncPolarity.N, ceaId = 0, origin = "pelbeTo"
             }));
         }
     }
@@ -163,7 +163,7 @@ public class BaseConfigurationFactory : IConfigurationFactory
             int id = 1000 + i;
             Configuration.Resources.Resolutions.Add(Configuration.ModelBuilder.Create<Resolution>(new
             {
-                configuration = Configuration, id, name = "Empty" + id
+                configuration = Configuration, number = id, name = "Empty" + id
             }));
         }
     }

@@ -95,6 +95,7 @@ namespace Panther.Core.Devices
             Controllers.Register<IOutputMapsController>(ObjectCreator.Create<OutputMapsController>());
             Controllers.Register<ILabelsController>(ObjectCreator.Create<LabelsController>());
             Controllers.Register<IWindowController>(ObjectCreator.Create<WindowController>());
+            Controllers.Register<ICanvasController>(ObjectCreator.Create<CanvasController>());
             Controllers.Register<ILayoutController>(ObjectCreator.Create<LayoutController>());
             Controllers.Register<IIPStreamsController>(ObjectCreator.Create<IPStreamsController>());
             Controllers.Register<IPlayQueueController>(ObjectCreator.Create<PlayQueueController>());

@@ -1,30 +1,19 @@
-using System.Runtime.CompilerServices;
-
 namespace Panther.Core.Devices
 {
     /// <summary>
-    /// The data of a numbered model item (its configuration and its number), handed to
-    /// ObjectCreator as the arguments of the item's Create method.
+    /// The configuration and number of a numbered model item, handed to ObjectCreator: they go to
+    /// the item's Create(configuration, number), or to its Configuration and Number properties.
     /// </summary>
-    public class IndexedModelData<TData, TIndex> : ITuple
+    public class IndexedModelData<TConfiguration, TNumber>
     {
-        public IndexedModelData(TData data, TIndex index)
+        public IndexedModelData(TConfiguration configuration, TNumber number)
         {
-            Data = data;
-            Index = index;
+            Configuration = configuration;
+            Number = number;
         }
 
-        public TData Data { get; }
+        public TConfiguration Configuration { get; }
 
-        public TIndex Index { get; }
-
-        public int Length => 2;
-
-        public object this[int index] => index switch
-        {
-            0 => Data,
-            1 => Index,
-            _ => throw new IndexOutOfRangeException(),
-        };
+        public TNumber Number { get; }
     }
 }

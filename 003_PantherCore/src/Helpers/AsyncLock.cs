@@ -5,12 +5,12 @@ namespace Panther.Core.Helpers
 {
 	public class AsyncLock
 	{
-		private readonly SemaphoreSlim _semaphore;
+		private readonly AsyncSemaphore _semaphore;
 		private readonly Task<Releaser> _releaser;
 
 		public AsyncLock()
 		{
-			this._semaphore = new SemaphoreSlim(1, 1);
+			this._semaphore = new AsyncSemaphore(1);
 			// One completed releaser is cached and reused whenever the lock is free, so no
 			// allocation is needed on that path.
 			this._releaser = Task.FromResult(new Releaser(this));

@@ -155,7 +155,7 @@ namespace Panther.Core.Model
             {
                 foreach (var xpl in playLists.Elements())
                 {
-                    var pl = Configuration.ModelBuilder.Create<Playlist>();
+                    var pl = Configuration.ModelBuilder.Create<Playlist>(new { configuration = Configuration, number = 0 });
                     pl.RaiseEvents = false;
                     pl.Configuration = Configuration;
                     pl.OnDeserialise(xpl, manager);

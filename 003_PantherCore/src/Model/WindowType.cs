@@ -1,11 +1,12 @@
 namespace Panther.Core.Model
 {
     /// <summary>
-    /// Normal is zero; Label is the only other window type.
+    /// Normal is zero. A Crestron window shows the window context menu in the wall editor.
     /// </summary>
     public enum WindowType
     {
         Normal,
-        Label
+        Label,
+        Crestron
     }
 }

@@ -137,15 +137,15 @@ namespace Panther.Core.Services
 				{
 						yield return ObjectCreator.CreateAndStart<NoneAudioInputViewModel>(new { canvas });
 
-						yield return ObjectCreator.CreateAndStart<SeparatorAudioInputViewModel>(new { title = "Listen to a source", audioMode = CanvasAudioMode.FromSource });
+						yield return ObjectCreator.CreateAndStart<SeparatorAudioInputViewModel>(new { GroupName = "Listen to a source", CavnasAudioMode = CanvasAudioMode.FromSource });
 
 						foreach (var output in canvas.Configuration.AllInputsAudioSupport)
 						{
-								yield return ObjectCreator.CreateAndStart<FromSourceAudioInputViewModel>(new { canvas, output });
+								yield return ObjectCreator.CreateAndStart<FromSourceAudioInputViewModel>(new { canvas, Channel = output });
 						}
 
 						yield return ObjectCreator.CreateAndStart<BlankFollowWindowAudioInputViewModel>(null);
-						yield return ObjectCreator.CreateAndStart<SeparatorAudioInputViewModel>(new { title = "Listen to a window", audioMode = CanvasAudioMode.FollowWindow });
+						yield return ObjectCreator.CreateAndStart<SeparatorAudioInputViewModel>(new { GroupName = "Listen to a window", CavnasAudioMode = CanvasAudioMode.FollowWindow });
 
 						// The query is deferred, so it is evaluated again by Any() below; a canvas
 						// with no windows gets a placeholder entry instead.
@@ -156,7 +156,7 @@ namespace Panther.Core.Services
 						}
 
 						if (!windows.Any())
-								yield return ObjectCreator.CreateAndStart<SeparatorAudioInputViewModel>(new { title = "          No windows added to this canvas." });
+								yield return ObjectCreator.CreateAndStart<SeparatorAudioInputViewModel>(new { GroupName = "          No windows added to this canvas." });
 				}
 				#endregion
 		}

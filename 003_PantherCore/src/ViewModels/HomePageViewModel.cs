@@ -65,6 +65,19 @@ namespace Panther.Core.ViewModels
 
             RecentFileViewModels = new ObservableViewModelCollection<RecentConfigurationItemViewModel, RecentConfiguration>(RecentFiles,
                 rf => ObjectCreator.Create<RecentConfigurationItemViewModel>(new { recentItem = rf }));
+
+            // The item view models only announce a removal; the lists they show are kept here.
+            _recentFileRemovedToken = Messenger.Subscribe<RecentConfigurationRemovedMessage>(m => RemoveRecent(RecentFiles, (RecentConfiguration)m.RecentConfiguration));
+            _recentDeviceRemovedToken = Messenger.Subscribe<RecentDeviceRemovedMessage>(m => RemoveRecent(RecentDevices, (RecentDevice)m.RecentDevice));
+        }
+
+        private MvvmCross.Plugin.Messenger.MvxSubscriptionToken _recentFileRemovedToken;
+        private MvvmCross.Plugin.Messenger.MvxSubscriptionToken _recentDeviceRemovedToken;
+
+        private void RemoveRecent<T>(ICollection<T> recentItems, T item)
+        {
+            recentItems.Remove(item);
+            Application.Save();
         }
         /// <summary>
         /// async void because it overrides a synchronous hook; the catch-all keeps a failed load
@@ -84,6 +97,8 @@ namespace Panther.Core.ViewModels
         protected override void OnNavigatingFrom()
         {
             DeviceManagerService.DeviceContext.PropertyChanged -= DeviceContext_PropertyChanged;
+            Messenger.UnsubscribeGuarded(ref _recentFileRemovedToken);
+            Messenger.UnsubscribeGuarded(ref _recentDeviceRemovedToken);
 
             SelectedRecentFile = null;
             SelectedRecentDevice = null;

@@ -77,7 +77,7 @@ namespace Panther.Core.ViewModels
                 UsageReporting.ReportUsage("ResolutionViewModel_AddNewOutput", "");
                 // The existing Resolution is passed to the dialog directly, so changes there
                 // affect it without a copy.
-                using (var aervm = ObjectCreator.CreateAndStart<AddNewResolutionDialogViewModel>(new { isInput = false, output = (VideoOutputConnector)null, resolution = Resolution, autoSave = AutoSave }))
+                using (var aervm = ObjectCreator.CreateAndStart<AddNewResolutionDialogViewModel>(new { allowSelect = false, connector = (VideoOutputConnector)null, resolutionToUpdate = Resolution, autoSave = AutoSave }))
                 {
                     aervm.HorizontalPixels = Resolution.HActive;
                     aervm.VerticalLines = Resolution.VActive;
@@ -103,7 +103,7 @@ namespace Panther.Core.ViewModels
                 // A copy is edited, so cancelling the dialog leaves the resolution unchanged.
                 Resolution copy = new Resolution();
                 copy.Update(Resolution, Resolution.Number);
-                var aervm = ObjectCreator.Create<AddEditResolutionDialogViewModel>(new { resolution = copy, isEdit = true, autoSave = AutoSave });
+                var aervm = ObjectCreator.Create<AddEditResolutionDialogViewModel>(new { resolution = copy, editing = true, autoSave = AutoSave });
                 var aervResponse = await InteractionService.ShowContentDialogAsync(aervm);
                 if (aervResponse == MessageDialogButtons.Affirmative)
                 {

@@ -124,7 +124,7 @@ namespace Panther.Core.ViewModels
                 copy.Update(cr, cr.Number);
                 if (cr != null)
                 {
-                    using (var aervm = ObjectCreator.CreateAndStart<AddEditResolutionDialogViewModel>(new { resolution = copy, isEdit = false, autoSave = AutoSave }))
+                    using (var aervm = ObjectCreator.CreateAndStart<AddEditResolutionDialogViewModel>(new { resolution = copy, editing = false, autoSave = AutoSave }))
                     {
                             var aervResponse = await InteractionService.ShowContentDialogAsync(aervm);
                             if (aervResponse == MessageDialogButtons.Affirmative)
@@ -148,7 +148,7 @@ namespace Panther.Core.ViewModels
             try
             {
                 UsageReporting.ReportUsage("ResolutionsPageViewModel_AddNewOutput", "");
-                using (var aervm = ObjectCreator.CreateAndStart<AddNewResolutionDialogViewModel>(new { isInput = false, output = (VideoOutputConnector)null, resolution = (Resolution)null, autoSave = AutoSave }))
+                using (var aervm = ObjectCreator.CreateAndStart<AddNewResolutionDialogViewModel>(new { allowSelect = false, connector = (VideoOutputConnector)null, resolutionToUpdate = (Resolution)null, autoSave = AutoSave }))
                 {
                     var aervResponse = await InteractionService.ShowContentDialogAsync(aervm);
                     if (aervResponse == MessageDialogButtons.Affirmative)

@@ -1,4 +1,3 @@
-using Panther.Core.Models.Configuration;
 using System.Windows.Controls;
 
 namespace Panther.WPF.Controls

@@ -1,5 +1,4 @@
 using Panther.Core.Model;
-using Panther.Core.Model.Wall;
 using Panther.WPF.Controls.Wall;
 using Panther.WPF.Controls.Wall.EdgeBlend;
 using Panther.WPF.Converters;

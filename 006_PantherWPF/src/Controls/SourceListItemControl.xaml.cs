@@ -1,6 +1,4 @@
 using Panther.Core.Extensions;
-using Panther.Core.Models.Configuration;
-using Panther.Core.Services.Configuration;
 using System.Windows;
 using System.Windows.Controls;
 

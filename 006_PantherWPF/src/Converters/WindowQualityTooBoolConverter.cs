@@ -1,4 +1,3 @@
-using Panther.Core.Models.TextEntries;
 using System;
 using System.Globalization;
 using System.Windows.Data;

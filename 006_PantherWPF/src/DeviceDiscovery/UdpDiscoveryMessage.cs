@@ -86,7 +86,7 @@ namespace Panther.WPF.DeviceDiscovery
                 DeviceInfo.DhcpEnabled = UdpMessageHelper.GetUint8(message, ref offset) != 0;
                 // Device fields: 1 DHCP + 3×4 addresses + 2 port + 6 firmware + 5×32 strings = 181
                 // bytes, which with the 11-byte header gives 192.
-                DeviceInfo.ConnectionType = DeviceInfo.ConnectionTypes.Network;
+                DeviceInfo.ConnectionType = ConnectionTypes.TCPIP;
                 DeviceInfo.IPAddress = new IPAddressHolder(UdpMessageHelper.GetUint32(message, ref offset));
                 DeviceInfo.IPSubnetMask = new IPAddressHolder(UdpMessageHelper.GetUint32(message, ref offset));
                 DeviceInfo.IPGateway = new IPAddressHolder(UdpMessageHelper.GetUint32(message, ref offset));
@@ -94,7 +94,7 @@ namespace Panther.WPF.DeviceDiscovery
                 DeviceInfo.FirmwareVersion = UdpMessageHelper.GetString(message, ref offset, 6, true);
                 DeviceInfo.SerialNumber = UdpMessageHelper.GetString(message, ref offset, 32, true);
                 DeviceInfo.ModelName = UdpMessageHelper.GetString(message, ref offset, 32, true);
-                DeviceInfo.UserFriendlyName = UdpMessageHelper.GetString(message, ref offset, 32, true);
+                DeviceInfo.DeviceName = UdpMessageHelper.GetString(message, ref offset, 32, true);
                 DeviceInfo.UserLoggedIn = UdpMessageHelper.GetString(message, ref offset, 32, true);
             }
         }
@@ -129,7 +129,7 @@ namespace Panther.WPF.DeviceDiscovery
                 UdpMessageHelper.PutString(message, ref pos, 6, true, DeviceInfo.FirmwareVersion);
                 UdpMessageHelper.PutString(message, ref pos, 32, true, DeviceInfo.SerialNumber);
                 UdpMessageHelper.PutString(message, ref pos, 32, true, DeviceInfo.ModelName);
-                UdpMessageHelper.PutString(message, ref pos, 32, true, DeviceInfo.UserFriendlyName);
+                UdpMessageHelper.PutString(message, ref pos, 32, true, DeviceInfo.DeviceName);
                 UdpMessageHelper.PutString(message, ref pos, 32, true, DeviceInfo.UserLoggedIn);
             }
 

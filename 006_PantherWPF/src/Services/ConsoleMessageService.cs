@@ -1,12 +1,11 @@
+using System.IO;
 using System.Threading.Channels;
 using MvvmCross.Plugin.Messenger;
 using Panther.Core;
 using Panther.Core.MVVM;
 using Panther.Core.Messaging;
-using Panther.Core.Repository;
 using Panther.Core.Services;
 using Panther.Core.Stores.IO;
-using Panther.Core.Tools;
 using Panther.Core.ViewModels;
 
 namespace Panther.WPF.Services;

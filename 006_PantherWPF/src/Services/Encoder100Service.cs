@@ -2,7 +2,6 @@ using Garvevik.Types;
 using MvvmCross.Plugin.Messenger;
 using Panther.Core.Extensions;
 using Panther.Core.Model;
-using Panther.Core.Model.Attributes;
 using Panther.Core.MVVM;
 using Panther.Core.Services;
 using Panther.Core.ViewModels.Dialogs.Mediabrowser.MediaProviderViewModels;
@@ -181,7 +180,7 @@ public class Encoder100Service : ObservableObject, IEncoder100Service
             var results = await UnitAccess.Instance.GarvevikController.SetSettingsAsync(encoder.Uuid, encoder.Uri, encoderSettingsData, timeoutCancelTokenSource.Token);
             if(results.Item1.IsCompleteSuccess())
             {
-                result.Value = ResultValue.Success;
+                result.Value = Panther.Core.Model.ResultValue.Success;
             }
             else
             {
@@ -198,7 +197,7 @@ public class Encoder100Service : ObservableObject, IEncoder100Service
         // default.
         if(timeoutCancelTokenSource.Token.IsCancellationRequested)
         {
-            result.Value = ResultValue.Failed;
+            result.Value = Panther.Core.Model.ResultValue.Failed;
             result.Details += "RequestTimeout";
         }
        

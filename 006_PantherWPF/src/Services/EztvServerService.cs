@@ -11,7 +11,6 @@ using Panther.Core.Devices;
 using Panther.Core.Extensions;
 using Panther.Core.Model;
 using Panther.Core.ViewModels.Dialogs.Mediabrowser.MediaProviderViewModels;
-using Panther.Core.Model.Attributes;
 using Panther.Core.Services;
 
 namespace Panther.WPF.Services

@@ -4,7 +4,6 @@ using MvvmCross.Plugin.Messenger;
 using Panther.Core.Extensions;
 using Panther.Core.Model;
 using Panther.Core.ViewModels.Dialogs.Mediabrowser.MediaProviderViewModels;
-using Panther.Core.Model.Attributes;
 using Panther.Core.Services;
 
 namespace Panther.WPF.Services

@@ -1,4 +1,3 @@
-using Panther.Core.Events.Modes;
 using Panther.Core.ViewModels.Dialogs;
 using Panther.WPF.Controls;
 using Panther.WPF.Helpers;

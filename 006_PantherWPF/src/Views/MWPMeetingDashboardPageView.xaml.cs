@@ -1,5 +1,3 @@
-using Panther.Core.Models.RCP;
-using Panther.Core.ViewModels.Pages;
 using Panther.WPF.Controls;
 using System.Windows;
 using System.Windows.Automation;

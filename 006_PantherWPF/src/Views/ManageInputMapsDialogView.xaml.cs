@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using Microsoft.Win32.SafeHandles;
 using static MvvmCross.Platforms.Wpf.Presenters.Attributes.MvxWindowPresentationAttribute;
-using Panther.Core.Common;
 
 namespace Panther.WPF.Views
 {

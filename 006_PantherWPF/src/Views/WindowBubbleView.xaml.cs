@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using Window = Panther.Core.Model.Window;
+using Storyboard = System.Windows.Media.Animation.Storyboard;
 
 namespace Panther.WPF.Views
 {

@@ -57,7 +57,7 @@ namespace Panther.Core.Devices.Controllers
         {
             var commandText = string.Format(Edid.NameFormat, edidFileName);
             var response = await MessageProcessor.SendAsync(new ReadMessage { CommandText = commandText }, true);
-            var edid = ModelBuilder.Create<Edid>(new Param<DeviceConfiguration>(Device.Configuration));
+            var edid = ModelBuilder.Create<Edid>(new { Device.Configuration });
             var element = Device.MakeXElement("EDID", response);
             // The file name is added as an attribute because the read response does not carry it
             // in the form Deserialise expects.

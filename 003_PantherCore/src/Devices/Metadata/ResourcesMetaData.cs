@@ -46,7 +46,8 @@ public class EdidMetaData : DeviceModelMetaData
         base.OnBuild();
 
         this[nameof(Edid.Alias)].Access.Ignore();
-        this[nameof(Edid.EdidFileName)].Access.XmlReadWrite();
+        // EdidController adds the file name to the device read, as the read does not carry it.
+        this[nameof(Edid.EdidFileName)].Access.DeviceRead().XmlReadWrite();
         this[nameof(Edid.Name)].Access.DeviceRead().XmlReadWrite();
         this[nameof(Edid.Manufacturer)].Access.DeviceRead().XmlReadWrite();
         this[nameof(Edid.Filename)].Access.DeviceRead().XmlReadWrite();

@@ -357,7 +357,7 @@ public class LabelsEditorViewModel : BasePageViewModel
         if (LabelManagerProvider.GetTimeCodeLabel() is TimecodeLabel timecodeLabel)
         {
             // This path reuses the existing timecode label and opens no dialog.
-            var labelViewModel = LabelManagerProvider.CreateLabelViewModel(timecodeLabel.LabelType, new { Label = timecodeLabel, ShowIsTemplateLabel = false });
+            var labelViewModel = LabelManagerProvider.CreateLabelViewModel(timecodeLabel.LabelType, new { Label = timecodeLabel, isEditing = false });
             labelViewModel?.AddLabelToCanvas(location);
 
             return;

@@ -44,7 +44,7 @@ public class LabelsViewModel : BasePageViewModel
         // The view model collection mirrors _labels; each label gets a view model from the
         // provider for its type.
         LabelViewModels = new ObservableViewModelCollection<LabelViewModel, Label>(_labels,
-            l => LabelManagerProvider.CreateLabelViewModel(l.LabelType, new { Label = l, ShowIsTemplateLabel = false }));
+            l => LabelManagerProvider.CreateLabelViewModel(l.LabelType, new { Label = l, isEditing = false }));
 
         // Any label removal resyncs the list, so deletions made elsewhere show up here.
         _labelRemoveMessageToken = Messenger.Subscribe<LabelRemoveMessage>(OnLabelRemovedAsync);

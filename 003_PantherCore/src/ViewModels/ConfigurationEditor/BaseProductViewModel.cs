@@ -89,7 +89,7 @@ namespace Panther.Core.ViewModels.ConfigurationEditor
                 // The cast gives null if the type is not a Card, and the next line would then
                 // throw.
                 var card = Providers.ObjectCreator.Create(cardItem.Value,
-                    new { executionContext = slot.Slot.Configuration, slot = slot.Slot }) as Card;
+                    new { configuration = slot.Slot.Configuration, slot = slot.Slot }) as Card;
                 // Configuration must be set before CreateRules runs, because its ModelBuilder is
                 // needed to build the card data.
                 card.Slot.Carddata = _cardFactory.CreateCardData(Configuration.ModelBuilder, card);
@@ -130,7 +130,7 @@ namespace Panther.Core.ViewModels.ConfigurationEditor
             foreach (var cardItem in Cards)
             {
                 var slot = slotViewModels[cardItem.Key - 1];
-                var card = Providers.ObjectCreator.Create(cardItem.Value, new { executionContext = slot.Slot.Configuration, slot = slot.Slot }) as Card;
+                var card = Providers.ObjectCreator.Create(cardItem.Value, new { configuration = slot.Slot.Configuration, slot = slot.Slot }) as Card;
                 card.Slot.Carddata = _cardFactory.CreateCardData(Configuration.ModelBuilder, card);
                 slotViewModels[cardItem.Key - 1].Card = card;
             }

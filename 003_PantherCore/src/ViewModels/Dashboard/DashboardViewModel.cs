@@ -216,7 +216,7 @@ namespace Panther.Core.ViewModels.Dashboard
             this.Canvas = this.Configuration.Canvases[this.Index];
 
             this.CanvasAudioPropertiesViewModel = ObjectCreator.CreateAndStart<CanvasAudioPropertiesViewModel>(new { canvas = this.Canvas });
-            this.StoryboardsViewModel = ObjectCreator.CreateAndStart<VWPStoryboardsViewModel>(new { canvas = this.Canvas, screen = "Dashboard" });
+            this.StoryboardsViewModel = ObjectCreator.CreateAndStart<VWPStoryboardsViewModel>(new { canvas = this.Canvas, usageTrackingName = "Dashboard" });
 
             this.DeviceManagerService.DeviceContext.PropertyChanged += DeviceContext_PropertyChanged;
 

@@ -83,7 +83,7 @@ namespace Panther.Core.ViewModels.Equipment
                 UsageReporting.ReportUsage("Equipment_Source_ShowAddNewResolution", Item.DeviceName ?? "");
 
                 // Create a dialog VM
-                using var dvm = ObjectCreator.CreateAndStart<AddNewResolutionDialogViewModel>(true);
+                using var dvm = ObjectCreator.CreateAndStart<AddNewResolutionDialogViewModel>(true, (VideoOutputConnector)null, (Resolution)null, false);
 
                 var result = await InteractionService.ShowContentDialogAsync(dvm);
 

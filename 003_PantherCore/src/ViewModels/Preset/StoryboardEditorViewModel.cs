@@ -128,9 +128,9 @@ namespace Panther.Core.ViewModels.Preset
 			// with saved presets: for canvas 3 they are -3 (canvas snapshot), -4 (original preset)
 			// and -5 (exit comparison). UpdateOriginals builds a fourth with the same number as
 			// the snapshot.
-			_canvasStateBeforeEditing = Canvas.Configuration.ModelBuilder.Create<Storyboard>(new { Canvas.Configuration, Number = -Canvas.Number });
-			_originalPreset = Canvas.Configuration.ModelBuilder.Create<Storyboard>(new { Canvas.Configuration, Number = -1 - Canvas.Number });
-			_tempExitPreset = Canvas.Configuration.ModelBuilder.Create<Storyboard>(new { Canvas.Configuration, Number = -2 - Canvas.Number });
+			_canvasStateBeforeEditing = Canvas.Configuration.ModelBuilder.Create<Storyboard>(new { Canvas.Configuration, id = -Canvas.Number });
+			_originalPreset = Canvas.Configuration.ModelBuilder.Create<Storyboard>(new { Canvas.Configuration, id = -1 - Canvas.Number });
+			_tempExitPreset = Canvas.Configuration.ModelBuilder.Create<Storyboard>(new { Canvas.Configuration, id = -2 - Canvas.Number });
 		}
 		protected override async Task OnCanNavigateFromAsync()
 		{
@@ -395,7 +395,7 @@ namespace Panther.Core.ViewModels.Preset
 		/// </summary>
 		private void UpdateOriginals(Action action)
 		{
-			var osb = Canvas.Configuration.ModelBuilder.Create<Storyboard>(new { Canvas.Configuration, Number = -Canvas.Number });
+			var osb = Canvas.Configuration.ModelBuilder.Create<Storyboard>(new { Canvas.Configuration, id = -Canvas.Number });
 			PresetManagerService.CreateStoryboard(osb, Canvas, "CanvasState" + Canvas.Number, 0, Canvas.WindowList, false);
 			osb.AcceptChanges();
 

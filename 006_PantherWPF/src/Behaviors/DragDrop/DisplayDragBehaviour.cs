@@ -7,6 +7,7 @@ using System.Windows.Input;
 using Panther.Core.Model.DragAndDrop;
 using Panther.Core.Model;
 using Panther.Core.ViewModels;
+using Panther.WPF.Helpers;
 
 namespace Panther.WPF.Behaviors.DragDrop
 {

@@ -2,6 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Panther.Core.Model.DragAndDrop;
+using Panther.WPF.Helpers;
 
 namespace Panther.WPF.Behaviors.DragDrop;
 

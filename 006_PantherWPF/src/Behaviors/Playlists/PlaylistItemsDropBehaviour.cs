@@ -110,7 +110,7 @@ namespace Panther.WPF.Behaviors.Playlists
 
                 // A drag coming from a playlist is accepted only by the element whose Tag matches
                 // the drag's Guid, compared as strings. Tag must therefore be set.
-                if ((data as PlaylistItemDragContext).PlaylistItemDragBehviour == PlaylistItemDragBehviour.Playlist)
+                if ((data as PlaylistItemDragContext).PlaylistItemDragBehviour == PlaylistItemDragBehviour.Move)
                 {
                     if ((data as DragContext).Guid.ToString() != ((FrameworkElement)element).Tag.ToString())
                         return;
@@ -160,7 +160,7 @@ namespace Panther.WPF.Behaviors.Playlists
                 if (GetUnSupportedDropTypes(element).Contains((data as PlaylistItemDragContext).Data.GetType()))
                     return;
 
-                if ((data as PlaylistItemDragContext).PlaylistItemDragBehviour == PlaylistItemDragBehviour.Playlist)
+                if ((data as PlaylistItemDragContext).PlaylistItemDragBehviour == PlaylistItemDragBehviour.Move)
                 {
                     if ((data as PlaylistItemDragContext).Guid.ToString() != ((FrameworkElement)element).Tag.ToString())
                         return;

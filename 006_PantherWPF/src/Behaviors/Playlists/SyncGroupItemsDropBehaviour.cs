@@ -12,6 +12,7 @@ using Panther.Core.Model.Playlists;
 using Panther.Core.Model.DragAndDrop;
 
 using Panther.WPF.Controls.Playlists;
+using Panther.WPF.Helpers;
 
 namespace Panther.WPF.Behaviors.Playlists
 {
@@ -92,7 +93,7 @@ namespace Panther.WPF.Behaviors.Playlists
                 var data = args.Data.GetData(args.Data.GetFormats()[0]);
 
                 // Playlist drags are accepted only where Tag matches the drag's Guid as a string.
-                if ((data as PlaylistItemDragContext).PlaylistItemDragBehviour == PlaylistItemDragBehviour.Playlist)
+                if ((data as PlaylistItemDragContext).PlaylistItemDragBehviour == PlaylistItemDragBehviour.Move)
                 {
                     if ((data as DragContext).Guid.ToString() != ((FrameworkElement)element).Tag.ToString())
                         return;
@@ -138,7 +139,7 @@ namespace Panther.WPF.Behaviors.Playlists
                 if (GetUnSupportedDropTypes(element).Contains((data as DragContext).Data.GetType()))
                                 return;
 
-                if ((data as PlaylistItemDragContext).PlaylistItemDragBehviour == PlaylistItemDragBehviour.Playlist)
+                if ((data as PlaylistItemDragContext).PlaylistItemDragBehviour == PlaylistItemDragBehviour.Move)
                 {
                     if ((data as PlaylistItemDragContext).Guid.ToString() != ((FrameworkElement)element).Tag.ToString())
                         return;

@@ -16,9 +16,6 @@ using Panther.Core.Messaging;
 using Panther.Core.Messaging.Messages;
 using Panther.Core.Providers;
 using Panther.Core.Services.Debugging;
-using Panther.Core.Services.DeviceManaging;
-using Panther.Core.Services.Interaction;
-using Panther.Core.Services.ServerManaging;
 using Panther.Core.ViewModels;
 using Panther.Core.ViewModels.Dialogs;
 
@@ -176,7 +173,7 @@ namespace Panther.WPF.Services.Debugging
             try
             {
                 var filename = "";
-                if (InteractionService.TrySelectSingleFileLoad(out filename, "", "Select script file to execute.", "JSON file (*.json)|*.json;") == false) { return; }
+                if (InteractionService.TrySelectSingleFileLoad(ref filename, "", "Select script file to execute.", "JSON file (*.json)|*.json;") == false) { return; }
 
                 // Restart notices are turned off for the whole script run and turned back on in
                 // the finally block, even when the run fails or is cancelled.

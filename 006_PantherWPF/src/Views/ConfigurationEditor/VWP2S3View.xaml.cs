@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Media.Imaging;
 using System.IO;
 using System.Windows.Media;
-using Panther.Core.Models.WatchPoint;
 using System.Linq;
 
 namespace Panther.WPF.Views.ConfigurationEditor

@@ -1,7 +1,4 @@
 using Panther.Core.Helpers;
-using Panther.Core.Infrastructure.EventArgs;
-using Panther.Core.Models.Configuration;
-using Panther.Core.ViewModels.FrontPanel;
 using System.Windows;
 using System.Windows.Controls;
 
