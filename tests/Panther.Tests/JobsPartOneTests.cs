@@ -46,7 +46,7 @@ namespace Panther.Tests
             ioc.RegisterSingleton<IInteractionService>(_interaction);
             ioc.RegisterSingleton<IApplicationService>(new TestApplicationService());
             new App().Initialize();
-            ioc.Resolve<IVendorService>().Vendor = new TestVendor();
+            ioc.Resolve<IVendorService>().Vendor = new Launcher.WPF.Vendor();
             if (Environment.GetEnvironmentVariable("JOBS1_FCE") != null) AppDomain.CurrentDomain.FirstChanceException += (s, e) => Console.Error.WriteLine("FCE " + e.Exception.GetType().Name + ": " + e.Exception.Message + "\n" + new System.Diagnostics.StackTrace(1, true).ToString().Split('\n').Take(12).Aggregate((a, b) => a + "\n" + b));
         }
 
@@ -102,6 +102,19 @@ namespace Panther.Tests
             Assert.IsType<WallEditorPageViewModel>(_presenter.Page);
         }
 
+        [Fact]
+        public async Task WallEditor_Explore()
+        {
+            await LoadNewConfigurationAsync("Lobby wall");
+            var page = await ShowAsync<WallEditorPageViewModel>();
+            Console.Error.WriteLine("walls " + page.VideoWalls.Count + " current " + page.CurrentVideoWall);
+            await page.SelectCanvas(page.VideoWalls[1]);
+            var wall = page.CurrentVideoWall;
+            Console.Error.WriteLine("current " + wall + " inputs " + wall.Inputs.Count + " outputs " + wall.AvailableOutputs.Count);
+            await wall.Inputs[0].AddFlexibleWindow(null);
+            Console.Error.WriteLine("windows " + wall.WallCanvas.WindowList.Count + " sources " + wall.WindowsViewModel.Sources.Count);
+        }
+
         #region Helpers
 
         /// <summary>
@@ -112,6 +125,10 @@ namespace Panther.Tests
             Mvx.IoCProvider.Resolve<IProductService>().SetupFor(LocalStrings.VPS10_ModelID);
             var configuration = (DeviceConfiguration)new VPS10ConfigurationFactory().Create();
             configuration.Name = name;
+            var slot = configuration.Slots.First(s => s.Number == 3);
+            slot.Card = new Panther.Core.Model.Cards.CardFactory().Create(configuration.ModelBuilder, Panther.Core.Model.Cards.HDMI4K4InputCard.CardTypeID, new { configuration, slot });
+            slot = configuration.Slots.First(s => s.Number == 1);
+            slot.Card = new Panther.Core.Model.Cards.CardFactory().Create(configuration.ModelBuilder, Panther.Core.Model.Cards.HDMI4K4OutputCard.CardTypeID, new { configuration, slot });
             configuration.LoadingComplete();
             await Configurations.LoadAsync(configuration);
         }

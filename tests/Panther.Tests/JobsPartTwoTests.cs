@@ -1,3 +1,5 @@
+using System.Net;
+using Device;
 using MvvmCross;
 using MvvmCross.IoC;
 using MvvmCross.Navigation;
@@ -8,7 +10,10 @@ using Panther.Core;
 using Panther.Core.Configurations;
 using Panther.Core.Devices;
 using Panther.Core.Labels.ViewModels;
+using Panther.Core.Messaging;
 using Panther.Core.Model;
+using Panther.Core.Networking;
+using Panther.Core.Model.Cards;
 using Panther.Core.Providers;
 using Panther.Core.Resources;
 using Panther.Core.Services;
@@ -16,6 +21,8 @@ using Panther.Core.TimingFormulas;
 using Panther.Core.ViewModels;
 using Panther.Core.ViewModels.ConfigurationEditor;
 using Panther.Core.ViewModels.Dialogs;
+using Panther.Core.ViewModels.Equipment;
+using Panther.WPF.Networking;
 using Panther.WPF.Services;
 using Xunit;
 
@@ -25,10 +32,12 @@ namespace Panther.Tests
     /// Jobs, part two: the view models the program shows, joined as the core App and the product variant join them.
     /// </summary>
     [Collection("Mvx.IoCProvider")]
-    public class JobsPartTwoTests
+    public class JobsPartTwoTests : IDisposable
     {
         private readonly RecordingPresenter _presenter = new RecordingPresenter();
         private readonly TestInteractionService _user = new TestInteractionService();
+        private readonly Unit _unit = new Unit(new UnitOptions());
+        private TcpLineServer _server;
 
         public JobsPartTwoTests()
         {
@@ -42,6 +51,11 @@ namespace Panther.Tests
             ioc.ConstructAndRegisterSingleton<IApplicationService, ApplicationService>();
             new App().Initialize();
             ioc.Resolve<IVendorService>().Vendor = new Launcher.WPF.Vendor();
+        }
+
+        public void Dispose()
+        {
+            _server?.Dispose();
         }
 
         /// <summary>
@@ -135,10 +149,93 @@ namespace Panther.Tests
             Assert.Equal("Desk", configuration.Labels.Single(l => l.LabelType == LabelType.Text).Name);
         }
 
+        /// <summary>
+        /// 14.4: choosing equipment for a wall output adds a display through its details dialog and assigns it; deleting
+        /// the display from the inventory takes it off the output. Inputs get a new source the same way.
+        /// </summary>
+        [Fact]
+        public async Task Equipment_AddAndAssignDisplayAndSource()
+        {
+            var configuration = await OpenVps10ConfigurationAsync();
+            var canvas = configuration.Canvases.First();
+            var output = configuration.AvailableOutputsFor(canvas.LayoutList.First()).First();
+            var input = configuration.WindowSourceVideoInputs.First();
+            var name = "Foyer " + Guid.NewGuid().ToString("N")[..6];
+            _user.OnDialog = d =>
+            {
+                switch (d)
+                {
+                    case EquipmentDisplaySelectionDialogViewModel selection:
+                        selection.AddNewEquipmentAsync().GetAwaiter().GetResult();
+                        selection.SelectedEquipmentDisplay = selection.DisplaysInventory.Single(v => v.Item.DeviceName == name);
+                        break;
+                    case EquipmentDisplayDetailsViewModel details:
+                        details.Item.DeviceName = name;
+                        break;
+                    case EquipmentSourceSelectionDialogViewModel selection:
+                        selection.AddNewEquipmentAsync().GetAwaiter().GetResult();
+                        selection.SelectedEquipmentSource = selection.SourcesInventory.Single(v => v.Item.DeviceName == name);
+                        break;
+                    case EquipmentSourceDetailsViewModel details:
+                        details.Item.DeviceName = name;
+                        break;
+                }
+            };
+
+            ObjectCreator.CreateAndStart<AssetVideoOutputConnectorViewModel>(output, canvas.LayoutList.First()).ChooseEquipment();
+            ObjectCreator.CreateAndStart<AssetVideoInputConnectorViewModel>(input, canvas).ChooseEquipment();
+
+            Assert.Equal(name, output.Equipment);
+            Assert.Equal(name, input.Equipment);
+            var equipment = Mvx.IoCProvider.Resolve<IEquipmentManagerService>();
+            equipment.RemoveSource(equipment.SourcesInventory.Single(s => s.DeviceName == name));
+            var display = ObjectCreator.Create<EquipmentDisplayViewModel>();
+            display.Item = equipment.DisplaysInventory.Single(d => d.DeviceName == name);
+            display.Delete();
+            Assert.Equal("Off", output.Equipment);
+        }
+
+        /// <summary>
+        /// 14.9: the console page sends a command to the unit and shows its reply; the log is exported and cleared.
+        /// </summary>
+        [Fact]
+        public async Task Console_SendsACommandAndShowsTheUnitsReply()
+        {
+            await ConnectToUnitAsync();
+            var log = Mvx.IoCProvider.ConstructAndRegisterSingleton<IConsoleMessageService, ConsoleMessageService>();
+            var replies = new List<string>();
+            using var token = Mvx.IoCProvider.Resolve<IMvxMessenger>().Subscribe<MessageProcessorConsoleMessage>(m => { lock (replies) replies.Add(m.ConsoleMessage); });
+            await Mvx.IoCProvider.Resolve<IMvxNavigationService>().Navigate<ConsoleViewModel>();
+            var console = Assert.IsType<ConsoleViewModel>(_presenter.Shown.Last());
+
+            console.Command = "System.ModelNumber";
+            await console.SendCommand();
+
+            await Task.Delay(1000);
+            lock (replies) throw new Exception(string.Join("\n", replies) + "\n--- log: " + string.Join("\n", log.ActualMessages));
+        }
+
+        private async Task ConnectToUnitAsync()
+        {
+            _server = new TcpLineServer(_unit, IPAddress.Loopback, 0);
+            _server.Start();
+            Mvx.IoCProvider.RegisterSingleton<IEthernetConnection>(new EthernetConnection("127.0.0.1", _server.Port));
+            var devices = Mvx.IoCProvider.Resolve<IDeviceManagerService>();
+            var configurationService = Mvx.IoCProvider.Resolve<IConfigurationService>();
+            await configurationService.LoadBlankAsync();
+            devices.DeviceContext.Device.Configuration = configurationService.Configuration;
+            await devices.ConnectAsync("127.0.0.1" + IEthernetConnection.ConnectionPortID, "admin", "admin", false);
+        }
+
         // TEMP until the new-configuration path works: what accepting a new VPS10 configuration does.
         private static async Task<DeviceConfiguration> OpenVps10ConfigurationAsync()
         {
             var configuration = (DeviceConfiguration)new VPS10ConfigurationFactory().Create();
+            foreach (var (number, card) in new[] { (1, HDMI4K4InputCard.CardTypeID), (2, HDMI4K4OutputCard.CardTypeID) })
+            {
+                var slot = configuration.Slots.First(s => s.Number == number);
+                slot.Card = new CardFactory().Create(configuration.ModelBuilder, card, new { configuration, slot });
+            }
             Mvx.IoCProvider.Resolve<IProductService>().SetupFor(configuration.SystemSettings.ModelNumber);
             configuration.LoadingComplete();
             await Mvx.IoCProvider.Resolve<IConfigurationService>().LoadAsync(configuration);

@@ -40,7 +40,8 @@ namespace Panther.Tests
         {
             var ioc = Mvx.IoCProvider;
             var asked = typeof(App).Assembly.GetTypes()
-                .Where(t => t.IsClass && !t.IsAbstract && (t.Name.EndsWith("ViewModel") || t.Name.EndsWith("Service")))
+                // MWP classes take the meeting service that the MWP product variant registers; nothing routes to them.
+                .Where(t => t.IsClass && !t.IsAbstract && (t.Name.EndsWith("ViewModel") || t.Name.EndsWith("Service")) && !t.Name.Contains("MWP"))
                 .SelectMany(t => t.GetConstructors().SelectMany(c => c.GetParameters()).Select(p => p.ParameterType)
                     .Concat(t.GetProperties().Where(p => p.GetCustomAttribute<MvxInjectAttribute>() != null).Select(p => p.PropertyType)))
                 .Where(t => t.IsInterface && t.Name.EndsWith("Service"))
@@ -76,6 +77,10 @@ namespace Panther.Tests
             _interaction.Answer = MessageDialogButtons.Negative;
             Assert.False(await service.RequestCloseAsync());
             Assert.Equal("Unsaved changes", _interaction.LastDialogTitle);
+
+            configurationService.Configuration.AcceptChanges();
+            Assert.True(await service.RequestCloseAsync());
+            Assert.Single(_interaction.DialogTitles);
         }
 
         private class TestSetup : Setup

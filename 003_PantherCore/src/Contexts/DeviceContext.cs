@@ -48,21 +48,20 @@ namespace Panther.Core.Contexts
 
 		public void Create()
         {
-            // The event handlers are wired before the first state is set. An event raised in that
-            // window finds State null.
+            // The device's event handlers are wired before the first state is set.
             Device = ObjectCreator.Create<DeviceController>();
             Device.RestartDetected += RestartDetected;
             Device.AutomaticLogoutDetected += AutomaticLogoutDetected;
             Device.PropertyChanged += Device_PropertyChanged;
+			// Blocks the calling thread until the disconnected state is entered.
+			ChangeStateAsync(new DeviceDisconnectedState(this)).Wait();
+
             // The Messenger may be null if it was not injected, and then the subscriptions are
-            // skipped.
+            // skipped. They follow the first state, so no message finds State null.
             _powerModeChangedMesssageToken = Messenger?.SubscribeOnMainThread<PowerModeChangedMesssage>(DoPowerModeChanged);
             _propertyAcceptedChangeMessageToken = Messenger?.SubscribeOnMainThread<PropertyAcceptedChangeMessage>(DoPropertyAcceptedChangeMessage);
 			_propertyChangedMessageToken = Messenger?.SubscribeOnMainThread<PropertyChangedMessage>(DoPropertyChangedMessage);
 			_devicePowerModeChangedMessageToken = Messenger?.SubscribeOnMainThread<DevicePowerModeChangedMessage>(DoDevicePowerModeChangedMessage);
-
-			// Blocks the calling thread until the disconnected state is entered.
-			ChangeStateAsync(new DeviceDisconnectedState(this)).Wait();
         }
 
 		/// <summary>

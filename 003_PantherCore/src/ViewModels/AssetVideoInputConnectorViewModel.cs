@@ -56,7 +56,7 @@ public class AssetVideoInputConnectorViewModel : AssetWindowSourceViewModel<Wind
     [WCCommand("ChooseEquipment", null)]
     public async void ChooseEquipment()
     {
-        using (var mpdvm = ObjectCreator.CreateAndStart<EquipmentSourceSelectionDialogViewModel>(new { item = Input }))
+        using (var mpdvm = ObjectCreator.CreateAndStart<EquipmentSourceSelectionDialogViewModel>(Input))
         {
             await InteractionService.ShowContentDialogAsync(mpdvm);
         }

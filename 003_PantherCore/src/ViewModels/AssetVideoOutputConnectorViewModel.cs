@@ -23,7 +23,7 @@ public class AssetVideoOutputConnectorViewModel : AssetViewportViewModel<VideoOu
     [WCCommand("ChooseEquipment", null)]
     public async void ChooseEquipment()
     {
-        using (var mpdvm = ObjectCreator.CreateAndStart<EquipmentDisplaySelectionDialogViewModel>(new { item = Item }))
+        using (var mpdvm = ObjectCreator.CreateAndStart<EquipmentDisplaySelectionDialogViewModel>(Item))
         {
             await InteractionService.ShowContentDialogAsync(mpdvm);
         }

@@ -194,7 +194,7 @@ namespace Panther.Core.ViewModels
         public async Task ChooseEquipment()
         {
             using (var mpdvm = ObjectCreator.CreateAndStart<ViewModels.Equipment.EquipmentDisplaySelectionDialogViewModel>
-                (new { Output = Item as VideoOutputConnector}))
+                (Item as VideoOutputConnector))
             {
                 await InteractionService.ShowContentDialogAsync(mpdvm);
             }

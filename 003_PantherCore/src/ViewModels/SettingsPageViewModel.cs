@@ -434,7 +434,7 @@ namespace Panther.Core.ViewModels
                         // page view model.
                         _copySystemSettings = ConfigurationService.Configuration.SystemSettings.DeepCopy();
                         _copySecurityDefaultsSettings = ConfigurationService.Configuration.Security.DefaultSettings.DeepCopy();
-                        _generalSettingsViewModel = ObjectCreator.CreateAndStart<GeneralSettingsViewModel>(new {newSystemSettings = _copySystemSettings, securityDefaultsSettings = _copySecurityDefaultsSettings});                        
+                        _generalSettingsViewModel = ObjectCreator.CreateAndStart<GeneralSettingsViewModel>(new {item = _copySystemSettings, securityDefaults = _copySecurityDefaultsSettings});                        
                     }
                     return _generalSettingsViewModel;
                 }
@@ -457,7 +457,7 @@ namespace Panther.Core.ViewModels
                     if (_timeSettingsViewModel == null)
                     {
                         _copyTimeSettings = ConfigurationService.Configuration.TimeSettings.DeepCopy();
-                        _timeSettingsViewModel = ObjectCreator.CreateAndStart<TimeSettingsViewModel>(new { TimeSettings = _copyTimeSettings });
+                        _timeSettingsViewModel = ObjectCreator.CreateAndStart<TimeSettingsViewModel>(new { item = _copyTimeSettings });
                     }
                     return _timeSettingsViewModel;
                 }
@@ -502,7 +502,7 @@ namespace Panther.Core.ViewModels
                     if (_certificateSettingsViewModel == null)
                     {
                         UserCertificateSettings userCertificates = ConfigurationService.Configuration.CertificateSettings.UserCertificateSettings.DeepCopy();
-                        _certificateSettingsViewModel = ObjectCreator.CreateAndStart<CertificateSettingsViewModel>(new { CertificateSettings = userCertificates });
+                        _certificateSettingsViewModel = ObjectCreator.CreateAndStart<CertificateSettingsViewModel>(new { item = userCertificates });
                     }
                     return _certificateSettingsViewModel;
                 }
@@ -525,7 +525,7 @@ namespace Panther.Core.ViewModels
                     if (_userSettingsViewModel == null)
                     {
                         _copySecuritySettings = ConfigurationService.Configuration.Security.DeepCopy();
-                        _userSettingsViewModel = ObjectCreator.CreateAndStart<UserSettingsViewModel>(new { securitySettings = _copySecuritySettings });
+                        _userSettingsViewModel = ObjectCreator.CreateAndStart<UserSettingsViewModel>(new { item = _copySecuritySettings });
                     }
                     return _userSettingsViewModel;
                 }
@@ -547,7 +547,7 @@ namespace Panther.Core.ViewModels
                     if (_networkSettingsViewModel == null)
                     {
                         _copyEthernetSettings = ConfigurationService.Configuration.EthernetSettings.DeepCopy();
-                        _networkSettingsViewModel = ObjectCreator.CreateAndStart<NetworkSettingsViewModel>(new { EthernetSettings = _copyEthernetSettings });
+                        _networkSettingsViewModel = ObjectCreator.CreateAndStart<NetworkSettingsViewModel>(new { item = _copyEthernetSettings });
                     }
                     return _networkSettingsViewModel;
                 }
@@ -789,7 +789,7 @@ namespace Panther.Core.ViewModels
                     if (_networkClientsSettingsViewModel == null)
                     {
                         _copyNetworkClientsSettings = ConfigurationService.Configuration.NetworkClientsSettings.DeepCopy();
-                        _networkClientsSettingsViewModel = ObjectCreator.CreateAndStart<NetworkClientsSettingsViewModel>(new { networkClientsSettings = _copyNetworkClientsSettings });
+                        _networkClientsSettingsViewModel = ObjectCreator.CreateAndStart<NetworkClientsSettingsViewModel>(new { item = _copyNetworkClientsSettings });
                     }
                     return _networkClientsSettingsViewModel;
                 }
@@ -811,7 +811,7 @@ namespace Panther.Core.ViewModels
                     if (_systemServicesSettingsViewModel == null)
                     {
                         _copySystemServicesSettings = ConfigurationService.Configuration.SystemServicesSettings.DeepCopy();
-                        _systemServicesSettingsViewModel = ObjectCreator.CreateAndStart<SystemServicesSettingsViewModel>(new { systemServicesSettings = _copySystemServicesSettings });
+                        _systemServicesSettingsViewModel = ObjectCreator.CreateAndStart<SystemServicesSettingsViewModel>(new { item = _copySystemServicesSettings });
                     }
                     return _systemServicesSettingsViewModel;
                 }

@@ -150,7 +150,7 @@ namespace Panther.Core.ViewModels
         public async Task ChooseEquipment()
         {
             // The dialog view model is disposed when this method returns, after the dialog closes.
-            using var mpdvm = ObjectCreator.CreateAndStart<EquipmentDisplaySelectionDialogViewModel>(new { VideoOutputConnector = Item as VideoOutputConnector });
+            using var mpdvm = ObjectCreator.CreateAndStart<EquipmentDisplaySelectionDialogViewModel>(Item as VideoOutputConnector);
             await InteractionService.ShowContentDialogAsync(mpdvm);
         }
 

@@ -159,12 +159,12 @@ namespace Panther.WPF.Services
         }
 
         /// <summary>
-        /// Closing is asked about only when the open configuration has unsaved changes.
+        /// Closing is asked about only when the open configuration has unsaved changes (the blank one has nothing to save).
         /// </summary>
         public virtual async Task<bool> RequestCloseAsync()
         {
             var configuration = Mvx.IoCProvider.Resolve<IConfigurationService>().Configuration;
-            if (configuration == null || !configuration.HasChanges())
+            if (configuration == null || configuration.IsBlank || !configuration.HasChanges())
             {
                 return true;
             }

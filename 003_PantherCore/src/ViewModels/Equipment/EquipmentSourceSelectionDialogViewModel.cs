@@ -94,7 +94,7 @@ namespace Panther.Core.ViewModels.Equipment
 			var vm = EquipmentManagerService.CreateDefaultEquipmentSource(LocalStrings.EquipmentSources_SourceName);
 			try
 			{
-				using (EquipmentSourceDetailsViewModel dvm = ObjectCreator.CreateAndStart<EquipmentSourceDetailsViewModel>(new { Item = vm }))
+				using (EquipmentSourceDetailsViewModel dvm = ObjectCreator.CreateAndStart<EquipmentSourceDetailsViewModel>(vm))
 				{
 					await InteractionService.ShowContentDialogAsync(dvm);
 				}

@@ -36,7 +36,7 @@ namespace Panther.Core.ViewModels.Equipment
 			UsageReporting.ReportUsage("Equipment_Source_ShowEdit", Item.DeviceName ?? "");
 			Item.IsNewEquipment = false;
 			// The details dialog edits a clone, so cancelling leaves Item unchanged.
-			using (EquipmentSourceDetailsViewModel dvm = ObjectCreator.CreateAndStart<EquipmentSourceDetailsViewModel>(new { Item = Item.Clone() }))
+			using (EquipmentSourceDetailsViewModel dvm = ObjectCreator.CreateAndStart<EquipmentSourceDetailsViewModel>(Item.Clone()))
 			{
 				await InteractionService.ShowContentDialogAsync(dvm);
 			}
