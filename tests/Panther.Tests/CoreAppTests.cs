@@ -10,7 +10,6 @@ using MvvmCross.ViewModels;
 using MvvmCross.Views;
 using Panther.Core;
 using Panther.Core.DeviceDiscovery;
-using Panther.Core.Devices.Variants;
 using Panther.Core.Licence;
 using Panther.Core.Model;
 using Panther.Core.Providers;
@@ -24,9 +23,9 @@ using Xunit;
 namespace Panther.Tests
 {
     /// <summary>
-    /// The core App started in the MvvmCross stand-in's container. The platform's parts are test doubles:
-    /// the view presenter (which, like the main view, tells a page it is navigated to), the interaction
-    /// service, the application service and the launcher's vendor.
+    /// The core App started in the MvvmCross stand-in's container with the launcher's vendor and strings.
+    /// The platform's parts are test doubles: the view presenter (which, like the main view, tells a page
+    /// it is navigated to), the interaction service and the application service.
     /// </summary>
     [Collection("Mvx.IoCProvider")]
     public class CoreAppTests : IDisposable
@@ -54,7 +53,7 @@ namespace Panther.Tests
             ioc.RegisterSingleton<IApplicationService>(new TestApplicationService());
 
             _app.Initialize();
-            ioc.Resolve<IVendorService>().Vendor = new TestVendor();
+            ioc.Resolve<IVendorService>().Vendor = new Launcher.WPF.Vendor();
         }
 
         public void Dispose()
@@ -164,14 +163,6 @@ namespace Panther.Tests
                 Shown.Add(viewModel);
                 (viewModel as IMvxPageViewModel)?.NavigatingTo();
                 return Task.FromResult(true);
-            }
-        }
-
-        private class TestVendor : VendorBase
-        {
-            public TestVendor()
-            {
-                SupportedProductVariants = new List<BaseProductVariantInfo> { new VPS10ProductVariantInfo(), new VPS7ProductVariantInfo() };
             }
         }
 

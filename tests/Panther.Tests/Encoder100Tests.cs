@@ -8,20 +8,37 @@ using System.Threading.Tasks;
 using Encoder100StandIn;
 using Garvevik.Types;
 using Microsoft.AspNetCore.Builder;
+using MvvmCross;
+using MvvmCross.IoC;
+using MvvmCross.Navigation;
+using MvvmCross.Plugin.Messenger;
+using Panther.Core;
+using Panther.Core.Model;
+using Panther.Core.Providers;
+using Panther.Core.Services;
+using Panther.Core.ViewModels.Dialogs;
+using Panther.Core.ViewModels.Dialogs.Playlists.MediaBrowser.MediaItemViewModels;
+using Panther.Core.ViewModels.Settings;
+using Panther.Core.ViewModels.Settings.CardConfiguration;
+using Panther.WPF.Services;
 using SV2Client;
 using Xunit;
 
 namespace Panther.Tests
 {
     /// <summary>
-    /// SV2Client against the stand-in unit (stubs/Encoder100) served in-process on a free loopback port.
+    /// Encoder100 units: the stand-in (stubs/Encoder100) served in-process on a free loopback port, reached by the
+    /// program's view models (joined as the core App and Setup join them) and, for the client's own rules, by SV2Client.
     /// </summary>
+    [Collection("Mvx.IoCProvider")]
     public sealed class Encoder100Tests : IAsyncLifetime
     {
         private const string Serial = "E100-TEST";
-        private const string AccessCode = "factory";
+        // The unit's factory password, which Encoder100Service replaces with its own on first contact.
+        private const string AccessCode = "<DEFAULT_DEVICE_PASSWORD>";
 
         private readonly ConcurrentQueue<UnitProgressSnapshot> _reports = new ConcurrentQueue<UnitProgressSnapshot>();
+        private readonly TestInteractionService _user = new TestInteractionService();
         private WebApplication _host;
         private Uri _uri;
 
@@ -41,50 +58,60 @@ namespace Panther.Tests
 
         private static UnitAccess Access => UnitAccess.Instance;
 
-        private async Task AddAndMonitorAsync()
-        {
-            Assert.True(await Access.Monitor.TryAddUnitAsync(UnitURN.Garvevik1, _uri, CancellationToken.None));
-            await Access.StartMonitoringAsync(CancellationToken.None);
-        }
-
-        private static async Task<UnitSnapshot> WaitForAsync(Func<UnitSnapshot, ContextData, bool> condition)
-        {
-            for (var i = 0; i < 100; i++)
-            {
-                var unit = Access.Monitor.Units.SingleOrDefault();
-                if (unit != null && condition(unit, (ContextData)unit.Context))
-                {
-                    return unit;
-                }
-                await Task.Delay(100);
-            }
-            throw new TimeoutException("The monitor never saw the unit in the expected state.");
-        }
-
-        private static async Task<ResultCollection> SendAsync(UnitSnapshot unit, Action<EncoderSettingsData> change)
-        {
-            var settings = (EncoderSettingsData)((ContextData)unit.Context).Settings.DeepClone();
-            change(settings);
-            var (results, _) = await Access.GarvevikController.SetSettingsAsync(unit.Uuid, unit.Uri, settings, CancellationToken.None);
-            return results;
-        }
-
+        /// <summary>
+        /// 14.2 find: the IP streams settings page's "Find" asks for the address and lists the unit found there, made
+        /// into a Panther Encoder100 from its polled context.
+        /// </summary>
         [Fact]
-        public async Task AddedUnitCarriesItsNameBitrateAndState()
+        public async Task FindEncoder100_ListsTheUnitWithItsNameBitrateAndState()
         {
-            Assert.True(await Access.Monitor.TryAddUnitAsync(UnitURN.Garvevik1, _uri, CancellationToken.None));
+            var item = await FindUnitAsync();
 
-            var unit = Assert.Single(Access.Monitor.Units);
-            Assert.Equal(Serial, unit.Uuid);
-            Assert.Equal(UnitCapabilities.Encoder, unit.Capabilities);
-            Assert.True(unit.IsPresent);
-            Assert.Equal(UnitResponsiveness.Responsive, unit.Responsiveness);
-            var context = Assert.IsType<ContextData>(unit.Context);
-            var settings = Assert.IsType<EncoderSettingsData>(context.Settings);
-            Assert.Equal("Lobby", settings.FriendlyName);
-            Assert.Equal(25000, settings.EncodingData.TargetBitrate);
-            Assert.Equal(EncoderState.Ready, Assert.IsType<EncoderInfoData>(context.Info).State);
-            await WaitForReportsAsync(UnitSnapshotProgressType.Added, UnitSnapshotProgressType.Updated);
+            Assert.Equal(("Lobby", Serial, 25000, Encoder100EncoderState.Ready), (item.Item.Encoder.Name, item.Item.Encoder.SerialNumber, item.Item.Encoder.TargetBitrate, item.Item.Encoder.State));
+            Assert.True(item.CanManageDevice);
+        }
+
+        /// <summary>
+        /// 14.2 manage: the settings dialog's Apply sends the name and the low-bandwidth profile; the unit applies them
+        /// and the next poll reads them back.
+        /// </summary>
+        [Fact]
+        public async Task ManageEncoder100_ApplySendsTheSettingsTheUnitReadsBack()
+        {
+            var item = await FindUnitAsync();
+            ManageEncoder100DialogViewModel dialog = null;
+            _user.OnDialog = d =>
+            {
+                dialog = (ManageEncoder100DialogViewModel)d;
+                dialog.Name = "Stage";
+                dialog.EncodeProfile = Encoder100Profiles.LowBandwidth;
+                dialog.Apply().GetAwaiter().GetResult();
+            };
+
+            await item.ManageDevice();
+
+            Assert.True(dialog.SettingsAppliedSuccess);
+            await WaitForAsync((u, c) => c.Settings.FriendlyName == "Stage" && ((EncoderSettingsData)c.Settings).EncodingData.TargetBitrate == 5000
+                && ((EncoderSettingsData)c.Settings).EncodingData.RateControl.AllowFrameSkipping);
+        }
+
+        /// <summary>
+        /// 14.2 start and stop: the listed unit's commands change its state, seen by the program with the bitrate it
+        /// streams at.
+        /// </summary>
+        [Fact]
+        public async Task Encoder100Item_StartAndStopEncoding()
+        {
+            var item = await FindUnitAsync();
+            var encoder = item.Item.Encoder;
+
+            await item.StartEncoding();
+            await Until(() => encoder.State == Encoder100EncoderState.Encoding && encoder.Bitrate == 25000 * 1000L);
+            Assert.True(item.CanStopEncoding);
+
+            await item.StopEncoding();
+            await Until(() => encoder.State == Encoder100EncoderState.Ready);
+            Assert.Equal(-1, encoder.Bitrate);
         }
 
         [Fact]
@@ -97,36 +124,6 @@ namespace Panther.Tests
 
             Assert.False(await Access.Monitor.TryAddUnitAsync(UnitURN.Garvevik1, new Uri($"https://127.0.0.1:{port}"), CancellationToken.None));
             Assert.Empty(Access.Monitor.Units);
-        }
-
-        [Fact]
-        public async Task SettingsSentThroughTheControllerAreReadBackByTheNextPoll()
-        {
-            await AddAndMonitorAsync();
-            var unit = Access.Monitor.Units.Single();
-
-            var results = await SendAsync(unit, s =>
-            {
-                s.FriendlyName = "Stage";
-                s.EncodingData.TargetBitrate = 5000;
-            });
-
-            Assert.True(results.IsCompleteSuccess());
-            await WaitForAsync((u, c) => c.Settings.FriendlyName == "Stage" && ((EncoderSettingsData)c.Settings).EncodingData.TargetBitrate == 5000);
-        }
-
-        [Fact]
-        public async Task StartAndStopChangeTheUnitsState()
-        {
-            await AddAndMonitorAsync();
-
-            Assert.True((await SendAsync(Access.Monitor.Units.Single(), s => s.Action = StreamAction.Start)).IsCompleteSuccess());
-            var encoding = await WaitForAsync((u, c) => ((EncoderInfoData)c.Info).State == EncoderState.Encoding);
-            var statistics = (EncoderStatistics)((ContextData)encoding.Context).Statistics.Last();
-            Assert.Equal(25000 * 1000L, statistics.StreamStatistics.BitCountInLastSecond);
-
-            Assert.True((await SendAsync(encoding, s => s.Action = StreamAction.Stop)).IsCompleteSuccess());
-            await WaitForAsync((u, c) => ((EncoderInfoData)c.Info).State == EncoderState.Ready);
         }
 
         /// <summary>
@@ -181,17 +178,67 @@ namespace Panther.Tests
             await Access.Monitor.RemoveUnitAsync(Serial, CancellationToken.None);
 
             Assert.Empty(Access.Monitor.Units);
-            await WaitForReportsAsync(UnitSnapshotProgressType.Removed);
+            await Until(() => _reports.Any(r => r.ProgressType == UnitSnapshotProgressType.Removed));
             Assert.False(_reports.Single(r => r.ProgressType == UnitSnapshotProgressType.Removed).Snapshot.IsPresent);
         }
 
-        private async Task WaitForReportsAsync(params UnitSnapshotProgressType[] progressTypes)
+        /// <summary>
+        /// The program as Setup joins it; the IP streams settings page finds the unit by the address the user types
+        /// ("127.0.0.1:port").
+        /// </summary>
+        private async Task<Encoder100MediaBrowserItemViewModel> FindUnitAsync()
         {
-            for (var i = 0; i < 50 && !progressTypes.All(t => _reports.Any(r => r.ProgressType == t)); i++)
+            var ioc = new MvxIoCContainer();
+            Mvx.IoCProvider = ioc;
+            ioc.RegisterSingleton<IMvxIoCProvider>(ioc);
+            ioc.RegisterSingleton<IMvxMessenger>(new MvxMessengerHub());
+            ioc.RegisterSingleton<IMvxNavigationService>(new MvxNavigationService(ioc));
+            ioc.RegisterSingleton<IInteractionService>(_user);
+            ioc.ConstructAndRegisterSingleton<IApplicationService, ApplicationService>();
+            new App().Initialize();
+            ioc.ConstructAndRegisterSingleton<IEncoder100Service, Encoder100Service>();
+            ioc.ConstructAndRegisterSingleton<IEztvServerService, EztvServerService>();
+            ioc.Resolve<IVendorService>().Vendor = new Launcher.WPF.Vendor();
+            // The blank configuration the service starts with, loaded in the background.
+            await Until(() => ioc.Resolve<IConfigurationService>().Configuration != null);
+
+            var page = ObjectCreator.CreateAndStart<IPStreamConfigurationViewModel>();
+            page.NavigatingTo();
+            _user.OnDialog = d => ((FindEncoder100DialogViewModel)d).IPAddress = _uri.Authority;
+            await page.IPStreamsMediaProviderViewModel.FindEncoder100();
+
+            await Until(() => page.IPStreamsMediaProviderViewModel.Items.Any());
+            return Assert.IsType<Encoder100MediaBrowserItemViewModel>(Assert.Single(page.IPStreamsMediaProviderViewModel.Items));
+        }
+
+        private async Task AddAndMonitorAsync()
+        {
+            Assert.True(await Access.Monitor.TryAddUnitAsync(UnitURN.Garvevik1, _uri, CancellationToken.None));
+            await Access.StartMonitoringAsync(CancellationToken.None);
+        }
+
+        private static async Task<UnitSnapshot> WaitForAsync(Func<UnitSnapshot, ContextData, bool> condition)
+        {
+            UnitSnapshot unit = null;
+            await Until(() => (unit = Access.Monitor.Units.SingleOrDefault()) != null && condition(unit, (ContextData)unit.Context));
+            return unit;
+        }
+
+        private static async Task<ResultCollection> SendAsync(UnitSnapshot unit, Action<EncoderSettingsData> change)
+        {
+            var settings = (EncoderSettingsData)((ContextData)unit.Context).Settings.DeepClone();
+            change(settings);
+            var (results, _) = await Access.GarvevikController.SetSettingsAsync(unit.Uuid, unit.Uri, settings, CancellationToken.None);
+            return results;
+        }
+
+        private static async Task Until(Func<bool> condition)
+        {
+            for (var i = 0; i < 100 && !condition(); i++)
             {
                 await Task.Delay(100);
             }
-            Assert.All(progressTypes, t => Assert.Contains(_reports, r => r.ProgressType == t));
+            Assert.True(condition(), "The program never saw the unit in the expected state.");
         }
     }
 }

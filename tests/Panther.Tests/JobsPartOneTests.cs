@@ -17,8 +17,10 @@ using Panther.Core.Services;
 using Panther.Core.ViewModels;
 using Panther.Core.ViewModels.ConfigurationEditor;
 using Panther.Core.ViewModels.Dialogs;
+using Panther.WPF.Services;
 using Xunit;
 using Panther.Core.Devices;
+using Panther.Core.Model.Cards;
 using Panther.Core.Resources;
 
 namespace Panther.Tests
@@ -35,6 +37,12 @@ namespace Panther.Tests
         private readonly RegionPresenter _presenter = new RegionPresenter();
         private readonly TestInteractionService _interaction = new TestInteractionService();
 
+        static JobsPartOneTests()
+        {
+            // As the launcher does at start: its vendor strings before the core's.
+            LocalStrings.Manager.Load("Launcher.WPF.Resources.LocalStrings", typeof(JobsPartOneTests).Assembly);
+        }
+
         public JobsPartOneTests()
         {
             var ioc = new MvxIoCContainer();
@@ -46,6 +54,9 @@ namespace Panther.Tests
             ioc.RegisterSingleton<IInteractionService>(_interaction);
             ioc.RegisterSingleton<IApplicationService>(new TestApplicationService());
             new App().Initialize();
+            // As Setup does after the App's registrations.
+            ioc.ConstructAndRegisterSingleton<IEncoder100Service, Encoder100Service>();
+            ioc.ConstructAndRegisterSingleton<IEztvServerService, EztvServerService>();
             ioc.Resolve<IVendorService>().Vendor = new Launcher.WPF.Vendor();
             if (Environment.GetEnvironmentVariable("JOBS1_FCE") != null) AppDomain.CurrentDomain.FirstChanceException += (s, e) => Console.Error.WriteLine("FCE " + e.Exception.GetType().Name + ": " + e.Exception.Message + "\n" + new System.Diagnostics.StackTrace(1, true).ToString().Split('\n').Take(12).Aggregate((a, b) => a + "\n" + b));
         }
@@ -56,6 +67,8 @@ namespace Panther.Tests
         }
 
         private static IConfigurationService Configurations => Mvx.IoCProvider.Resolve<IConfigurationService>();
+
+        private static RegionPresenter Presenter => (RegionPresenter)Mvx.IoCProvider.Resolve<IMvxViewPresenter>();
 
         private static IApplicationService Application => Mvx.IoCProvider.Resolve<IApplicationService>();
 
@@ -107,30 +120,140 @@ namespace Panther.Tests
         {
             await LoadNewConfigurationAsync("Lobby wall");
             var page = await ShowAsync<WallEditorPageViewModel>();
-            Console.Error.WriteLine("walls " + page.VideoWalls.Count + " current " + page.CurrentVideoWall);
             await page.SelectCanvas(page.VideoWalls[1]);
             var wall = page.CurrentVideoWall;
-            Console.Error.WriteLine("current " + wall + " inputs " + wall.Inputs.Count + " outputs " + wall.AvailableOutputs.Count);
+            var messenger = Mvx.IoCProvider.Resolve<IMvxMessenger>();
+            var items = Mvx.IoCProvider.Resolve<IEditorItemService>();
             await wall.Inputs[0].AddFlexibleWindow(null);
-            Console.Error.WriteLine("windows " + wall.WallCanvas.WindowList.Count + " sources " + wall.WindowsViewModel.Sources.Count);
+            await wall.Inputs[1].AddFlexibleWindow(null);
+            var item = wall.WindowsViewModel.Sources[0];
+            var window = item.ItemT;
+            var inp = (Panther.Core.Model.WindowSourceVideoInputConnector)window.Input;
+            Console.Error.WriteLine($"input set {inp.SetResolution} default {inp.DefaultResolution} card res {inp.Resolutions.Count()} first {inp.Resolutions.FirstOrDefault()} actual {inp.ActualResolution} pixmode {Application.ApplicationSettings.EditorPixelMode} wallpx {window.WallXPixelSize}");
+            Console.Error.WriteLine($"w {window.FullName} in {window.Input} c {window.CanvasCenterX},{window.CanvasCenterY} size {window.Width}x{window.Height} z {window.Zorder}");
+            messenger.Publish(new EditorItemSelectionChangingMessage(this, SelectionChangedAction.Add, null, new List<EditorItemViewModel> { item }));
+            Console.Error.WriteLine($"sel {wall.SelectedItem}");
+            messenger.Publish(new WallKeyboardHandlerMessage(this, WallKeyHandler.Down, 10));
+            Console.Error.WriteLine($"moved c {window.CanvasCenterX},{window.CanvasCenterY} center {window.CenterX},{window.CenterY}");
+            items.SetSize(item, 100, 100, 400, 300);
+            Console.Error.WriteLine($"sized {window.Width}x{window.Height} canvas {window.CanvasWidth}x{window.CanvasHeight}");
+            item.Rotation = 90;
+            await item.BringToFront();
+            Console.Error.WriteLine($"rot {window.Rotation} order {string.Join(",", wall.WallCanvas.WindowList.Select(w => w.FullName))}");
+            item.StartCropping();
+            Console.Error.WriteLine($"crop editing {wall.WindowSourceCropEditorViewModel.IsEditing} {wall.WindowSourceCropEditorViewModel.EditingItem}");
+            items.SetSize(item, 100, 100, 200, 150);
+            Console.Error.WriteLine($"crop {window.SourceCropLeft},{window.SourceCropTop},{window.SourceCropRight},{window.SourceCropBottom}");
+            item.FinishCropping();
+            Console.Error.WriteLine($"crop editing {wall.WindowSourceCropEditorViewModel.IsEditing}");
+            wall.AvailableOutputs[0].AddViewportToCanvas(null);
+            wall.AvailableOutputs[1].AddViewportToCanvas(null);
+            Console.Error.WriteLine($"outputs {wall.OutputsViewModel.Displays.Count} {wall.WallLayout.OutputList.Count}");
+            var output = (VideoOutputConnectorEditorItemViewModel)wall.OutputsViewModel.Displays[0];
+            Console.Error.WriteLine($"res {output.Resolution} of {string.Join(",", output.ItemT.Resolutions?.Take(3) ?? [])}");
+            await wall.GuideLinesViewModel.AddHorizontalGuidelineAsync(500, wall.EditorCanvasWidth);
+            Console.Error.WriteLine($"guides {wall.GuideLinesViewModel.GuideLines.Count}");
+            await wall.MarkersViewModel.AddRectangleAsync();
+            Console.Error.WriteLine($"markers {wall.MarkersViewModel.MarkerViewModels.Count} undo {Configurations.Configuration.Undo.Revision}");
+            Configurations.Configuration.Undo.Undo();
+            Console.Error.WriteLine($"markers {wall.MarkersViewModel.MarkerViewModels.Count} undo {Configurations.Configuration.Undo.Revision}");
+            Configurations.Configuration.Undo.Redo();
+            Console.Error.WriteLine($"markers {wall.MarkersViewModel.MarkerViewModels.Count} undo {Configurations.Configuration.Undo.Revision}");
+            var file = Path.Combine(_folder, "saved.VP");
+            _interaction.SaveFileName = file;
+            await page.SaveConfiguration();
+            Console.Error.WriteLine($"saved {File.Exists(file)} dialogs {string.Join("|", _interaction.DialogTitles)}");
+        }
+
+        /// <summary>
+        /// 13.6, offline: the presets panel (VWPStoryboardsViewModel) of the wall editor's current canvas, no unit.
+        /// </summary>
+        [Fact]
+        public async Task Presets_AddCopyOverwriteEditRenameLocalLoadAndDelete()
+        {
+            var wall = await OpenWallEditorWithAWindowAsync();
+            var window = wall.WallCanvas.WindowList.Single();
+            var presets = wall.StoryboardsViewModel;
+            presets.ViewAppeared();
+            _interaction.OnDialog = d => ((AddEditPresetDialogViewModel)d).Name = "Opening";
+
+            await presets.AddNewAsync();
+            var opening = Assert.Single(presets.StoryboardViewModels);
+            await presets.CopyPresetAsync(opening);
+            window.CanvasCenterX = 100;
+            await presets.OverwritePresetAsync(opening);
+            await presets.EditPresetdAsync(opening);
+            window.CanvasCenterX = 200;
+            await presets.FinishEditingPresetAsync(opening);
+            _interaction.OnDialog = d => ((AddEditPresetDialogViewModel)d).Name = "Closing";
+            await presets.RenameStoryboardAsync(presets.StoryboardViewModels[1]);
+            window.CanvasCenterX = 300;
+            await presets.LocalTakeAsync(opening);
+
+            Assert.Equal(200, window.CanvasCenterX);
+            Assert.Contains("Unsaved changes for preset 1", _interaction.DialogTitles);
+            await presets.DeleteStoryboardAsync(opening);
+            Assert.Equal(new[] { "Closing" }, presets.StoryboardViewModels.Select(s => s.Storyboard.Name));
+        }
+
+        /// <summary>
+        /// 13.4: the configuration editor the home page opens (ConfigurationEditorPageViewModel with its VPS10ViewModel and
+        /// VPS7ViewModel), no unit.
+        /// </summary>
+        [Fact]
+        public async Task ConfigurationEditor_ChangesCardsCopiesTheCodeExportsCancelsAndAccepts()
+        {
+            var editor = await OpenConfigurationEditorAsync();
+            var vps10 = Assert.IsType<VPS10ViewModel>(editor.Current);
+            var slot = vps10.SlotViewModels.Single(s => s.Number == 11);
+
+            slot.Card = slot.SupportedCards.OfType<HDMI4K4InputCard>().Single();
+            var codeWithCard = vps10.ProductCode;
+            slot.Card = slot.SupportedCards.OfType<NoCard>().Single();
+            vps10.CopyProductCodeToClipboard();
+            editor.CancelNewConfiguration();
+
+            Assert.NotEqual(codeWithCard, vps10.ProductCode);
+            Assert.Equal(vps10.ProductCode, Mvx.IoCProvider.Resolve<ClipboardService>().GetText());
+            Assert.IsType<HomePageViewModel>(Presenter.Page);
+            editor = await OpenConfigurationEditorAsync();
+            var vps7 = Assert.IsType<VPS7ViewModel>(editor.Current = editor.Configurations[1]);
+            _interaction.SaveFileName = Path.Combine(_folder, "vps7.pdf");
+            await vps7.ExportNewConfiguration(BlankPng, BlankPng);
+            Assert.StartsWith("%PDF", File.ReadAllText(_interaction.SaveFileName));
+            editor.ConfigurationName = "Side wall";
+            await editor.AcceptNewConfiguration();
+            Assert.Equal(("Side wall", LocalStrings.VPS7_ModelID), (Configurations.Configuration.Name, Configurations.Configuration.SystemSettings.ModelNumber));
         }
 
         #region Helpers
 
         /// <summary>
-        /// A new VPS10 configuration, accepted as the configuration editor accepts it.
+        /// A new VPS10 configuration, made in the configuration editor the home page opens, as it comes.
         /// </summary>
         private static async Task LoadNewConfigurationAsync(string name)
         {
-            Mvx.IoCProvider.Resolve<IProductService>().SetupFor(LocalStrings.VPS10_ModelID);
-            var configuration = (DeviceConfiguration)new VPS10ConfigurationFactory().Create();
-            configuration.Name = name;
-            var slot = configuration.Slots.First(s => s.Number == 3);
-            slot.Card = new Panther.Core.Model.Cards.CardFactory().Create(configuration.ModelBuilder, Panther.Core.Model.Cards.HDMI4K4InputCard.CardTypeID, new { configuration, slot });
-            slot = configuration.Slots.First(s => s.Number == 1);
-            slot.Card = new Panther.Core.Model.Cards.CardFactory().Create(configuration.ModelBuilder, Panther.Core.Model.Cards.HDMI4K4OutputCard.CardTypeID, new { configuration, slot });
-            configuration.LoadingComplete();
-            await Configurations.LoadAsync(configuration);
+            var editor = await OpenConfigurationEditorAsync();
+            editor.ConfigurationName = name;
+            await editor.AcceptNewConfiguration();
+        }
+
+        private static async Task<ConfigurationEditorPageViewModel> OpenConfigurationEditorAsync()
+        {
+            await (await ShowAsync<HomePageViewModel>()).ConfigurationNew();
+            var editor = Assert.IsType<ConfigurationEditorPageViewModel>(Presenter.Page);
+            await WaitUntil(() => editor.Current != null);
+            return editor;
+        }
+
+        private static async Task WaitUntil(Func<bool> condition)
+        {
+            for (var i = 0; i < 200 && !condition(); i++)
+            {
+                await Task.Delay(50);
+            }
+
+            Assert.True(condition());
         }
 
         private async Task<string> SaveConfigurationAsync(string name)
@@ -142,16 +265,28 @@ namespace Panther.Tests
             return file;
         }
 
+        private static async Task<VideoWallViewModel> OpenWallEditorWithAWindowAsync()
+        {
+            await LoadNewConfigurationAsync("Lobby wall");
+            var wall = (await ShowAsync<WallEditorPageViewModel>()).CurrentVideoWall;
+            await wall.Inputs[0].AddFlexibleWindow(null);
+            return wall;
+        }
+
         private static async Task<T> ShowAsync<T>() where T : IMvxViewModel
         {
             await Mvx.IoCProvider.Resolve<IMvxNavigationService>().Navigate<T>();
-            return (T)((RegionPresenter)Mvx.IoCProvider.Resolve<IMvxViewPresenter>()).Page;
+            return (T)Presenter.Page;
         }
 
         /// <summary>
         /// As MainView places a page: the page shown before hears NavigatingFrom, the new one NavigatingTo, then
         /// the page change is published.
         /// </summary>
+        // A 1x1 white PNG, standing in for the company logo and the rendered configuration.
+        private static readonly byte[] BlankPng = Convert.FromBase64String(
+            "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAIAAACQd1PeAAAADElEQVR4nGP4//8/AAX+Av4N70a4AAAAAElFTkSuQmCC");
+
         private class RegionPresenter : IMvxViewPresenter
         {
             public IMvxPageViewModel Page { get; private set; }

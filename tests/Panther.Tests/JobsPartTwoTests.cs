@@ -22,6 +22,7 @@ using Panther.Core.ViewModels;
 using Panther.Core.ViewModels.ConfigurationEditor;
 using Panther.Core.ViewModels.Dialogs;
 using Panther.Core.ViewModels.Equipment;
+using Panther.Core.ViewModels.Settings;
 using Panther.WPF.Networking;
 using Panther.WPF.Services;
 using Xunit;
@@ -50,6 +51,7 @@ namespace Panther.Tests
             ioc.RegisterSingleton<IInteractionService>(_user);
             ioc.ConstructAndRegisterSingleton<IApplicationService, ApplicationService>();
             new App().Initialize();
+            ioc.ConstructAndRegisterSingleton<IConsoleMessageService, ConsoleMessageService>();
             ioc.Resolve<IVendorService>().Vendor = new Launcher.WPF.Vendor();
         }
 
@@ -196,25 +198,29 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 14.9: the console page sends a command to the unit and shows its reply; the log is exported and cleared.
+        /// 14.9: the console page sends the typed command to the unit, and the unit's reply goes to the console log.
+        /// (Panther.WPF's console service moves the log's lines to the screen through WPF's dispatcher, which Linux
+        /// lacks, so the test reads the lines the service is handed.)
         /// </summary>
         [Fact]
-        public async Task Console_SendsACommandAndShowsTheUnitsReply()
+        public async Task Console_SendsACommandAndLogsTheUnitsReply()
         {
             await ConnectToUnitAsync();
-            var log = Mvx.IoCProvider.ConstructAndRegisterSingleton<IConsoleMessageService, ConsoleMessageService>();
-            var replies = new List<string>();
-            using var token = Mvx.IoCProvider.Resolve<IMvxMessenger>().Subscribe<MessageProcessorConsoleMessage>(m => { lock (replies) replies.Add(m.ConsoleMessage); });
+            var lines = new List<string>();
+            using var token = Mvx.IoCProvider.Resolve<IMvxMessenger>().Subscribe<MessageProcessorConsoleMessage>(m => { lock (lines) lines.Add(m.ConsoleMessage); });
             await Mvx.IoCProvider.Resolve<IMvxNavigationService>().Navigate<ConsoleViewModel>();
             var console = Assert.IsType<ConsoleViewModel>(_presenter.Shown.Last());
 
             console.Command = "System.ModelNumber";
             await console.SendCommand();
 
-            await Task.Delay(1000);
-            lock (replies) throw new Exception(string.Join("\n", replies) + "\n--- log: " + string.Join("\n", log.ActualMessages));
+            lock (lines) Assert.Contains(lines, l => l.EndsWith("<< System.ModelNumber = VPS10"));
+            Assert.Equal("", console.Command);
         }
 
+        /// <summary>
+        /// Logs in to the stand-in unit and reads its configuration, as the login dialog and the connect dialog do.
+        /// </summary>
         private async Task ConnectToUnitAsync()
         {
             _server = new TcpLineServer(_unit, IPAddress.Loopback, 0);
@@ -225,6 +231,46 @@ namespace Panther.Tests
             await configurationService.LoadBlankAsync();
             devices.DeviceContext.Device.Configuration = configurationService.Configuration;
             await devices.ConnectAsync("127.0.0.1" + IEthernetConnection.ConnectionPortID, "admin", "admin", false);
+            await ObjectCreator.CreateAndStart<ConnectToDeviceDialogViewModel>().ReadAsync();
+        }
+
+        private string UnitValue(string path)
+        {
+            lock (_unit.Lock)
+            {
+                return _unit.State.Find(path)?.Value;
+            }
+        }
+
+        /// <summary>
+        /// 14.6: the settings pages (general, time, network clients) show what was read from the unit, and saving each
+        /// sends its edits back to the unit.
+        /// </summary>
+        [Fact]
+        public async Task Settings_ReadFromTheUnitAndSavedBack()
+        {
+            await ConnectToUnitAsync();
+            await Mvx.IoCProvider.Resolve<IMvxNavigationService>().Navigate<SettingsPageViewModel, SettingMenu>(new SettingMenu { SettingType = SettingTypes.General });
+            var settings = Assert.IsType<SettingsPageViewModel>(_presenter.Shown.Last());
+
+            var general = settings.GeneralSettingsViewModel;
+            Assert.Equal(UnitValue("System.UnitDescription"), general.DeviceName);
+            general.DeviceName = "Atrium left";
+            await general.Save();
+
+            await settings.SelectSettingMenuCommand(settings.SettingMenus.Single(m => m.SettingType == SettingTypes.Time));
+            settings.TimeSettingsViewModel.NtpIpAddress = "127.0.0.2";
+            await settings.TimeSettingsViewModel.Save();
+
+            await settings.SelectSettingMenuCommand(settings.SettingMenus.Single(m => m.SettingType == SettingTypes.NetworkClients));
+            var clients = settings.NetworkClientsSettingsViewModel;
+            clients.FtpIpAddress = "127.0.0.3";
+            clients.FtpUsername = "uploader";
+            await clients.Save();
+
+            Assert.Equal(
+                new[] { "Atrium left", "127.0.0.2", "127.0.0.3", "uploader" },
+                new[] { "System.UnitDescription", "System.Time.NTP.IPAddress", "System.Clients.Ftp.IPAddress", "System.Clients.Ftp.User" }.Select(UnitValue));
         }
 
         // TEMP until the new-configuration path works: what accepting a new VPS10 configuration does.

@@ -68,7 +68,11 @@ namespace Panther.Tests
         {
             var service = new ApplicationService { InteractionService = _interaction };
             var configurationService = Mvx.IoCProvider.Resolve<IConfigurationService>();
-            await configurationService.LoadBlankAsync();
+            // The service starts with the blank configuration, loaded in the background.
+            for (var i = 0; i < 100 && configurationService.Configuration == null; i++)
+            {
+                await Task.Delay(50);
+            }
 
             Assert.True(await service.RequestCloseAsync());
             Assert.Empty(_interaction.DialogTitles);

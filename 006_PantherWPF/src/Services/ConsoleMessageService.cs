@@ -17,7 +17,7 @@ public class ConsoleMessageService : ObservableObject, IConsoleMessageService
     private readonly ObservableConcurrentQueue<string> _emptyMessages = new();
 
     private readonly MvxSubscriptionToken _messageProcessorConsoleMessageToken;
-    private Channel<string> _batchChannel;
+    private readonly Channel<string> _batchChannel = Channel.CreateUnbounded<string>();
     private ObservableConcurrentQueue<string> _messages;
 
     public ConsoleMessageService(IApplicationService applicationService, IMvxMessenger messenger, IFileStore fileStore)
@@ -38,16 +38,13 @@ public class ConsoleMessageService : ObservableObject, IConsoleMessageService
 
     private void OnMessageProcessorConsoleMessage(MessageProcessorConsoleMessage obj)
     {
-        // TryWrite on an unbounded channel only fails once the writer is completed; the channel is
-        // created on the background task, so a message arriving before that task starts meets a
-        // null channel.
+        // TryWrite on an unbounded channel only fails once the writer is completed; a message
+        // arriving before the background task starts waits in the channel.
         _batchChannel.Writer.TryWrite(obj.ConsoleMessage);
     }
 
     private async Task StartProcessingConsoleMessagesAsync()
     {
-        _batchChannel = Channel.CreateUnbounded<string>();
-
         void ProcessCount(int count, bool isBatching)
         {
             while (count-- > 0 && _batchChannel.Reader.TryRead(out var message))

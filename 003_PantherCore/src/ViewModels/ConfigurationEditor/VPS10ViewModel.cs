@@ -172,9 +172,9 @@ namespace Panther.Core.ViewModels.ConfigurationEditor
             }
             else
             {
-                // For an existing configuration, First throws if no product matches the stored
-                // variant model.
-                SelectedProduct = ProductViewModels.First(p => p.ModelNumber == Configuration.Variant.Model);
+                // The chassis has one product, as for a new configuration: the variant's model
+                // (the chassis name) never equals the product's model number.
+                SelectedProduct = ProductViewModels.First();
             }
         }
 

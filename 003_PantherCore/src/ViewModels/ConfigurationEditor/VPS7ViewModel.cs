@@ -192,9 +192,9 @@ namespace Panther.Core.ViewModels.ConfigurationEditor
             }
             else
             {
-                // An existing configuration must name a model in ProductViewModels, or First()
-                // throws.
-                SelectedProduct = ProductViewModels.First(p => p.ModelNumber == Configuration.Variant.Model);
+                // The chassis has one product, as for a new configuration: the variant's model
+                // (the chassis name) never equals the product's model number.
+                SelectedProduct = ProductViewModels.First();
             }
         }
 
