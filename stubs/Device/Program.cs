@@ -1,5 +1,5 @@
 // Stand-in for a VPS10/VPS7 video-wall processor (the real unit cannot be had):
-// dotnet run --project stubs/Device -- --port 10001 [--model VPS10|VPS7] [--password X]
+// dotnet run --project stubs/Device -- --port 10001 [--model VPS10|VPS7] [--password X] [--media-slot N]
 //   [--discovery-port 10001] [--chat-port 80] [--ftp-port 21] [--storage FOLDER]
 using System.Net;
 using Device;
@@ -22,6 +22,9 @@ for (var i = 0; i + 1 < args.Length; i += 2)
             break;
         case "--password":
             options.Password = args[i + 1];
+            break;
+        case "--media-slot":
+            options.MediaSlot = int.Parse(args[i + 1]);
             break;
         case "--discovery-port":
             discoveryPort = int.Parse(args[i + 1]);

@@ -8,6 +8,9 @@ public sealed class UnitOptions
     public string User { get; set; } = "admin";
     public string Password { get; set; } = "admin";
     public int MaxSessions { get; set; } = 4;
+
+    /// <summary>The slot of a MEDIA_4K IN card (two players, each with a play queue); 0 for none.</summary>
+    public int MediaSlot { get; set; }
 }
 
 public sealed class Unit
@@ -18,6 +21,7 @@ public sealed class Unit
     {
         Options = options;
         Seed();
+        Methods.Add((path, arguments, reply) => PlayQueue.Call(this, path, arguments, reply));
     }
 
     public UnitOptions Options { get; }
@@ -136,7 +140,8 @@ public sealed class Unit
             .Set("MaxPlaylists", 32, true);
         system.Ensure("Messages").Set("MinimalImageMode", "No", true);
         system.Ensure("Time").Set("CurrentTime", "2024-05-01 12:00:00").Ensure("NTP").Set("Enabled", "No").Set("Server", "pool.ntp.org");
-        var security = system.Ensure("Security").Set("LoginRequired", "Yes");
+        var security = system.Ensure("Security").Set("LoginRequired", "Yes")
+            .Set("AdminUsername", Options.User).Set("AdminRole", "Administrator").Set("AdminTimeout", 0);
         security.Ensure("Defaults").Set("AutoLogoutTime", 0);
         security.Ensure("Users").Ensure(Options.User).Set("Role", "Administrator", true);
         security.Ensure("Certificates").Ensure("Current").Set("Name", "stand-in", true);
@@ -158,10 +163,22 @@ public sealed class Unit
             }
         }
 
-        // The other slots are empty.
+        // The other slots are empty, but for the media card's.
         for (var slot = cards.Length + 1; slot <= 12; slot++)
         {
             root.Ensure("Slot" + slot);
+        }
+
+        if (Options.MediaSlot > 0)
+        {
+            var media = root.Ensure("Slot" + Options.MediaSlot).Set("CardType", "MEDIA_4K IN", true).Set("Status", "READY", true);
+            for (var n = 1; n <= 2; n++)
+            {
+                var player = media.Ensure("In" + n).Set("Alias", "NULL").Set("Status", "OK", true);
+                player.Ensure("Maps");
+                player.Ensure("ActiveQueue").Set("Status", "Idle", true).Set("CurrentIndex", 0, true).Set("PlayMode", "Single").Set("Resolution", "NULL");
+                player.Ensure("QueueItems");
+            }
         }
 
         root.Ensure("Canvas1").Set("Alias", "NULL").Set("StbdCurrent", 0);

@@ -5,6 +5,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using System.Threading.Tasks;
+using Device;
 using Encoder100StandIn;
 using Garvevik.Types;
 using Microsoft.AspNetCore.Builder;
@@ -13,13 +14,20 @@ using MvvmCross.IoC;
 using MvvmCross.Navigation;
 using MvvmCross.Plugin.Messenger;
 using Panther.Core;
+using Panther.Core.Configurations;
+using Panther.Core.Devices;
 using Panther.Core.Model;
+using Panther.Core.Model.Cards;
+using Panther.Core.Model.Playlists;
+using Panther.Core.Networking;
 using Panther.Core.Providers;
 using Panther.Core.Services;
 using Panther.Core.ViewModels.Dialogs;
+using Panther.Core.ViewModels.Dialogs.Mediabrowser.MediaProviderViewModels;
 using Panther.Core.ViewModels.Dialogs.Playlists.MediaBrowser.MediaItemViewModels;
 using Panther.Core.ViewModels.Settings;
 using Panther.Core.ViewModels.Settings.CardConfiguration;
+using Panther.WPF.Networking;
 using Panther.WPF.Services;
 using SV2Client;
 using Xunit;
@@ -114,6 +122,41 @@ namespace Panther.Tests
             Assert.Equal(-1, encoder.Bitrate);
         }
 
+        /// <summary>
+        /// 14.2 add to the queue: in the playlist dialog of a media input (a VPS10 with a media card in slot 3, connected
+        /// to the stand-in unit with that card), the encoder found under IP streams goes into the channel's play queue.
+        /// </summary>
+        [Fact]
+        public async Task Encoder100Item_UnicastAddToQueue_PutsTheStreamInThePlayQueue()
+        {
+            using var server = new TcpLineServer(new Unit(new UnitOptions { MediaSlot = 3 }), IPAddress.Loopback, 0);
+            server.Start();
+            await JoinProgramAsync();
+            Mvx.IoCProvider.RegisterSingleton<IEthernetConnection>(new EthernetConnection("127.0.0.1", server.Port));
+            var configuration = (DeviceConfiguration)new VPS10ConfigurationFactory().Create();
+            foreach (var (number, card) in new[] { (1, HDMI4K4InputCard.CardTypeID), (2, HDMI4K4OutputCard.CardTypeID), (3, Media4KInputCard.CardTypeID) })
+            {
+                var slot = configuration.Slots.First(s => s.Number == number);
+                slot.Card = new CardFactory().Create(configuration.ModelBuilder, card, new { configuration, slot });
+            }
+            Mvx.IoCProvider.Resolve<IProductService>().SetupFor(configuration.SystemSettings.ModelNumber);
+            configuration.LoadingComplete();
+            await Mvx.IoCProvider.Resolve<IConfigurationService>().LoadAsync(configuration);
+            var devices = Mvx.IoCProvider.Resolve<IDeviceManagerService>();
+            devices.DeviceContext.Device.Configuration = configuration;
+            await devices.ConnectAsync("127.0.0.1" + IEthernetConnection.ConnectionPortID, "admin", "admin", false);
+            var dialog = ObjectCreator.CreateAndStart<ManagePlaylistsDialogViewModel>(configuration.Slots.First(s => s.Number == 3).Card.GetConnectors().First());
+            var ipStreams = dialog.MediaBrowser.ProvidersViewModels.OfType<IPStreamsMediaProviderViewModel>().Single();
+            dialog.MediaBrowser.SelectedItem = ipStreams;
+            var item = await FindAsync(ipStreams);
+
+            item.UnicastAddToQueue();
+
+            await Until(() => dialog.ActiveQueueViewModel.ActiveQueue.Items.Any());
+            var queued = Assert.Single(dialog.ActiveQueueViewModel.ActiveQueue.Items);
+            Assert.Equal((ActiveItemType.Encoder100, "Lobby", item.Item.Encoder.URL), (queued.ActiveItemType, queued.Name, queued.Path));
+        }
+
         [Fact]
         public async Task AddressWhereNothingAnswersIsNotAdded()
         {
@@ -188,6 +231,23 @@ namespace Panther.Tests
         /// </summary>
         private async Task<Encoder100MediaBrowserItemViewModel> FindUnitAsync()
         {
+            await JoinProgramAsync();
+            var page = ObjectCreator.CreateAndStart<IPStreamConfigurationViewModel>();
+            page.NavigatingTo();
+            return await FindAsync(page.IPStreamsMediaProviderViewModel);
+        }
+
+        private async Task<Encoder100MediaBrowserItemViewModel> FindAsync(IPStreamsMediaProviderViewModel ipStreams)
+        {
+            _user.OnDialog = d => ((FindEncoder100DialogViewModel)d).IPAddress = _uri.Authority;
+            await ipStreams.FindEncoder100();
+
+            await Until(() => ipStreams.Items.Any());
+            return Assert.IsType<Encoder100MediaBrowserItemViewModel>(Assert.Single(ipStreams.Items));
+        }
+
+        private async Task JoinProgramAsync()
+        {
             var ioc = new MvxIoCContainer();
             Mvx.IoCProvider = ioc;
             ioc.RegisterSingleton<IMvxIoCProvider>(ioc);
@@ -201,14 +261,6 @@ namespace Panther.Tests
             ioc.Resolve<IVendorService>().Vendor = new Launcher.WPF.Vendor();
             // The blank configuration the service starts with, loaded in the background.
             await Until(() => ioc.Resolve<IConfigurationService>().Configuration != null);
-
-            var page = ObjectCreator.CreateAndStart<IPStreamConfigurationViewModel>();
-            page.NavigatingTo();
-            _user.OnDialog = d => ((FindEncoder100DialogViewModel)d).IPAddress = _uri.Authority;
-            await page.IPStreamsMediaProviderViewModel.FindEncoder100();
-
-            await Until(() => page.IPStreamsMediaProviderViewModel.Items.Any());
-            return Assert.IsType<Encoder100MediaBrowserItemViewModel>(Assert.Single(page.IPStreamsMediaProviderViewModel.Items));
         }
 
         private async Task AddAndMonitorAsync()
@@ -238,7 +290,7 @@ namespace Panther.Tests
             {
                 await Task.Delay(100);
             }
-            Assert.True(condition(), "The program never saw the unit in the expected state.");
+            Assert.True(condition(), "The expected state never came.");
         }
     }
 }

@@ -7,28 +7,26 @@ using MvvmCross.Plugin.Messenger;
 using MvvmCross.ViewModels;
 using MvvmCross.Views;
 using Panther.Core;
-using Panther.Core.Configurations;
 using Panther.Core.DeviceDiscovery;
-using Panther.Core.Devices.Variants;
+using Panther.Core.Devices;
 using Panther.Core.Licence;
 using Panther.Core.Model;
+using Panther.Core.Model.Cards;
 using Panther.Core.Providers;
+using Panther.Core.Resources;
 using Panther.Core.Services;
 using Panther.Core.ViewModels;
 using Panther.Core.ViewModels.ConfigurationEditor;
 using Panther.Core.ViewModels.Dialogs;
 using Panther.WPF.Services;
 using Xunit;
-using Panther.Core.Devices;
-using Panther.Core.Model.Cards;
-using Panther.Core.Resources;
 
 namespace Panther.Tests
 {
     /// <summary>
-    /// Issue 13, part one: each job driven through the view model the program shows, with the core App's
-    /// registrations; the platform's parts are test doubles (presenter, interaction, application service,
-    /// the launcher's vendor).
+    /// Issue 13, part one, the jobs that need no unit: each driven through the view model the program shows, joined as
+    /// the core App, Setup's services and the launcher's vendor join it. The platform's parts are test doubles:
+    /// presenter (as MainView places pages), dialogs (the user's answers), application service (settings in memory).
     /// </summary>
     [Collection("Mvx.IoCProvider")]
     public class JobsPartOneTests : IDisposable
@@ -58,7 +56,6 @@ namespace Panther.Tests
             ioc.ConstructAndRegisterSingleton<IEncoder100Service, Encoder100Service>();
             ioc.ConstructAndRegisterSingleton<IEztvServerService, EztvServerService>();
             ioc.Resolve<IVendorService>().Vendor = new Launcher.WPF.Vendor();
-            if (Environment.GetEnvironmentVariable("JOBS1_FCE") != null) AppDomain.CurrentDomain.FirstChanceException += (s, e) => Console.Error.WriteLine("FCE " + e.Exception.GetType().Name + ": " + e.Exception.Message + "\n" + new System.Diagnostics.StackTrace(1, true).ToString().Split('\n').Take(12).Aggregate((a, b) => a + "\n" + b));
         }
 
         public void Dispose()
@@ -72,6 +69,10 @@ namespace Panther.Tests
 
         private static IApplicationService Application => Mvx.IoCProvider.Resolve<IApplicationService>();
 
+        /// <summary>
+        /// 13.1: the home page (HomePageViewModel) loads a file saved from a new configuration, keeps it among the
+        /// recent files (pin, remove) and opens the configuration editor for a new one; no unit.
+        /// </summary>
         [Fact]
         public async Task HomePage_LoadsAFileKeepsItAsRecentAndOpensTheEditorForANewOne()
         {
@@ -95,74 +96,84 @@ namespace Panther.Tests
             Assert.IsType<ConfigurationEditorPageViewModel>(_presenter.Page);
         }
 
+        /// <summary>
+        /// 13.4: the configuration editor the home page opens (ConfigurationEditorPageViewModel with its VPS10ViewModel and
+        /// VPS7ViewModel), no unit.
+        /// </summary>
         [Fact]
-        public async Task MainMenu_MovesBetweenPagesButASettingsPageWithUnsavedChangesAsksToStay()
+        public async Task ConfigurationEditor_ChangesCardsCopiesTheCodeExportsCancelsAndAccepts()
         {
-            var menu = Mvx.IoCProvider.IoCConstruct<MainMenuViewModel>();
-            menu.Start();
-            await ShowAsync<HomePageViewModel>();
-            await LoadNewConfigurationAsync("Lobby wall");
-            await menu.GoSettings();
-            var settings = Assert.IsType<SettingsPageViewModel>(_presenter.Page);
-            settings.GeneralSettingsViewModel.DeviceName = "Lobby left";
+            var editor = await OpenConfigurationEditorAsync();
+            var vps10 = Assert.IsType<VPS10ViewModel>(editor.Current);
+            var slot = vps10.SlotViewModels.Single(s => s.Number == 11);
 
-            await menu.GoWall();
+            slot.Card = slot.SupportedCards.OfType<HDMI4K4InputCard>().Single();
+            var codeWithCard = vps10.ProductCode;
+            slot.Card = slot.SupportedCards.OfType<NoCard>().Single();
+            vps10.CopyProductCodeToClipboard();
+            editor.CancelNewConfiguration();
 
-            Assert.Same(settings, _presenter.Page);
-            Assert.Equal("Unsaved changes", _interaction.LastDialogTitle);
-            _interaction.Answer = MessageDialogButtons.Negative;
-            await menu.GoWall();
-            Assert.IsType<WallEditorPageViewModel>(_presenter.Page);
+            Assert.NotEqual(codeWithCard, vps10.ProductCode);
+            Assert.Equal(vps10.ProductCode, Mvx.IoCProvider.Resolve<ClipboardService>().GetText());
+            Assert.IsType<HomePageViewModel>(Presenter.Page);
+            editor = await OpenConfigurationEditorAsync();
+            var vps7 = Assert.IsType<VPS7ViewModel>(editor.Current = editor.Configurations[1]);
+            _interaction.SaveFileName = Path.Combine(_folder, "vps7.pdf");
+            await vps7.ExportNewConfiguration(BlankPng, BlankPng);
+            Assert.StartsWith("%PDF", File.ReadAllText(_interaction.SaveFileName));
+            editor.ConfigurationName = "Side wall";
+            await editor.AcceptNewConfiguration();
+            Assert.Equal(("Side wall", LocalStrings.VPS7_ModelID), (Configurations.Configuration.Name, Configurations.Configuration.SystemSettings.ModelNumber));
         }
 
+        /// <summary>
+        /// 13.5, offline: the wall editor page (WallEditorPageViewModel), its second canvas's VideoWallViewModel and the
+        /// view models of its panels, driven as the view drives them (clicks and keys by message, drags through the
+        /// editor item service); no unit.
+        /// </summary>
         [Fact]
-        public async Task WallEditor_Explore()
+        public async Task WallEditor_PlacesAndEditsWindowsOutputsGuideLinesAndMarkersUndoesAndSaves()
         {
             await LoadNewConfigurationAsync("Lobby wall");
             var page = await ShowAsync<WallEditorPageViewModel>();
             await page.SelectCanvas(page.VideoWalls[1]);
             var wall = page.CurrentVideoWall;
-            var messenger = Mvx.IoCProvider.Resolve<IMvxMessenger>();
             var items = Mvx.IoCProvider.Resolve<IEditorItemService>();
+            var undo = Configurations.Configuration.Undo;
+
             await wall.Inputs[0].AddFlexibleWindow(null);
             await wall.Inputs[1].AddFlexibleWindow(null);
             var item = wall.WindowsViewModel.Sources[0];
-            var window = item.ItemT;
-            var inp = (Panther.Core.Model.WindowSourceVideoInputConnector)window.Input;
-            Console.Error.WriteLine($"input set {inp.SetResolution} default {inp.DefaultResolution} card res {inp.Resolutions.Count()} first {inp.Resolutions.FirstOrDefault()} actual {inp.ActualResolution} pixmode {Application.ApplicationSettings.EditorPixelMode} wallpx {window.WallXPixelSize}");
-            Console.Error.WriteLine($"w {window.FullName} in {window.Input} c {window.CanvasCenterX},{window.CanvasCenterY} size {window.Width}x{window.Height} z {window.Zorder}");
-            messenger.Publish(new EditorItemSelectionChangingMessage(this, SelectionChangedAction.Add, null, new List<EditorItemViewModel> { item }));
-            Console.Error.WriteLine($"sel {wall.SelectedItem}");
-            messenger.Publish(new WallKeyboardHandlerMessage(this, WallKeyHandler.Down, 10));
-            Console.Error.WriteLine($"moved c {window.CanvasCenterX},{window.CanvasCenterY} center {window.CenterX},{window.CenterY}");
-            items.SetSize(item, 100, 100, 400, 300);
-            Console.Error.WriteLine($"sized {window.Width}x{window.Height} canvas {window.CanvasWidth}x{window.CanvasHeight}");
+            item.ItemT.Input = wall.Inputs[2].Item;
+            Click(item);
+            Publish(new WallKeyboardHandlerMessage(this, WallKeyHandler.Down, 10));
+            items.SetCanvasWidth(item, 1920, true);
             item.Rotation = 90;
             await item.BringToFront();
-            Console.Error.WriteLine($"rot {window.Rotation} order {string.Join(",", wall.WallCanvas.WindowList.Select(w => w.FullName))}");
             item.StartCropping();
-            Console.Error.WriteLine($"crop editing {wall.WindowSourceCropEditorViewModel.IsEditing} {wall.WindowSourceCropEditorViewModel.EditingItem}");
-            items.SetSize(item, 100, 100, 200, 150);
-            Console.Error.WriteLine($"crop {window.SourceCropLeft},{window.SourceCropTop},{window.SourceCropRight},{window.SourceCropBottom}");
+            items.SetSize(item, item.Left + 100, item.Top + 100, item.Width - 200, item.Height - 200);
             item.FinishCropping();
-            Console.Error.WriteLine($"crop editing {wall.WindowSourceCropEditorViewModel.IsEditing}");
             wall.AvailableOutputs[0].AddViewportToCanvas(null);
-            wall.AvailableOutputs[1].AddViewportToCanvas(null);
-            Console.Error.WriteLine($"outputs {wall.OutputsViewModel.Displays.Count} {wall.WallLayout.OutputList.Count}");
-            var output = (VideoOutputConnectorEditorItemViewModel)wall.OutputsViewModel.Displays[0];
-            Console.Error.WriteLine($"res {output.Resolution} of {string.Join(",", output.ItemT.Resolutions?.Take(3) ?? [])}");
+            var output = (VideoOutputConnectorEditorItemViewModel)wall.OutputsViewModel.Displays.Single();
+            output.Resolution = output.ItemT.Resolutions.First(r => r.Name.StartsWith("1920x1080"));
+            Click(output);
+            wall.EdgeBlendPropertiesViewModel.SCurve = 1.5;
             await wall.GuideLinesViewModel.AddHorizontalGuidelineAsync(500, wall.EditorCanvasWidth);
-            Console.Error.WriteLine($"guides {wall.GuideLinesViewModel.GuideLines.Count}");
             await wall.MarkersViewModel.AddRectangleAsync();
-            Console.Error.WriteLine($"markers {wall.MarkersViewModel.MarkerViewModels.Count} undo {Configurations.Configuration.Undo.Revision}");
-            Configurations.Configuration.Undo.Undo();
-            Console.Error.WriteLine($"markers {wall.MarkersViewModel.MarkerViewModels.Count} undo {Configurations.Configuration.Undo.Revision}");
-            Configurations.Configuration.Undo.Redo();
-            Console.Error.WriteLine($"markers {wall.MarkersViewModel.MarkerViewModels.Count} undo {Configurations.Configuration.Undo.Revision}");
-            var file = Path.Combine(_folder, "saved.VP");
-            _interaction.SaveFileName = file;
+            undo.Undo();
+            Assert.Empty(wall.MarkersViewModel.MarkerViewModels);
+            undo.Redo();
+            _interaction.SaveFileName = Path.Combine(_folder, "lobby.VP");
             await page.SaveConfiguration();
-            Console.Error.WriteLine($"saved {File.Exists(file)} dialogs {string.Join("|", _interaction.DialogTitles)}");
+
+            await Configurations.LoadAsync(_interaction.SaveFileName, new Progress<string>());
+            var canvas = Configurations.Configuration.Canvases.Single(c => c.Number == 2);
+            Assert.Equal(new[] { "Window2", "Window1" }, canvas.WindowList.OrderBy(w => w.Zorder).Select(w => w.FullName));
+            var window = canvas.WindowList.Single(w => w.FullName == "Window1");
+            Assert.Equal((wall.Inputs[2].Item.FullName, 10, 90, 200), (window.Input.FullName, window.CenterY, window.Rotation, window.SourceCropLeft));
+            var saved = (VideoOutputConnector)canvas.LayoutList.Single().OutputList.Single();
+            Assert.Equal(("1920x1080p60", 1.5), (saved.Resolution.Name, saved.SCurve));
+            Assert.Equal((1, 1), (Configurations.Configuration.AllGuideLines.Count(), Configurations.Configuration.AllMarkers.Count()));
         }
 
         /// <summary>
@@ -197,36 +208,37 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 13.4: the configuration editor the home page opens (ConfigurationEditorPageViewModel with its VPS10ViewModel and
-        /// VPS7ViewModel), no unit.
+        /// 13.8: the main menu (MainMenuViewModel) moves between pages; the settings page, with an unsaved change on its
+        /// general page, asks to stay ("No, stay on this page" keeps it, "Yes, discard changes" leaves); no unit.
         /// </summary>
         [Fact]
-        public async Task ConfigurationEditor_ChangesCardsCopiesTheCodeExportsCancelsAndAccepts()
+        public async Task MainMenu_MovesBetweenPagesButASettingsPageWithUnsavedChangesAsksToStay()
         {
-            var editor = await OpenConfigurationEditorAsync();
-            var vps10 = Assert.IsType<VPS10ViewModel>(editor.Current);
-            var slot = vps10.SlotViewModels.Single(s => s.Number == 11);
+            var menu = Mvx.IoCProvider.IoCConstruct<MainMenuViewModel>();
+            menu.Start();
+            await LoadNewConfigurationAsync("Lobby wall");
+            await menu.GoSettings();
+            var settings = Assert.IsType<SettingsPageViewModel>(_presenter.Page);
+            settings.GeneralSettingsViewModel.DeviceName = "Lobby left";
 
-            slot.Card = slot.SupportedCards.OfType<HDMI4K4InputCard>().Single();
-            var codeWithCard = vps10.ProductCode;
-            slot.Card = slot.SupportedCards.OfType<NoCard>().Single();
-            vps10.CopyProductCodeToClipboard();
-            editor.CancelNewConfiguration();
+            await menu.GoWall();
 
-            Assert.NotEqual(codeWithCard, vps10.ProductCode);
-            Assert.Equal(vps10.ProductCode, Mvx.IoCProvider.Resolve<ClipboardService>().GetText());
-            Assert.IsType<HomePageViewModel>(Presenter.Page);
-            editor = await OpenConfigurationEditorAsync();
-            var vps7 = Assert.IsType<VPS7ViewModel>(editor.Current = editor.Configurations[1]);
-            _interaction.SaveFileName = Path.Combine(_folder, "vps7.pdf");
-            await vps7.ExportNewConfiguration(BlankPng, BlankPng);
-            Assert.StartsWith("%PDF", File.ReadAllText(_interaction.SaveFileName));
-            editor.ConfigurationName = "Side wall";
-            await editor.AcceptNewConfiguration();
-            Assert.Equal(("Side wall", LocalStrings.VPS7_ModelID), (Configurations.Configuration.Name, Configurations.Configuration.SystemSettings.ModelNumber));
+            Assert.Same(settings, _presenter.Page);
+            Assert.Equal("Unsaved changes", _interaction.LastDialogTitle);
+            _interaction.Answer = MessageDialogButtons.Negative;
+            await menu.GoWall();
+            Assert.IsType<WallEditorPageViewModel>(_presenter.Page);
         }
 
         #region Helpers
+
+        private void Click(EditorItemViewModel item)
+        {
+            Publish(new EditorItemSelectionChangingMessage(this, SelectionChangedAction.Clear));
+            Publish(new EditorItemSelectionChangingMessage(this, SelectionChangedAction.Add, null, new List<EditorItemViewModel> { item }));
+        }
+
+        private static void Publish<T>(T message) where T : MvxMessage => Mvx.IoCProvider.Resolve<IMvxMessenger>().Publish(message);
 
         /// <summary>
         /// A new VPS10 configuration, made in the configuration editor the home page opens, as it comes.
@@ -279,14 +291,14 @@ namespace Panther.Tests
             return (T)Presenter.Page;
         }
 
-        /// <summary>
-        /// As MainView places a page: the page shown before hears NavigatingFrom, the new one NavigatingTo, then
-        /// the page change is published.
-        /// </summary>
         // A 1x1 white PNG, standing in for the company logo and the rendered configuration.
         private static readonly byte[] BlankPng = Convert.FromBase64String(
             "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAIAAACQd1PeAAAADElEQVR4nGP4//8/AAX+Av4N70a4AAAAAElFTkSuQmCC");
 
+        /// <summary>
+        /// As MainView places a page: the page shown before hears NavigatingFrom, the new one NavigatingTo, then
+        /// the page change is published.
+        /// </summary>
         private class RegionPresenter : IMvxViewPresenter
         {
             public IMvxPageViewModel Page { get; private set; }
@@ -302,14 +314,6 @@ namespace Panther.Tests
                 }
 
                 return Task.FromResult(true);
-            }
-        }
-
-        private class TestVendor : VendorBase
-        {
-            public TestVendor()
-            {
-                SupportedProductVariants = new List<BaseProductVariantInfo> { new VPS10ProductVariantInfo(), new VPS7ProductVariantInfo() };
             }
         }
 

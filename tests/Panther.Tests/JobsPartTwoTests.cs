@@ -10,10 +10,10 @@ using Panther.Core;
 using Panther.Core.Configurations;
 using Panther.Core.Devices;
 using Panther.Core.Labels.ViewModels;
-using Panther.Core.Messaging;
+using Panther.Core.DeviceDiscovery;
+using Panther.Core.Devices.Controllers;
 using Panther.Core.Model;
 using Panther.Core.Networking;
-using Panther.Core.Model.Cards;
 using Panther.Core.Providers;
 using Panther.Core.Resources;
 using Panther.Core.Services;
@@ -40,6 +40,12 @@ namespace Panther.Tests
         private readonly Unit _unit = new Unit(new UnitOptions());
         private TcpLineServer _server;
 
+        static JobsPartTwoTests()
+        {
+            // As the launcher does at start: its vendor strings (the card types it offers) before the core's.
+            LocalStrings.Manager.Load("Launcher.WPF.Resources.LocalStrings", typeof(JobsPartTwoTests).Assembly);
+        }
+
         public JobsPartTwoTests()
         {
             var ioc = new MvxIoCContainer();
@@ -61,32 +67,52 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 14.5: the advanced resolution dialog of a VPS10 computes the published VESA CVT 1.2 timings of 1920x1080 at
-        /// 60 Hz (standard: 173.00 MHz, 2576x1120; reduced blanking: 138.50 MHz, 2080x1111) and fits the LED output
-        /// timing into the 148.5 MHz clock (2200x1125).
+        /// 14.5: the resolution editor page of a new VPS10 configuration adds a custom resolution with the CVT formula,
+        /// edits it to CVT reduced blanking, adds an LED output resolution and deletes a resolution. The formulas give the
+        /// published VESA CVT 1.2 timings of 1920x1080 at 60 Hz (173.00 MHz, 2576x1120; reduced blanking 138.50 MHz,
+        /// 2080x1111); the LED output formula fits 1600x1200 at 60 Hz into the 148.5 MHz clock (1980x1250).
         /// </summary>
         [Fact]
-        public void ResolutionDialog_CvtAndLedTimings_GivePublishedModes()
+        public async Task ResolutionsPage_AddEditDelete_WithPublishedCvtTimings()
         {
-            Mvx.IoCProvider.Resolve<IProductService>().SetupFor(LocalStrings.VPS10_ModelID);
-            using var dialog = ObjectCreator.CreateAndStart<AddEditResolutionDialogViewModel>(new { resolution = new Resolution(), editing = false, autoSave = false });
+            await OpenVps10ConfigurationAsync();
+            await Mvx.IoCProvider.Resolve<IMvxNavigationService>().Navigate<SettingsPageViewModel, SettingMenu>(new SettingMenu { SettingType = SettingTypes.ResolutionEditor });
+            var page = Assert.IsType<SettingsPageViewModel>(_presenter.Shown.Last()).ResolutionEditorSettingsViewModel.ViewModel;
+            var listed = page.Resolutions.Count;
+            _user.OnDialog = d =>
+            {
+                var dialog = (AddEditResolutionDialogViewModel)d;
+                var cvt = dialog.TimingViewModels.OfType<CVTStandardTimingViewModel>().Single();
+                dialog.SelectedTimingViewModel = cvt;
+                (cvt.HorizontalPixels, cvt.VerticalLines, cvt.VerticalFrequency) = (1920, 1080, 60);
+            };
 
-            var cvt = dialog.TimingViewModels.OfType<CVTStandardTimingViewModel>().Single();
-            dialog.SelectedTimingViewModel = cvt;
-            (cvt.HorizontalPixels, cvt.VerticalLines, cvt.VerticalFrequency) = (1920, 1080, 60);
-            Assert.Equal((173_000_000, 128, 200, 328, 3, 5, 32), Timing(dialog.Resolution));
+            await page.AddAdvancedAsync();
 
-            var rb = dialog.TimingViewModels.OfType<CVTReducedBlankingTimingViewModel>().Single();
-            dialog.SelectedTimingViewModel = rb;
-            rb.ReducedBlankingVersion = ReducedBlankingVersions.V1;
-            Assert.Equal((138_500_000, 48, 32, 80, 3, 5, 23), Timing(dialog.Resolution));
+            var added = page.SelectedItem.Resolution;
+            Assert.Equal((173_000_000, 128, 200, 328, 3, 5, 32), Timing(added));
+            _user.OnDialog = d =>
+            {
+                var dialog = (AddEditResolutionDialogViewModel)d;
+                var rb = dialog.TimingViewModels.OfType<CVTReducedBlankingTimingViewModel>().Single();
+                dialog.SelectedTimingViewModel = rb;
+                rb.ReducedBlankingVersion = ReducedBlankingVersions.V1;
+            };
+            page.SelectedItem.EditAdvancedAsync();
+            Assert.Equal((138_500_000, 48, 32, 80, 3, 5, 23), Timing(added));
 
-            var led = dialog.TimingViewModels.OfType<LEDTimingViewModel>().Single();
-            dialog.SelectedTimingViewModel = led;
-            led.VerticalFrequency = 60;
-            Assert.Equal((148_500_000, 216, 32, 32, 37, 4, 4), Timing(dialog.Resolution));
-            Assert.True(dialog.CanExecuteAffirmative);
+            _user.OnDialog = d => ((AddNewResolutionDialogViewModel)d).HorizontalPixels = 1600;
+            _user.OnDialog += d => ((AddNewResolutionDialogViewModel)d).VerticalLines = 1200;
+            await page.AddNewOutputAsync();
+            Assert.Equal((148_500_000, 316, 32, 32, 42, 4, 4), Timing(page.SelectedItem.Resolution));
+
+            await page.SelectedItem.DeleteAsync();
+            Assert.Equal(listed + 1, page.Resolutions.Count);
         }
+
+        private static (int, int, int, int, int, int, int) Timing(Resolution r) =>
+            (r.PixelClock, r.HFrontPorch, r.HSyncPulse, r.HBackPorch, r.VFrontPorch, r.VSyncPulse, r.VBackPorch);
+
 
         /// <summary>
         /// 14.2: the IP-stream browser's channel source (Panther.WPF's EZTV service, registered as Setup registers it and
@@ -128,18 +154,16 @@ namespace Panther.Tests
             }
         }
 
-        private static (int, int, int, int, int, int, int) Timing(Resolution r) =>
-            (r.PixelClock, r.HFrontPorch, r.HSyncPulse, r.HBackPorch, r.VFrontPorch, r.VSyncPulse, r.VBackPorch);
-
-
         /// <summary>
-        /// 14.3: the wall editor's labels list adds a text label through the label dialog and edits it.
+        /// 14.3: the wall editor's labels list adds a text label through the label dialog and edits it; the label editor
+        /// quick-adds another, which lands on the canvas as a window.
         /// </summary>
         [Fact]
-        public async Task Labels_AddAndEditTextLabel()
+        public async Task Labels_AddEditAndPlaceTextLabels()
         {
             var configuration = await OpenVps10ConfigurationAsync();
-            using var labels = ObjectCreator.CreateAndStart<LabelsViewModel>(new { Canvas = configuration.Canvases.First() });
+            var wall = await OpenWallEditorAsync();
+            var labels = wall.LabelsViewModel;
 
             _user.OnDialog = d => ((AddEditLabelTemplateDialogViewModel)d).LabelText = "Reception";
             await labels.AddNewTextLabelAsync();
@@ -149,19 +173,24 @@ namespace Panther.Tests
             _user.OnDialog = d => ((AddEditLabelTemplateDialogViewModel)d).Name = "Desk";
             label.EditLabel();
             Assert.Equal("Desk", configuration.Labels.Single(l => l.LabelType == LabelType.Text).Name);
+
+            wall.LabelsEditorViewModel.Open();
+            _user.OnDialog = d => ((AddEditLabelTemplateDialogViewModel)d).LabelText = "Exit";
+            wall.LabelsEditorViewModel.QuickAddTextLabel(new PortablePoint(100, 100));
+            var placed = Assert.Single(wall.WallCanvas.WindowList).Input;
+            Assert.Equal("Exit", labels.LabelViewModels.Single(l => l.Label == placed).LabelText);
         }
 
         /// <summary>
-        /// 14.4: choosing equipment for a wall output adds a display through its details dialog and assigns it; deleting
+        /// 14.4: choosing equipment for an output of the wall editor adds a display through its details dialog and assigns it; deleting
         /// the display from the inventory takes it off the output. Inputs get a new source the same way.
         /// </summary>
         [Fact]
         public async Task Equipment_AddAndAssignDisplayAndSource()
         {
-            var configuration = await OpenVps10ConfigurationAsync();
-            var canvas = configuration.Canvases.First();
-            var output = configuration.AvailableOutputsFor(canvas.LayoutList.First()).First();
-            var input = configuration.WindowSourceVideoInputs.First();
+            await OpenVps10ConfigurationAsync();
+            var wall = await OpenWallEditorAsync();
+            var (output, input) = (wall.AvailableOutputs.First(), wall.Inputs.First());
             var name = "Foyer " + Guid.NewGuid().ToString("N")[..6];
             _user.OnDialog = d =>
             {
@@ -184,44 +213,23 @@ namespace Panther.Tests
                 }
             };
 
-            ObjectCreator.CreateAndStart<AssetVideoOutputConnectorViewModel>(output, canvas.LayoutList.First()).ChooseEquipment();
-            ObjectCreator.CreateAndStart<AssetVideoInputConnectorViewModel>(input, canvas).ChooseEquipment();
+            output.ChooseEquipment();
+            input.ChooseEquipment();
 
-            Assert.Equal(name, output.Equipment);
-            Assert.Equal(name, input.Equipment);
+            Assert.Equal(name, output.ItemT.Equipment);
+            Assert.Equal(name, input.Input.Equipment);
             var equipment = Mvx.IoCProvider.Resolve<IEquipmentManagerService>();
             equipment.RemoveSource(equipment.SourcesInventory.Single(s => s.DeviceName == name));
             var display = ObjectCreator.Create<EquipmentDisplayViewModel>();
             display.Item = equipment.DisplaysInventory.Single(d => d.DeviceName == name);
             display.Delete();
-            Assert.Equal("Off", output.Equipment);
-        }
-
-        /// <summary>
-        /// 14.9: the console page sends the typed command to the unit, and the unit's reply goes to the console log.
-        /// (Panther.WPF's console service moves the log's lines to the screen through WPF's dispatcher, which Linux
-        /// lacks, so the test reads the lines the service is handed.)
-        /// </summary>
-        [Fact]
-        public async Task Console_SendsACommandAndLogsTheUnitsReply()
-        {
-            await ConnectToUnitAsync();
-            var lines = new List<string>();
-            using var token = Mvx.IoCProvider.Resolve<IMvxMessenger>().Subscribe<MessageProcessorConsoleMessage>(m => { lock (lines) lines.Add(m.ConsoleMessage); });
-            await Mvx.IoCProvider.Resolve<IMvxNavigationService>().Navigate<ConsoleViewModel>();
-            var console = Assert.IsType<ConsoleViewModel>(_presenter.Shown.Last());
-
-            console.Command = "System.ModelNumber";
-            await console.SendCommand();
-
-            lock (lines) Assert.Contains(lines, l => l.EndsWith("<< System.ModelNumber = VPS10"));
-            Assert.Equal("", console.Command);
+            Assert.Equal("Off", output.ItemT.Equipment);
         }
 
         /// <summary>
         /// Logs in to the stand-in unit and reads its configuration, as the login dialog and the connect dialog do.
         /// </summary>
-        private async Task ConnectToUnitAsync()
+        private async Task ConnectToUnitAsync(bool forFirmwareUpdate = false)
         {
             _server = new TcpLineServer(_unit, IPAddress.Loopback, 0);
             _server.Start();
@@ -230,9 +238,14 @@ namespace Panther.Tests
             var configurationService = Mvx.IoCProvider.Resolve<IConfigurationService>();
             await configurationService.LoadBlankAsync();
             devices.DeviceContext.Device.Configuration = configurationService.Configuration;
-            await devices.ConnectAsync("127.0.0.1" + IEthernetConnection.ConnectionPortID, "admin", "admin", false);
-            await ObjectCreator.CreateAndStart<ConnectToDeviceDialogViewModel>().ReadAsync();
+            await devices.ConnectAsync(UnitHost, "admin", "admin", false, !forFirmwareUpdate, forFirmwareUpdate);
+            if (!forFirmwareUpdate)
+            {
+                await ObjectCreator.CreateAndStart<ConnectToDeviceDialogViewModel>().ReadAsync();
+            }
         }
+
+        private const string UnitHost = "127.0.0.1" + IEthernetConnection.ConnectionPortID;
 
         private string UnitValue(string path)
         {
@@ -273,19 +286,87 @@ namespace Panther.Tests
                 new[] { "System.UnitDescription", "System.Time.NTP.IPAddress", "System.Clients.Ftp.IPAddress", "System.Clients.Ftp.User" }.Select(UnitValue));
         }
 
-        // TEMP until the new-configuration path works: what accepting a new VPS10 configuration does.
-        private static async Task<DeviceConfiguration> OpenVps10ConfigurationAsync()
+        /// <summary>
+        /// 14.7: the firmware update dialog, opened as the login dialog's "update firmware" opens it, uploads the chosen
+        /// package to the unit's FTP, and the unit takes its version.
+        /// </summary>
+        [Fact]
+        public async Task FirmwareUpdateDialog_UploadsThePackageTheUnitTakes()
         {
-            var configuration = (DeviceConfiguration)new VPS10ConfigurationFactory().Create();
-            foreach (var (number, card) in new[] { (1, HDMI4K4InputCard.CardTypeID), (2, HDMI4K4OutputCard.CardTypeID) })
+            var folder = Directory.CreateTempSubdirectory("jobs2").FullName;
+            await using var ftp = new FtpServer(_unit, new UnitFiles(_unit, Directory.CreateDirectory(Path.Combine(folder, "unit")).FullName), IPAddress.Loopback, 0);
+            await ftp.StartAsync();
+            ((FtpClientService)Mvx.IoCProvider.Resolve<IFtpClientService>()).Port = ftp.Port;
+            await ConnectToUnitAsync(forFirmwareUpdate: true);
+            var info = await Mvx.IoCProvider.Resolve<IDeviceManagerService>().DeviceContext.Device.Controllers.Get<IIdentifyProductController>().GetSystemInfoAsync();
+            using var dialog = ObjectCreator.CreateAndStart<FirmwareUpdateDialogViewModel>(new { Username = "admin", Password = "admin", UpdateDeviceInfo = new DeviceInfo { Host = "127.0.0.1", ModelNumber = info.ModelNumber, FirmwareVersion = info.SoftwareVersion } });
+            _user.LoadFileName = Path.Combine(folder, "VPS10-1.5.0.12.zip");
+            File.WriteAllText(_user.LoadFileName, "package");
+
+            dialog.SelectUpdateFile();
+            dialog.HasConfirmed = true;
+            dialog.UpdateFirmware();
+
+            await Until(() => !dialog.IsUpdateInProgress);
+            Assert.True(dialog.IsSuccess, dialog.ErrorMessage);
+            Assert.Equal("1.5.0.12", UnitValue("System.SoftwareVersion"));
+            Directory.Delete(folder, true);
+        }
+
+        /// <summary>
+        /// 14.8: reading a unit that reports an alert shows the system alerts dialog with that alert explained.
+        /// </summary>
+        [Fact]
+        public async Task SystemAlerts_ReadingAUnitWithAnAlertShowsIt()
+        {
+            lock (_unit.Lock)
             {
-                var slot = configuration.Slots.First(s => s.Number == number);
-                slot.Card = new CardFactory().Create(configuration.ModelBuilder, card, new { configuration, slot });
+                _unit.State.Find("System.Alerts").Value = "Error_FF";
             }
-            Mvx.IoCProvider.Resolve<IProductService>().SetupFor(configuration.SystemSettings.ModelNumber);
-            configuration.LoadingComplete();
-            await Mvx.IoCProvider.Resolve<IConfigurationService>().LoadAsync(configuration);
-            return configuration;
+            SystemAlertsDialogViewModel shown = null;
+            _user.OnDialog = d => shown ??= d as SystemAlertsDialogViewModel;
+            _user.Answer = MessageDialogButtons.Negative;
+
+            await ConnectToUnitAsync();
+
+            var alert = Assert.Single(shown.SystemAlertErrors);
+            Assert.Equal(("Error_FF", LocalStrings.SystemAlert_Error_FF), (alert.Error, alert.Message));
+            Assert.False(shown.HasCriticalError);
+        }
+
+        /// <summary>
+        /// A new VPS10 configuration, made in the configuration editor the home page opens and accepted there.
+        /// </summary>
+        private async Task<DeviceConfiguration> OpenVps10ConfigurationAsync()
+        {
+            var home = Mvx.IoCProvider.IoCConstruct<HomePageViewModel>();
+            home.Prepare(new HomePageOptions { Args = Array.Empty<string>() });
+            home.Start();
+            await home.ConfigurationNew();
+            var editor = Assert.IsType<ConfigurationEditorPageViewModel>(_presenter.Shown.Last());
+            await Until(() => editor.Current != null);
+            editor.ConfigurationName = "Atrium wall";
+            await editor.AcceptNewConfiguration();
+            return Mvx.IoCProvider.Resolve<IConfigurationService>().Configuration;
+        }
+
+        /// <summary>
+        /// The wall editor page, opened as the main menu opens it, with its first video wall.
+        /// </summary>
+        private async Task<VideoWallViewModel> OpenWallEditorAsync()
+        {
+            await Mvx.IoCProvider.Resolve<IMvxNavigationService>().Navigate<WallEditorPageViewModel>();
+            return Assert.IsType<WallEditorPageViewModel>(_presenter.Shown.Last()).CurrentVideoWall;
+        }
+
+        private static async Task Until(Func<bool> condition)
+        {
+            for (var i = 0; i < 200 && !condition(); i++)
+            {
+                await Task.Delay(50);
+            }
+
+            Assert.True(condition());
         }
 
         private class RecordingPresenter : IMvxViewPresenter

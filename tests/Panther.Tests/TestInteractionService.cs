@@ -21,6 +21,12 @@ namespace Panther.Tests
         /// </summary>
         public Action<MessageDialogViewModel> OnDialog { get; set; }
 
+        /// <summary>
+        /// What the user does in a dialog that takes a while, such as pressing its own Login button; a dialog
+        /// this closes is not pressed again.
+        /// </summary>
+        public Func<MessageDialogViewModel, Task> OnDialogAsync { get; set; }
+
         public string LoadFileName { get; set; }
 
         public string[] LoadFileNames { get; set; }
@@ -54,8 +60,17 @@ namespace Panther.Tests
             try
             {
                 OnDialog?.Invoke(viewmodel);
-                await PressAsync(viewmodel, Answer);
                 var result = viewmodel.WaitForCompletionAsync();
+                if (OnDialogAsync != null)
+                {
+                    await OnDialogAsync(viewmodel);
+                }
+
+                if (!result.IsCompleted)
+                {
+                    await PressAsync(viewmodel, Answer);
+                }
+
                 if (!result.IsCompleted)
                 {
                     // The dialog did not take the answer (it stays open): the user cancels it.

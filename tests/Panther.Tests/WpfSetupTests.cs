@@ -53,6 +53,9 @@ namespace Panther.Tests
             Assert.All(asked, t => Assert.NotNull(ioc.Resolve(t)));
             Assert.IsType<ApplicationService>(ioc.Resolve<IApplicationService>());
             Assert.IsType<InteractionService>(ioc.Resolve<IInteractionService>());
+            // The real units' services, not the fakes beside them.
+            Assert.IsType<Encoder100Service>(ioc.Resolve<IEncoder100Service>());
+            Assert.IsType<EztvServerService>(ioc.Resolve<IEztvServerService>());
         }
 
         [Fact]

@@ -209,7 +209,14 @@ namespace Panther.Core.Messaging
                         break;
                     }
 
-                    ct.ThrowIfCancellationRequested();
+                    if (ct.IsCancellationRequested)
+                    {
+                        // The unit still answers: the next command waits for this one's end line.
+                        releaseLock = false;
+                        ReleaseWhenAnsweredAsync(message);
+                        ct.ThrowIfCancellationRequested();
+                    }
+
                     if (attempt >= NumberOfSendRetries)
                     {
                         message.Completed(ResponseCode.NoResponse);

@@ -67,7 +67,7 @@ namespace Panther.Core.ViewModels
         [MvxCommand("ManagePlaylists")]
         public async Task ManagePlaylists()
         {
-            var vm = ObjectCreator.CreateAndStart<ManagePlaylistsDialogViewModel>(new { input = (Item as Window).Input as Media4KInputConnector });
+            var vm = ObjectCreator.CreateAndStart<ManagePlaylistsDialogViewModel>(new { channel = (Item as Window).Input as Media4KInputConnector });
 
             await InteractionService.ShowDialogAsync<ManagePlaylistDialogButtons>(vm);
             // The monitor service is stopped only after the dialog closes.

@@ -582,6 +582,12 @@ namespace Panther.Core.ViewModels
                 window.Input = source;
                 window.WallXPixelSize = WallXPixelSize;
                 window.WallYPixelSize = WallYPixelSize;
+                // As a new marker: physical pixels start as wall pixels; the window shows its
+                // source at the source's size.
+                window.PhysicalXPixelSize = WallXPixelSize;
+                window.PhysicalYPixelSize = WallYPixelSize;
+                (window.Width, window.Height) = (source.ActualResolution.Width, source.ActualResolution.Height);
+                window.CaptureAspectRatio();
                 window.InitialDropPoint = ToCanvasPoint(message.Location, true);
                 window.Zorder = WallCanvas.WindowList.Count;
 

@@ -36,7 +36,7 @@ namespace Panther.Core.Devices.Controllers
                 // dialog.
                 if (alertsRaw.IsNot("OK"))
                 {
-                    using var alert = ObjectCreator.CreateAndStart<SystemAlertsDialogViewModel>(new { alertsRaw });
+                    using var alert = ObjectCreator.CreateAndStart<SystemAlertsDialogViewModel>(new { alertsText = alertsRaw });
                     // Don't process critical errors
                     if (alert.HasCriticalError)
                     {

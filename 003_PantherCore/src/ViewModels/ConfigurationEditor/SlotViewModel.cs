@@ -191,7 +191,7 @@ public class SlotViewModel : BaseViewModel
 		// connector is null if no connector has this number or it is not a Media4KInputConnector.
 		var connector = Card.GetConnectors().FirstOrDefault(i => i.Number == channelNumber) as Media4KInputConnector;
 
-		var vm = ObjectCreator.CreateAndStart<ManagePlaylistsDialogViewModel>(new { Connector = connector });
+		var vm = ObjectCreator.CreateAndStart<ManagePlaylistsDialogViewModel>(new { channel = connector });
 		await InteractionService.ShowContentDialogAsync(vm);
 	}
 

@@ -323,7 +323,7 @@ public class ManageInputMapsDialogViewModel : MessageDialogViewModel
     public async Task ManagePlaylists()
     {
         var input = Input as Media4KInputConnector;
-        var viewModel = ObjectCreator.CreateAndStart<ManagePlaylistsDialogViewModel>(new { input });
+        var viewModel = ObjectCreator.CreateAndStart<ManagePlaylistsDialogViewModel>(new { channel = input });
         await InteractionService!.ShowContentDialogAsync(viewModel);
 
         try

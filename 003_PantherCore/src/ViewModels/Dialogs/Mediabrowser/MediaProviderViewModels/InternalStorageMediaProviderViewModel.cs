@@ -153,7 +153,7 @@ namespace Panther.Core.ViewModels.Dialogs.Mediabrowser.MediaProviderViewModels
             base.Create(provider);
             ListDirectoryPauser = listDirectoryPauser;
             // Must follow base.Create, because ProviderName reads Provider.
-            Context = ObjectCreator.Create<InternalStorageMediaContext>(new { ViewModel = this, ProviderName });
+            Context = ObjectCreator.Create<InternalStorageMediaContext>(new { ViewModel = this, name = ProviderName });
             Context.PropertyChanged += Context_PropertyChanged;
             // These three subscriptions last until disposal, so copy, replace and sync messages
             // are handled even when the screen is not shown.

@@ -139,7 +139,7 @@ namespace Panther.Core.ViewModels.Dialogs.Mediabrowser.MediaProviderViewModels
 
             ListDirectoryPauser = listDirectoryPauser;
             
-            Context = ObjectCreator.Create<USBMediaContext>(new { ViewModel = this, ProviderName });
+            Context = ObjectCreator.Create<USBMediaContext>(new { ViewModel = this, name = ProviderName });
             Context.PropertyChanged += Context_PropertyChanged;
             // These two subscriptions last as long as the view model and are released in
             // OnDisposeManaged. The folder and refresh subscriptions are tied to navigation

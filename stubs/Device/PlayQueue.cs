@@ -1,0 +1,68 @@
+// Stand-in for a media input card's play queues (the unit cannot be had): the ActiveQueue methods of each
+// player edit its list of items, read back as "SlotN.InM.QueueItems".
+using System.Text.RegularExpressions;
+
+namespace Device;
+
+public static class PlayQueue
+{
+    private static readonly Regex QueueMethod = new(@"^(?<player>Slot\d+\.In\d+)\.ActiveQueue\.(?<method>\w+)$", RegexOptions.IgnoreCase);
+
+    /// <summary>
+    /// InsertItem(at, ...fields), ReplaceItem(at, ...fields), RemoveItem(at), MoveItem(from, to) and ClearAll(),
+    /// positions from 1; null for any other method, or a player without a queue.
+    /// </summary>
+    public static bool? Call(Unit unit, string path, List<string> arguments, List<string> reply)
+    {
+        var match = QueueMethod.Match(path);
+        var list = match.Success ? unit.State.Find(match.Groups["player"].Value + ".QueueItems") : null;
+        if (list == null)
+        {
+            return null;
+        }
+
+        var items = list.Children.Select(c => c.Value).ToList();
+        var positions = arguments.Select(a => int.TryParse(a, out var n) ? n - 1 : -1).ToList();
+        bool InRange(int i, int count) => i >= 0 && i < count;
+        switch (match.Groups["method"].Value.ToLowerInvariant())
+        {
+            case "insertitem" when arguments.Count > 1 && InRange(positions[0], items.Count + 1):
+                items.Insert(positions[0], Definition(arguments.Skip(1)));
+                break;
+            case "replaceitem" when arguments.Count > 1 && InRange(positions[0], items.Count):
+                items[positions[0]] = Definition(arguments.Skip(1));
+                break;
+            case "removeitem" when arguments.Count == 1 && InRange(positions[0], items.Count):
+                items.RemoveAt(positions[0]);
+                break;
+            case "moveitem" when arguments.Count == 2 && InRange(positions[0], items.Count) && InRange(positions[1], items.Count):
+                var moved = items[positions[0]];
+                items.RemoveAt(positions[0]);
+                items.Insert(positions[1], moved);
+                break;
+            case "clearall":
+                items.Clear();
+                break;
+            case "insertitem" or "replaceitem" or "removeitem" or "moveitem":
+                return false;
+            default:
+                return null;
+        }
+
+        list.Children.Clear();
+        for (var i = 0; i < items.Count; i++)
+        {
+            list.Set("Item" + (i + 1), items[i]);
+        }
+
+        return true;
+    }
+
+    /// <summary>
+    /// An item as the queue lists it: kind,"name","path",duration,protocol,retries,lowLatency[,"metadata"].
+    /// </summary>
+    private static string Definition(IEnumerable<string> fields)
+    {
+        return string.Join(",", fields.Select((f, i) => i is 1 or 2 or 7 ? "\"" + f.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"" : f));
+    }
+}
