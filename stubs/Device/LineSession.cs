@@ -166,6 +166,12 @@ public sealed class LineSession
             return true;
         }
 
+        // The test patterns (TPG.TPGn) are listed among the unit's resources.
+        if (Same(path, "Resources.TPG"))
+        {
+            path = "TPG";
+        }
+
         if (ItemLists.TryGetValue(path, out var prefix))
         {
             var items = _unit.State.Root.Children.Where(c => IsItem(c.Name, prefix)).ToList();
@@ -195,6 +201,16 @@ public sealed class LineSession
         else
         {
             reply.AddRange(node.Children.Select(c => $"{path}.{c.Name} = {(c.IsLeaf ? c.Value : DescribeChild(c))}"));
+        }
+
+        // A canvas names the windows and layouts on it.
+        if (!path.Contains('.') && IsItem(path, "Canvas"))
+        {
+            foreach (var (list, item) in new[] { ("WindowList", "Window"), ("LayoutList", "Layout") })
+            {
+                var names = _unit.State.Root.Children.Where(c => IsItem(c.Name, item) && Same(c.Child("Canvas")?.Value, path)).Select(c => c.Name);
+                reply.Add($"{path}.{list} = {string.Join(",", names)}");
+            }
         }
 
         return true;
@@ -236,6 +252,12 @@ public sealed class LineSession
         if (changed)
         {
             QueuePropertyChanged(path, value);
+        }
+
+        if (Same(path, "CanvasOptions.ColourRange"))
+        {
+            // The outputs take the range at once: the unit reports it applied.
+            _pendingEvents.Add(("CANVAS_OPTIONS", "COLOUR_RANGE_CHANGED", ["Completed"]));
         }
 
         return true;

@@ -6,7 +6,7 @@ namespace Device;
 
 public static class PlayQueue
 {
-    private static readonly Regex QueueMethod = new(@"^(?<player>Slot\d+\.In\d+)\.ActiveQueue\.(?<method>\w+)$", RegexOptions.IgnoreCase);
+    private static readonly Regex QueueMethod = new(@"^(?:(?<player>Slot\d+\.In\d+)\.ActiveQueue|(?<playlist>Playlists\.Playlist\d+))\.(?<method>\w+)$", RegexOptions.IgnoreCase);
 
     /// <summary>
     /// InsertItem(at, ...fields), ReplaceItem(at, ...fields), RemoveItem(at), MoveItem(from, to) and ClearAll(),
@@ -15,7 +15,9 @@ public static class PlayQueue
     public static bool? Call(Unit unit, string path, List<string> arguments, List<string> reply)
     {
         var match = QueueMethod.Match(path);
-        var list = match.Success ? unit.State.Find(match.Groups["player"].Value + ".QueueItems") : null;
+        // A saved playlist's items are edited the same way, under PlaylistN.Items.
+        var list = !match.Success ? null
+            : match.Groups["player"].Success ? unit.State.Find(match.Groups["player"].Value + ".QueueItems") : unit.State.Find(match.Groups["playlist"].Value + ".Items");
         if (list == null)
         {
             return null;
@@ -40,7 +42,7 @@ public static class PlayQueue
                 items.RemoveAt(positions[0]);
                 items.Insert(positions[1], moved);
                 break;
-            case "clearall":
+            case "clearall" or "clearitems":
                 items.Clear();
                 break;
             case "insertitem" or "replaceitem" or "removeitem" or "moveitem":

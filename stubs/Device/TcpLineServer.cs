@@ -49,6 +49,8 @@ public sealed class TcpLineServer : IDisposable
     {
         using (client)
         {
+            // Each line goes out as it is written (no Nagle wait for the client's delayed ACK between a reply's lines).
+            client.NoDelay = true;
             var stream = client.GetStream();
             var writeLock = new object();
             var session = _unit.Open(line =>

@@ -22,6 +22,7 @@ public sealed class Unit
         Options = options;
         Seed();
         Methods.Add((path, arguments, reply) => PlayQueue.Call(this, path, arguments, reply));
+        Methods.Add(ClearSettings);
     }
 
     public UnitOptions Options { get; }
@@ -107,6 +108,39 @@ public sealed class Unit
     }
 
     /// <summary>
+    /// System.ClearSettings(): the settings under System go back to the factory's; what the unit
+    /// reports of itself (read-only) stays.
+    /// </summary>
+    private bool? ClearSettings(string path, List<string> arguments, List<string> reply)
+    {
+        if (!path.Equals("System.ClearSettings", StringComparison.OrdinalIgnoreCase))
+        {
+            return null;
+        }
+
+        Restore(State.Find("System"), new Unit(Options).State.Find("System"));
+        return true;
+    }
+
+    private static void Restore(Node node, Node factory)
+    {
+        node.Children.RemoveAll(c => !c.ReadOnly && factory.Child(c.Name) == null);
+        foreach (var original in factory.Children)
+        {
+            var child = node.Ensure(original.Name);
+            if (!original.IsLeaf)
+            {
+                Restore(child, original);
+            }
+            else if (!child.ReadOnly)
+            {
+                child.Value = original.Value;
+                child.ReadOnly = original.ReadOnly;
+            }
+        }
+    }
+
+    /// <summary>
     /// The unit as it leaves the factory, from a short description of the model: its system
     /// node, settings, slots with cards, a canvas with its layout, two windows and a preset.
     /// </summary>
@@ -145,7 +179,9 @@ public sealed class Unit
         security.Ensure("Defaults").Set("AutoLogoutTime", 0);
         security.Ensure("Users").Ensure(Options.User).Set("Role", "Administrator", true);
         security.Ensure("Certificates").Ensure("Current").Set("Name", "stand-in", true);
-        security.Ensure("Certificates").Ensure("User").Set("TransferPassword", "");
+        // The key a user certificate is sent under (UpdateCert), the unit's own.
+        security.Ensure("Certificates").Ensure("User").Set("TransferPassword", Convert.ToHexString(System.Security.Cryptography.RandomNumberGenerator.GetBytes(16)), true)
+            .Set("Enabled", "Off").Set("Name", "", true).Set("StartDate", "", true).Set("ExpiryDate", "", true);
         system.Ensure("Comms").Ensure("Ethernet").Set("Mode", "DHCP").Set("IPAddress", "127.0.0.1").Set("IPSubnetMask", "255.0.0.0").Set("IPGateway", "0.0.0.0")
             .Ensure("DHCP").Set("IPAddress", "127.0.0.1", true).Set("IPSubnetMask", "255.0.0.0", true).Set("IPGateway", "0.0.0.0", true);
         system.Ensure("Clients").Ensure("Ftp").Set("IPAddress", "0.0.0.0").Set("User", "").Set("Port", 21);
@@ -194,12 +230,38 @@ public sealed class Unit
         root.Ensure("Stbd1").Set("Name", "Opening").Set("Canvas", "Canvas1").Set("Duration", 0).Ensure("Kfrms");
         root.Ensure("Preset").Set("Take", 0).Set("Current", 0);
 
-        root.Ensure("Resolutions");
+        // The unit's standard modes (CEA-861 timings): name, pixel clock (Hz), H and V active, front porch, sync, back porch, CEA id.
+        var modes = new (string Name, int Clock, int[] H, int[] V, int Cea)[]
+        {
+            ("1280x720p60", 74250000, [1280, 110, 40, 220], [720, 5, 5, 20], 4),
+            ("1920x1080p60", 148500000, [1920, 88, 44, 148], [1080, 4, 5, 36], 16),
+            ("3840x2160p30", 297000000, [3840, 176, 88, 296], [2160, 8, 10, 72], 95),
+        };
+        for (var n = 0; n < modes.Length; n++)
+        {
+            var (name, clock, h, v, cea) = modes[n];
+            root.Ensure("Resolutions").Ensure("Resolution" + (n + 1)).Set("Name", name, true).Set("Aspect", "16:9", true).Set("CanFramelock", "Yes", true)
+                .Set("PixelClock", clock, true).Set("ScanType", "p", true)
+                .Set("HActive", h[0], true).Set("HFrontPorch", h[1], true).Set("HSyncPulse", h[2], true).Set("HBackPorch", h[3], true)
+                .Set("VActive", v[0], true).Set("VFrontPorch", v[1], true).Set("VSyncPulse", v[2], true).Set("VBackPorch", v[3], true)
+                .Set("HSyncPolarity", "P", true).Set("VSyncPolarity", "P", true).Set("CEAID", cea, true).Set("Origin", "CEA", true);
+        }
         root.Ensure("EDID");
-        root.Ensure("IPStreams");
-        root.Ensure("Playlists");
+        // Free slots (no name) for the streams and playlists the unit keeps.
+        for (var n = 1; n <= 16; n++)
+        {
+            root.Ensure("IPStreams").Ensure("Stream" + n).Set("Name", "").Set("URL", "").Set("Transport", "Auto").Set("EncryptionMode", "None").Set("Key", "").Set("IV", "");
+        }
+
+        for (var n = 1; n <= 20; n++)
+        {
+            root.Ensure("Playlists").Ensure("Playlist" + n).Set("Name", "").Set("Slot", "NULL").Set("Resolution", "NULL").Ensure("Items");
+        }
         root.Ensure("Resources").Ensure("Images");
-        root.Ensure("Resources").Ensure("TPG");
+        for (var tpg = 1; tpg <= 2; tpg++)
+        {
+            root.Ensure("TPG").Ensure("TPG" + tpg).Set("Pattern", tpg == 1 ? "Bars_n_Ramps" : "Grid_8x8").Set("MovingBar", "Off").Set("Resolution", "1280x720p60");
+        }
         root.Ensure("FrontPanel").Ensure("Backlight").Set("Brightness", 50);
         root.Ensure("FrontPanel").Ensure("Display").Set("Brightness", 50);
         root.Ensure("OutputsSync").Set("Enabled", "No");

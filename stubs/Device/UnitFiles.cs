@@ -1,5 +1,7 @@
 // Stand-in for a video-wall processor's storage (the unit cannot be had): the folder its FTP
 // server serves, and the commands that act on what was put there (EDID install, firmware update).
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Text.RegularExpressions;
 
@@ -9,6 +11,7 @@ public sealed class UnitFiles
 {
     public const string EdidFolder = "media/edids";
     public const string UpdateFolder = "UPDATE";
+    public const string CertificateFolder = "media/certs";
 
     private readonly Unit _unit;
     private readonly FileSystemWatcher _edidWatcher;
@@ -19,6 +22,7 @@ public sealed class UnitFiles
         RootPath = rootPath;
         Directory.CreateDirectory(Path.Combine(rootPath, EdidFolder));
         Directory.CreateDirectory(Path.Combine(rootPath, UpdateFolder));
+        Directory.CreateDirectory(Path.Combine(rootPath, CertificateFolder));
         unit.Methods.Add(Call);
 
         // An EDID file deleted over FTP is no longer listed.
@@ -60,6 +64,14 @@ public sealed class UnitFiles
                 return true;
             case "System.SoftwareUpdate":
                 return SoftwareUpdate();
+            case "System.Restart":
+                _ = RestartAsync();
+                return true;
+            case "System.Security.Certificates.User.UpdateCert":
+                return UpdateCertificate();
+            case "System.Security.Certificates.User.DeleteCert":
+                _unit.State.Find("System.Security.Certificates.User").Set("Enabled", "Off").Set("Name", "", true).Set("StartDate", "", true).Set("ExpiryDate", "", true);
+                return true;
         }
 
         var match = Regex.Match(path, @"^EDID\.(\w+)\.RemoveFile$");
@@ -122,6 +134,35 @@ public sealed class UnitFiles
         }
 
         return null;
+    }
+
+    /// <summary>
+    /// Takes the user certificate put as media/certs/user.p12 (PKCS12 under the unit's transfer
+    /// password, with its private key): its name and dates are shown. Anything else fails.
+    /// </summary>
+    private bool UpdateCertificate()
+    {
+        var user = _unit.State.Find("System.Security.Certificates.User");
+        var file = Path.Combine(RootPath, CertificateFolder, "user.p12");
+        X509Certificate2 certificate;
+        try
+        {
+            certificate = X509CertificateLoader.LoadPkcs12CollectionFromFile(file, user.Child("TransferPassword").Value).FirstOrDefault(c => c.HasPrivateKey);
+        }
+        catch (Exception e) when (e is CryptographicException or IOException)
+        {
+            return false;
+        }
+
+        if (certificate == null)
+        {
+            return false;
+        }
+
+        user.Set("Name", certificate.GetNameInfo(X509NameType.SimpleName, false), true)
+            .Set("StartDate", certificate.NotBefore.ToString("yyyy-MM-dd"), true)
+            .Set("ExpiryDate", certificate.NotAfter.ToString("yyyy-MM-dd"), true);
+        return true;
     }
 
     /// <summary>

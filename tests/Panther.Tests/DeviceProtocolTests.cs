@@ -1,30 +1,23 @@
-using System.Collections.ObjectModel;
-using System.Globalization;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using Device;
 using MvvmCross;
-using MvvmCross.IoC;
 using MvvmCross.Plugin.Messenger;
-using Panther.Core;
 using Panther.Core.Contexts;
 using Panther.Core.Contexts.DeviceStates;
 using Panther.Core.Contexts.DeviceStates.Reasons;
-using Panther.Core.DeviceDiscovery;
 using Panther.Core.Devices.Controllers;
 using Panther.Core.Devices.Events;
-using Panther.Core.Licence;
 using Panther.Core.Messaging;
 using Panther.Core.Messaging.Errors;
 using Panther.Core.Messaging.Messages;
 using Panther.Core.Model;
 using Panther.Core.Networking;
-using Panther.Core.Providers;
 using Panther.Core.Services;
-using Panther.Core.ViewModels.Dialogs;
 using Panther.WPF.Networking;
 using Xunit;
+using static Panther.Tests.TestProgram;
 
 namespace Panther.Tests
 {
@@ -36,9 +29,6 @@ namespace Panther.Tests
     [Collection("Mvx.IoCProvider")]
     public class DeviceProtocolTests : IDisposable
     {
-        private const string Host = "127.0.0.1" + IEthernetConnection.ConnectionPortID;
-        private static readonly TimeSpan Patience = TimeSpan.FromSeconds(10);
-
         private readonly Unit _unit = new(new UnitOptions { Model = "VPS10", Password = "secret" });
         private readonly TcpLineServer _server;
 
@@ -60,7 +50,7 @@ namespace Panther.Tests
         {
             var devices = StartProgram();
 
-            await ConnectAsync(devices, "secret");
+            await LogInAsync("secret");
 
             Assert.Equal(DeviceState.LoggedIn, devices.DeviceContext.DeviceState);
             Assert.Equal("admin", devices.DeviceContext.Device.LoggedInUser);
@@ -71,7 +61,7 @@ namespace Panther.Tests
         {
             var devices = StartProgram();
 
-            await Assert.ThrowsAsync<InvalidUsernameOrPasswordException>(() => ConnectAsync(devices, "wrong"));
+            await Assert.ThrowsAsync<InvalidUsernameOrPasswordException>(() => LogInAsync("wrong"));
 
             var state = Assert.IsType<DeviceDisconnectedWithReasonState>(devices.DeviceContext.State);
             Assert.IsType<InvalidUsernameOrPasswordReason>(state.Reason);
@@ -81,7 +71,7 @@ namespace Panther.Tests
         public async Task PullFindsTheUnitsSlotsAndWindows()
         {
             var devices = StartProgram();
-            await ConnectAsync(devices, "secret");
+            await LogInAsync("secret");
 
             await devices.DeviceContext.State.PullAsync();
 
@@ -97,25 +87,25 @@ namespace Panther.Tests
         public async Task ImmediateModeSendsAWindowChangeToTheUnit()
         {
             var devices = StartProgram();
-            await ConnectAsync(devices, "secret");
+            await LogInAsync("secret");
             await devices.DeviceContext.State.PullAsync();
 
             devices.DeviceContext.Device.Configuration.Windows.Single(w => w.FullName == "Window1").Rotation = 170;
 
-            await Until(() => UnitValue("Window1.Rotation") == "170");
+            await Until(() => _unit.Value("Window1.Rotation") == "170");
         }
 
         [Fact]
         public async Task TakingAPresetCompletesOnTheUnitsEvent()
         {
             var devices = StartProgram();
-            await ConnectAsync(devices, "secret");
+            await LogInAsync("secret");
             await devices.DeviceContext.State.PullAsync();
             using var completed = new WaitForEvent<PresetCompleteMessage>(Mvx.IoCProvider.Resolve<IMvxMessenger>(), m => m.Number == 1);
 
             await devices.DeviceContext.State.TakePresetAsync(devices.DeviceContext.Device.Configuration.Storyboards.Single(s => s.Number == 1));
 
-            Assert.Equal("1", UnitValue("Preset.Current"));
+            Assert.Equal("1", _unit.Value("Preset.Current"));
             Assert.Equal("Opening", (await completed.WaitAsync().WaitAsync(Patience)).Name);
         }
 
@@ -123,20 +113,20 @@ namespace Panther.Tests
         public async Task AnErrorCodeBecomesItsError()
         {
             var devices = StartProgram();
-            await ConnectAsync(devices, "secret");
+            await LogInAsync("secret");
 
             var reply = await devices.DeviceContext.Device.MessageProcessor.SendAsync(new WriteMessage { CommandText = "System.ModelNumber = VPS7" });
 
             var error = Assert.IsType<ErrorFieldIsReadOnly>(Assert.Single(reply.Errors));
             Assert.Equal(-121, error.Code);
-            Assert.Equal("VPS10", UnitValue("System.ModelNumber"));
+            Assert.Equal("VPS10", _unit.Value("System.ModelNumber"));
         }
 
         [Fact]
         public async Task AUnitInStandbyRaisesOperationNotPossibleInStandby()
         {
             var devices = StartProgram();
-            await ConnectAsync(devices, "secret");
+            await LogInAsync("secret");
             lock (_unit.Lock)
             {
                 _unit.State.Find("System").Set("StandbyMode", "On");
@@ -175,49 +165,13 @@ namespace Panther.Tests
         #region Helpers
 
         /// <summary>
-        /// The core App's registrations, with test doubles for the two services the platform
-        /// provides, and the ethernet connection pointed at the stand-in's port.
+        /// The program joined with the test doubles, the ethernet connection pointed at the stand-in's port.
         /// </summary>
         private IDeviceManagerService StartProgram()
         {
-            var ioc = new MvxIoCContainer();
-            Mvx.IoCProvider = ioc;
-            ioc.RegisterSingleton<IMvxMessenger>(new MvxMessengerHub());
-            ioc.RegisterSingleton<IInteractionService>(new AffirmativeInteractionService());
-            ioc.RegisterSingleton<IApplicationService>(new TestApplicationService());
+            var ioc = Join(new TestInteractionService(), application: new TestApplicationService());
             ioc.RegisterSingleton<IEthernetConnection>(new EthernetConnection("127.0.0.1", _server.Port));
-            new App().Initialize();
             return ioc.Resolve<IDeviceManagerService>();
-        }
-
-        /// <summary>
-        /// As the login dialog does: the device starts from the editor's configuration.
-        /// </summary>
-        private static async Task ConnectAsync(IDeviceManagerService devices, string password)
-        {
-            var configurationService = Mvx.IoCProvider.Resolve<IConfigurationService>();
-            await configurationService.LoadBlankAsync();
-            devices.DeviceContext.Device.Configuration = configurationService.Configuration;
-
-            await devices.ConnectAsync(Host, "admin", password, false);
-        }
-
-        private string UnitValue(string path)
-        {
-            lock (_unit.Lock)
-            {
-                return _unit.State.Find(path)?.Value;
-            }
-        }
-
-        private static async Task Until(Func<bool> condition)
-        {
-            var end = DateTime.UtcNow + Patience;
-            while (!condition())
-            {
-                Assert.True(DateTime.UtcNow < end, "timed out");
-                await Task.Delay(20);
-            }
         }
 
         private static async Task<MessageProcessor> StartProcessorAsync(int port)
@@ -259,48 +213,6 @@ namespace Panther.Tests
             public List<string> Requests { get; } = new();
 
             public void Dispose() => _listener.Stop();
-        }
-
-        private sealed class AffirmativeInteractionService : IInteractionService
-        {
-            public bool TrySelectSingleFileLoad(ref string filename, string initialDirectory, string title, string filter = "") => false;
-            public bool TrySelectMultipleFilesLoad(ref string[] filenames, string initialDirectory, string title, string filter = "") => false;
-            public bool TrySelectSingleFileSave(ref string filename, string initialDirectory, string title, string filter = "") => false;
-            public bool TrySelectDirectory(ref string directoryName, string title) => false;
-            public bool ConfirmDialogBox(string title, string message) => true;
-            public Task<MessageDialogButtons> ShowContentDialogAsync(MessageDialogViewModel viewmodel) => Task.FromResult(MessageDialogButtons.Affirmative);
-            public Task<MessageDialogButtons> ShowContentDialogAsync(string title, string message, MessageDialogOptions buttonOptions, DialogSettings settings = null) => Task.FromResult(MessageDialogButtons.Affirmative);
-            public void ShowProgressDialog(ProgressDialogViewModel progressvm) { }
-        }
-
-        private sealed class TestApplicationService : IApplicationService
-        {
-            public Version ApplicationVersion { get; } = new(1, 0);
-            public IDisplayUnitsProvider DisplayUnitsProvider { get; set; }
-            public IDictionary<string, string> AppSettings { get; set; } = new Dictionary<string, string>();
-            public IApplicationSettings ApplicationSettings { get; set; } = new ApplicationSettings();
-            public double WallPixelsToDisplayUnits(double wallPixels) => wallPixels;
-            public double WallPixelsToDisplayUnits(double wallPixels, PixelMode pixelMode) => wallPixels;
-            public double DisplayUnitsToWallPixels(double displayUnits, CultureInfo culture) => displayUnits;
-            public double DisplayUnitsToWallPixels(double displayUnits, PixelMode pixelMode, CultureInfo culture) => displayUnits;
-            public int DisplayUnitsToCanvasPoints(double displayUnits, double pixelSize) => (int)displayUnits;
-            public double CanvasPointsToWallPixels(int canvasPointValue, double pixelSize) => canvasPointValue;
-            public double CanvasPointsToMicrons(int canvasPointValue, double pixelSize) => canvasPointValue;
-            public double CanvasPointsToMicrons(int canvasPointValue, double pixelSize, PixelMode pixelMode) => canvasPointValue;
-            public int MicronsToCanvasPoints(double microns, double pixelSize) => (int)microns;
-            public int MicronsToCanvasPoints(double microns, double pixelSize, PixelMode pixelMode) => (int)microns;
-            public int WallPixelsToCanvasPoints(double wallPixels, double pixelSize) => (int)wallPixels;
-            public ObservableCollection<DeviceInfo> Devices { get; } = new();
-            public string Open(string pathToHelpFile) => pathToHelpFile;
-            public void Save() { }
-            public Task CheckDesktopResolutionAsync() => Task.CompletedTask;
-            public Task<bool> RequestCloseAsync() => Task.FromResult(true);
-            public string ConnectToDeviceLastUsername => "admin";
-            public string ConnectToDevicePassword => "";
-            public string ConnectToLastDevice => Host;
-            public LicenseInfo LicenseInfo { get; set; }
-            public void SaveWindowState() { }
-            public void LoadWindowState() { }
         }
 
         #endregion

@@ -1,26 +1,21 @@
-using System.Collections.ObjectModel;
-using System.Globalization;
 using System.Net;
 using Device;
 using MvvmCross;
-using MvvmCross.IoC;
 using MvvmCross.Plugin.Messenger;
 using Panther.Core;
-using Panther.Core.Contexts;
 using Panther.Core.Contexts.DeviceStates;
 using Panther.Core.Contexts.DeviceStates.Reasons;
 using Panther.Core.DeviceDiscovery;
 using Panther.Core.Devices.Controllers;
 using Panther.Core.Devices.Events;
 using Panther.Core.Devices.Variants;
-using Panther.Core.Licence;
-using Panther.Core.Model;
 using Panther.Core.Networking;
 using Panther.Core.Providers;
 using Panther.Core.Services;
 using Panther.Core.ViewModels.Dialogs;
 using Panther.WPF.Networking;
 using Xunit;
+using static Panther.Tests.TestProgram;
 
 namespace Panther.Tests
 {
@@ -32,8 +27,6 @@ namespace Panther.Tests
     [Collection("Mvx.IoCProvider")]
     public class DiscoveryAndFilesTests : IAsyncLifetime
     {
-        private static readonly TimeSpan Patience = TimeSpan.FromSeconds(15);
-
         private readonly string _folder = Directory.CreateTempSubdirectory("disco").FullName;
         private readonly Unit _unit = new(new UnitOptions { Model = "VPS10", Password = "secret" });
         private readonly UnitFiles _files;
@@ -119,7 +112,7 @@ namespace Panther.Tests
             await Mvx.IoCProvider.Resolve<IDeviceDiscoveryService>().ConfigureDevice(unit);
 
             Assert.Equal(ConnectionStates.ConfiguringNetwork, unit.ConnectionState);
-            await Until(() => UnitValue("System.Comms.Ethernet.IPSubnetMask") == "255.255.255.0");
+            await Until(() => _unit.Value("System.Comms.Ethernet.IPSubnetMask") == "255.255.255.0");
         }
 
         #endregion
@@ -133,7 +126,7 @@ namespace Panther.Tests
             await chat.StartAsync();
             var devices = StartProgram();
 
-            await ConnectAsync(devices, $"127.0.0.1:{chat.Port}");
+            await LogInAsync("secret", host: $"127.0.0.1:{chat.Port}");
             await devices.DeviceContext.State.PullAsync();
 
             Assert.IsType<SignalRConnection>(devices.DeviceContext.Device.Connection);
@@ -149,7 +142,7 @@ namespace Panther.Tests
         public async Task InstallingAnEdidPutsTheFileOnTheUnitWhichListsIt()
         {
             var devices = StartProgram();
-            await ConnectAsync(devices, "127.0.0.1" + IEthernetConnection.ConnectionPortID);
+            await LogInAsync("secret");
             var edidFile = Path.Combine(_folder, "monitor1.edd");
             File.WriteAllBytes(edidFile, Edid());
 
@@ -169,8 +162,8 @@ namespace Panther.Tests
         [Fact]
         public async Task AnEdidFileTheUnitCannotReadIsReportedAsInvalid()
         {
-            var devices = StartProgram();
-            await ConnectAsync(devices, "127.0.0.1" + IEthernetConnection.ConnectionPortID);
+            StartProgram();
+            await LogInAsync("secret");
             var edidFile = Path.Combine(_folder, "broken.edd");
             File.WriteAllBytes(edidFile, new byte[128]);
 
@@ -185,7 +178,7 @@ namespace Panther.Tests
         public async Task AFirmwareUpdateTakesThePackagePutInUpdateAndTheUnitRestarts()
         {
             var devices = StartProgram();
-            await ConnectAsync(devices, "127.0.0.1" + IEthernetConnection.ConnectionPortID, isFirmwareUpdate: true);
+            await LogInAsync("secret", forFirmwareUpdate: true);
             var package = Path.Combine(_folder, "VPS10-1.5.0.12.zip");
             File.WriteAllText(package, "package");
             using var completed = new WaitForEvent<FirmwareUpdateCompletedMesssage>(Mvx.IoCProvider.Resolve<IMvxMessenger>(), _ => true);
@@ -195,15 +188,15 @@ namespace Panther.Tests
             var result = await completed.WaitAsync().WaitAsync(Patience);
             Assert.True(result.Result == FirmwareUpdateResult.CompleteSuccess, result.Error?.ToString());
             // The unit took its software version from the package it found in UPDATE.
-            Assert.Equal("1.5.0.12", UnitValue("System.SoftwareVersion"));
+            Assert.Equal("1.5.0.12", _unit.Value("System.SoftwareVersion"));
             await Until(() => devices.DeviceContext.State is DeviceDisconnectedWithReasonState { Reason: FirmwareUpdateReason });
         }
 
         [Fact]
         public async Task AWrongFtpPasswordFailsTheFirmwareUpdate()
         {
-            var devices = StartProgram();
-            await ConnectAsync(devices, "127.0.0.1" + IEthernetConnection.ConnectionPortID, isFirmwareUpdate: true);
+            StartProgram();
+            await LogInAsync("secret", forFirmwareUpdate: true);
             var package = Path.Combine(_folder, "VPS10-1.5.0.12.zip");
             File.WriteAllText(package, "package");
             using var completed = new WaitForEvent<FirmwareUpdateCompletedMesssage>(Mvx.IoCProvider.Resolve<IMvxMessenger>(), _ => true);
@@ -212,7 +205,7 @@ namespace Panther.Tests
 
             Assert.Equal(FirmwareUpdateResult.CompleteFailure, (await completed.WaitAsync().WaitAsync(Patience)).Result);
             Assert.Empty(Directory.GetFiles(Path.Combine(_files.RootPath, UnitFiles.UpdateFolder)));
-            Assert.Equal("1.4.2", UnitValue("System.SoftwareVersion"));
+            Assert.Equal("1.4.2", _unit.Value("System.SoftwareVersion"));
         }
 
         #endregion
@@ -220,19 +213,14 @@ namespace Panther.Tests
         #region Helpers
 
         /// <summary>
-        /// The core App's registrations, with test doubles for what the platform provides, the
-        /// connections pointed at the stand-in and FTP at its port.
+        /// The program joined with the test doubles and a vendor of VPS10s only, the connections pointed at the
+        /// stand-in and FTP at its port.
         /// </summary>
         private IDeviceManagerService StartProgram()
         {
-            var ioc = new MvxIoCContainer();
-            Mvx.IoCProvider = ioc;
-            ioc.RegisterSingleton<IMvxMessenger>(new MvxMessengerHub());
-            ioc.RegisterSingleton<IInteractionService>(_interaction);
-            ioc.RegisterSingleton<IApplicationService>(new TestApplicationService());
+            var ioc = Join(_interaction, application: new TestApplicationService());
             ioc.RegisterSingleton<IEthernetConnection>(new EthernetConnection("127.0.0.1", _server.Port));
             ioc.RegisterType<ISignalRConnection, SignalRConnection>();
-            new App().Initialize();
             ioc.Resolve<IVendorService>().Vendor = new Vps10Vendor();
             ((FtpClientService)ioc.Resolve<IFtpClientService>()).Port = _ftp.Port;
             return ioc.Resolve<IDeviceManagerService>();
@@ -255,41 +243,6 @@ namespace Panther.Tests
             return Assert.Single(devices);
         }
 
-        /// <summary>
-        /// As the login dialog and DeviceManagerService.ConnectAsync do, but logging in only once
-        /// the connecting state has entered the connected state (it does so without awaiting it).
-        /// </summary>
-        private static async Task ConnectAsync(IDeviceManagerService devices, string host, bool isFirmwareUpdate = false)
-        {
-            // The service loads its own blank configuration at start without awaiting it.
-            var configurationService = Mvx.IoCProvider.Resolve<IConfigurationService>();
-            await Until(() => configurationService.Configuration != null);
-            await configurationService.LoadBlankAsync();
-            devices.DeviceContext.Device.Configuration = configurationService.Configuration;
-
-            await devices.DeviceContext.State.ConnectAsync(host, false);
-            await Until(() => devices.DeviceContext.State.GetType() == typeof(DeviceConnectedState));
-            await devices.DeviceContext.State.LoginAsync("admin", "secret", true, isFirmwareUpdate);
-        }
-
-        private string UnitValue(string path)
-        {
-            lock (_unit.Lock)
-            {
-                return _unit.State.Find(path)?.Value;
-            }
-        }
-
-        private static async Task Until(Func<bool> condition)
-        {
-            var end = DateTime.UtcNow + Patience;
-            while (!condition())
-            {
-                Assert.True(DateTime.UtcNow < end, "timed out");
-                await Task.Delay(20);
-            }
-        }
-
         /// <summary>An EDID base block: manufacturer PAN, checksum made to fit.</summary>
         private static byte[] Edid()
         {
@@ -309,56 +262,6 @@ namespace Panther.Tests
             {
                 SupportedProductVariants = new List<BaseProductVariantInfo> { new VPS10ProductVariantInfo() };
             }
-        }
-
-        private sealed class TestInteractionService : IInteractionService
-        {
-            public Action<MessageDialogViewModel> OnDialog { get; set; }
-
-            public bool TrySelectSingleFileLoad(ref string filename, string initialDirectory, string title, string filter = "") => false;
-            public bool TrySelectMultipleFilesLoad(ref string[] filenames, string initialDirectory, string title, string filter = "") => false;
-            public bool TrySelectSingleFileSave(ref string filename, string initialDirectory, string title, string filter = "") => false;
-            public bool TrySelectDirectory(ref string directoryName, string title) => false;
-            public bool ConfirmDialogBox(string title, string message) => true;
-
-            public Task<MessageDialogButtons> ShowContentDialogAsync(MessageDialogViewModel viewmodel)
-            {
-                OnDialog?.Invoke(viewmodel);
-                return Task.FromResult(MessageDialogButtons.Affirmative);
-            }
-
-            public Task<MessageDialogButtons> ShowContentDialogAsync(string title, string message, MessageDialogOptions buttonOptions, DialogSettings settings = null) => Task.FromResult(MessageDialogButtons.Affirmative);
-            public void ShowProgressDialog(ProgressDialogViewModel progressvm) { }
-        }
-
-        private sealed class TestApplicationService : IApplicationService
-        {
-            public Version ApplicationVersion { get; } = new(1, 0);
-            public IDisplayUnitsProvider DisplayUnitsProvider { get; set; }
-            public IDictionary<string, string> AppSettings { get; set; } = new Dictionary<string, string>();
-            public IApplicationSettings ApplicationSettings { get; set; } = new ApplicationSettings();
-            public double WallPixelsToDisplayUnits(double wallPixels) => wallPixels;
-            public double WallPixelsToDisplayUnits(double wallPixels, PixelMode pixelMode) => wallPixels;
-            public double DisplayUnitsToWallPixels(double displayUnits, CultureInfo culture) => displayUnits;
-            public double DisplayUnitsToWallPixels(double displayUnits, PixelMode pixelMode, CultureInfo culture) => displayUnits;
-            public int DisplayUnitsToCanvasPoints(double displayUnits, double pixelSize) => (int)displayUnits;
-            public double CanvasPointsToWallPixels(int canvasPointValue, double pixelSize) => canvasPointValue;
-            public double CanvasPointsToMicrons(int canvasPointValue, double pixelSize) => canvasPointValue;
-            public double CanvasPointsToMicrons(int canvasPointValue, double pixelSize, PixelMode pixelMode) => canvasPointValue;
-            public int MicronsToCanvasPoints(double microns, double pixelSize) => (int)microns;
-            public int MicronsToCanvasPoints(double microns, double pixelSize, PixelMode pixelMode) => (int)microns;
-            public int WallPixelsToCanvasPoints(double wallPixels, double pixelSize) => (int)wallPixels;
-            public ObservableCollection<DeviceInfo> Devices { get; } = new();
-            public string Open(string pathToHelpFile) => pathToHelpFile;
-            public void Save() { }
-            public Task CheckDesktopResolutionAsync() => Task.CompletedTask;
-            public Task<bool> RequestCloseAsync() => Task.FromResult(true);
-            public string ConnectToDeviceLastUsername => "admin";
-            public string ConnectToDevicePassword => "";
-            public string ConnectToLastDevice => "";
-            public LicenseInfo LicenseInfo { get; set; }
-            public void SaveWindowState() { }
-            public void LoadWindowState() { }
         }
 
         #endregion

@@ -10,9 +10,6 @@ using Encoder100StandIn;
 using Garvevik.Types;
 using Microsoft.AspNetCore.Builder;
 using MvvmCross;
-using MvvmCross.IoC;
-using MvvmCross.Navigation;
-using MvvmCross.Plugin.Messenger;
 using Panther.Core;
 using Panther.Core.Configurations;
 using Panther.Core.Devices;
@@ -31,6 +28,7 @@ using Panther.WPF.Networking;
 using Panther.WPF.Services;
 using SV2Client;
 using Xunit;
+using static Panther.Tests.TestProgram;
 
 namespace Panther.Tests
 {
@@ -144,7 +142,7 @@ namespace Panther.Tests
             await Mvx.IoCProvider.Resolve<IConfigurationService>().LoadAsync(configuration);
             var devices = Mvx.IoCProvider.Resolve<IDeviceManagerService>();
             devices.DeviceContext.Device.Configuration = configuration;
-            await devices.ConnectAsync("127.0.0.1" + IEthernetConnection.ConnectionPortID, "admin", "admin", false);
+            await devices.ConnectAsync(UnitHost, "admin", "admin", false);
             var dialog = ObjectCreator.CreateAndStart<ManagePlaylistsDialogViewModel>(configuration.Slots.First(s => s.Number == 3).Card.GetConnectors().First());
             var ipStreams = dialog.MediaBrowser.ProvidersViewModels.OfType<IPStreamsMediaProviderViewModel>().Single();
             dialog.MediaBrowser.SelectedItem = ipStreams;
@@ -226,8 +224,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// The program as Setup joins it; the IP streams settings page finds the unit by the address the user types
-        /// ("127.0.0.1:port").
+        /// The IP streams settings page finds the unit by the address the user types ("127.0.0.1:port").
         /// </summary>
         private async Task<Encoder100MediaBrowserItemViewModel> FindUnitAsync()
         {
@@ -246,19 +243,12 @@ namespace Panther.Tests
             return Assert.IsType<Encoder100MediaBrowserItemViewModel>(Assert.Single(ipStreams.Items));
         }
 
+        /// <summary>
+        /// The program as Setup joins it, with Panther.WPF's application service; the user is the test double.
+        /// </summary>
         private async Task JoinProgramAsync()
         {
-            var ioc = new MvxIoCContainer();
-            Mvx.IoCProvider = ioc;
-            ioc.RegisterSingleton<IMvxIoCProvider>(ioc);
-            ioc.RegisterSingleton<IMvxMessenger>(new MvxMessengerHub());
-            ioc.RegisterSingleton<IMvxNavigationService>(new MvxNavigationService(ioc));
-            ioc.RegisterSingleton<IInteractionService>(_user);
-            ioc.ConstructAndRegisterSingleton<IApplicationService, ApplicationService>();
-            new App().Initialize();
-            ioc.ConstructAndRegisterSingleton<IEncoder100Service, Encoder100Service>();
-            ioc.ConstructAndRegisterSingleton<IEztvServerService, EztvServerService>();
-            ioc.Resolve<IVendorService>().Vendor = new Launcher.WPF.Vendor();
+            var ioc = Join(_user);
             // The blank configuration the service starts with, loaded in the background.
             await Until(() => ioc.Resolve<IConfigurationService>().Configuration != null);
         }
@@ -282,15 +272,6 @@ namespace Panther.Tests
             change(settings);
             var (results, _) = await Access.GarvevikController.SetSettingsAsync(unit.Uuid, unit.Uri, settings, CancellationToken.None);
             return results;
-        }
-
-        private static async Task Until(Func<bool> condition)
-        {
-            for (var i = 0; i < 100 && !condition(); i++)
-            {
-                await Task.Delay(100);
-            }
-            Assert.True(condition(), "The expected state never came.");
         }
     }
 }

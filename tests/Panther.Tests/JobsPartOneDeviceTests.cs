@@ -138,6 +138,100 @@ namespace Panther.Tests
         }
 
         /// <summary>
+        /// 13.3: standby on (confirmed) and off from the main menu (MainMenuViewModel) while logged in. Stand-in:
+        /// System.StandbyMode.
+        /// </summary>
+        [Fact]
+        public async Task MainMenu_PutsTheUnitInStandbyAndBack()
+        {
+            await LogInAsync();
+            var menu = Mvx.IoCProvider.IoCConstruct<MainMenuViewModel>();
+            menu.Start();
+            var system = Configurations.Configuration.SystemSettings;
+
+            menu.ToggleStandbyMode();
+            Assert.True(menu.ShowConfirmStandby);
+            menu.EnterStandby();
+
+            await Until(() => UnitValue("System.StandbyMode") == "On" && system.StandbyMode == StandbyMode.On);
+            menu.ToggleStandbyMode();
+            await Until(() => UnitValue("System.StandbyMode") == "Off" && system.StandbyMode == StandbyMode.Off);
+            Assert.Equal(DeviceState.LoggedIn, Devices.DeviceContext.DeviceState);
+        }
+
+        /// <summary>
+        /// 13.5: the wall editor (WallEditorPageViewModel) after logging in, in immediate mode: a window's rotation
+        /// set in its editor item is sent to the unit at once; the live configuration is saved on the unit. Stand-in:
+        /// Window1.Rotation, the System.SaveLiveConfig() call it keeps.
+        /// </summary>
+        [Fact]
+        public async Task WallEditor_SendsAWindowChangeAtOnceAndSavesTheLiveConfiguration()
+        {
+            await LogInAsync();
+            var page = await ShowAsync<WallEditorPageViewModel>();
+            var window = page.CurrentVideoWall.WindowsViewModel.Sources.Single(w => w.ItemT.FullName == "Window1");
+
+            window.Rotation = 90;
+
+            await Until(() => UnitValue("Window1.Rotation") == "90");
+            await page.SaveLiveConfig();
+            Assert.Equal("()", UnitValue("System.SaveLiveConfig"));
+        }
+
+        /// <summary>
+        /// 13.6: the presets panel (VWPStoryboardsViewModel) of the wall editor's canvas takes the unit's preset: the
+        /// unit loads it and the panel marks it loaded on the unit's event. Stand-in: Stbd1 "Opening" on Canvas1,
+        /// Preset.Current, Canvas1.StbdCurrent.
+        /// </summary>
+        [Fact]
+        public async Task Presets_TakeAPresetOnTheUnit()
+        {
+            await LogInAsync();
+            var page = await ShowAsync<WallEditorPageViewModel>();
+            var presets = page.CurrentVideoWall.StoryboardsViewModel;
+            presets.ViewAppeared();
+            var opening = presets.StoryboardViewModels.Single(s => s.Storyboard.Name == "Opening");
+
+            await presets.TakeAsync(opening);
+
+            Assert.Equal(("1", "1"), (UnitValue("Preset.Current"), UnitValue("Canvas1.StbdCurrent")));
+            await Until(() => opening.CurrentState == 1);
+        }
+
+        /// <summary>
+        /// 13.7: the dashboard (DashboardPageViewModel, the administrator's landing page), after an output was put on the
+        /// canvas in the wall editor: set to synchronised, a window's new input waits for Take; a window is highlighted;
+        /// back in immediate mode, cut all to black blacks the canvas's output at once. Stand-in: Window1.Input,
+        /// Slot2.Out1.CutToBlack.
+        /// </summary>
+        [Fact]
+        public async Task Dashboard_TakesHighlightsAndCutsAllToBlack()
+        {
+            await LogInAsync();
+            var wall = (await ShowAsync<WallEditorPageViewModel>()).CurrentVideoWall;
+            wall.AvailableOutputs.Single(o => o.Item.FullName == "Slot2.Out1").AddViewportToCanvas(null);
+            var page = await ShowAsync<DashboardPageViewModel>();
+            var dashboard = page.SelectedDashboardViewModel;
+            var source = dashboard.Sources.Single(s => s.Window.FullName == "Window1");
+
+            page.IsInImmediateMode = false;
+            await source.SelectInput(source.Inputs.Single(i => i.Input.FullName == "Slot1.In3"));
+            Assert.Equal("Slot1.In1", UnitValue("Window1.Input"));
+            await dashboard.Take();
+            Assert.Equal("Slot1.In3", UnitValue("Window1.Input"));
+            dashboard.HighlightWindow(source);
+            Assert.Equal(source.Window.Alias, dashboard.ActiveWindowAlias);
+            page.IsInImmediateMode = true;
+            await source.SelectInput(source.Inputs.Single(i => i.Input.FullName == "Slot1.In4"));
+            await Until(() => UnitValue("Window1.Input") == "Slot1.In4");
+            await dashboard.Take();
+            page.ToggleCutAllToBlack();
+
+            Assert.True(page.IsCutAllToBlack);
+            await Until(() => UnitValue("Slot2.Out1.CutToBlack") == "On");
+        }
+
+        /// <summary>
         /// 13.2: the login dialog (LoginToDeviceDialogViewModel) the home page shows: an empty host cannot log in, a
         /// wrong password keeps it open with the message, the right one logs in and reads the unit (blank local
         /// configuration: no connect dialog). Stand-in: its user admin/secret, its windows.

@@ -1,25 +1,15 @@
-using System.Collections.ObjectModel;
-using System.Globalization;
 using MvvmCross;
-using MvvmCross.IoC;
-using MvvmCross.Navigation;
 using MvvmCross.Plugin.Messenger;
-using MvvmCross.ViewModels;
-using MvvmCross.Views;
 using Panther.Core;
-using Panther.Core.DeviceDiscovery;
-using Panther.Core.Devices;
-using Panther.Core.Licence;
 using Panther.Core.Model;
 using Panther.Core.Model.Cards;
-using Panther.Core.Providers;
 using Panther.Core.Resources;
 using Panther.Core.Services;
 using Panther.Core.ViewModels;
 using Panther.Core.ViewModels.ConfigurationEditor;
 using Panther.Core.ViewModels.Dialogs;
-using Panther.WPF.Services;
 using Xunit;
+using static Panther.Tests.TestProgram;
 
 namespace Panther.Tests
 {
@@ -32,30 +22,12 @@ namespace Panther.Tests
     public class JobsPartOneTests : IDisposable
     {
         private readonly string _folder = Directory.CreateTempSubdirectory("jobs1").FullName;
-        private readonly RegionPresenter _presenter = new RegionPresenter();
+        private readonly TestPresenter _presenter = new TestPresenter();
         private readonly TestInteractionService _interaction = new TestInteractionService();
-
-        static JobsPartOneTests()
-        {
-            // As the launcher does at start: its vendor strings before the core's.
-            LocalStrings.Manager.Load("Launcher.WPF.Resources.LocalStrings", typeof(JobsPartOneTests).Assembly);
-        }
 
         public JobsPartOneTests()
         {
-            var ioc = new MvxIoCContainer();
-            Mvx.IoCProvider = ioc;
-            ioc.RegisterSingleton<IMvxIoCProvider>(ioc);
-            ioc.RegisterSingleton<IMvxMessenger>(new MvxMessengerHub());
-            ioc.RegisterSingleton<IMvxViewPresenter>(_presenter);
-            ioc.RegisterSingleton<IMvxNavigationService>(new MvxNavigationService(ioc));
-            ioc.RegisterSingleton<IInteractionService>(_interaction);
-            ioc.RegisterSingleton<IApplicationService>(new TestApplicationService());
-            new App().Initialize();
-            // As Setup does after the App's registrations.
-            ioc.ConstructAndRegisterSingleton<IEncoder100Service, Encoder100Service>();
-            ioc.ConstructAndRegisterSingleton<IEztvServerService, EztvServerService>();
-            ioc.Resolve<IVendorService>().Vendor = new Launcher.WPF.Vendor();
+            Join(_interaction, _presenter, new TestApplicationService());
         }
 
         public void Dispose()
@@ -64,8 +36,6 @@ namespace Panther.Tests
         }
 
         private static IConfigurationService Configurations => Mvx.IoCProvider.Resolve<IConfigurationService>();
-
-        private static RegionPresenter Presenter => (RegionPresenter)Mvx.IoCProvider.Resolve<IMvxViewPresenter>();
 
         private static IApplicationService Application => Mvx.IoCProvider.Resolve<IApplicationService>();
 
@@ -115,7 +85,7 @@ namespace Panther.Tests
 
             Assert.NotEqual(codeWithCard, vps10.ProductCode);
             Assert.Equal(vps10.ProductCode, Mvx.IoCProvider.Resolve<ClipboardService>().GetText());
-            Assert.IsType<HomePageViewModel>(Presenter.Page);
+            Assert.IsType<HomePageViewModel>(_presenter.Page);
             editor = await OpenConfigurationEditorAsync();
             var vps7 = Assert.IsType<VPS7ViewModel>(editor.Current = editor.Configurations[1]);
             _interaction.SaveFileName = Path.Combine(_folder, "vps7.pdf");
@@ -134,7 +104,7 @@ namespace Panther.Tests
         [Fact]
         public async Task WallEditor_PlacesAndEditsWindowsOutputsGuideLinesAndMarkersUndoesAndSaves()
         {
-            await LoadNewConfigurationAsync("Lobby wall");
+            await NewConfigurationAsync("Lobby wall");
             var page = await ShowAsync<WallEditorPageViewModel>();
             await page.SelectCanvas(page.VideoWalls[1]);
             var wall = page.CurrentVideoWall;
@@ -216,7 +186,7 @@ namespace Panther.Tests
         {
             var menu = Mvx.IoCProvider.IoCConstruct<MainMenuViewModel>();
             menu.Start();
-            await LoadNewConfigurationAsync("Lobby wall");
+            await NewConfigurationAsync("Lobby wall");
             await menu.GoSettings();
             var settings = Assert.IsType<SettingsPageViewModel>(_presenter.Page);
             settings.GeneralSettingsViewModel.DeviceName = "Lobby left";
@@ -240,37 +210,9 @@ namespace Panther.Tests
 
         private static void Publish<T>(T message) where T : MvxMessage => Mvx.IoCProvider.Resolve<IMvxMessenger>().Publish(message);
 
-        /// <summary>
-        /// A new VPS10 configuration, made in the configuration editor the home page opens, as it comes.
-        /// </summary>
-        private static async Task LoadNewConfigurationAsync(string name)
-        {
-            var editor = await OpenConfigurationEditorAsync();
-            editor.ConfigurationName = name;
-            await editor.AcceptNewConfiguration();
-        }
-
-        private static async Task<ConfigurationEditorPageViewModel> OpenConfigurationEditorAsync()
-        {
-            await (await ShowAsync<HomePageViewModel>()).ConfigurationNew();
-            var editor = Assert.IsType<ConfigurationEditorPageViewModel>(Presenter.Page);
-            await WaitUntil(() => editor.Current != null);
-            return editor;
-        }
-
-        private static async Task WaitUntil(Func<bool> condition)
-        {
-            for (var i = 0; i < 200 && !condition(); i++)
-            {
-                await Task.Delay(50);
-            }
-
-            Assert.True(condition());
-        }
-
         private async Task<string> SaveConfigurationAsync(string name)
         {
-            await LoadNewConfigurationAsync(name);
+            await NewConfigurationAsync(name);
             var file = Path.Combine(_folder, name + "." + Mvx.IoCProvider.Resolve<IProductService>().Product.FileExtension);
             await Configurations.SaveAsync(file);
             await Configurations.LoadBlankAsync();
@@ -279,78 +221,10 @@ namespace Panther.Tests
 
         private static async Task<VideoWallViewModel> OpenWallEditorWithAWindowAsync()
         {
-            await LoadNewConfigurationAsync("Lobby wall");
+            await NewConfigurationAsync("Lobby wall");
             var wall = (await ShowAsync<WallEditorPageViewModel>()).CurrentVideoWall;
             await wall.Inputs[0].AddFlexibleWindow(null);
             return wall;
-        }
-
-        private static async Task<T> ShowAsync<T>() where T : IMvxViewModel
-        {
-            await Mvx.IoCProvider.Resolve<IMvxNavigationService>().Navigate<T>();
-            return (T)Presenter.Page;
-        }
-
-        // A 1x1 white PNG, standing in for the company logo and the rendered configuration.
-        private static readonly byte[] BlankPng = Convert.FromBase64String(
-            "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAIAAACQd1PeAAAADElEQVR4nGP4//8/AAX+Av4N70a4AAAAAElFTkSuQmCC");
-
-        /// <summary>
-        /// As MainView places a page: the page shown before hears NavigatingFrom, the new one NavigatingTo, then
-        /// the page change is published.
-        /// </summary>
-        private class RegionPresenter : IMvxViewPresenter
-        {
-            public IMvxPageViewModel Page { get; private set; }
-
-            public Task<bool> Show(IMvxViewModel viewModel)
-            {
-                if (viewModel is IMvxPageViewModel page)
-                {
-                    Page?.NavigatingFrom();
-                    Page = page;
-                    page.NavigatingTo();
-                    Mvx.IoCProvider.Resolve<IMvxMessenger>().Publish(new PageChangedMesssage(this, page));
-                }
-
-                return Task.FromResult(true);
-            }
-        }
-
-        private class TestApplicationService : IApplicationService
-        {
-            private readonly IDisplayUnitsProvider _units = new DisplayUnitsProvider();
-
-            public Version ApplicationVersion { get; } = new Version(1, 0);
-            public IDisplayUnitsProvider DisplayUnitsProvider { get => _units; set { } }
-            public IDictionary<string, string> AppSettings { get; set; } = new Dictionary<string, string>();
-            public IApplicationSettings ApplicationSettings { get; set; } = new ApplicationSettings();
-            public ObservableCollection<DeviceInfo> Devices { get; } = new ObservableCollection<DeviceInfo>();
-            public LicenseInfo LicenseInfo { get; set; }
-            public string ConnectToDeviceLastUsername => "";
-            public string ConnectToDevicePassword => "";
-            public string ConnectToLastDevice => "";
-
-            private PixelMode Mode => ApplicationSettings.EditorPixelMode;
-            private DisplayUnits Units => ApplicationSettings.EditorDisplayUnits;
-
-            public double WallPixelsToDisplayUnits(double wallPixels) => _units.WallPixelsToDisplayUnits(wallPixels, Mode, Units);
-            public double WallPixelsToDisplayUnits(double wallPixels, PixelMode pixelMode) => _units.WallPixelsToDisplayUnits(wallPixels, pixelMode, Units);
-            public double DisplayUnitsToWallPixels(double displayUnits, CultureInfo culture) => _units.DisplayUnitsToWallPixels(displayUnits, Mode, Units, culture);
-            public double DisplayUnitsToWallPixels(double displayUnits, PixelMode pixelMode, CultureInfo culture) => _units.DisplayUnitsToWallPixels(displayUnits, pixelMode, Units, culture);
-            public int DisplayUnitsToCanvasPoints(double displayUnits, double pixelSize) => _units.DisplayUnitsToCanvasPoints(displayUnits, pixelSize, Mode, Units);
-            public double CanvasPointsToWallPixels(int canvasPointValue, double pixelSize) => _units.CanvasPointsToWallPixels(canvasPointValue, pixelSize, Mode);
-            public double CanvasPointsToMicrons(int canvasPointValue, double pixelSize) => _units.CanvasPointsToMicrons(canvasPointValue, pixelSize, Mode);
-            public double CanvasPointsToMicrons(int canvasPointValue, double pixelSize, PixelMode pixelMode) => _units.CanvasPointsToMicrons(canvasPointValue, pixelSize, pixelMode);
-            public int MicronsToCanvasPoints(double microns, double pixelSize) => _units.MicronsToCanvasPoints(microns, pixelSize, Mode);
-            public int MicronsToCanvasPoints(double microns, double pixelSize, PixelMode pixelMode) => _units.MicronsToCanvasPoints(microns, pixelSize, pixelMode);
-            public int WallPixelsToCanvasPoints(double wallPixels, double pixelSize) => _units.WallPixelsToCanvasPoints(wallPixels, pixelSize, Mode);
-            public string Open(string pathToHelpFile) => pathToHelpFile;
-            public void Save() { }
-            public Task CheckDesktopResolutionAsync() => Task.CompletedTask;
-            public Task<bool> RequestCloseAsync() => Task.FromResult(true);
-            public void SaveWindowState() { }
-            public void LoadWindowState() { }
         }
 
         #endregion

@@ -1,15 +1,9 @@
 using System.Net;
 using Device;
 using MvvmCross;
-using MvvmCross.IoC;
 using MvvmCross.Navigation;
-using MvvmCross.Plugin.Messenger;
-using MvvmCross.ViewModels;
-using MvvmCross.Views;
 using Panther.Core;
-using Panther.Core.Configurations;
 using Panther.Core.Devices;
-using Panther.Core.Labels.ViewModels;
 using Panther.Core.DeviceDiscovery;
 using Panther.Core.Devices.Controllers;
 using Panther.Core.Model;
@@ -26,39 +20,26 @@ using Panther.Core.ViewModels.Settings;
 using Panther.WPF.Networking;
 using Panther.WPF.Services;
 using Xunit;
+using static Panther.Tests.TestProgram;
 
 namespace Panther.Tests
 {
     /// <summary>
-    /// Jobs, part two: the view models the program shows, joined as the core App and the product variant join them.
+    /// Jobs, part two (issue 14): the view models the program shows, joined as the core App, Setup's later services and
+    /// the launcher's vendor join them, with Panther.WPF's application service; the user answers dialogs through the
+    /// shared interaction double. The unit is the stand-in on loopback.
     /// </summary>
     [Collection("Mvx.IoCProvider")]
     public class JobsPartTwoTests : IDisposable
     {
-        private readonly RecordingPresenter _presenter = new RecordingPresenter();
+        private readonly TestPresenter _presenter = new TestPresenter();
         private readonly TestInteractionService _user = new TestInteractionService();
         private readonly Unit _unit = new Unit(new UnitOptions());
         private TcpLineServer _server;
 
-        static JobsPartTwoTests()
-        {
-            // As the launcher does at start: its vendor strings (the card types it offers) before the core's.
-            LocalStrings.Manager.Load("Launcher.WPF.Resources.LocalStrings", typeof(JobsPartTwoTests).Assembly);
-        }
-
         public JobsPartTwoTests()
         {
-            var ioc = new MvxIoCContainer();
-            Mvx.IoCProvider = ioc;
-            ioc.RegisterSingleton<IMvxIoCProvider>(ioc);
-            ioc.RegisterSingleton<IMvxMessenger>(new MvxMessengerHub());
-            ioc.RegisterSingleton<IMvxViewPresenter>(_presenter);
-            ioc.RegisterSingleton<IMvxNavigationService>(new MvxNavigationService(ioc));
-            ioc.RegisterSingleton<IInteractionService>(_user);
-            ioc.ConstructAndRegisterSingleton<IApplicationService, ApplicationService>();
-            new App().Initialize();
-            ioc.ConstructAndRegisterSingleton<IConsoleMessageService, ConsoleMessageService>();
-            ioc.Resolve<IVendorService>().Vendor = new Launcher.WPF.Vendor();
+            Join(_user, _presenter);
         }
 
         public void Dispose()
@@ -75,7 +56,7 @@ namespace Panther.Tests
         [Fact]
         public async Task ResolutionsPage_AddEditDelete_WithPublishedCvtTimings()
         {
-            await OpenVps10ConfigurationAsync();
+            await NewConfigurationAsync("Atrium wall");
             await Mvx.IoCProvider.Resolve<IMvxNavigationService>().Navigate<SettingsPageViewModel, SettingMenu>(new SettingMenu { SettingType = SettingTypes.ResolutionEditor });
             var page = Assert.IsType<SettingsPageViewModel>(_presenter.Shown.Last()).ResolutionEditorSettingsViewModel.ViewModel;
             var listed = page.Resolutions.Count;
@@ -113,7 +94,6 @@ namespace Panther.Tests
         private static (int, int, int, int, int, int, int) Timing(Resolution r) =>
             (r.PixelClock, r.HFrontPorch, r.HSyncPulse, r.HBackPorch, r.VFrontPorch, r.VSyncPulse, r.VBackPorch);
 
-
         /// <summary>
         /// 14.2: the IP-stream browser's channel source (Panther.WPF's EZTV service, registered as Setup registers it and
         /// initialised as the IP-stream content provider does) stays off for the launcher's vendor.
@@ -121,7 +101,7 @@ namespace Panther.Tests
         [Fact]
         public async Task LauncherVendor_KeepsEztvChannelsOff()
         {
-            var eztv = Mvx.IoCProvider.ConstructAndRegisterSingleton<IEztvServerService, EztvServerService>();
+            var eztv = Mvx.IoCProvider.Resolve<IEztvServerService>();
 
             eztv.Initialise();
 
@@ -161,8 +141,8 @@ namespace Panther.Tests
         [Fact]
         public async Task Labels_AddEditAndPlaceTextLabels()
         {
-            var configuration = await OpenVps10ConfigurationAsync();
-            var wall = await OpenWallEditorAsync();
+            var configuration = await NewConfigurationAsync("Atrium wall");
+            var wall = (await ShowAsync<WallEditorPageViewModel>()).CurrentVideoWall;
             var labels = wall.LabelsViewModel;
 
             _user.OnDialog = d => ((AddEditLabelTemplateDialogViewModel)d).LabelText = "Reception";
@@ -182,14 +162,37 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 14.4: choosing equipment for an output of the wall editor adds a display through its details dialog and assigns it; deleting
-        /// the display from the inventory takes it off the output. Inputs get a new source the same way.
+        /// 14.3: on a unit, the image upload dialog (which an image label's "upload images" opens) puts the images the
+        /// user picks into the unit's storage over FTP. (The stand-in's pulled configuration has no free label slot to
+        /// start an image label from, and its image list does not follow the storage.)
+        /// </summary>
+        [Fact]
+        public async Task ImageUpload_PutsThePickedImagesOnTheUnit()
+        {
+            var folder = Directory.CreateTempSubdirectory("jobs2").FullName;
+            await using var ftp = await StartFtpAsync(folder);
+            await ConnectToUnitAsync();
+            var image = Path.Combine(folder, "logo.png");
+            File.WriteAllBytes(image, new byte[] { 0x89, 0x50, 0x4E, 0x47 });
+            _user.LoadFileNames = new[] { image };
+            using var upload = ObjectCreator.CreateAndStart<UploadMediaDialogViewModel>();
+
+            upload.SelectImages();
+            await upload.AffirmativeAsync();
+
+            Assert.True(File.Exists(Path.Combine(folder, "unit", "media", "images", "logo.png")));
+            Directory.Delete(folder, true);
+        }
+
+        /// <summary>
+        /// 14.4: choosing equipment for an output of the wall editor adds a display through its details dialog and assigns
+        /// it; deleting the display from the inventory takes it off the output. Inputs get a new source the same way.
         /// </summary>
         [Fact]
         public async Task Equipment_AddAndAssignDisplayAndSource()
         {
-            await OpenVps10ConfigurationAsync();
-            var wall = await OpenWallEditorAsync();
+            await NewConfigurationAsync("Atrium wall");
+            var wall = (await ShowAsync<WallEditorPageViewModel>()).CurrentVideoWall;
             var (output, input) = (wall.AvailableOutputs.First(), wall.Inputs.First());
             var name = "Foyer " + Guid.NewGuid().ToString("N")[..6];
             _user.OnDialog = d =>
@@ -227,35 +230,6 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// Logs in to the stand-in unit and reads its configuration, as the login dialog and the connect dialog do.
-        /// </summary>
-        private async Task ConnectToUnitAsync(bool forFirmwareUpdate = false)
-        {
-            _server = new TcpLineServer(_unit, IPAddress.Loopback, 0);
-            _server.Start();
-            Mvx.IoCProvider.RegisterSingleton<IEthernetConnection>(new EthernetConnection("127.0.0.1", _server.Port));
-            var devices = Mvx.IoCProvider.Resolve<IDeviceManagerService>();
-            var configurationService = Mvx.IoCProvider.Resolve<IConfigurationService>();
-            await configurationService.LoadBlankAsync();
-            devices.DeviceContext.Device.Configuration = configurationService.Configuration;
-            await devices.ConnectAsync(UnitHost, "admin", "admin", false, !forFirmwareUpdate, forFirmwareUpdate);
-            if (!forFirmwareUpdate)
-            {
-                await ObjectCreator.CreateAndStart<ConnectToDeviceDialogViewModel>().ReadAsync();
-            }
-        }
-
-        private const string UnitHost = "127.0.0.1" + IEthernetConnection.ConnectionPortID;
-
-        private string UnitValue(string path)
-        {
-            lock (_unit.Lock)
-            {
-                return _unit.State.Find(path)?.Value;
-            }
-        }
-
-        /// <summary>
         /// 14.6: the settings pages (general, time, network clients) show what was read from the unit, and saving each
         /// sends its edits back to the unit.
         /// </summary>
@@ -267,13 +241,16 @@ namespace Panther.Tests
             var settings = Assert.IsType<SettingsPageViewModel>(_presenter.Shown.Last());
 
             var general = settings.GeneralSettingsViewModel;
-            Assert.Equal(UnitValue("System.UnitDescription"), general.DeviceName);
+            Assert.Equal(_unit.Value("System.UnitDescription"), general.DeviceName);
             general.DeviceName = "Atrium left";
             await general.Save();
 
             await settings.SelectSettingMenuCommand(settings.SettingMenus.Single(m => m.SettingType == SettingTypes.Time));
-            settings.TimeSettingsViewModel.NtpIpAddress = "127.0.0.2";
-            await settings.TimeSettingsViewModel.Save();
+            var time = settings.TimeSettingsViewModel;
+            // The page reads the unit's clock again and then runs it: the user edits after that.
+            await Until(() => time.CurrentTime > time.NewTime);
+            time.NtpIpAddress = "127.0.0.2";
+            await time.Save();
 
             await settings.SelectSettingMenuCommand(settings.SettingMenus.Single(m => m.SettingType == SettingTypes.NetworkClients));
             var clients = settings.NetworkClientsSettingsViewModel;
@@ -283,7 +260,7 @@ namespace Panther.Tests
 
             Assert.Equal(
                 new[] { "Atrium left", "127.0.0.2", "127.0.0.3", "uploader" },
-                new[] { "System.UnitDescription", "System.Time.NTP.IPAddress", "System.Clients.Ftp.IPAddress", "System.Clients.Ftp.User" }.Select(UnitValue));
+                new[] { "System.UnitDescription", "System.Time.NTP.IPAddress", "System.Clients.Ftp.IPAddress", "System.Clients.Ftp.User" }.Select(_unit.Value));
         }
 
         /// <summary>
@@ -294,12 +271,10 @@ namespace Panther.Tests
         public async Task FirmwareUpdateDialog_UploadsThePackageTheUnitTakes()
         {
             var folder = Directory.CreateTempSubdirectory("jobs2").FullName;
-            await using var ftp = new FtpServer(_unit, new UnitFiles(_unit, Directory.CreateDirectory(Path.Combine(folder, "unit")).FullName), IPAddress.Loopback, 0);
-            await ftp.StartAsync();
-            ((FtpClientService)Mvx.IoCProvider.Resolve<IFtpClientService>()).Port = ftp.Port;
+            await using var ftp = await StartFtpAsync(folder);
             await ConnectToUnitAsync(forFirmwareUpdate: true);
             var info = await Mvx.IoCProvider.Resolve<IDeviceManagerService>().DeviceContext.Device.Controllers.Get<IIdentifyProductController>().GetSystemInfoAsync();
-            using var dialog = ObjectCreator.CreateAndStart<FirmwareUpdateDialogViewModel>(new { Username = "admin", Password = "admin", UpdateDeviceInfo = new DeviceInfo { Host = "127.0.0.1", ModelNumber = info.ModelNumber, FirmwareVersion = info.SoftwareVersion } });
+            using var dialog = ObjectCreator.CreateAndStart<FirmwareUpdateDialogViewModel>(new { Username = "admin", Password = "admin", UpdateDeviceInfo = new DeviceInfo { Host = UnitHost, ModelNumber = info.ModelNumber, FirmwareVersion = info.SoftwareVersion } });
             _user.LoadFileName = Path.Combine(folder, "VPS10-1.5.0.12.zip");
             File.WriteAllText(_user.LoadFileName, "package");
 
@@ -309,7 +284,7 @@ namespace Panther.Tests
 
             await Until(() => !dialog.IsUpdateInProgress);
             Assert.True(dialog.IsSuccess, dialog.ErrorMessage);
-            Assert.Equal("1.5.0.12", UnitValue("System.SoftwareVersion"));
+            Assert.Equal("1.5.0.12", _unit.Value("System.SoftwareVersion"));
             Directory.Delete(folder, true);
         }
 
@@ -334,51 +309,34 @@ namespace Panther.Tests
             Assert.False(shown.HasCriticalError);
         }
 
-        /// <summary>
-        /// A new VPS10 configuration, made in the configuration editor the home page opens and accepted there.
-        /// </summary>
-        private async Task<DeviceConfiguration> OpenVps10ConfigurationAsync()
-        {
-            var home = Mvx.IoCProvider.IoCConstruct<HomePageViewModel>();
-            home.Prepare(new HomePageOptions { Args = Array.Empty<string>() });
-            home.Start();
-            await home.ConfigurationNew();
-            var editor = Assert.IsType<ConfigurationEditorPageViewModel>(_presenter.Shown.Last());
-            await Until(() => editor.Current != null);
-            editor.ConfigurationName = "Atrium wall";
-            await editor.AcceptNewConfiguration();
-            return Mvx.IoCProvider.Resolve<IConfigurationService>().Configuration;
-        }
+        #region Helpers
 
         /// <summary>
-        /// The wall editor page, opened as the main menu opens it, with its first video wall.
+        /// Logs in to the stand-in unit and reads its configuration, as the login dialog and the connect dialog do.
         /// </summary>
-        private async Task<VideoWallViewModel> OpenWallEditorAsync()
+        private async Task ConnectToUnitAsync(bool forFirmwareUpdate = false)
         {
-            await Mvx.IoCProvider.Resolve<IMvxNavigationService>().Navigate<WallEditorPageViewModel>();
-            return Assert.IsType<WallEditorPageViewModel>(_presenter.Shown.Last()).CurrentVideoWall;
-        }
-
-        private static async Task Until(Func<bool> condition)
-        {
-            for (var i = 0; i < 200 && !condition(); i++)
+            _server = new TcpLineServer(_unit, IPAddress.Loopback, 0);
+            _server.Start();
+            Mvx.IoCProvider.RegisterSingleton<IEthernetConnection>(new EthernetConnection("127.0.0.1", _server.Port));
+            await LogInAsync("admin", forFirmwareUpdate);
+            if (!forFirmwareUpdate)
             {
-                await Task.Delay(50);
-            }
-
-            Assert.True(condition());
-        }
-
-        private class RecordingPresenter : IMvxViewPresenter
-        {
-            public List<IMvxViewModel> Shown { get; } = new List<IMvxViewModel>();
-
-            public Task<bool> Show(IMvxViewModel viewModel)
-            {
-                Shown.Add(viewModel);
-                (viewModel as IMvxPageViewModel)?.NavigatingTo();
-                return Task.FromResult(true);
+                await ObjectCreator.CreateAndStart<ConnectToDeviceDialogViewModel>().ReadAsync();
             }
         }
+
+        /// <summary>
+        /// The unit's storage in a new folder, served over FTP where the program's FTP client goes.
+        /// </summary>
+        private async Task<FtpServer> StartFtpAsync(string folder)
+        {
+            var ftp = new FtpServer(_unit, new UnitFiles(_unit, Directory.CreateDirectory(Path.Combine(folder, "unit")).FullName), IPAddress.Loopback, 0);
+            await ftp.StartAsync();
+            ((FtpClientService)Mvx.IoCProvider.Resolve<IFtpClientService>()).Port = ftp.Port;
+            return ftp;
+        }
+
+        #endregion
     }
 }

@@ -72,10 +72,7 @@ namespace Panther.Tests
             var service = new ApplicationService { InteractionService = _interaction };
             var configurationService = Mvx.IoCProvider.Resolve<IConfigurationService>();
             // The service starts with the blank configuration, loaded in the background.
-            for (var i = 0; i < 100 && configurationService.Configuration == null; i++)
-            {
-                await Task.Delay(50);
-            }
+            await TestProgram.Until(() => configurationService.Configuration != null);
 
             Assert.True(await service.RequestCloseAsync());
             Assert.Empty(_interaction.DialogTitles);

@@ -305,6 +305,8 @@ namespace Panther.Core.Devices
                 using (new SuspendImmediateMode(this))
                 {
                     await PullControllersAsync(Controllers.OfType<IPullable>(), true, ct);
+                    // The configuration read is whole: its fixers run and its listeners hear it loaded.
+                    Configuration.LoadingComplete();
                 }
             }
             finally

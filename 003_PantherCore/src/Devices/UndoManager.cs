@@ -278,7 +278,8 @@ public class UndoManager : ObservableObject
                 MvxOldLog.TaggedTrace("rev", $"************* {GetHashCode()}: BeginBatchUpdates");
 
                 IsBatchUpdating = true;
-                if (!patchCurrentRevision)
+                // With no revision yet there is none to patch: the batch starts the first.
+                if (!patchCurrentRevision || Revision == 0)
                 {
                     ClearRedo();
                     IncrementRevision();

@@ -32,7 +32,7 @@ namespace Panther.Core.Services
                 IsInProgress = true;
                 updateProgress?.Report(new Model.FirmwareUpdateProgress("Transferring update file..."));
 
-                var sendTask = FtpClientService.SendFileToDeviceAsync(host, username, password, filePath, "/UPDATE", ftpProgress, ct);
+                var sendTask = FtpClientService.SendFileToDeviceAsync(host.Replace(":10001", ""), username, password, filePath, "/UPDATE", ftpProgress, ct);
                 // The timeout shares the token, so cancelling ends this delay with an exception
                 // that lands in the catch as a failure.
                 var timeoutTask = Task.Delay(TimeSpan.FromMinutes(10), ct);

@@ -82,7 +82,7 @@ namespace Panther.Core.Services
 
 		public async Task ShowAddNewResolutionEditor(VideoOutputConnector connector, int width, int height, Action<AddNewResolutionDialogViewModel> updateAction)
 		{
-			using (var dvm = ObjectCreator.CreateAndStart<AddNewResolutionDialogViewModel>(connector, null, true))
+			using (var dvm = ObjectCreator.CreateAndStart<AddNewResolutionDialogViewModel>(true, connector, null, true))
 			{
 				dvm.HorizontalPixels = width;
 				dvm.VerticalLines = height;

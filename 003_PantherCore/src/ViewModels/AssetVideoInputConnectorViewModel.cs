@@ -69,7 +69,7 @@ public class AssetVideoInputConnectorViewModel : AssetWindowSourceViewModel<Wind
         {
             // Usage is reported with an empty name when Input is null.
             UsageReporting.ReportUsage("EditorItem_ManageMaps", Input?.FullName ?? "");
-            using (var vm = ObjectCreator.CreateAndStart<ManageInputMapsDialogViewModel>(new { item = Input }))
+            using (var vm = ObjectCreator.CreateAndStart<ManageInputMapsDialogViewModel>(new { channel = Input }))
             {
                 await InteractionService.ShowContentDialogAsync(vm);
             }

@@ -37,7 +37,7 @@ public class AssetVideoOutputConnectorViewModel : AssetViewportViewModel<VideoOu
             UsageReporting.ReportUsage("EditorItem_ManagePackageOutput", Item?.FullName ?? "");
             // The dialog receives the layout as well as the output, so Create must have been
             // called first.
-            using (var vm = ObjectCreator.CreateAndStart<ManagePackagedOutputDialogViewModel>(new { item = Item, layout = Layout }))
+            using (var vm = ObjectCreator.CreateAndStart<ManagePackagedOutputDialogViewModel>(new { channel = Item, layout = Layout }))
             {
                 await InteractionService.ShowContentDialogAsync(vm);
             }

@@ -94,7 +94,7 @@ namespace Panther.WPF.Services
 
         private EztvChannel GetEztvChannelFromItem(EztvServer.Item item)
         {
-            EztvChannel tmp = _configurationService.Configuration.ModelBuilder.Create<EztvChannel>(_configurationService.Configuration);
+            EztvChannel tmp = _configurationService.Configuration.ModelBuilder.Create<EztvChannel>(new { _configurationService.Configuration });
             tmp.Name = item.name;
             tmp.Number = item.number;
             tmp.URL = new Uri($@"udp://{item.iPAddress}:{item.port}");

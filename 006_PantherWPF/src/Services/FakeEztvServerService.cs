@@ -68,7 +68,7 @@ namespace Panther.WPF.Services
 
         private void AddStream(int channelNumber, string name, string url)
         {
-            EztvChannel tmp = _configurationService.Configuration.ModelBuilder.Create<EztvChannel>(_configurationService.Configuration);
+            EztvChannel tmp = _configurationService.Configuration.ModelBuilder.Create<EztvChannel>(new { _configurationService.Configuration });
             tmp.Name = name;
             tmp.Number = channelNumber;
             tmp.URL = new System.Uri(url);

@@ -26,7 +26,8 @@ namespace MvvmCross.Plugin.Messenger
             }
         }
 
-        private readonly Dictionary<Type, List<Subscription>> _subscriptions = new Dictionary<Type, List<Subscription>>();
+        // Keyed by id, so that one of many thousand subscriptions (a configuration's models) is removed at once.
+        private readonly Dictionary<Type, Dictionary<Guid, Subscription>> _subscriptions = new Dictionary<Type, Dictionary<Guid, Subscription>>();
         private readonly object _lock = new object();
 
         public MvxSubscriptionToken Subscribe<TMessage>(Action<TMessage> deliveryAction, MvxReference reference = MvxReference.Weak, string tag = null)
@@ -90,9 +91,9 @@ namespace MvvmCross.Plugin.Messenger
 
             lock (_lock)
             {
-                if (!_subscriptions.TryGetValue(typeof(TMessage), out var list))
-                    _subscriptions[typeof(TMessage)] = list = new List<Subscription>();
-                list.Add(subscription);
+                if (!_subscriptions.TryGetValue(typeof(TMessage), out var byId))
+                    _subscriptions[typeof(TMessage)] = byId = new Dictionary<Guid, Subscription>();
+                byId.Add(subscription.Id, subscription);
             }
 
             return new MvxSubscriptionToken(subscription.Id, () => Remove(typeof(TMessage), subscription.Id), deliveryAction);
@@ -102,8 +103,8 @@ namespace MvvmCross.Plugin.Messenger
         {
             lock (_lock)
             {
-                if (_subscriptions.TryGetValue(messageType, out var list))
-                    list.RemoveAll(s => s.Id == id);
+                if (_subscriptions.TryGetValue(messageType, out var byId))
+                    byId.Remove(id);
             }
         }
 
@@ -112,11 +113,12 @@ namespace MvvmCross.Plugin.Messenger
         {
             lock (_lock)
             {
-                if (!_subscriptions.TryGetValue(messageType, out var list))
+                if (!_subscriptions.TryGetValue(messageType, out var byId))
                     return new List<Subscription>();
 
-                list.RemoveAll(s => s.Action == null);
-                return list.ToList();
+                foreach (var dead in byId.Values.Where(s => s.Action == null).ToList())
+                    byId.Remove(dead.Id);
+                return byId.Values.ToList();
             }
         }
     }

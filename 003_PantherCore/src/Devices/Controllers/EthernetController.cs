@@ -28,9 +28,10 @@ namespace Panther.Core.Devices.Controllers
 
         protected override async Task OnPushAsync()
         {
+            // The DHCP part first: accepting the settings accepts their DHCP part too.
             var settings = Device.Configuration.EthernetSettings;
-            await Device.PutObject(settings, true, true);
             await Device.PutObject(settings.DHCPSettings, true, true);
+            await Device.PutObject(settings, true, true);
         }
 
         public async Task RestartEthernet()

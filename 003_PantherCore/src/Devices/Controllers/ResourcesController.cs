@@ -110,7 +110,7 @@ public class ResourcesController : PushPullController, IResourcesController
                 string name = values[0].Trim('"');
                 int imageExistsFlag = int.Parse(values[1]);
                 int imageSrcExistsFlag = int.Parse(values[2]);
-                Device.Configuration.Resources.StillImages.Add(ModelBuilder.Create<StillImage>(new { name, imageExistsFlag, imageSrcExistsFlag }));
+                Device.Configuration.Resources.StillImages.Add(ModelBuilder.Create<StillImage>(new { ImagePath = name }));
             }
             catch
             {

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
+using Panther.Core.Devices.Scoping;
 using Panther.Core.Messaging.Messages;
 using Panther.Core.Model;
 
@@ -127,12 +128,24 @@ namespace Panther.Core.Devices.Controllers
 
         public Task EnterStandbyAsync()
         {
-            return SendCommandAsync($"System.StandbyMode = {StandbyMode.On}");
+            return SetStandbyModeAsync(StandbyMode.On);
         }
 
         public Task ExitStandbyAsync()
         {
-            return SendCommandAsync($"System.StandbyMode = {StandbyMode.Off}");
+            return SetStandbyModeAsync(StandbyMode.Off);
+        }
+
+        /// <summary>
+        /// The configuration then shows the mode the unit took (not sent back to it), so the menu's toggle knows it.
+        /// </summary>
+        private async Task SetStandbyModeAsync(StandbyMode mode)
+        {
+            await SendCommandAsync($"System.StandbyMode = {mode}");
+            using (new SuspendImmediateMode(Device))
+            {
+                Device.Configuration?.SystemSettings?.SetPropertyFromString(nameof(SystemSettings.StandbyMode), mode.ToString(), true);
+            }
         }
 
         public async Task<StandbyMode> GetStandbyMode()

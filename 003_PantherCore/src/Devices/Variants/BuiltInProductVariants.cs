@@ -271,7 +271,7 @@ namespace Panther.Core.Devices.Variants
         {
             if (windowID > 1000)
             {
-                var newFixedWindow = (FixedWindow)this.ModelBuilder.Create<FixedWindow>(new { parentConfig = Configuration, windowID = windowID });
+                var newFixedWindow = (FixedWindow)this.ModelBuilder.Create<FixedWindow>(new { configuration = Configuration, id = windowID });
 
                 if (shouldAssignInput)
                 {

@@ -306,7 +306,7 @@ namespace Panther.Core.ViewModels.Dashboard
             {
                 // The anonymous object's member names (window, inputs) must match the
                 // DashboardSourceItem properties they fill.
-                var source = ObjectCreator.CreateAndStart<DashboardSourceItem>(new { window, inputs = window.Inputs.ToList() });
+                var source = ObjectCreator.CreateAndStart<DashboardSourceItem>(new { window, availableInputs = window.Inputs.ToList() });
                 this.Sources.Add(source);
             }
         }

@@ -76,7 +76,7 @@ namespace Panther.Core.ViewModels.Dashboard
         {
             // A non-media input gives a null item, so the command is meant for the case where
             // ShowManagePlaylists is true.
-            ManagePlaylistsDialogViewModel vm = ObjectCreator.CreateAndStart<ManagePlaylistsDialogViewModel>(new { Item = Window.Input as Media4KInputConnector });
+            ManagePlaylistsDialogViewModel vm = ObjectCreator.CreateAndStart<ManagePlaylistsDialogViewModel>(new { channel = Window.Input as Media4KInputConnector });
             await InteractionService.ShowContentDialogAsync(vm);
 
             // When Encoder100Service is null, ?. produces a null task, and awaiting it throws

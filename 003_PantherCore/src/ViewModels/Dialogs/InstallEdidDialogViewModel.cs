@@ -225,7 +225,7 @@ public class InstallEdidDialogViewModel : MessageDialogViewModel
                 await Task.Delay(800);
         
                 // Close dialog
-                NegativeAsync();                
+                AffirmativeAsync();
             }
             else
             {

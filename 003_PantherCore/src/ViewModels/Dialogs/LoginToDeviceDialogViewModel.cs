@@ -156,7 +156,7 @@ namespace Panther.Core.ViewModels.Dialogs
                 await ConnectToDeviceAsync(IsSecureConnection, false, true);
 
                 SystemInfo systemInfo = await DeviceManagerService.DeviceContext.Device.Controllers.Get<IIdentifyProductController>().GetSystemInfoAsync();
-                DeviceInfo deviceInfo = new DeviceInfo { Host = Host, SerialNumber = systemInfo.SerialNumber, ModelName = systemInfo.ModelName, ModelNumber = systemInfo.ModelNumber, FirmwareVersion = systemInfo.SoftwareVersion };
+                DeviceInfo deviceInfo = new DeviceInfo { Host = DeviceManagerService.DeviceContext.Device.Connection.Name, SerialNumber = systemInfo.SerialNumber, ModelName = systemInfo.ModelName, ModelNumber = systemInfo.ModelNumber, FirmwareVersion = systemInfo.SoftwareVersion };
                 FirmwareUpdateDialogViewModel fwdvm = ObjectCreator.CreateAndStart<FirmwareUpdateDialogViewModel>(new { Username, Password, UpdateDeviceInfo = deviceInfo });
                 await InteractionService.ShowContentDialogAsync(fwdvm);
 

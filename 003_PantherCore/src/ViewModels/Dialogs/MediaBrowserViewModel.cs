@@ -154,7 +154,7 @@ namespace Panther.Core.ViewModels.Dialogs
                 }
                 else
                 {
-                    ProvidersViewModels.Add(ObjectCreator.CreateAndStart<SyncGroupMediaProviderViewModel>(syncGroupContentProvider, _listDirectoryPauser, true));
+                    ProvidersViewModels.Add(ObjectCreator.CreateAndStart<SyncGroupMediaProviderViewModel>(syncGroupContentProvider, _listDirectoryPauser));
                 }
                 ProvidersViewModels.Add(ObjectCreator.CreateAndStart<PlaylistsMediaProviderViewModel>(playlistsContentProvider));
 

@@ -16,7 +16,7 @@ namespace Panther.Core.ViewModels.Dialogs
             Title = "Custom Resolution Editor";
             ButtonOptions = MessageDialogOptions.Negative;
             // The page is created with false, unlike its other uses.
-            ViewModel = ObjectCreator.CreateAndStart<ResolutionsPageViewModel>(false);
+            ViewModel = ObjectCreator.CreateAndStart<ResolutionsPageViewModel>(new { AutoSave = false });
         }
 
         public override string NegativeButtonText => "Close";

@@ -161,7 +161,7 @@ namespace Panther.Core.ViewModels.Settings
         public async Task Apply()
         {
             UsageReporting.ReportUsage("Settings_Apply", "");
-            OnApplySettings();
+            await OnApplySettings();
         }
 
         public virtual Task OnApplySettings()

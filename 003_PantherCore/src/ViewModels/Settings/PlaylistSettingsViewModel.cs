@@ -44,7 +44,7 @@ namespace Panther.Core.ViewModels.Settings
                 for (int i = 1; i <= ConfigurationService.Configuration.SystemSettings.MaxPlaylists; i++)
                 {
 
-                    Playlist playlist = ObjectCreator.Create<Playlist>(new { configuration = ConfigurationService.Configuration });
+                    Playlist playlist = ObjectCreator.Create<Playlist>(new { configuration = ConfigurationService.Configuration, number = i });
                     playlist.Number = i;
                     Playlists.Add(ObjectCreator.Create<PlaylistViewModel>(new { playlist = playlist }));
                 }

@@ -123,7 +123,8 @@ namespace Panther.Core.ViewModels.SourceLink
                 }
                 vm.WindowToLookAt = sb2.ToString();
                 var result = await InteractionService.ShowContentDialogAsync(vm);
-                return result == MessageDialogButtons.Affirmative;
+                // Apply goes on; only Cancel aborts.
+                return result != MessageDialogButtons.Affirmative;
             }
             return false;
         }
@@ -142,6 +143,11 @@ namespace Panther.Core.ViewModels.SourceLink
         private async Task CleanUpConfiguration()
         {
             var deleteVideoWindows = WhichWindows();
+            foreach (var window in deleteVideoWindows)
+            {
+                window.Canvas.WindowList.Remove(window);
+            }
+
             var changedStoryboards = Canvas.Configuration.Storyboards
                 .Where(s => s.HasChanges());
 

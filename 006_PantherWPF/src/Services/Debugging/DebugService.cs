@@ -100,7 +100,7 @@ namespace Panther.WPF.Services.Debugging
         {
             try
             {
-                var livm = ObjectCreator.CreateAndStart<LoginToDeviceDialogViewModel>(new { Application.ApplicationSettings.DeviceLastConnectTo });
+                var livm = ObjectCreator.CreateAndStart<LoginToDeviceDialogViewModel>(new { Host = Application.ApplicationSettings.DeviceLastConnectTo });
                 if (await InteractionService.ShowContentDialogAsync(livm) == MessageDialogButtons.Negative) { return; }
 
                 _doingTest = true;
@@ -194,7 +194,7 @@ namespace Panther.WPF.Services.Debugging
                     if (cmd.Contains("<host>", StringComparison.InvariantCultureIgnoreCase))
                     {
                         var args = SplitOnSpaces(cmd);
-                        var livm = ObjectCreator.CreateAndStart<LoginToDeviceDialogViewModel>(new { Application.ApplicationSettings.DeviceLastConnectTo });
+                        var livm = ObjectCreator.CreateAndStart<LoginToDeviceDialogViewModel>(new { Host = Application.ApplicationSettings.DeviceLastConnectTo });
                         livm.Username = args[2];
                         livm.Password = args[3];
                         // The secure flag matches only the text "true", in any letter case. Any

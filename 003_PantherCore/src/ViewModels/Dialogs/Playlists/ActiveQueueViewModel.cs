@@ -563,7 +563,7 @@ namespace Panther.Core.ViewModels.Dialogs.Playlists
             // of those not yet edited.
             foreach (var item in SelectedItems.OrderByDescending(a => a.Index))
             {
-                using (EditQueueItemDialogViewModel eivm = ObjectCreator.CreateAndStart<EditQueueItemDialogViewModel>(item, ActiveQueue))
+                using (EditQueueItemDialogViewModel eivm = ObjectCreator.CreateAndStart<EditQueueItemDialogViewModel>(new { ActiveQueueItem = item, ActiveQueue }))
                 {
                     if (await InteractionService.ShowContentDialogAsync(eivm) == MessageDialogButtons.Affirmative)
                     {
@@ -604,7 +604,7 @@ namespace Panther.Core.ViewModels.Dialogs.Playlists
             // Set while the dialog is open so label changes it makes are not sent to the device
             // one by one.
             _isEditingLabels = true;
-            ManageAvipLabelSettingsDialogViewModel vm = ObjectCreator.CreateAndStart<ManageAvipLabelSettingsDialogViewModel>(Channel, Channel.Card as Media4KInputCard);
+            ManageAvipLabelSettingsDialogViewModel vm = ObjectCreator.CreateAndStart<ManageAvipLabelSettingsDialogViewModel>(Channel.Card as Media4KInputCard, Channel);
             await InteractionService.ShowContentDialogAsync(vm);
             _isEditingLabels = false;
         }

@@ -18,7 +18,7 @@ namespace Panther.Core.ViewModels.MWP.Dashboard
             // The collection is built on the live configuration region list, so it follows that
             // list.
             Regions = new ObservableViewModelCollection<MWPRegionViewModel, Model.Region>(ConfigurationService.Configuration.Regions,
-                (m) => ObjectCreator.CreateAndStart<MWPRegionViewModel>(new { Item = m }));
+                (m) => ObjectCreator.CreateAndStart<MWPRegionViewModel>(new { Region = m }));
         }
 
         protected override void OnDisposeManaged()

@@ -45,7 +45,7 @@ namespace Panther.Core.ViewModels.MWP.Dashboard
                 collection: storyboardEnumerable,
                 generator: (s) => 
                 { 
-                    var vm = ObjectCreator.CreateAndStart<MWPStoryboardViewModel>(new { Item = s });
+                    var vm = ObjectCreator.CreateAndStart<MWPStoryboardViewModel>(new { storyboard = s });
                     return vm;
                 });
 

@@ -472,7 +472,7 @@ namespace Panther.Core.ViewModels.Dialogs.Mediabrowser.MediaProviderViewModels
             {
                 try
                 {
-                    FileSystemItemDialogViewModel fsidwm = ObjectCreator.CreateAndStart<FileSystemItemDialogViewModel>(new { IsProviderPlaying = (Provider.Channel.Card as Media4KInputCard).IsPlaying });
+                    FileSystemItemDialogViewModel fsidwm = ObjectCreator.CreateAndStart<FileSystemItemDialogViewModel>(new { isPlaying = (Provider.Channel.Card as Media4KInputCard).IsPlaying });
                     fsidwm.Title = title;
                     fsidwm.Message = $"Create a new folder at:";
                     fsidwm.OriginalPath = Path;
@@ -530,7 +530,7 @@ namespace Panther.Core.ViewModels.Dialogs.Mediabrowser.MediaProviderViewModels
             {
                 try
                 {
-                    FileSystemItemDialogViewModel fsidwm = ObjectCreator.CreateAndStart<FileSystemItemDialogViewModel>(new { IsProviderPlaying = (Provider.Channel.Card as Media4KInputCard).IsPlaying });
+                    FileSystemItemDialogViewModel fsidwm = ObjectCreator.CreateAndStart<FileSystemItemDialogViewModel>(new { isPlaying = (Provider.Channel.Card as Media4KInputCard).IsPlaying });
                     fsidwm.Title = title;
                     fsidwm.Message = $"Rename item at:";
                     fsidwm.OriginalPath = originalPath;
@@ -659,7 +659,7 @@ namespace Panther.Core.ViewModels.Dialogs.Mediabrowser.MediaProviderViewModels
             {
                 var baseMessage = "<Bold>ALL</Bold> items on the internal drive will be deleted.";
                 var provider = Provider.Channel.Card as Media4KInputCard;
-                DeleteAllItemsDialogViewModel dialog = ObjectCreator.CreateAndStart<DeleteAllItemsDialogViewModel>(new { IsProviderPlaying = provider.IsPlaying });
+                DeleteAllItemsDialogViewModel dialog = ObjectCreator.CreateAndStart<DeleteAllItemsDialogViewModel>(new { isPlaying = provider.IsPlaying });
                 dialog.Title = title;
                 dialog.Message = baseMessage;
                 dialog.ModuleMessage = $"Module {provider.Slot.Number}";

@@ -244,7 +244,7 @@ namespace Panther.Core.ViewModels.Dialogs.Mediabrowser.MediaProviderViewModels
         {
             try
             {
-                var vm = ObjectCreator.CreateAndStart<AddEditPlaylistDialogViewModel>(new { isEdit = false, channel = Provider.Channel });
+                var vm = ObjectCreator.CreateAndStart<AddEditPlaylistDialogViewModel>(new { editing = false, channel = Provider.Channel });
 
                 await InteractionService.ShowContentDialogAsync(vm);
 

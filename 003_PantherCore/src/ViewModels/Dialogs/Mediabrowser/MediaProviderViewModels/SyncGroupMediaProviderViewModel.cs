@@ -147,7 +147,7 @@ namespace Panther.Core.ViewModels.Dialogs.Mediabrowser.MediaProviderViewModels {
       this.Context = Providers.ObjectCreator.Create<InternalMediaStates.SyncGroupMediaContext>((object) new
       {
         viewModel = this,
-        providerName = this.ProviderName
+        name = this.ProviderName
       });
       this.Context.PropertyChanged += new PropertyChangedEventHandler(this.Context_PropertyChanged);
       this._mediaStorageSyncStatusMessageToken = this.Messenger.Subscribe<Devices.Events.MediaStorageSyncStatusMessage>(new Action<Devices.Events.MediaStorageSyncStatusMessage>(this.OnMediaStorageSyncStatus));
@@ -233,8 +233,8 @@ namespace Panther.Core.ViewModels.Dialogs.Mediabrowser.MediaProviderViewModels {
       try {
         AddEditSyncGroupDialogViewModel vm = Providers.ObjectCreator.CreateAndStart<AddEditSyncGroupDialogViewModel>((object) new
         {
-          isEditing = false,
-          syncGroups = Enumerable.ToList<string>(Enumerable.Select<IMediaBrowserItemViewModel, string>((IEnumerable<IMediaBrowserItemViewModel>) this.Items, (Func<IMediaBrowserItemViewModel, string>) (item => (item.Item as SynchronisedGroupItem).EditableName)))
+          editing = false,
+          existingSyncGroupNames = Enumerable.ToList<string>(Enumerable.Select<IMediaBrowserItemViewModel, string>((IEnumerable<IMediaBrowserItemViewModel>) this.Items, (Func<IMediaBrowserItemViewModel, string>) (item => (item.Item as SynchronisedGroupItem).EditableName)))
         });
         await this.InteractionService.ShowContentDialogAsync((MessageDialogViewModel) vm);
         if (vm.Result == MessageDialogButtons.Affirmative) {
@@ -271,7 +271,7 @@ namespace Panther.Core.ViewModels.Dialogs.Mediabrowser.MediaProviderViewModels {
       try {
         DeleteAllItemsDialogViewModel vm = Providers.ObjectCreator.CreateAndStart<DeleteAllItemsDialogViewModel>((object) new
         {
-          channelIsPlaying = (this.Provider.Channel.Card as Model.Media4KInputCard).IsPlaying
+          isPlaying = (this.Provider.Channel.Card as Model.Media4KInputCard).IsPlaying
         });
         vm.Title = title;
         vm.Message = "<Bold>ALL</Bold> synchronized groups will be deleted.";
@@ -390,8 +390,8 @@ namespace Panther.Core.ViewModels.Dialogs.Mediabrowser.MediaProviderViewModels {
           }
           AddEditSyncGroupDialogViewModel syncGroupDialogViewModel = Providers.ObjectCreator.CreateAndStart<AddEditSyncGroupDialogViewModel>((object) new
           {
-            isEditing = true,
-            syncGroups = Enumerable.ToList<string>(Enumerable.Select<IMediaBrowserItemViewModel, string>((IEnumerable<IMediaBrowserItemViewModel>) this.Items, (Func<IMediaBrowserItemViewModel, string>) (i => (i.Item as SynchronisedGroupItem).EditableName)))
+            editing = true,
+            existingSyncGroupNames = Enumerable.ToList<string>(Enumerable.Select<IMediaBrowserItemViewModel, string>((IEnumerable<IMediaBrowserItemViewModel>) this.Items, (Func<IMediaBrowserItemViewModel, string>) (i => (i.Item as SynchronisedGroupItem).EditableName)))
           });
           syncGroupDialogViewModel.Name = lastName;
           AddEditSyncGroupDialogViewModel vm = syncGroupDialogViewModel;

@@ -27,7 +27,7 @@ public class IPStreamMediaBrowserItemViewModel : MediaBrowserItemViewModelBase<I
 		{
 			// The dialog is prefilled from the item and the item is only written back on an
 			// affirmative result, so cancelling leaves it untouched.
-			var vm = ObjectCreator.CreateAndStart<AddEditIPStreamDialogViewModel>(new { isEdit = true });
+			var vm = ObjectCreator.CreateAndStart<AddEditIPStreamDialogViewModel>(new { editing = true });
 			vm.Name = Item.Name;
 			vm.URL = Item.URL.ToString();
 			vm.ItemMode = Item.EncryptionMode;

@@ -284,7 +284,7 @@ public class PlaylistMediaBrowserItemViewModel : MediaBrowserItemViewModelBase<P
 		try
 		{
 			UsageReporting.ReportUsage("PlaylistMediaBrowser_PlaylistEdit", $"{Item.Name} {Item.Slot}");
-			var vm = ObjectCreator.CreateAndStart<AddEditPlaylistDialogViewModel>(new { isEdit = true, channel = Item.Channel });
+			var vm = ObjectCreator.CreateAndStart<AddEditPlaylistDialogViewModel>(new { editing = true, channel = Item.Channel });
 			vm.Name = Item.Name;
 			vm.Resolution = Item.Resolution;
 
@@ -392,7 +392,7 @@ public class PlaylistMediaBrowserItemViewModel : MediaBrowserItemViewModelBase<P
 			// The dialog edits a copy so cancelling leaves the selected item unchanged.
 			var updateItem = SelectedItem.ShallowCopy();
 
-			using (var eivm = ObjectCreator.CreateAndStart<EditQueueItemDialogViewModel>(new { item = updateItem }))
+			using (var eivm = ObjectCreator.CreateAndStart<EditQueueItemDialogViewModel>(new { ActiveQueueItem = updateItem }))
 
 				if ((await InteractionService.ShowContentDialogAsync(eivm)) == MessageDialogButtons.Affirmative)
 				{
