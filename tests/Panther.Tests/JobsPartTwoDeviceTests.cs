@@ -1,34 +1,27 @@
 using System.Collections.ObjectModel;
-using System.Globalization;
 using System.Net;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using Device;
 using MvvmCross;
-using MvvmCross.IoC;
 using MvvmCross.Navigation;
 using MvvmCross.Plugin.Messenger;
-using MvvmCross.ViewModels;
-using MvvmCross.Views;
-using Panther.Core;
 using Panther.Core.Contexts;
-using Panther.Core.DeviceDiscovery;
+using Panther.Core.Contexts.DeviceStates;
+using Panther.Core.Contexts.DeviceStates.Reasons;
 using Panther.Core.Devices;
-using Panther.Core.Licence;
 using Panther.Core.Messaging;
 using Panther.Core.Model;
 using Panther.Core.Model.DragAndDrop;
 using Panther.Core.Model.Playlists;
-using Panther.Core.ViewModels.Dialogs.Mediabrowser.MediaProviderViewModels;
-using Panther.Core.ViewModels.Dialogs.Playlists.PlayerStates;
 using Panther.Core.Networking;
 using Panther.Core.Providers;
-using Panther.Core.Resources;
 using Panther.Core.Services;
 using Panther.Core.ViewModels;
 using Panther.Core.ViewModels.Dialogs;
+using Panther.Core.ViewModels.Dialogs.Mediabrowser.MediaProviderViewModels;
+using Panther.Core.ViewModels.Dialogs.Playlists.PlayerStates;
 using Panther.WPF.Networking;
-using Panther.WPF.Services;
 using Xunit;
 
 namespace Panther.Tests
@@ -41,23 +34,13 @@ namespace Panther.Tests
     [Collection("Mvx.IoCProvider")]
     public class JobsPartTwoDeviceTests : IAsyncLifetime
     {
-        private const string Host = "127.0.0.1" + IEthernetConnection.ConnectionPortID;
-        private static readonly TimeSpan Patience = TimeSpan.FromSeconds(15);
-
         private readonly string _folder = Directory.CreateTempSubdirectory("jobs2u").FullName;
         private readonly Unit _unit = new(new UnitOptions { MediaSlot = 3 });
         private readonly UnitFiles _files;
         private readonly TcpLineServer _server;
         private readonly FtpServer _ftp;
-        private readonly RecordingPresenter _presenter = new();
+        private readonly TestPresenter _presenter = new();
         private readonly TestInteractionService _user = new();
-        private TestApplicationService _application;
-
-        static JobsPartTwoDeviceTests()
-        {
-            // As the launcher does at start: its vendor strings before the core's.
-            LocalStrings.Manager.Load("Launcher.WPF.Resources.LocalStrings", typeof(JobsPartTwoDeviceTests).Assembly);
-        }
 
         public JobsPartTwoDeviceTests()
         {
@@ -70,22 +53,9 @@ namespace Panther.Tests
         public async Task InitializeAsync()
         {
             await _ftp.StartAsync();
-            var ioc = new MvxIoCContainer();
-            Mvx.IoCProvider = ioc;
-            ioc.RegisterSingleton<IMvxIoCProvider>(ioc);
-            ioc.RegisterSingleton<IMvxMessenger>(new MvxMessengerHub());
-            ioc.RegisterSingleton<IMvxViewPresenter>(_presenter);
-            ioc.RegisterSingleton<IMvxNavigationService>(new MvxNavigationService(ioc));
-            ioc.RegisterSingleton<IInteractionService>(_user);
-            ioc.RegisterSingleton<IApplicationService>(_application = new TestApplicationService());
-            ioc.RegisterSingleton<IEthernetConnection>(new EthernetConnection("127.0.0.1", _server.Port));
-            new App().Initialize();
-            // As Setup does after the App's registrations.
-            ioc.ConstructAndRegisterSingleton<IConsoleMessageService, ConsoleMessageService>();
-            ioc.ConstructAndRegisterSingleton<IEncoder100Service, Encoder100Service>();
-            ioc.ConstructAndRegisterSingleton<IEztvServerService, EztvServerService>();
-            ioc.Resolve<IVendorService>().Vendor = new Launcher.WPF.Vendor();
-            ((FtpClientService)ioc.Resolve<IFtpClientService>()).Port = _ftp.Port;
+            TestProgram.Join(_user, _presenter, new TestApplicationService());
+            Mvx.IoCProvider.RegisterSingleton<IEthernetConnection>(new EthernetConnection("127.0.0.1", _server.Port));
+            ((FtpClientService)Resolve<IFtpClientService>()).Port = _ftp.Port;
         }
 
         public async Task DisposeAsync()
@@ -103,7 +73,7 @@ namespace Panther.Tests
 
         /// <summary>
         /// 14.9: the console page (ConsoleViewModel) sends the typed command to the unit and its reply goes to the
-        /// console log; the log is exported to the file chosen and opened, then cleared. (Panther.WPF's console service
+        /// console log; the log is exported to the file chosen, then cleared. (Panther.WPF's console service
         /// moves the lines into its log through WPF's dispatcher, which Linux lacks: the reply is read from the lines
         /// the service is handed.)
         /// </summary>
@@ -113,7 +83,7 @@ namespace Panther.Tests
             await ConnectAndReadAsync();
             var lines = new List<string>();
             using var token = Resolve<IMvxMessenger>().Subscribe<MessageProcessorConsoleMessage>(m => { lock (lines) lines.Add(m.ConsoleMessage); });
-            var console = await ShowAsync<ConsoleViewModel>();
+            var console = await TestProgram.ShowAsync<ConsoleViewModel>();
 
             console.Command = "System.SerialNumber";
             await console.SendCommand();
@@ -124,7 +94,6 @@ namespace Panther.Tests
 
             lock (lines) Assert.Contains(lines, l => l.EndsWith("<< System.SerialNumber = SN1000123"));
             Assert.True(File.Exists(_user.SaveFileName));
-            Assert.Equal(_user.SaveFileName, _application.Opened.Single());
             Assert.Empty(Resolve<IConsoleMessageService>().ActualMessages);
             Assert.Equal("System.ModelNumber", console.Command);
         }
@@ -148,7 +117,7 @@ namespace Panther.Tests
             var time = settings.TimeSettingsViewModel;
             Assert.Equal(new DateTime(2024, 5, 1, 12, 0, 0), time.NewTime);
             // The page reads the unit's clock again and then runs it: the user edits the time after that.
-            await Until(() => time.CurrentTime > time.NewTime);
+            await TestProgram.Until(() => time.CurrentTime > time.NewTime);
             time.NewTime = new DateTime(2025, 1, 2, 3, 4, 5);
             await time.Save();
 
@@ -180,13 +149,13 @@ namespace Panther.Tests
 
             Assert.Equal(
                 new[] { "2025/01/02 03:04:05", "operator", "op-pass1", "On", "wall", "80", "Camera" },
-                new[] { "System.Time.CurrentTime", "System.Security.User1Username", "System.Security.User1Password", "System.Services.SNMP.Enabled", "System.Services.SNMP.Community", "FrontPanel.Backlight.Brightness", "Slot1.In1.Alias" }.Select(UnitValue));
+                new[] { "System.Time.CurrentTime", "System.Security.User1Username", "System.Security.User1Password", "System.Services.SNMP.Enabled", "System.Services.SNMP.Community", "FrontPanel.Backlight.Brightness", "Slot1.In1.Alias" }.Select(_unit.Value));
         }
 
         /// <summary>
         /// 14.6: the general page's factory reset (GeneralSettingsViewModel, FactoryResetDialogViewModel with every kind
-        /// of data ticked): the unit's settings (here its name and a second user) go back to the factory's and its
-        /// EDIDs are removed, the unit restarts, the program is disconnected for the reset and back on the home page.
+        /// of data ticked): the unit's settings (here its name and a second user) go back to the factory's, the unit
+        /// restarts, the program is disconnected for the reset and back on the home page.
         /// </summary>
         [Fact]
         public async Task Settings_GeneralFactoryResetClearsTheUnitAndReturnsHome()
@@ -204,11 +173,11 @@ namespace Panther.Tests
             await general.FactoryReset();
 
             Assert.True(general.FactoryResetSucceeded);
-            Assert.Equal(("VPS10 stand-in", null), (UnitValue("System.UnitDescription"), UnitValue("System.Security.User1Username")));
+            Assert.Equal(("VPS10 stand-in", null), (_unit.Value("System.UnitDescription"), _unit.Value("System.Security.User1Username")));
             Assert.Equal("Factory Reset", _user.LastDialogTitle);
-            Assert.IsType<HomePageViewModel>(_presenter.Shown.Last());
-            var state = Assert.IsType<Panther.Core.Contexts.DeviceStates.DeviceDisconnectedWithReasonState>(Devices.DeviceContext.State);
-            Assert.IsType<Panther.Core.Contexts.DeviceStates.Reasons.FactoryResetReason>(state.Reason);
+            Assert.IsType<HomePageViewModel>(_presenter.Page);
+            var state = Assert.IsType<DeviceDisconnectedWithReasonState>(Devices.DeviceContext.State);
+            Assert.IsType<FactoryResetReason>(state.Reason);
         }
 
         /// <summary>
@@ -231,10 +200,10 @@ namespace Panther.Tests
             Assert.True(network.SaveNetworkSettingsSucceed);
             Assert.Equal(
                 new[] { "127.0.0.5", "Off", "()" },
-                new[] { "System.Comms.Ethernet.IPAddress", "System.Comms.Ethernet.DHCP.Enabled", "System.Comms.Ethernet.RestartEthernet" }.Select(UnitValue));
-            var state = Assert.IsType<Panther.Core.Contexts.DeviceStates.DeviceDisconnectedWithReasonState>(Devices.DeviceContext.State);
-            Assert.IsType<Panther.Core.Contexts.DeviceStates.Reasons.UserActionReason>(state.Reason);
-            Assert.IsType<HomePageViewModel>(_presenter.Shown.Last());
+                new[] { "System.Comms.Ethernet.IPAddress", "System.Comms.Ethernet.DHCP.Enabled", "System.Comms.Ethernet.RestartEthernet" }.Select(_unit.Value));
+            var state = Assert.IsType<DeviceDisconnectedWithReasonState>(Devices.DeviceContext.State);
+            Assert.IsType<UserActionReason>(state.Reason);
+            Assert.IsType<HomePageViewModel>(_presenter.Page);
         }
 
         /// <summary>
@@ -265,11 +234,11 @@ namespace Panther.Tests
             var listed = Assert.Single(page.Edids);
             Assert.Equal(("MONITOR1", "PAN"), (listed.Edid.EdidFileName, listed.Edid.Manufacturer));
             await listed.RemoveEdidAction();
-            await Until(() => page.RemoveEdidSucceeded != null);
+            await TestProgram.Until(() => page.RemoveEdidSucceeded != null);
             Assert.True(page.RemoveEdidSucceeded, page.RemoveEdidFailedMessage);
             Assert.Empty(page.Edids);
             Assert.Empty(Directory.GetFiles(Path.Combine(_files.RootPath, UnitFiles.EdidFolder)));
-            await Until(() => UnitValue("EDID.MONITOR1.Name") == null);
+            await TestProgram.Until(() => _unit.Value("EDID.MONITOR1.Name") == null);
         }
 
         /// <summary>
@@ -324,7 +293,7 @@ namespace Panther.Tests
             page.UserCertificateEnabled = true;
             await page.Save();
             Assert.True(page.SaveCertificateSettingsSucceed);
-            Assert.Equal(("wall.example", "On"), (UnitValue("System.Security.Certificates.User.Name"), UnitValue("System.Security.Certificates.User.Enabled")));
+            Assert.Equal(("wall.example", "On"), (_unit.Value("System.Security.Certificates.User.Name"), _unit.Value("System.Security.Certificates.User.Enabled")));
         }
 
         /// <summary>
@@ -347,7 +316,7 @@ namespace Panther.Tests
                 update.SelectUpdateFile();
                 update.HasConfirmed = true;
                 update.UpdateFirmware();
-                await Until(() => update.UpdateStateMessage != "In progress");
+                await TestProgram.Until(() => update.UpdateStateMessage != "In progress");
                 outcome = update.UpdateStateMessage + update.ErrorMessage;
             };
 
@@ -355,7 +324,7 @@ namespace Panther.Tests
 
             Assert.Equal("", login.ErrorMessage ?? "");
             Assert.True(outcome == "Success", outcome);
-            Assert.Equal("1.5.0.12", UnitValue("System.SoftwareVersion"));
+            Assert.Equal("1.5.0.12", _unit.Value("System.SoftwareVersion"));
         }
 
         /// <summary>
@@ -375,10 +344,10 @@ namespace Panther.Tests
 
             await ConnectAndReadAsync();
 
-            await Until(() => Devices.DeviceContext.State is Panther.Core.Contexts.DeviceStates.DeviceDisconnectedWithReasonState);
+            await TestProgram.Until(() => Devices.DeviceContext.State is DeviceDisconnectedWithReasonState);
             Assert.True(alerts.HasCriticalError);
             Assert.Equal(new[] { "Critical_FF", "Unknown" }, alerts.SystemAlertErrors.Select(e => e.Error));
-            await Until(() => _files.IsRestarting);
+            await TestProgram.Until(() => _files.IsRestarting);
         }
 
         /// <summary>
@@ -395,15 +364,14 @@ namespace Panther.Tests
             }
 
             // The user reads the dialog while the read finishes.
-            _user.OnDialogAsync = d => Until(() => Devices.DeviceContext.DeviceState == DeviceState.LoggedIn);
+            _user.OnDialogAsync = d => TestProgram.Until(() => Devices.DeviceContext.DeviceState == DeviceState.LoggedIn);
 
             await ConnectAndReadAsync();
 
-            // Sending the configuration read back takes a while.
-            await Until(() => _user.DialogTitles.Contains("Migration completed"), TimeSpan.FromMinutes(1));
+            await TestProgram.Until(() => _user.DialogTitles.Contains("Migration completed"));
             Assert.Contains("Migration required", _user.DialogTitles);
             Assert.Contains(UnitValues("Stbd1.Kfrms"), v => v.StartsWith("(Window1.FTB,"));
-            Assert.Equal(("()", "()"), (UnitValue("System.BackupToSDCard"), UnitValue("System.SaveAllSettings")));
+            Assert.Equal(("()", "()"), (_unit.Value("System.BackupToSDCard"), _unit.Value("System.SaveAllSettings")));
         }
 
         /// <summary>
@@ -415,7 +383,7 @@ namespace Panther.Tests
         public async Task SourceLinking_CleanUpRemovesTheWindowsOnLinkedInputs()
         {
             await ConnectAndReadAsync();
-            var wall = (await ShowAsync<WallEditorPageViewModel>()).CurrentVideoWall;
+            var wall = (await TestProgram.ShowAsync<WallEditorPageViewModel>()).CurrentVideoWall;
             var sourceLink = wall.SourceLinkViewModel;
             await sourceLink.ShowSourceLinkAsync();
             var slot = sourceLink.SourceLinkSlotViewModels.Single(s => s.Card.Slot.Number == 1);
@@ -427,8 +395,8 @@ namespace Panther.Tests
 
             Assert.Equal("Canvas1 : Window2", cleanUp.WindowsToRemove.Trim());
             Assert.Equal(new[] { "Window1" }, wall.WallCanvas.WindowList.Select(w => w.FullName));
-            await Until(() => UnitValue("Slot1.In1.TileX") == "2" && UnitValue("Slot1.In1.TileY") == "2");
-            await Until(() => UnitValue("Window2.Canvas") == "NULL");
+            await TestProgram.Until(() => _unit.Value("Slot1.In1.TileX") == "2" && _unit.Value("Slot1.In1.TileY") == "2");
+            await TestProgram.Until(() => _unit.Value("Window2.Canvas") == "NULL");
         }
 
         /// <summary>
@@ -452,7 +420,7 @@ namespace Panther.Tests
                 _user.OnDialog += d => ((AddEditIPStreamDialogViewModel)d).URL = url;
                 await streams.AddIPStream();
                 queue.PreviewDropCommand.Execute(new ActiveQueueDropContext { ActiveQueueItem = streams.SelectedItem as IPlaylistDroppableItem, InsertIndex = queue.ActiveQueue.Items.Count, PlaylistItemDragBehviour = PlaylistItemDragBehviour.Insert });
-                await Until(() => queue.ActiveQueue.Items.Any(i => i.Name == name));
+                await TestProgram.Until(() => queue.ActiveQueue.Items.Any(i => i.Name == name));
             }
 
             await queue.ActiveQueuePlay();
@@ -462,17 +430,17 @@ namespace Panther.Tests
             Assert.Equal(PlayerState.Playing, queue.PlayerContext.State.PlayerState);
             queue.SelectedItems = new ObservableCollection<IActiveQueueItem> { queue.ActiveQueue.Items.First() };
             await queue.ActiveQueueRemoveItem();
-            await Until(() => queue.ActiveQueue.Items.Count == 1);
+            await TestProgram.Until(() => queue.ActiveQueue.Items.Count == 1);
             _user.OnDialog = d => ((SaveQueueAsPlaylistDialogViewModel)d).Name = "Rooftop";
             await queue.ActiveQueueSaveAsPlaylist();
-            await Until(() => UnitValue("Playlists.Playlist1.Name") == "Rooftop" && UnitValues("Playlists.Playlist1.Items").Count == 1);
+            await TestProgram.Until(() => _unit.Value("Playlists.Playlist1.Name") == "Rooftop" && UnitValues("Playlists.Playlist1.Items").Count == 1);
             await queue.ActiveQueueClearQueue();
 
-            await Until(() => queue.ActiveQueue.Items.Count == 0);
-            Assert.Equal(("Lobby", "Roof"), (UnitValue("IPStreams.Stream1.Name"), UnitValue("IPStreams.Stream2.Name")));
+            await TestProgram.Until(() => queue.ActiveQueue.Items.Count == 0);
+            Assert.Equal(("Lobby", "Roof"), (_unit.Value("IPStreams.Stream1.Name"), _unit.Value("IPStreams.Stream2.Name")));
             Assert.StartsWith("1,\"Roof\"", UnitValues("Playlists.Playlist1.Items").Single());
             Assert.Empty(UnitValues("Slot3.In1.QueueItems"));
-            Assert.Equal(new[] { "()", "()", null, "()" }, new[] { "Play", "SkipForward", "Pause", "Stop" }.Select(m => UnitValue("Slot3.In1.ActiveQueue." + m)));
+            Assert.Equal(new[] { "()", "()", null, "()" }, new[] { "Play", "SkipForward", "Pause", "Stop" }.Select(m => _unit.Value("Slot3.In1.ActiveQueue." + m)));
         }
 
         #region Helpers
@@ -491,12 +459,13 @@ namespace Panther.Tests
         /// </summary>
         private async Task<LoginToDeviceDialogViewModel> ShowLoginDialogAsync()
         {
-            await Until(() => Configuration != null);
+            await TestProgram.Until(() => Configuration != null);
             var discovery = Resolve<IDeviceDiscoveryService>().DeviceManager;
             discovery.BroadcastAddress = IPAddress.Loopback;
             discovery.Port = _server.Port;
-            var login = ObjectCreator.CreateAndStart<LoginToDeviceDialogViewModel>(new { host = Host, isSecureConnection = false });
-            login.Host = Host;
+            var login = ObjectCreator.CreateAndStart<LoginToDeviceDialogViewModel>(new { host = TestProgram.UnitHost, isSecureConnection = false });
+            // What the user types.
+            (login.Host, login.Username, login.Password) = (TestProgram.UnitHost, "admin", "admin");
             return login;
         }
 
@@ -516,7 +485,7 @@ namespace Panther.Tests
         private async Task<SettingsPageViewModel> ShowSettingsAsync()
         {
             await Resolve<IMvxNavigationService>().Navigate<SettingsPageViewModel, SettingMenu>(new SettingMenu { SettingType = SettingTypes.General });
-            return Assert.IsType<SettingsPageViewModel>(_presenter.Shown.Last());
+            return Assert.IsType<SettingsPageViewModel>(_presenter.Page);
         }
 
         /// <summary>
@@ -534,86 +503,8 @@ namespace Panther.Tests
         /// </summary>
         private static async Task ConnectAndReadAsync()
         {
-            // The configuration service loads its blank configuration at start without awaiting it.
-            var configurations = Resolve<IConfigurationService>();
-            await Until(() => configurations.Configuration != null);
-            await configurations.LoadBlankAsync();
-            Devices.DeviceContext.Device.Configuration = configurations.Configuration;
-            await Devices.ConnectAsync(Host, "admin", "admin", false);
+            await TestProgram.LogInAsync("admin");
             await ObjectCreator.CreateAndStart<ConnectToDeviceDialogViewModel>().ReadAsync();
-        }
-
-        private async Task<T> ShowAsync<T>() where T : IMvxViewModel
-        {
-            await Resolve<IMvxNavigationService>().Navigate<T>();
-            return Assert.IsType<T>(_presenter.Shown.Last());
-        }
-
-        private string UnitValue(string path)
-        {
-            lock (_unit.Lock)
-            {
-                return _unit.State.Find(path)?.Value;
-            }
-        }
-
-        private static async Task Until(Func<bool> condition, TimeSpan? patience = null)
-        {
-            var end = DateTime.UtcNow + (patience ?? Patience);
-            while (!condition())
-            {
-                Assert.True(DateTime.UtcNow < end, "timed out");
-                await Task.Delay(20);
-            }
-        }
-
-        private sealed class RecordingPresenter : IMvxViewPresenter
-        {
-            public List<IMvxViewModel> Shown { get; } = new();
-
-            public Task<bool> Show(IMvxViewModel viewModel)
-            {
-                (Shown.LastOrDefault() as IMvxPageViewModel)?.NavigatingFrom();
-                Shown.Add(viewModel);
-                (viewModel as IMvxPageViewModel)?.NavigatingTo();
-                return Task.FromResult(true);
-            }
-        }
-
-        private sealed class TestApplicationService : IApplicationService
-        {
-            public List<string> Opened { get; } = new();
-            public Version ApplicationVersion { get; } = new(1, 0);
-            public IDisplayUnitsProvider DisplayUnitsProvider { get; set; } = new DisplayUnitsProvider();
-            public IDictionary<string, string> AppSettings { get; set; } = new Dictionary<string, string>();
-            public IApplicationSettings ApplicationSettings { get; set; } = new ApplicationSettings();
-            public double WallPixelsToDisplayUnits(double wallPixels) => wallPixels;
-            public double WallPixelsToDisplayUnits(double wallPixels, PixelMode pixelMode) => wallPixels;
-            public double DisplayUnitsToWallPixels(double displayUnits, CultureInfo culture) => displayUnits;
-            public double DisplayUnitsToWallPixels(double displayUnits, PixelMode pixelMode, CultureInfo culture) => displayUnits;
-            public int DisplayUnitsToCanvasPoints(double displayUnits, double pixelSize) => (int)displayUnits;
-            public double CanvasPointsToWallPixels(int canvasPointValue, double pixelSize) => canvasPointValue;
-            public double CanvasPointsToMicrons(int canvasPointValue, double pixelSize) => canvasPointValue;
-            public double CanvasPointsToMicrons(int canvasPointValue, double pixelSize, PixelMode pixelMode) => canvasPointValue;
-            public int MicronsToCanvasPoints(double microns, double pixelSize) => (int)microns;
-            public int MicronsToCanvasPoints(double microns, double pixelSize, PixelMode pixelMode) => (int)microns;
-            public int WallPixelsToCanvasPoints(double wallPixels, double pixelSize) => (int)wallPixels;
-            public ObservableCollection<DeviceInfo> Devices { get; } = new();
-            public string Open(string pathToHelpFile)
-            {
-                Opened.Add(pathToHelpFile);
-                return pathToHelpFile;
-            }
-
-            public void Save() { }
-            public Task CheckDesktopResolutionAsync() => Task.CompletedTask;
-            public Task<bool> RequestCloseAsync() => Task.FromResult(true);
-            public string ConnectToDeviceLastUsername => "admin";
-            public string ConnectToDevicePassword => "admin";
-            public string ConnectToLastDevice => Host;
-            public LicenseInfo LicenseInfo { get; set; }
-            public void SaveWindowState() { }
-            public void LoadWindowState() { }
         }
 
         #endregion

@@ -19,7 +19,10 @@ namespace Panther.Tests
         public Version ApplicationVersion { get; } = new Version(1, 0);
         public IDisplayUnitsProvider DisplayUnitsProvider { get => _units; set { } }
         public IDictionary<string, string> AppSettings { get; set; } = new Dictionary<string, string>();
-        public IApplicationSettings ApplicationSettings { get; set; } = new ApplicationSettings();
+        private IApplicationSettings _settings;
+
+        // Made on first use, in the program's container (the settings take its messenger).
+        public IApplicationSettings ApplicationSettings { get => _settings ??= new ApplicationSettings(); set => _settings = value; }
         public ObservableCollection<DeviceInfo> Devices { get; } = new ObservableCollection<DeviceInfo>();
         public LicenseInfo LicenseInfo { get; set; }
         public string ConnectToDeviceLastUsername => ApplicationSettings.ConnectToDeviceLastUsername ?? "";

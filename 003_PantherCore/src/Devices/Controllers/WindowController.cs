@@ -93,13 +93,6 @@ public class WindowController : PushPullController, IWindowController
 
 		item.Deserialise(data, Device, Device.Configuration);
 
-		// The window goes on the canvas it names, at that canvas's pixel scale (as a file's canvas takes its windows).
-		if (Device.Configuration.Canvases.FirstOrDefault(c => c.FullName == (string)data.Attribute(nameof(Window.Canvas))) is { } canvas)
-		{
-			(item.PhysicalXPixelSize, item.PhysicalYPixelSize) = (canvas.PixelScaleX, canvas.PixelScaleY);
-			canvas.WindowList.Add(item);
-		}
-
 		return item;
 	}
 }
