@@ -254,6 +254,11 @@ public sealed class LineSession
             QueuePropertyChanged(path, value);
         }
 
+        if (changed && Same(path, "System.StandbyMode"))
+        {
+            _afterEvents.Add(() => _unit.RaisePowerModeChanged(Same(value, "On"), this));
+        }
+
         if (Same(path, "CanvasOptions.ColourRange"))
         {
             // The outputs take the range at once: the unit reports it applied.

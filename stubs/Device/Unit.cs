@@ -102,6 +102,24 @@ public sealed class Unit
         }
     }
 
+    /// <summary>
+    /// System.StandbyMode changed: "SYSTEM POWER_MODE_CHANGED Standby" to the subscribed sessions but
+    /// the one that asked (it knows); leaving standby, "Resuming" then "Resumed" to all of them.
+    /// </summary>
+    public void RaisePowerModeChanged(bool standby, LineSession asking)
+    {
+        foreach (var mode in standby ? new[] { "Standby" } : new[] { "Resuming", "Resumed" })
+        {
+            List<LineSession> sessions;
+            lock (_sessions)
+            {
+                sessions = _sessions.Where(s => s.IsSubscribed("SYSTEM") && !(standby && s == asking)).ToList();
+            }
+
+            sessions.ForEach(s => s.Send("!Event : SYSTEM POWER_MODE_CHANGED " + mode));
+        }
+    }
+
     private static string Quote(string field)
     {
         return field.IndexOfAny([',', ' ', '"']) < 0 ? field : "\"" + field.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
@@ -185,12 +203,12 @@ public sealed class Unit
         system.Ensure("Comms").Ensure("Ethernet").Set("Mode", "DHCP").Set("IPAddress", "127.0.0.1").Set("IPSubnetMask", "255.0.0.0").Set("IPGateway", "0.0.0.0")
             .Ensure("DHCP").Set("IPAddress", "127.0.0.1", true).Set("IPSubnetMask", "255.0.0.0", true).Set("IPGateway", "0.0.0.0", true);
         system.Ensure("Clients").Ensure("Ftp").Set("IPAddress", "0.0.0.0").Set("User", "").Set("Port", 21);
-        system.Ensure("Services").Ensure("SNMP").Set("Enabled", "No");
+        system.Ensure("Services").Ensure("SNMP").Set("Enabled", "Off");
 
         for (var slot = 1; slot <= cards.Length; slot++)
         {
             var (cardType, connectorType, connectors) = cards[slot - 1];
-            var node = root.Ensure("Slot" + slot).Set("CardType", cardType, true).Set("Status", "OK", true);
+            var node = root.Ensure("Slot" + slot).Set("CardType", cardType, true).Set("Status", "READY", true);
             node.Ensure("Carddata").Set("Temperature", 40, true);
             for (var n = 1; n <= connectors; n++)
             {
@@ -219,12 +237,12 @@ public sealed class Unit
 
         root.Ensure("Canvas1").Set("Alias", "NULL").Set("StbdCurrent", 0);
         root.Ensure("Layout1").Set("Alias", "NULL").Set("Canvas", "Canvas1").Set("CanWidth4kUnit", 1).Set("CanHeight4kUnit", 1).Set("CanXCentre", 0).Set("CanYCentre", 0);
-        root.Ensure("CanvasOptions").Set("ColourRange", "Full");
+        root.Ensure("CanvasOptions").Set("ColourRange", "SDR_YCCL_709");
         for (var w = 1; w <= 2; w++)
         {
             root.Ensure("Window" + w).Set("Alias", "NULL").Set("Canvas", "Canvas1").Set("Input", "Slot1.In" + w)
                 .Set("Width", 1920).Set("Height", 1080).Set("CenterX", 960 + (w - 1) * 1920).Set("CenterY", 540)
-                .Set("Zorder", w).Set("Rotation", 0).Set("HFlip", "No").Set("VFlip", "No");
+                .Set("Zorder", w).Set("Rotation", 0).Set("HFlip", "Off").Set("VFlip", "Off");
         }
 
         root.Ensure("Stbd1").Set("Name", "Opening").Set("Canvas", "Canvas1").Set("Duration", 0).Ensure("Kfrms");

@@ -1,5 +1,6 @@
 // Stand-in for a video-wall processor's storage (the unit cannot be had): the folder its FTP
-// server serves, and the commands that act on what was put there (EDID install, firmware update).
+// server serves, and the commands that act on what was put there (EDID install, firmware update,
+// the media card's drives).
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
@@ -24,6 +25,7 @@ public sealed class UnitFiles
         Directory.CreateDirectory(Path.Combine(rootPath, UpdateFolder));
         Directory.CreateDirectory(Path.Combine(rootPath, CertificateFolder));
         unit.Methods.Add(Call);
+        MediaStorage = unit.Options.MediaSlot > 0 ? new MediaStorage(unit, rootPath) : null;
 
         // An EDID file deleted over FTP is no longer listed.
         _edidWatcher = new FileSystemWatcher(Path.Combine(rootPath, EdidFolder)) { EnableRaisingEvents = true };
@@ -38,6 +40,9 @@ public sealed class UnitFiles
 
     /// <summary>The unit's storage: what FTP puts and gets.</summary>
     public string RootPath { get; }
+
+    /// <summary>The drives of the media card (--media-slot), under media/SlotN; null without one.</summary>
+    public MediaStorage MediaStorage { get; }
 
     /// <summary>How long the unit is gone while it restarts after a firmware update.</summary>
     public TimeSpan RestartTime { get; set; } = TimeSpan.FromSeconds(3);

@@ -2,17 +2,10 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using Device;
-using MvvmCross;
-using MvvmCross.Plugin.Messenger;
-using Panther.Core.Contexts;
-using Panther.Core.Contexts.DeviceStates;
-using Panther.Core.Contexts.DeviceStates.Reasons;
 using Panther.Core.Devices.Controllers;
-using Panther.Core.Devices.Events;
 using Panther.Core.Messaging;
 using Panther.Core.Messaging.Errors;
 using Panther.Core.Messaging.Messages;
-using Panther.Core.Model;
 using Panther.Core.Networking;
 using Panther.Core.Services;
 using Panther.WPF.Networking;
@@ -22,9 +15,9 @@ using static Panther.Tests.TestProgram;
 namespace Panther.Tests
 {
     /// <summary>
-    /// The program's device path (DeviceManagerService, DeviceContext, DeviceController, the
-    /// MessageProcessor over 006's EthernetConnection) against the stand-in unit on a free
-    /// loopback port.
+    /// The rules of the program's protocol layer (the unit's error codes, the MessageProcessor's
+    /// retries and framing over 006's EthernetConnection) against the stand-in unit or a scripted
+    /// peer on a free loopback port. Logging in, pulling, sending and taking are the jobs' tests.
     /// </summary>
     [Collection("Mvx.IoCProvider")]
     public class DeviceProtocolTests : IDisposable
@@ -43,71 +36,7 @@ namespace Panther.Tests
             _server.Dispose();
         }
 
-        #region Through the program
-
-        [Fact]
-        public async Task ConnectAndLogIn()
-        {
-            var devices = StartProgram();
-
-            await LogInAsync("secret");
-
-            Assert.Equal(DeviceState.LoggedIn, devices.DeviceContext.DeviceState);
-            Assert.Equal("admin", devices.DeviceContext.Device.LoggedInUser);
-        }
-
-        [Fact]
-        public async Task WrongPasswordGivesTheInvalidPasswordReason()
-        {
-            var devices = StartProgram();
-
-            await Assert.ThrowsAsync<InvalidUsernameOrPasswordException>(() => LogInAsync("wrong"));
-
-            var state = Assert.IsType<DeviceDisconnectedWithReasonState>(devices.DeviceContext.State);
-            Assert.IsType<InvalidUsernameOrPasswordReason>(state.Reason);
-        }
-
-        [Fact]
-        public async Task PullFindsTheUnitsSlotsAndWindows()
-        {
-            var devices = StartProgram();
-            await LogInAsync("secret");
-
-            await devices.DeviceContext.State.PullAsync();
-
-            var configuration = devices.DeviceContext.Device.Configuration;
-            Assert.Equal(12, configuration.Slots.Count);
-            Assert.IsType<HDMI4K4InputCard>(configuration.Slots.Single(s => s.Number == 1).Card);
-            Assert.IsType<HDMI4K4OutputCard>(configuration.Slots.Single(s => s.Number == 2).Card);
-            Assert.Equal(new[] { "Window1", "Window2" }, configuration.Windows.Select(w => w.FullName));
-            Assert.Equal(2880, configuration.Windows[1].CenterX);
-        }
-
-        [Fact]
-        public async Task ImmediateModeSendsAWindowChangeToTheUnit()
-        {
-            var devices = StartProgram();
-            await LogInAsync("secret");
-            await devices.DeviceContext.State.PullAsync();
-
-            devices.DeviceContext.Device.Configuration.Windows.Single(w => w.FullName == "Window1").Rotation = 170;
-
-            await Until(() => _unit.Value("Window1.Rotation") == "170");
-        }
-
-        [Fact]
-        public async Task TakingAPresetCompletesOnTheUnitsEvent()
-        {
-            var devices = StartProgram();
-            await LogInAsync("secret");
-            await devices.DeviceContext.State.PullAsync();
-            using var completed = new WaitForEvent<PresetCompleteMessage>(Mvx.IoCProvider.Resolve<IMvxMessenger>(), m => m.Number == 1);
-
-            await devices.DeviceContext.State.TakePresetAsync(devices.DeviceContext.Device.Configuration.Storyboards.Single(s => s.Number == 1));
-
-            Assert.Equal("1", _unit.Value("Preset.Current"));
-            Assert.Equal("Opening", (await completed.WaitAsync().WaitAsync(Patience)).Name);
-        }
+        #region Error codes, through the program
 
         [Fact]
         public async Task AnErrorCodeBecomesItsError()

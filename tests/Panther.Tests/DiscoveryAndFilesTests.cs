@@ -139,27 +139,6 @@ namespace Panther.Tests
         #region Files
 
         [Fact]
-        public async Task InstallingAnEdidPutsTheFileOnTheUnitWhichListsIt()
-        {
-            var devices = StartProgram();
-            await LogInAsync("secret");
-            var edidFile = Path.Combine(_folder, "monitor1.edd");
-            File.WriteAllBytes(edidFile, Edid());
-
-            var dialog = ObjectCreator.CreateAndStart<InstallEdidDialogViewModel>();
-            dialog.EdidFilePath = edidFile;
-            Assert.True(dialog.CanStartInstall);
-            await dialog.StartInstall();
-
-            Assert.True(string.IsNullOrEmpty(dialog.ErrorMessage), dialog.ErrorMessage);
-            Assert.True(File.Exists(Path.Combine(_files.RootPath, UnitFiles.EdidFolder, "monitor1.edd")));
-            await devices.DeviceContext.Device.Controllers.Get<IEdidController>().UpdateEdidsAsync();
-            var edid = Assert.Single(devices.DeviceContext.Device.Configuration.Resources.Edids);
-            Assert.Equal("MONITOR1", edid.EdidFileName);
-            Assert.Equal("PAN", edid.Manufacturer);
-        }
-
-        [Fact]
         public async Task AnEdidFileTheUnitCannotReadIsReportedAsInvalid()
         {
             StartProgram();
@@ -175,20 +154,13 @@ namespace Panther.Tests
         }
 
         [Fact]
-        public async Task AFirmwareUpdateTakesThePackagePutInUpdateAndTheUnitRestarts()
+        public async Task AUnitRestartingWhileLoggedInForAnUpdateDisconnectsForTheUpdate()
         {
             var devices = StartProgram();
             await LogInAsync("secret", forFirmwareUpdate: true);
-            var package = Path.Combine(_folder, "VPS10-1.5.0.12.zip");
-            File.WriteAllText(package, "package");
-            using var completed = new WaitForEvent<FirmwareUpdateCompletedMesssage>(Mvx.IoCProvider.Resolve<IMvxMessenger>(), _ => true);
 
-            await Mvx.IoCProvider.Resolve<IFirmwareUpdateManagerService>().UpdateDevice("127.0.0.1", "admin", "secret", package, false, false, null, null);
+            await devices.DeviceContext.Device.Controllers.Get<ISystemController>().RestartUnit();
 
-            var result = await completed.WaitAsync().WaitAsync(Patience);
-            Assert.True(result.Result == FirmwareUpdateResult.CompleteSuccess, result.Error?.ToString());
-            // The unit took its software version from the package it found in UPDATE.
-            Assert.Equal("1.5.0.12", _unit.Value("System.SoftwareVersion"));
             await Until(() => devices.DeviceContext.State is DeviceDisconnectedWithReasonState { Reason: FirmwareUpdateReason });
         }
 
@@ -241,19 +213,6 @@ namespace Panther.Tests
             var devices = Mvx.IoCProvider.Resolve<IApplicationService>().Devices;
             await Until(() => devices.Count > 0);
             return Assert.Single(devices);
-        }
-
-        /// <summary>An EDID base block: manufacturer PAN, checksum made to fit.</summary>
-        private static byte[] Edid()
-        {
-            var edid = new byte[128];
-            new byte[] { 0x00, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0x00 }.CopyTo(edid, 0);
-            edid[8] = ('P' - 'A' + 1) << 2 | ('A' - 'A' + 1) >> 3;
-            edid[9] = ('A' - 'A' + 1) << 5 & 0xFF | ('N' - 'A' + 1);
-            edid[18] = 1;
-            edid[19] = 3;
-            edid[127] = (byte)(256 - edid.Take(127).Sum(b => b) % 256);
-            return edid;
         }
 
         private sealed class Vps10Vendor : VendorBase

@@ -1,15 +1,11 @@
-using System.Net;
 using Device;
 using MvvmCross;
 using Panther.Core.Contexts;
 using Panther.Core.Contexts.DeviceStates;
-using Panther.Core.DeviceDiscovery;
 using Panther.Core.Model;
-using Panther.Core.Networking;
-using Panther.Core.Services;
+using Panther.Core.Providers;
 using Panther.Core.ViewModels;
 using Panther.Core.ViewModels.Dialogs;
-using Panther.WPF.Networking;
 using Xunit;
 using static Panther.Tests.TestProgram;
 
@@ -22,42 +18,11 @@ namespace Panther.Tests
     /// doubles: presenter, dialogs (the user's answers), application service.
     /// </summary>
     [Collection("Mvx.IoCProvider")]
-    public class JobsPartOneDeviceTests : IAsyncLifetime
+    public class JobsPartOneDeviceTests : DeviceTestBase
     {
-        private readonly Unit _unit = new(new UnitOptions { Model = "VPS10", Password = "secret" });
-        private readonly TcpLineServer _server;
-        private readonly TestPresenter _presenter = new();
-        private readonly TestInteractionService _interaction = new();
-        private readonly TestApplicationService _application = new();
-
-        public JobsPartOneDeviceTests()
+        public JobsPartOneDeviceTests() : base(new UnitOptions { Model = "VPS10", Password = "secret" })
         {
-            _server = new TcpLineServer(_unit, IPAddress.Loopback, 0);
-            _server.Start();
         }
-
-        public async Task InitializeAsync()
-        {
-            var ioc = Join(_interaction, _presenter, _application);
-            // As Setup registers the connections; the TCP one goes to the stand-in's port.
-            ioc.RegisterSingleton<ISerialConnection>(new SerialConnection());
-            ioc.RegisterSingleton<IEthernetConnection>(new EthernetConnection("127.0.0.1", _server.Port));
-            // The login dialog looks for units: asked of loopback, not broadcast.
-            ioc.Resolve<IDeviceDiscoveryService>().DeviceManager.BroadcastAddress = IPAddress.Loopback;
-            // The service starts with a blank configuration it loads without awaiting.
-            await Until(() => Configurations.Configuration != null);
-        }
-
-        public Task DisposeAsync()
-        {
-            Mvx.IoCProvider.Resolve<IDeviceDiscoveryService>().DeviceManager.StopDeviceManagement();
-            _server.Dispose();
-            return Task.CompletedTask;
-        }
-
-        private static IConfigurationService Configurations => Mvx.IoCProvider.Resolve<IConfigurationService>();
-
-        private static IDeviceManagerService Devices => Mvx.IoCProvider.Resolve<IDeviceManagerService>();
 
         /// <summary>
         /// 13.1: the home page (HomePageViewModel) connects to the unit the settings name as last connected to, then,
@@ -66,16 +31,16 @@ namespace Panther.Tests
         [Fact]
         public async Task HomePage_ConnectsToTheLastUnitAndToARecentDevice()
         {
-            _application.ApplicationSettings.DeviceLastConnectTo = UnitHost;
-            _application.ApplicationSettings.ConnectToDeviceLastUsername = "admin";
-            _interaction.OnDialog = d => ((LoginToDeviceDialogViewModel)d).Password = "secret";
-            _interaction.OnDialogAsync = PressLogin;
+            Application.ApplicationSettings.DeviceLastConnectTo = UnitHost;
+            Application.ApplicationSettings.ConnectToDeviceLastUsername = "admin";
+            User.OnDialog = d => ((LoginToDeviceDialogViewModel)d).Password = "secret";
+            User.OnDialogAsync = PressLogin;
             var home = await ShowAsync<HomePageViewModel>();
 
             await home.Connect();
 
             Assert.Equal(DeviceState.LoggedIn, Devices.DeviceContext.DeviceState);
-            var recent = Assert.Single(_application.ApplicationSettings.RecentDevices);
+            var recent = Assert.Single(Application.ApplicationSettings.RecentDevices);
             Assert.Equal((UnitHost, "VPS10"), (recent.Host, recent.ModelNumber));
             home = await ShowAsync<HomePageViewModel>();
             await home.Disconnect();
@@ -95,7 +60,7 @@ namespace Panther.Tests
             var home = await ShowAsync<HomePageViewModel>();
             var dialogs = new List<LoginToDeviceDialogViewModel>();
             var passwords = new Queue<string>(new[] { "wrong", "secret" });
-            _interaction.OnDialog = d =>
+            User.OnDialog = d =>
             {
                 var login = (LoginToDeviceDialogViewModel)d;
                 dialogs.Add(login);
@@ -104,8 +69,8 @@ namespace Panther.Tests
                 login.Username = "admin";
                 login.Password = passwords.Dequeue();
             };
-            _interaction.OnDialogAsync = PressLogin;
-            _interaction.Answer = MessageDialogButtons.Negative;
+            User.OnDialogAsync = PressLogin;
+            User.Answer = MessageDialogButtons.Negative;
 
             await home.Connect();
 
@@ -114,7 +79,7 @@ namespace Panther.Tests
             await home.Connect();
             Assert.Equal(DeviceState.LoggedIn, Devices.DeviceContext.DeviceState);
             Assert.Equal(new[] { "Window1", "Window2" }, Configurations.Configuration.Windows.Select(w => w.FullName));
-            Assert.IsType<DashboardPageViewModel>(_presenter.Page);
+            Assert.IsType<DashboardPageViewModel>(Presenter.Page);
         }
 
         /// <summary>
@@ -130,13 +95,32 @@ namespace Panther.Tests
             await home.Disconnect();
             Assert.IsType<DeviceDisconnectedWithReasonState>(Devices.DeviceContext.State);
             window.Rotation = 90;
-            Assert.Equal("0", _unit.Value("Window1.Rotation"));
+            Assert.Equal("0", Unit.Value("Window1.Rotation"));
 
-            _interaction.Answer = MessageDialogButtons.FirstAuxiliary;
+            User.Answer = MessageDialogButtons.FirstAuxiliary;
             await home.Connect();
 
-            Assert.Equal("Loaded configuration", _interaction.LastDialogTitle);
-            Assert.Equal("90", _unit.Value("Window1.Rotation"));
+            Assert.Equal("Loaded configuration", User.LastDialogTitle);
+            Assert.Equal("90", Unit.Value("Window1.Rotation"));
+        }
+
+        /// <summary>
+        /// 13.3: read again from the connect dialog (ConnectToDeviceDialogViewModel, Read) while logged in, the dashboard
+        /// the first read landed on still shown: the unit's configuration replaces the one read first and the program
+        /// stays connected. Stand-in: its windows.
+        /// </summary>
+        [Fact]
+        public async Task ConnectDialog_ReadsTheUnitAgainAndStaysConnected()
+        {
+            await ConnectAndReadAsync("secret");
+            Assert.IsType<DashboardPageViewModel>(Presenter.Page);
+            var first = Configurations.Configuration;
+
+            await ObjectCreator.CreateAndStart<ConnectToDeviceDialogViewModel>().ReadAsync();
+
+            Assert.NotSame(first, Configurations.Configuration);
+            Assert.Equal(new[] { "Window1", "Window2" }, Configurations.Configuration.Windows.Select(w => w.FullName));
+            Assert.Equal(DeviceState.LoggedIn, Devices.DeviceContext.DeviceState);
         }
 
         /// <summary>
@@ -155,9 +139,9 @@ namespace Panther.Tests
             Assert.True(menu.ShowConfirmStandby);
             menu.EnterStandby();
 
-            await Until(() => _unit.Value("System.StandbyMode") == "On" && system.StandbyMode == StandbyMode.On);
+            await Until(() => Unit.Value("System.StandbyMode") == "On" && system.StandbyMode == StandbyMode.On);
             menu.ToggleStandbyMode();
-            await Until(() => _unit.Value("System.StandbyMode") == "Off" && system.StandbyMode == StandbyMode.Off);
+            await Until(() => Unit.Value("System.StandbyMode") == "Off" && system.StandbyMode == StandbyMode.Off);
             Assert.Equal(DeviceState.LoggedIn, Devices.DeviceContext.DeviceState);
         }
 
@@ -175,9 +159,9 @@ namespace Panther.Tests
 
             window.Rotation = 90;
 
-            await Until(() => _unit.Value("Window1.Rotation") == "90");
+            await Until(() => Unit.Value("Window1.Rotation") == "90");
             await page.SaveLiveConfig();
-            Assert.Equal("()", _unit.Value("System.SaveLiveConfig"));
+            Assert.Equal("()", Unit.Value("System.SaveLiveConfig"));
         }
 
         /// <summary>
@@ -196,7 +180,7 @@ namespace Panther.Tests
 
             await presets.TakeAsync(opening);
 
-            Assert.Equal(("1", "1"), (_unit.Value("Preset.Current"), _unit.Value("Canvas1.StbdCurrent")));
+            Assert.Equal(("1", "1"), (Unit.Value("Preset.Current"), Unit.Value("Canvas1.StbdCurrent")));
             await Until(() => opening.CurrentState == 1);
         }
 
@@ -221,15 +205,15 @@ namespace Panther.Tests
             dashboard.HighlightWindow(source);
             page.ToggleCutAllToBlack();
 
-            Assert.Equal("Slot1.In3", _unit.Value("Window1.Input"));
+            Assert.Equal("Slot1.In3", Unit.Value("Window1.Input"));
             Assert.Equal(source.Window.Alias, dashboard.ActiveWindowAlias);
             Assert.True(page.IsCutAllToBlack);
-            await Until(() => _unit.Value("Slot2.Out1.CutToBlack") == "On");
+            await Until(() => Unit.Value("Slot2.Out1.CutToBlack") == "On");
             page.IsInImmediateMode = false;
             await source.SelectInput(source.Inputs.Single(i => i.Input.FullName == "Slot1.In4"));
-            Assert.Equal("Slot1.In3", _unit.Value("Window1.Input"));
+            Assert.Equal("Slot1.In3", Unit.Value("Window1.Input"));
             await dashboard.Take();
-            Assert.Equal("Slot1.In4", _unit.Value("Window1.Input"));
+            Assert.Equal("Slot1.In4", Unit.Value("Window1.Input"));
         }
 
         #region Helpers
@@ -241,14 +225,14 @@ namespace Panther.Tests
         private async Task<HomePageViewModel> LogInAsync()
         {
             var home = await ShowAsync<HomePageViewModel>();
-            _interaction.OnDialog = d =>
+            User.OnDialog = d =>
             {
                 if (d is LoginToDeviceDialogViewModel login)
                 {
                     (login.Host, login.Username, login.Password) = (UnitHost, "admin", "secret");
                 }
             };
-            _interaction.OnDialogAsync = PressLogin;
+            User.OnDialogAsync = PressLogin;
             await home.Connect();
             Assert.Equal(DeviceState.LoggedIn, Devices.DeviceContext.DeviceState);
             return await ShowAsync<HomePageViewModel>();

@@ -1,28 +1,25 @@
 using System.Collections.ObjectModel;
-using System.Net;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using Device;
 using MvvmCross;
-using MvvmCross.Navigation;
 using MvvmCross.Plugin.Messenger;
 using Panther.Core.Contexts;
 using Panther.Core.Contexts.DeviceStates;
 using Panther.Core.Contexts.DeviceStates.Reasons;
-using Panther.Core.Devices;
 using Panther.Core.Messaging;
 using Panther.Core.Model;
 using Panther.Core.Model.DragAndDrop;
 using Panther.Core.Model.Playlists;
-using Panther.Core.Networking;
 using Panther.Core.Providers;
+using Panther.Core.Resources;
 using Panther.Core.Services;
 using Panther.Core.ViewModels;
 using Panther.Core.ViewModels.Dialogs;
 using Panther.Core.ViewModels.Dialogs.Mediabrowser.MediaProviderViewModels;
 using Panther.Core.ViewModels.Dialogs.Playlists.PlayerStates;
-using Panther.WPF.Networking;
 using Xunit;
+using static Panther.Tests.TestProgram;
 
 namespace Panther.Tests
 {
@@ -32,44 +29,13 @@ namespace Panther.Tests
     /// doubles: presenter, interaction (the user) and application service.
     /// </summary>
     [Collection("Mvx.IoCProvider")]
-    public class JobsPartTwoDeviceTests : IAsyncLifetime
+    public class JobsPartTwoDeviceTests : DeviceTestBase
     {
-        private readonly string _folder = Directory.CreateTempSubdirectory("jobs2u").FullName;
-        private readonly Unit _unit = new(new UnitOptions { MediaSlot = 3 });
-        private readonly UnitFiles _files;
-        private readonly TcpLineServer _server;
-        private readonly FtpServer _ftp;
-        private readonly TestPresenter _presenter = new();
-        private readonly TestInteractionService _user = new();
-
-        public JobsPartTwoDeviceTests()
+        public JobsPartTwoDeviceTests() : base(new UnitOptions { MediaSlot = 3 })
         {
-            _files = new UnitFiles(_unit, Directory.CreateDirectory(Path.Combine(_folder, "unit")).FullName);
-            _server = new TcpLineServer(_unit, IPAddress.Loopback, 0);
-            _server.Start();
-            _ftp = new FtpServer(_unit, _files, IPAddress.Loopback, 0);
-        }
-
-        public async Task InitializeAsync()
-        {
-            await _ftp.StartAsync();
-            TestProgram.Join(_user, _presenter, new TestApplicationService());
-            Mvx.IoCProvider.RegisterSingleton<IEthernetConnection>(new EthernetConnection("127.0.0.1", _server.Port));
-            ((FtpClientService)Resolve<IFtpClientService>()).Port = _ftp.Port;
-        }
-
-        public async Task DisposeAsync()
-        {
-            _server.Dispose();
-            await _ftp.DisposeAsync();
-            Directory.Delete(_folder, true);
         }
 
         private static T Resolve<T>() where T : class => Mvx.IoCProvider.Resolve<T>();
-
-        private static IDeviceManagerService Devices => Resolve<IDeviceManagerService>();
-
-        private static DeviceConfiguration Configuration => Resolve<IConfigurationService>().Configuration;
 
         /// <summary>
         /// 14.9: the console page (ConsoleViewModel) sends the typed command to the unit and its reply goes to the
@@ -83,45 +49,52 @@ namespace Panther.Tests
             await ConnectAndReadAsync();
             var lines = new List<string>();
             using var token = Resolve<IMvxMessenger>().Subscribe<MessageProcessorConsoleMessage>(m => { lock (lines) lines.Add(m.ConsoleMessage); });
-            var console = await TestProgram.ShowAsync<ConsoleViewModel>();
+            var console = await ShowAsync<ConsoleViewModel>();
 
             console.Command = "System.SerialNumber";
             await console.SendCommand();
-            _user.SaveFileName = Path.Combine(_folder, "console.txt");
+            User.SaveFileName = Path.Combine(Folder, "console.txt");
             await console.ExportToLog();
             console.Command = "System.ModelNumber";
             await console.ClearLog();
 
             lock (lines) Assert.Contains(lines, l => l.EndsWith("<< System.SerialNumber = SN1000123"));
-            Assert.True(File.Exists(_user.SaveFileName));
+            Assert.True(File.Exists(User.SaveFileName));
             Assert.Empty(Resolve<IConsoleMessageService>().ActualMessages);
             Assert.Equal("System.ModelNumber", console.Command);
         }
 
         /// <summary>
         /// 14.6: settings pages (SettingsPageViewModel) that show what was read from the unit and save edits back with
-        /// the settings push: system information, time, users (a second user with a password), system services (SNMP on;
-        /// the unit is to reboot later), front panel brightness and slot status (an input's alias, saved on the unit now).
+        /// the settings push: general (the unit's name), system information, time (the clock and the NTP server), users
+        /// (a second user with a password), system services (SNMP on; the unit is to reboot later), network clients (the
+        /// FTP client), front panel brightness and slot status (an input's alias, saved on the unit now).
         /// </summary>
         [Fact]
-        public async Task Settings_SystemTimeUsersServicesFrontPanelAndSlotStatus_ReadFromTheUnitAndSavedBack()
+        public async Task Settings_ReadFromTheUnitAndSavedBack()
         {
             await ConnectAndReadAsync();
             var settings = await ShowSettingsAsync();
 
-            await OpenAsync(settings, SettingTypes.System);
+            var general = settings.GeneralSettingsViewModel;
+            Assert.Equal(Unit.Value("System.UnitDescription"), general.DeviceName);
+            general.DeviceName = "Atrium left";
+            await general.Save();
+
+            await settings.PickAsync(SettingTypes.System);
             var system = settings.SystemInformationViewModel;
             Assert.Equal(("VPS10", "SN1000123", "1.4.2"), (system.ModelNumber, system.SerialNumber, system.FirmwareVersion));
 
-            await OpenAsync(settings, SettingTypes.Time);
+            await settings.PickAsync(SettingTypes.Time);
             var time = settings.TimeSettingsViewModel;
             Assert.Equal(new DateTime(2024, 5, 1, 12, 0, 0), time.NewTime);
             // The page reads the unit's clock again and then runs it: the user edits the time after that.
-            await TestProgram.Until(() => time.CurrentTime > time.NewTime);
+            await Until(() => time.CurrentTime > time.NewTime);
             time.NewTime = new DateTime(2025, 1, 2, 3, 4, 5);
+            time.NtpIpAddress = "127.0.0.2";
             await time.Save();
 
-            await OpenAsync(settings, SettingTypes.Users);
+            await settings.PickAsync(SettingTypes.Users);
             var users = settings.UserSettingsViewModel;
             Assert.Equal("admin", users.AdminUsername);
             users.User1Username = "operator";
@@ -129,27 +102,33 @@ namespace Panther.Tests
             users.User1ConfirmPassword = "op-pass1";
             await users.Save();
 
-            await OpenAsync(settings, SettingTypes.SystemServices);
+            await settings.PickAsync(SettingTypes.SystemServices);
             var services = settings.SystemServicesSettingsViewModel;
             services.SNMPSettingsViewModel.Enabled = true;
             services.SNMPSettingsViewModel.Community = "wall";
-            _user.Answer = MessageDialogButtons.Negative;
+            User.Answer = MessageDialogButtons.Negative;
             await services.Save();
-            _user.Answer = MessageDialogButtons.Affirmative;
+            User.Answer = MessageDialogButtons.Affirmative;
 
-            await OpenAsync(settings, SettingTypes.FrontPanelSettings);
+            await settings.PickAsync(SettingTypes.NetworkClients);
+            var clients = settings.NetworkClientsSettingsViewModel;
+            clients.FtpIpAddress = "127.0.0.3";
+            clients.FtpUsername = "uploader";
+            await clients.Save();
+
+            await settings.PickAsync(SettingTypes.FrontPanelSettings);
             var frontPanel = settings.FrontPanelSettingsViewModel;
             frontPanel.Backlight.Brightness = 80;
             await frontPanel.SaveSaveFrontPanelSettingsAsync();
 
-            await OpenAsync(settings, SettingTypes.SlotStatus);
+            await settings.PickAsync(SettingTypes.SlotStatus);
             var slots = settings.SlotStatusViewModel;
             slots.Inputs.First(i => i.FullName == "Slot1.In1").Alias = "Camera";
             await slots.Apply();
 
             Assert.Equal(
-                new[] { "2025/01/02 03:04:05", "operator", "op-pass1", "On", "wall", "80", "Camera" },
-                new[] { "System.Time.CurrentTime", "System.Security.User1Username", "System.Security.User1Password", "System.Services.SNMP.Enabled", "System.Services.SNMP.Community", "FrontPanel.Backlight.Brightness", "Slot1.In1.Alias" }.Select(_unit.Value));
+                new[] { "Atrium left", "2025/01/02 03:04:05", "127.0.0.2", "operator", "op-pass1", "On", "wall", "127.0.0.3", "uploader", "80", "Camera" },
+                new[] { "System.UnitDescription", "System.Time.CurrentTime", "System.Time.NTP.IPAddress", "System.Security.User1Username", "System.Security.User1Password", "System.Services.SNMP.Enabled", "System.Services.SNMP.Community", "System.Clients.Ftp.IPAddress", "System.Clients.Ftp.User", "FrontPanel.Backlight.Brightness", "Slot1.In1.Alias" }.Select(Unit.Value));
         }
 
         /// <summary>
@@ -160,10 +139,10 @@ namespace Panther.Tests
         [Fact]
         public async Task Settings_GeneralFactoryResetClearsTheUnitAndReturnsHome()
         {
-            lock (_unit.Lock)
+            lock (Unit.Lock)
             {
-                _unit.State.Find("System").Set("UnitDescription", "Atrium left");
-                _unit.State.Find("System.Security").Set("User1Username", "operator");
+                Unit.State.Find("System").Set("UnitDescription", "Atrium left");
+                Unit.State.Find("System.Security").Set("User1Username", "operator");
             }
 
             await ConnectAndReadAsync();
@@ -173,9 +152,9 @@ namespace Panther.Tests
             await general.FactoryReset();
 
             Assert.True(general.FactoryResetSucceeded);
-            Assert.Equal(("VPS10 stand-in", null), (_unit.Value("System.UnitDescription"), _unit.Value("System.Security.User1Username")));
-            Assert.Equal("Factory Reset", _user.LastDialogTitle);
-            Assert.IsType<HomePageViewModel>(_presenter.Page);
+            Assert.Equal(("VPS10 stand-in", null), (Unit.Value("System.UnitDescription"), Unit.Value("System.Security.User1Username")));
+            Assert.Equal("Factory Reset", User.LastDialogTitle);
+            Assert.IsType<HomePageViewModel>(Presenter.Page);
             var state = Assert.IsType<DeviceDisconnectedWithReasonState>(Devices.DeviceContext.State);
             Assert.IsType<FactoryResetReason>(state.Reason);
         }
@@ -188,8 +167,7 @@ namespace Panther.Tests
         public async Task Settings_NetworkingGivesTheUnitAStaticAddress()
         {
             await ConnectAndReadAsync();
-            var settings = await ShowSettingsAsync();
-            await OpenAsync(settings, SettingTypes.Networking);
+            var settings = await ShowSettingsAsync(pick: SettingTypes.Networking);
             var network = settings.NetworkSettingsViewModel;
             Assert.Equal(NetworkConfiguration.DHCP, network.SelectedNetworkConfiguration);
 
@@ -200,10 +178,10 @@ namespace Panther.Tests
             Assert.True(network.SaveNetworkSettingsSucceed);
             Assert.Equal(
                 new[] { "127.0.0.5", "Off", "()" },
-                new[] { "System.Comms.Ethernet.IPAddress", "System.Comms.Ethernet.DHCP.Enabled", "System.Comms.Ethernet.RestartEthernet" }.Select(_unit.Value));
+                new[] { "System.Comms.Ethernet.IPAddress", "System.Comms.Ethernet.DHCP.Enabled", "System.Comms.Ethernet.RestartEthernet" }.Select(Unit.Value));
             var state = Assert.IsType<DeviceDisconnectedWithReasonState>(Devices.DeviceContext.State);
             Assert.IsType<UserActionReason>(state.Reason);
-            Assert.IsType<HomePageViewModel>(_presenter.Page);
+            Assert.IsType<HomePageViewModel>(Presenter.Page);
         }
 
         /// <summary>
@@ -215,12 +193,11 @@ namespace Panther.Tests
         public async Task Settings_EdidManagementInstallsListsAndRemovesAnEdid()
         {
             await ConnectAndReadAsync();
-            var settings = await ShowSettingsAsync();
-            await OpenAsync(settings, SettingTypes.EdidManagement);
+            var settings = await ShowSettingsAsync(pick: SettingTypes.EdidManagement);
             var page = settings.EdidManagementViewModel;
-            var file = Path.Combine(_folder, "monitor1.edd");
+            var file = Path.Combine(Folder, "monitor1.edd");
             File.WriteAllBytes(file, Edid());
-            _user.OnDialogAsync = async d =>
+            User.OnDialogAsync = async d =>
             {
                 if (d is InstallEdidDialogViewModel install)
                 {
@@ -234,11 +211,11 @@ namespace Panther.Tests
             var listed = Assert.Single(page.Edids);
             Assert.Equal(("MONITOR1", "PAN"), (listed.Edid.EdidFileName, listed.Edid.Manufacturer));
             await listed.RemoveEdidAction();
-            await TestProgram.Until(() => page.RemoveEdidSucceeded != null);
+            await Until(() => page.RemoveEdidSucceeded != null);
             Assert.True(page.RemoveEdidSucceeded, page.RemoveEdidFailedMessage);
             Assert.Empty(page.Edids);
-            Assert.Empty(Directory.GetFiles(Path.Combine(_files.RootPath, UnitFiles.EdidFolder)));
-            await TestProgram.Until(() => _unit.Value("EDID.MONITOR1.Name") == null);
+            Assert.Empty(Directory.GetFiles(Path.Combine(Files.RootPath, UnitFiles.EdidFolder)));
+            await Until(() => Unit.Value("EDID.MONITOR1.Name") == null);
         }
 
         /// <summary>
@@ -248,17 +225,16 @@ namespace Panther.Tests
         [Fact]
         public async Task Settings_SystemServicesDownloadsTheMib()
         {
-            Directory.CreateDirectory(Path.Combine(_files.RootPath, "snmp"));
-            File.WriteAllText(Path.Combine(_files.RootPath, "snmp", "pelbeTo.mib"), "PELBETO-MIB DEFINITIONS ::= BEGIN END");
+            Directory.CreateDirectory(Path.Combine(Files.RootPath, "snmp"));
+            File.WriteAllText(Path.Combine(Files.RootPath, "snmp", "pelbeTo.mib"), "PELBETO-MIB DEFINITIONS ::= BEGIN END");
             await ConnectAndReadAsync();
-            var settings = await ShowSettingsAsync();
-            await OpenAsync(settings, SettingTypes.SystemServices);
-            _user.DirectoryName = Directory.CreateDirectory(Path.Combine(_folder, "mib")).FullName;
+            var settings = await ShowSettingsAsync(pick: SettingTypes.SystemServices);
+            User.DirectoryName = Directory.CreateDirectory(Path.Combine(Folder, "mib")).FullName;
 
             await settings.SystemServicesSettingsViewModel.SNMPSettingsViewModel.DownloadMIB();
 
             Assert.True(settings.SystemServicesSettingsViewModel.SNMPSettingsViewModel.DownloadSucceed);
-            Assert.Equal("PELBETO-MIB DEFINITIONS ::= BEGIN END", File.ReadAllText(Path.Combine(_user.DirectoryName, "pelbeTo.mib")));
+            Assert.Equal("PELBETO-MIB DEFINITIONS ::= BEGIN END", File.ReadAllText(Path.Combine(User.DirectoryName, "pelbeTo.mib")));
         }
 
         /// <summary>
@@ -269,7 +245,7 @@ namespace Panther.Tests
         [Fact]
         public async Task Settings_CertificatesInstallsAUserCertificateAndSwitchesItOn()
         {
-            var file = Path.Combine(_folder, "wall.p12");
+            var file = Path.Combine(Folder, "wall.p12");
             using (var key = ECDsa.Create(ECCurve.NamedCurves.nistP256))
             using (var certificate = new CertificateRequest("CN=wall.example", key, HashAlgorithmName.SHA256).CreateSelfSigned(DateTimeOffset.Now.AddDays(-1), DateTimeOffset.Now.AddYears(1)))
             {
@@ -277,23 +253,22 @@ namespace Panther.Tests
             }
 
             await ConnectAndReadAsync();
-            var settings = await ShowSettingsAsync();
-            await OpenAsync(settings, SettingTypes.Certificates);
+            var settings = await ShowSettingsAsync(pick: SettingTypes.Certificates);
             var page = settings.CertificateSettingsViewModel;
-            _user.LoadFileName = file;
+            User.LoadFileName = file;
             page.OpenPkcs12File();
             page.Pkcs12Password = "p12-pass";
-            _user.OnDialogAsync = async d => await ((InstallUserCertificateDialogViewModel)d).StartInstall();
-            _user.Answer = MessageDialogButtons.FirstAuxiliary;
+            User.OnDialogAsync = async d => await ((InstallUserCertificateDialogViewModel)d).StartInstall();
+            User.Answer = MessageDialogButtons.FirstAuxiliary;
 
             await page.InstallUserCertificate();
 
             Assert.Equal("wall.example", page.UserCertificateName);
-            _user.Answer = MessageDialogButtons.Negative;
+            User.Answer = MessageDialogButtons.Negative;
             page.UserCertificateEnabled = true;
             await page.Save();
             Assert.True(page.SaveCertificateSettingsSucceed);
-            Assert.Equal(("wall.example", "On"), (_unit.Value("System.Security.Certificates.User.Name"), _unit.Value("System.Security.Certificates.User.Enabled")));
+            Assert.Equal(("wall.example", "On"), (Unit.Value("System.Security.Certificates.User.Name"), Unit.Value("System.Security.Certificates.User.Enabled")));
         }
 
         /// <summary>
@@ -304,19 +279,21 @@ namespace Panther.Tests
         [Fact]
         public async Task FirmwareUpdate_SendsThePackagePickedAndTheUnitRestartsWithIt()
         {
-            var package = Path.Combine(_folder, "VPS10-1.5.0.12.zip");
+            var package = Path.Combine(Folder, "VPS10-1.5.0.12.zip");
             File.WriteAllText(package, "package");
-            var login = await ShowLoginDialogAsync();
-            _user.LoadFileName = package;
-            _user.Answer = MessageDialogButtons.Negative;
+            var login = ObjectCreator.CreateAndStart<LoginToDeviceDialogViewModel>(new { host = UnitHost, isSecureConnection = false });
+            // What the user types.
+            (login.Host, login.Username, login.Password) = (UnitHost, "admin", "admin");
+            User.LoadFileName = package;
+            User.Answer = MessageDialogButtons.Negative;
             string outcome = null;
-            _user.OnDialogAsync = async d =>
+            User.OnDialogAsync = async d =>
             {
                 var update = (FirmwareUpdateDialogViewModel)d;
                 update.SelectUpdateFile();
                 update.HasConfirmed = true;
                 update.UpdateFirmware();
-                await TestProgram.Until(() => update.UpdateStateMessage != "In progress");
+                await Until(() => update.UpdateStateMessage != "In progress");
                 outcome = update.UpdateStateMessage + update.ErrorMessage;
             };
 
@@ -324,7 +301,7 @@ namespace Panther.Tests
 
             Assert.Equal("", login.ErrorMessage ?? "");
             Assert.True(outcome == "Success", outcome);
-            Assert.Equal("1.5.0.12", _unit.Value("System.SoftwareVersion"));
+            Assert.Equal("1.5.0.12", Unit.Value("System.SoftwareVersion"));
         }
 
         /// <summary>
@@ -334,20 +311,35 @@ namespace Panther.Tests
         [Fact]
         public async Task SystemAlerts_ACriticalAlertIsShownAndTheUnitRestartedFromIt()
         {
-            lock (_unit.Lock)
-            {
-                _unit.State.Find("System").Set("Alerts", "Critical_FF,Warning_Odd", true);
-            }
-
+            SetAlerts("Critical_FF,Warning_Odd");
             SystemAlertsDialogViewModel alerts = null;
-            _user.OnDialog = d => alerts = d as SystemAlertsDialogViewModel ?? alerts;
+            User.OnDialog = d => alerts = d as SystemAlertsDialogViewModel ?? alerts;
 
             await ConnectAndReadAsync();
 
-            await TestProgram.Until(() => Devices.DeviceContext.State is DeviceDisconnectedWithReasonState);
+            await Until(() => Devices.DeviceContext.State is DeviceDisconnectedWithReasonState);
             Assert.True(alerts.HasCriticalError);
             Assert.Equal(new[] { "Critical_FF", "Unknown" }, alerts.SystemAlertErrors.Select(e => e.Error));
-            await TestProgram.Until(() => _files.IsRestarting);
+            await Until(() => Files.IsRestarting);
+        }
+
+        /// <summary>
+        /// 14.8: an alert that is not critical is shown explained (to dismiss) while the read goes on.
+        /// </summary>
+        [Fact]
+        public async Task SystemAlerts_AnAlertThatIsNotCriticalIsShownAndTheReadGoesOn()
+        {
+            SetAlerts("Error_FF");
+            SystemAlertsDialogViewModel shown = null;
+            User.OnDialog = d => shown ??= d as SystemAlertsDialogViewModel;
+            User.Answer = MessageDialogButtons.Negative;
+
+            await ConnectAndReadAsync();
+
+            var alert = Assert.Single(shown.SystemAlertErrors);
+            Assert.Equal(("Error_FF", LocalStrings.SystemAlert_Error_FF), (alert.Error, alert.Message));
+            Assert.False(shown.HasCriticalError);
+            Assert.Equal(DeviceState.LoggedIn, Devices.DeviceContext.DeviceState);
         }
 
         /// <summary>
@@ -358,20 +350,20 @@ namespace Panther.Tests
         [Fact]
         public async Task Migration_AddsTheMissingFadeToBlackKeyframeOnTheUnit()
         {
-            lock (_unit.Lock)
+            lock (Unit.Lock)
             {
-                _unit.State.Find("Stbd1.Kfrms").Set("Kfrm1", "(Window1.Rotation,0,170,Linear)");
+                Unit.State.Find("Stbd1.Kfrms").Set("Kfrm1", "(Window1.Rotation,0,170,Linear)");
             }
 
             // The user reads the dialog while the read finishes.
-            _user.OnDialogAsync = d => TestProgram.Until(() => Devices.DeviceContext.DeviceState == DeviceState.LoggedIn);
+            User.OnDialogAsync = d => Until(() => Devices.DeviceContext.DeviceState == DeviceState.LoggedIn);
 
             await ConnectAndReadAsync();
 
-            await TestProgram.Until(() => _user.DialogTitles.Contains("Migration completed"));
-            Assert.Contains("Migration required", _user.DialogTitles);
-            Assert.Contains(UnitValues("Stbd1.Kfrms"), v => v.StartsWith("(Window1.FTB,"));
-            Assert.Equal(("()", "()"), (_unit.Value("System.BackupToSDCard"), _unit.Value("System.SaveAllSettings")));
+            await Until(() => User.DialogTitles.Contains("Migration completed"));
+            Assert.Contains("Migration required", User.DialogTitles);
+            Assert.Contains(Unit.Values("Stbd1.Kfrms"), v => v.StartsWith("(Window1.FTB,"));
+            Assert.Equal(("()", "()"), (Unit.Value("System.BackupToSDCard"), Unit.Value("System.SaveAllSettings")));
         }
 
         /// <summary>
@@ -383,20 +375,40 @@ namespace Panther.Tests
         public async Task SourceLinking_CleanUpRemovesTheWindowsOnLinkedInputs()
         {
             await ConnectAndReadAsync();
-            var wall = (await TestProgram.ShowAsync<WallEditorPageViewModel>()).CurrentVideoWall;
+            var wall = (await ShowAsync<WallEditorPageViewModel>()).CurrentVideoWall;
             var sourceLink = wall.SourceLinkViewModel;
             await sourceLink.ShowSourceLinkAsync();
             var slot = sourceLink.SourceLinkSlotViewModels.Single(s => s.Card.Slot.Number == 1);
             slot.SelectedTileOption = slot.TileOptions.Single(t => t.Name == "2x2");
             SourceLinkingCleanUpDialogViewModel cleanUp = null;
-            _user.OnDialog = d => cleanUp = d as SourceLinkingCleanUpDialogViewModel ?? cleanUp;
+            User.OnDialog = d => cleanUp = d as SourceLinkingCleanUpDialogViewModel ?? cleanUp;
 
             await sourceLink.AcceptAsync();
 
             Assert.Equal("Canvas1 : Window2", cleanUp.WindowsToRemove.Trim());
             Assert.Equal(new[] { "Window1" }, wall.WallCanvas.WindowList.Select(w => w.FullName));
-            await TestProgram.Until(() => _unit.Value("Slot1.In1.TileX") == "2" && _unit.Value("Slot1.In1.TileY") == "2");
-            await TestProgram.Until(() => _unit.Value("Window2.Canvas") == "NULL");
+            await Until(() => Unit.Value("Slot1.In1.TileX") == "2" && Unit.Value("Slot1.In1.TileY") == "2");
+            await Until(() => Unit.Value("Window2.Canvas") == "NULL");
+        }
+
+        /// <summary>
+        /// 14.3: on a unit, the image upload dialog (which an image label's "upload images" opens) puts the images the
+        /// user picks into the unit's storage over FTP. (The stand-in's pulled configuration has no free label slot to
+        /// start an image label from, and its image list does not follow the storage.)
+        /// </summary>
+        [Fact]
+        public async Task ImageUpload_PutsThePickedImagesOnTheUnit()
+        {
+            await ConnectAndReadAsync();
+            var image = Path.Combine(Folder, "logo.png");
+            File.WriteAllBytes(image, new byte[] { 0x89, 0x50, 0x4E, 0x47 });
+            User.LoadFileNames = new[] { image };
+            using var upload = ObjectCreator.CreateAndStart<UploadMediaDialogViewModel>();
+
+            upload.SelectImages();
+            await upload.AffirmativeAsync();
+
+            Assert.True(File.Exists(Path.Combine(Files.RootPath, "media", "images", "logo.png")));
         }
 
         /// <summary>
@@ -409,18 +421,18 @@ namespace Panther.Tests
         public async Task PlayQueue_QueuesPlaysRemovesSavesAsPlaylistAndClears()
         {
             await ConnectAndReadAsync();
-            var channel = (Media4KInputConnector)Configuration.Slots.Single(s => s.Number == 3).Card.GetConnectors().First();
+            var channel = (Media4KInputConnector)Configurations.Configuration.Slots.Single(s => s.Number == 3).Card.GetConnectors().First();
             var dialog = ObjectCreator.CreateAndStart<ManagePlaylistsDialogViewModel>(new { channel });
             var queue = dialog.ActiveQueueViewModel;
             var streams = dialog.MediaBrowser.ProvidersViewModels.OfType<IPStreamsMediaProviderViewModel>().Single();
             dialog.MediaBrowser.SelectedItem = streams;
             foreach (var (name, url) in new[] { ("Lobby", "rtsp://127.0.0.1/lobby"), ("Roof", "rtsp://127.0.0.1/roof") })
             {
-                _user.OnDialog = d => ((AddEditIPStreamDialogViewModel)d).Name = name;
-                _user.OnDialog += d => ((AddEditIPStreamDialogViewModel)d).URL = url;
+                User.OnDialog = d => ((AddEditIPStreamDialogViewModel)d).Name = name;
+                User.OnDialog += d => ((AddEditIPStreamDialogViewModel)d).URL = url;
                 await streams.AddIPStream();
                 queue.PreviewDropCommand.Execute(new ActiveQueueDropContext { ActiveQueueItem = streams.SelectedItem as IPlaylistDroppableItem, InsertIndex = queue.ActiveQueue.Items.Count, PlaylistItemDragBehviour = PlaylistItemDragBehviour.Insert });
-                await TestProgram.Until(() => queue.ActiveQueue.Items.Any(i => i.Name == name));
+                await Until(() => queue.ActiveQueue.Items.Any(i => i.Name == name));
             }
 
             await queue.ActiveQueuePlay();
@@ -430,81 +442,27 @@ namespace Panther.Tests
             Assert.Equal(PlayerState.Playing, queue.PlayerContext.State.PlayerState);
             queue.SelectedItems = new ObservableCollection<IActiveQueueItem> { queue.ActiveQueue.Items.First() };
             await queue.ActiveQueueRemoveItem();
-            await TestProgram.Until(() => queue.ActiveQueue.Items.Count == 1);
-            _user.OnDialog = d => ((SaveQueueAsPlaylistDialogViewModel)d).Name = "Rooftop";
+            await Until(() => queue.ActiveQueue.Items.Count == 1);
+            User.OnDialog = d => ((SaveQueueAsPlaylistDialogViewModel)d).Name = "Rooftop";
             await queue.ActiveQueueSaveAsPlaylist();
-            await TestProgram.Until(() => _unit.Value("Playlists.Playlist1.Name") == "Rooftop" && UnitValues("Playlists.Playlist1.Items").Count == 1);
+            await Until(() => Unit.Value("Playlists.Playlist1.Name") == "Rooftop" && Unit.Values("Playlists.Playlist1.Items").Count == 1);
             await queue.ActiveQueueClearQueue();
 
-            await TestProgram.Until(() => queue.ActiveQueue.Items.Count == 0);
-            Assert.Equal(("Lobby", "Roof"), (_unit.Value("IPStreams.Stream1.Name"), _unit.Value("IPStreams.Stream2.Name")));
-            Assert.StartsWith("1,\"Roof\"", UnitValues("Playlists.Playlist1.Items").Single());
-            Assert.Empty(UnitValues("Slot3.In1.QueueItems"));
-            Assert.Equal(new[] { "()", "()", null, "()" }, new[] { "Play", "SkipForward", "Pause", "Stop" }.Select(m => _unit.Value("Slot3.In1.ActiveQueue." + m)));
+            await Until(() => queue.ActiveQueue.Items.Count == 0);
+            Assert.Equal(("Lobby", "Roof"), (Unit.Value("IPStreams.Stream1.Name"), Unit.Value("IPStreams.Stream2.Name")));
+            Assert.StartsWith("1,\"Roof\"", Unit.Values("Playlists.Playlist1.Items").Single());
+            Assert.Empty(Unit.Values("Slot3.In1.QueueItems"));
+            Assert.Equal(new[] { "()", "()", null, "()" }, new[] { "Play", "SkipForward", "Pause", "Stop" }.Select(m => Unit.Value("Slot3.In1.ActiveQueue." + m)));
         }
 
         #region Helpers
 
-        private List<string> UnitValues(string path)
+        private void SetAlerts(string alerts)
         {
-            lock (_unit.Lock)
+            lock (Unit.Lock)
             {
-                return _unit.State.Find(path).Children.Select(c => c.Value).ToList();
+                Unit.State.Find("System").Set("Alerts", alerts, true);
             }
-        }
-
-        /// <summary>
-        /// The login dialog as DeviceManagerService opens it, for the stand-in's host; the discovery it starts asks
-        /// loopback only.
-        /// </summary>
-        private async Task<LoginToDeviceDialogViewModel> ShowLoginDialogAsync()
-        {
-            await TestProgram.Until(() => Configuration != null);
-            var discovery = Resolve<IDeviceDiscoveryService>().DeviceManager;
-            discovery.BroadcastAddress = IPAddress.Loopback;
-            discovery.Port = _server.Port;
-            var login = ObjectCreator.CreateAndStart<LoginToDeviceDialogViewModel>(new { host = TestProgram.UnitHost, isSecureConnection = false });
-            // What the user types.
-            (login.Host, login.Username, login.Password) = (TestProgram.UnitHost, "admin", "admin");
-            return login;
-        }
-
-        /// <summary>An EDID base block: manufacturer PAN, checksum made to fit.</summary>
-        private static byte[] Edid()
-        {
-            var edid = new byte[128];
-            new byte[] { 0x00, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0x00 }.CopyTo(edid, 0);
-            edid[8] = ('P' - 'A' + 1) << 2 | ('A' - 'A' + 1) >> 3;
-            edid[9] = ('A' - 'A' + 1) << 5 & 0xFF | ('N' - 'A' + 1);
-            edid[18] = 1;
-            edid[19] = 3;
-            edid[127] = (byte)(256 - edid.Take(127).Sum(b => b) % 256);
-            return edid;
-        }
-
-        private async Task<SettingsPageViewModel> ShowSettingsAsync()
-        {
-            await Resolve<IMvxNavigationService>().Navigate<SettingsPageViewModel, SettingMenu>(new SettingMenu { SettingType = SettingTypes.General });
-            return Assert.IsType<SettingsPageViewModel>(_presenter.Page);
-        }
-
-        /// <summary>
-        /// Picks a page in one of the settings page's menus, as the menus' command does.
-        /// </summary>
-        private static async Task OpenAsync(SettingsPageViewModel settings, SettingTypes type)
-        {
-            await settings.SelectSettingMenuCommand(settings.SettingMenus.Concat(settings.InformationMenus).Concat(settings.FrontPanelMenus).Single(m => m.SettingType == type));
-            Assert.Equal(type, settings.ActiveSettingType);
-        }
-
-        /// <summary>
-        /// Logs in to the stand-in unit and reads its configuration, as the login dialog (DeviceManagerService's
-        /// connect) and the connect dialog's Read do.
-        /// </summary>
-        private static async Task ConnectAndReadAsync()
-        {
-            await TestProgram.LogInAsync("admin");
-            await ObjectCreator.CreateAndStart<ConnectToDeviceDialogViewModel>().ReadAsync();
         }
 
         #endregion

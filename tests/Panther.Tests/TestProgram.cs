@@ -1,3 +1,4 @@
+using System.Net;
 using Device;
 using MvvmCross;
 using MvvmCross.IoC;
@@ -8,10 +9,13 @@ using MvvmCross.Views;
 using Panther.Core;
 using Panther.Core.Devices;
 using Panther.Core.Networking;
+using Panther.Core.Providers;
 using Panther.Core.Resources;
 using Panther.Core.Services;
 using Panther.Core.ViewModels;
 using Panther.Core.ViewModels.ConfigurationEditor;
+using Panther.Core.ViewModels.Dialogs;
+using Panther.WPF.Networking;
 using Panther.WPF.Services;
 using Xunit;
 
@@ -90,6 +94,17 @@ namespace Panther.Tests
         }
 
         /// <summary>
+        /// The values of a node's children in the stand-in unit's state (a list's items).
+        /// </summary>
+        public static List<string> Values(this Unit unit, string path)
+        {
+            lock (unit.Lock)
+            {
+                return unit.State.Find(path).Children.Select(c => c.Value).ToList();
+            }
+        }
+
+        /// <summary>
         /// The page, navigated to as the program navigates.
         /// </summary>
         public static async Task<T> ShowAsync<T>() where T : IMvxViewModel
@@ -136,6 +151,112 @@ namespace Panther.Tests
             return devices;
         }
 
+        /// <summary>
+        /// Logs in to the stand-in unit and reads its configuration, as the login dialog (DeviceManagerService's
+        /// connect) and the connect dialog's Read do.
+        /// </summary>
+        public static async Task ConnectAndReadAsync(string password = "admin")
+        {
+            await LogInAsync(password);
+            await ObjectCreator.CreateAndStart<ConnectToDeviceDialogViewModel>().ReadAsync();
+        }
+
+        /// <summary>
+        /// The settings page as the program navigates to it (with the page of the type given, the general one where
+        /// none is), then, where another type is named, that page picked in one of its menus as the menus' command does.
+        /// </summary>
+        public static async Task<SettingsPageViewModel> ShowSettingsAsync(SettingTypes start = SettingTypes.General, SettingTypes? pick = null)
+        {
+            await Mvx.IoCProvider.Resolve<IMvxNavigationService>().Navigate<SettingsPageViewModel, SettingMenu>(new SettingMenu { SettingType = start });
+            var settings = Assert.IsType<SettingsPageViewModel>(Presenter.Page);
+            if (pick is { } type)
+            {
+                await settings.PickAsync(type);
+            }
+
+            return settings;
+        }
+
+        /// <summary>
+        /// Picks a page in one of the settings page's menus, as the menus' command does.
+        /// </summary>
+        public static async Task PickAsync(this SettingsPageViewModel settings, SettingTypes type)
+        {
+            await settings.SelectSettingMenuCommand(settings.SettingMenus.Concat(settings.InformationMenus).Concat(settings.FrontPanelMenus).Single(m => m.SettingType == type));
+            Assert.Equal(type, settings.ActiveSettingType);
+        }
+
+        /// <summary>An EDID base block: manufacturer PAN, checksum made to fit.</summary>
+        public static byte[] Edid()
+        {
+            var edid = new byte[128];
+            new byte[] { 0x00, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0x00 }.CopyTo(edid, 0);
+            edid[8] = ('P' - 'A' + 1) << 2 | ('A' - 'A' + 1) >> 3;
+            edid[9] = ('A' - 'A' + 1) << 5 & 0xFF | ('N' - 'A' + 1);
+            edid[18] = 1;
+            edid[19] = 3;
+            edid[127] = (byte)(256 - edid.Take(127).Sum(b => b) % 256);
+            return edid;
+        }
+
         private static TestPresenter Presenter => (TestPresenter)Mvx.IoCProvider.Resolve<IMvxViewPresenter>();
+    }
+
+    /// <summary>
+    /// A test class of jobs on the stand-in unit, set up anew for each test: the unit on free loopback ports (its command
+    /// port, its storage in a new folder served over FTP), and the program joined with the test's user, presenter and
+    /// application service, the connections registered as Setup registers them (the TCP one at the stand-in's port),
+    /// the FTP client at the stand-in's FTP port, the login dialog's discovery asking loopback, not broadcast.
+    /// </summary>
+    public abstract class DeviceTestBase : IAsyncLifetime
+    {
+        protected DeviceTestBase(UnitOptions options)
+        {
+            Unit = new Unit(options);
+            Files = new UnitFiles(Unit, Directory.CreateDirectory(Path.Combine(Folder, "unit")).FullName);
+            Server = new TcpLineServer(Unit, IPAddress.Loopback, 0);
+            Server.Start();
+            Ftp = new FtpServer(Unit, Files, IPAddress.Loopback, 0);
+        }
+
+        protected string Folder { get; } = Directory.CreateTempSubdirectory("unit").FullName;
+
+        protected Unit Unit { get; }
+
+        protected UnitFiles Files { get; }
+
+        protected TcpLineServer Server { get; }
+
+        protected FtpServer Ftp { get; }
+
+        protected TestPresenter Presenter { get; } = new();
+
+        protected TestInteractionService User { get; } = new();
+
+        protected TestApplicationService Application { get; } = new();
+
+        protected static IConfigurationService Configurations => Mvx.IoCProvider.Resolve<IConfigurationService>();
+
+        protected static IDeviceManagerService Devices => Mvx.IoCProvider.Resolve<IDeviceManagerService>();
+
+        public async Task InitializeAsync()
+        {
+            await Ftp.StartAsync();
+            var ioc = TestProgram.Join(User, Presenter, Application);
+            ioc.RegisterSingleton<ISerialConnection>(new SerialConnection());
+            ioc.RegisterSingleton<IEthernetConnection>(new EthernetConnection("127.0.0.1", Server.Port));
+            ((FtpClientService)ioc.Resolve<IFtpClientService>()).Port = Ftp.Port;
+            ioc.Resolve<IDeviceDiscoveryService>().DeviceManager.BroadcastAddress = IPAddress.Loopback;
+            // The configuration service loads its blank configuration at start without awaiting it.
+            await TestProgram.Until(() => Configurations.Configuration != null);
+        }
+
+        public async Task DisposeAsync()
+        {
+            Mvx.IoCProvider.Resolve<IDeviceDiscoveryService>().DeviceManager.StopDeviceManagement();
+            Server.Dispose();
+            await Ftp.DisposeAsync();
+            Directory.Delete(Folder, true);
+        }
     }
 }

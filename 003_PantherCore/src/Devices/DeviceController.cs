@@ -64,6 +64,7 @@ namespace Panther.Core.Devices
             EventManager.Register(ObjectCreator.Create<InputEvents>());
             EventManager.Register(ObjectCreator.Create<OutputEvents>());
             EventManager.Register(ObjectCreator.Create<WindowEvents>());
+            EventManager.Register(ObjectCreator.Create<SystemEvents>());
 
             Controllers = new ControllerManager();
             Controllers.Create(this);

@@ -21,9 +21,9 @@ namespace Panther.Core.Model
         {
             // Defaults for Name, Transport and Key; Number, URL, EncryptionMode and IV get no
             // default here.
-            this.SetValue(string.Empty, "Name");
-            this.SetValue(StreamTransport.Auto, "Transport");
-            this.SetValue(string.Empty, "Key");
+            this.SetValue(string.Empty, "Name", DefaultValue);
+            this.SetValue(StreamTransport.Auto, "Transport", DefaultValue);
+            this.SetValue(string.Empty, "Key", DefaultValue);
         }
 
         //PubApi

@@ -77,7 +77,7 @@ namespace Panther.Core.Devices.Controllers
             {
                 if (Device.TryGetItemNumber(line, "Item", out int itemNumber))
                 {
-                    if (line.TryExtractPropertyValue(out var itemData, out var itemType))
+                    if (line.TryExtractPropertyValue(out var itemData, out var itemType, allowWhitespace: true))
                     {
                         // Only the type and the number go to the factory; itemData is read but not
                         // passed on.

@@ -221,8 +221,10 @@ public class LabelsEditorViewModel : BasePageViewModel
         }
 
         // Tools are refreshed after the dialog, because the window may now own a source text
-        // label.
+        // label: the placed label window becomes a child of the window whose alias it shows.
         await AddLabelToCanvas(location, aeltdvm, label);
+        if (Parent.SelectedItem?.Item is Window aliasWindow && Parent.WindowsViewModel.Sources.FirstOrDefault(s => s.ItemT.Input == label) is { } labelWindowVM)
+            labelWindowVM.ItemT.Parent = aliasWindow;
 
         RaiseAllSourceTextPropertyChanges();
     }
@@ -272,7 +274,7 @@ public class LabelsEditorViewModel : BasePageViewModel
             await LabelManagerProvider.DeleteLabel(sourceTLabel);
             if (labelWindowVM != null)
             {
-                Messenger?.Publish(new EditorItemDeletedMessage(labelWindowVM, windowVM.Item));
+                Messenger?.Publish(new EditorItemDeletedMessage(labelWindowVM, labelWindowVM.Item));
             }
         }
     }

@@ -51,6 +51,8 @@ namespace Panther.Core.Services.Products
 			device.EventManager.Register(ObjectCreator.Create<LayoutEvents>());
 			device.EventManager.Register(ObjectCreator.Create<OutputsSyncEvents>());
 			device.EventManager.Register(ObjectCreator.Create<CanvasOptionsEvents>());
+			device.EventManager.Register(ObjectCreator.Create<MediaStorageEvents>());
+			device.EventManager.Register(ObjectCreator.Create<MediaPlayerEvents>());
 		}
 
 		/// <summary>

@@ -91,6 +91,10 @@ namespace Panther.Core.ViewModels.Audio
             // Skips messages from other configurations and from senders that are not DeviceModel.
             if ((obj.Sender as DeviceModel)?.Configuration != Canvas.Configuration)
                 return;
+            // While the configuration closes its collections are cleared and its cards drop their
+            // connectors, so nothing is rebuilt from it.
+            if (Canvas.IsClosing || Canvas.IsClosed)
+                return;
             if (obj.Sender is IViewport && obj.PropertyName=="Layout")
             {
                 RaisePropertyChanged(nameof(OutputsLabel));

@@ -77,7 +77,8 @@ namespace Panther.Core.ViewModels.Dialogs
             if (!IsPreview)
             {
                 UsageReporting.ReportUsage(IsEdit ? "Labels_EditLabel_Save" : "Labels_AddLabel_Save", Name);
-                HasApplyErrors = !await LabelManagerProvider.SaveLabelAsync(Label, LabelViewModel.Is4KLabel, IsEdit);
+                // An edited label keeps its slot; only a new large label takes a high-resolution one.
+                HasApplyErrors = !await LabelManagerProvider.SaveLabelAsync(Label, LabelViewModel.Is4KLabel && !IsEdit, IsEdit);
             }
 
             await base.OnAffirmativeAsync();

@@ -20,10 +20,10 @@ public class SyncGroupContentProvider : FileContentProvider
         Root = ObjectCreator.Create<FolderItem>(new { parent = _defaultSyncGroupDir, name = "syncgroups", path = "" });
     }
 
-    public IAsyncEnumerable<FileItem> GetFilesAsync(CancellationToken ct, PauseToken pt)
+    public IAsyncEnumerable<SynchronisedGroupItem> GetFilesAsync(CancellationToken ct, PauseToken pt)
     {
         // Loads only SyncList items, passing 1 to LoadItems.
-        return LoadItems<FileItem>(Root, ItemTypes.SyncList, 1, pt, ct);
+        return LoadItems<SynchronisedGroupItem>(Root, ItemTypes.SyncList, 1, pt, ct);
     }
 
     /// <summary>

@@ -14,7 +14,7 @@ namespace Panther.Core.Model.Playlists.MediaBrowser.MediaItemViewModels
             {
                 ImageItem image => ObjectCreator.CreateAndStart<ImageMediaBrowserItemViewModel>(image),
                 VideoItem video => ObjectCreator.CreateAndStart<VideoMediaBrowserItemViewModel>(video),
-                FileItem file => ObjectCreator.CreateAndStart<FileMediaBrowserItemViewModel<FileItem>>(file),
+                FileItem file => ObjectCreator.CreateAndStart<TextMediaBrowserItemViewModel>(file),
                 FolderItem folder => ObjectCreator.CreateAndStart<FolderMediaBrowserItemViewModel>(folder),
                 PlaylistItem playlist => ObjectCreator.CreateAndStart<PlaylistMediaBrowserItemViewModel>(playlist),
                 SynchronisedGroupItem syncGroup => ObjectCreator.CreateAndStart<SyncGroupMediaBrowserItemViewModel>(syncGroup),

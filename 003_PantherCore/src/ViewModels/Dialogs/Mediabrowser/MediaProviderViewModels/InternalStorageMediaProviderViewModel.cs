@@ -761,7 +761,7 @@ namespace Panther.Core.ViewModels.Dialogs.Mediabrowser.MediaProviderViewModels
         {
             // Items are listed from the source provider's root. Each one is written directly under
             // the internal root using its file name alone.
-            await foreach (var item in Provider.LoadItems<FileSystemItem>(sourceProvider.Root, ItemTypes.AllItems))
+            await foreach (var item in sourceProvider.LoadItems<FileSystemItem>(sourceProvider.Root, ItemTypes.AllItems))
             {
                 string fileName = MvvmCross.Mvx.IoCProvider.Resolve<IFileStore>().FileName(item.Path, withExtension: true);
                 await DeviceManagerService.DeviceContext.State.AvipCopyItemAsync(Provider.Channel.Card as Media4KInputCard, sourceProvider.ProviderPath, item.Path, Provider.Root.Path + '/' + fileName);
@@ -784,9 +784,9 @@ namespace Panther.Core.ViewModels.Dialogs.Mediabrowser.MediaProviderViewModels
 
         private async Task RemoveAllItemsAsync()
         {
-            // Deletes each item returned by the listing of the internal root. An exception on any
-            // item stops the rest.
-            await foreach (var item in Provider.LoadItems<FileSystemItem>(Provider.Root, ItemTypes.AllItems))
+            // Deletes each item returned by the listing of the internal root, read whole first (each
+            // delete moves the later items up a page). An exception on any item stops the rest.
+            foreach (var item in await Provider.LoadItems<FileSystemItem>(Provider.Root, ItemTypes.AllItems).ToListAsync())
             {
                 await DeviceManagerService.DeviceContext.State.AvipDeleteItemAsync(Provider.Channel.Card as Media4KInputCard, Provider.ProviderPath, item.Path);
             }

@@ -307,8 +307,9 @@ namespace Panther.Core.ViewModels.Dialogs.Mediabrowser.MediaProviderViewModels {
 
     private async Task RemoveAllItemsAsync() {
       // Items are re-read from the device rather than taken from Items, so groups not yet shown
-      // locally are deleted too. Each delete is awaited in turn.
-      await foreach (FileSystemItem current in this.Provider.LoadItems<FileSystemItem>(this.Provider.Root, ItemTypes.SyncList)) {
+      // locally are deleted too, read whole first (each delete moves the later items up a page).
+      // Each delete is awaited in turn.
+      foreach (FileSystemItem current in await this.Provider.LoadItems<FileSystemItem>(this.Provider.Root, ItemTypes.SyncList).ToListAsync()) {
         await this.DeviceManagerService.DeviceContext.State.AvipDeleteItemAsync(this.Provider.Channel.Card as Model.Media4KInputCard, this.Provider.ProviderPath, current.Path);
       }
     }
