@@ -120,6 +120,28 @@ public sealed class Unit
         }
     }
 
+    /// <summary>
+    /// A card's core reaches a temperature (the stand-in's heat, given from outside): its Carddata.CoreTemperature
+    /// takes it and its Alerts follow (OverTemperature from 85 degrees, else OK); a change of the alerts is told as
+    /// "MODULE_CORE_TEMPERATURE ALERT SlotN,alerts,celsius".
+    /// </summary>
+    public void SetCoreTemperature(string card, int celsius)
+    {
+        var alerts = celsius >= 85 ? "OverTemperature" : "OK";
+        bool changed;
+        lock (Lock)
+        {
+            var carddata = State.Find(card).Ensure("Carddata");
+            changed = carddata.Child("Alerts")?.Value != alerts;
+            carddata.Set("Alerts", alerts, true).Set("CoreTemperature", celsius, true);
+        }
+
+        if (changed)
+        {
+            RaiseEvent("MODULE_CORE_TEMPERATURE", "ALERT", card, alerts, celsius.ToString());
+        }
+    }
+
     private static string Quote(string field)
     {
         return field.IndexOfAny([',', ' ', '"']) < 0 ? field : "\"" + field.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
@@ -204,6 +226,10 @@ public sealed class Unit
             .Ensure("DHCP").Set("IPAddress", "127.0.0.1", true).Set("IPSubnetMask", "255.0.0.0", true).Set("IPGateway", "0.0.0.0", true);
         system.Ensure("Clients").Ensure("Ftp").Set("IPAddress", "0.0.0.0").Set("User", "").Set("Port", 21);
         system.Ensure("Services").Ensure("SNMP").Set("Enabled", "Off");
+        // Health readings: the fans and the backplane's and power supplies' sensors.
+        system.Ensure("TemperatureControl").Set("FanSpeed", 35, true);
+        system.Ensure("Sensors").Set("BPTemperature_degC", 41, true).Set("BPFPGACore_degC", 56, true).Set("BPCenterLow_degC", 38, true)
+            .Set("PSU1_degC", 36, true).Set("PSU1Fan_RPM", 5200, true).Set("PSU2_degC", 37, true).Set("PSU2Fan_RPM", 5100, true);
 
         for (var slot = 1; slot <= cards.Length; slot++)
         {
@@ -233,6 +259,13 @@ public sealed class Unit
                 player.Ensure("ActiveQueue").Set("Status", "Idle", true).Set("CurrentIndex", 0, true).Set("PlayMode", "Single").Set("Resolution", "NULL");
                 player.Ensure("QueueItems");
             }
+
+            // The card's own network port: DHCP, with the address a DHCP server gave it.
+            media.Ensure("Networking").Set("Mode", "DHCP").Set("IPAddress", "0.0.0.0").Set("IPSubnetMask", "0.0.0.0").Set("IPGateway", "0.0.0.0")
+                .Set("IP_DNS1", "0.0.0.0").Set("IP_DNS2", "0.0.0.0").Set("MACAddress", "00:11:22:33:44:55", true).Set("LinkSpeed", 1000, true)
+                .Ensure("DHCP").Set("IPAddress", "127.0.0.3", true).Set("IPSubnetMask", "255.0.0.0", true).Set("IPGateway", "127.0.0.1", true)
+                .Set("IP_DNS1", "127.0.0.1", true).Set("IP_DNS2", "0.0.0.0", true);
+            media.Ensure("Carddata").Set("Alerts", "OK", true).Set("CoreTemperature", 45, true);
         }
 
         root.Ensure("Canvas1").Set("Alias", "NULL").Set("StbdCurrent", 0);

@@ -1,6 +1,6 @@
 // Stand-in for a video-wall processor's storage (the unit cannot be had): the folder its FTP
 // server serves, and the commands that act on what was put there (EDID install, firmware update,
-// the media card's drives).
+// the media card's drives, the settings backup).
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
@@ -8,11 +8,12 @@ using System.Text.RegularExpressions;
 
 namespace Device;
 
-public sealed class UnitFiles
+public sealed class UnitFiles : IDisposable
 {
     public const string EdidFolder = "media/edids";
     public const string UpdateFolder = "UPDATE";
     public const string CertificateFolder = "media/certs";
+    public const string BackupFile = "backup/settings.txt";
 
     private readonly Unit _unit;
     private readonly FileSystemWatcher _edidWatcher;
@@ -37,6 +38,9 @@ public sealed class UnitFiles
             }
         };
     }
+
+    /// <summary>Stops watching the storage (each watcher holds one of the system's few inotify instances).</summary>
+    public void Dispose() => _edidWatcher.Dispose();
 
     /// <summary>The unit's storage: what FTP puts and gets.</summary>
     public string RootPath { get; }
@@ -72,6 +76,12 @@ public sealed class UnitFiles
             case "System.Restart":
                 _ = RestartAsync();
                 return true;
+            case "System.BackupToSDCard":
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(RootPath, BackupFile)));
+                File.WriteAllLines(Path.Combine(RootPath, BackupFile), Settings(_unit.State.Root, ""));
+                return true;
+            case "System.RestoreFromSDCard":
+                return RestoreBackup();
             case "System.Security.Certificates.User.UpdateCert":
                 return UpdateCertificate();
             case "System.Security.Certificates.User.DeleteCert":
@@ -188,6 +198,30 @@ public sealed class UnitFiles
         File.Delete(package.File);
         _unit.State.Find("System.SoftwareVersion").Value = package.Match.Groups[2].Value;
         _ = RestartAsync();
+        return true;
+    }
+
+    /// <summary>The unit's settings (what can be written) as "path = value" lines.</summary>
+    private static IEnumerable<string> Settings(Node node, string path)
+    {
+        return node.Children.SelectMany(c => !c.IsLeaf ? Settings(c, path + c.Name + ".") : c.ReadOnly ? [] : new[] { $"{path}{c.Name} = {c.Value}" });
+    }
+
+    /// <summary>Puts back every value the backup holds; false when there is none.</summary>
+    private bool RestoreBackup()
+    {
+        var file = Path.Combine(RootPath, BackupFile);
+        if (!File.Exists(file))
+        {
+            return false;
+        }
+
+        foreach (var line in File.ReadAllLines(file))
+        {
+            var equals = line.IndexOf(" = ", StringComparison.Ordinal);
+            _unit.State.Ensure(line[..equals]).Value = line[(equals + 3)..];
+        }
+
         return true;
     }
 

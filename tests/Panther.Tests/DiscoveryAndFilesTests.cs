@@ -57,6 +57,7 @@ namespace Panther.Tests
             _responder.Dispose();
             _server.Dispose();
             await _ftp.DisposeAsync();
+            _files.Dispose();
             Directory.Delete(_folder, true);
         }
 
@@ -78,7 +79,8 @@ namespace Panther.Tests
         public async Task DiscoveryLeavesOutAUnitOfAModelTheVendorDoesNotSupport()
         {
             var vps7 = new Unit(new UnitOptions { Model = "VPS7" });
-            using var responder = new DiscoveryResponder(vps7, new UnitFiles(vps7, Path.Combine(_folder, "vps7")), IPAddress.Loopback, 0, 10001);
+            using var files = new UnitFiles(vps7, Path.Combine(_folder, "vps7"));
+            using var responder = new DiscoveryResponder(vps7, files, IPAddress.Loopback, 0, 10001);
             responder.Start();
             StartProgram();
             var roundEnded = new TaskCompletionSource();

@@ -1,7 +1,9 @@
 using Device;
 using MvvmCross;
+using MvvmCross.Navigation;
 using Panther.Core.Contexts;
 using Panther.Core.Contexts.DeviceStates;
+using Panther.Core.Contexts.DeviceStates.Reasons;
 using Panther.Core.Model;
 using Panther.Core.Providers;
 using Panther.Core.ViewModels;
@@ -57,6 +59,8 @@ namespace Panther.Tests
         [Fact]
         public async Task LoginDialog_RefusesAnEmptyHostAndAWrongPasswordThenLogsIn()
         {
+            // The shell, as the core App starts it.
+            await Mvx.IoCProvider.Resolve<IMvxNavigationService>().Navigate<MainViewModel>();
             var home = await ShowAsync<HomePageViewModel>();
             var dialogs = new List<LoginToDeviceDialogViewModel>();
             var passwords = new Queue<string>(new[] { "wrong", "secret" });
@@ -143,6 +147,28 @@ namespace Panther.Tests
             menu.ToggleStandbyMode();
             await Until(() => Unit.Value("System.StandbyMode") == "Off" && system.StandbyMode == StandbyMode.Off);
             Assert.Equal(DeviceState.LoggedIn, Devices.DeviceContext.DeviceState);
+        }
+
+        /// <summary>
+        /// 13.3: another client puts the unit in standby: the program is told, is disconnected for the standby (the user
+        /// is told why) and shows the unit in standby. Once that client takes the unit out of standby, the program logs
+        /// in again. Stand-in: System.StandbyMode, "SYSTEM POWER_MODE_CHANGED".
+        /// </summary>
+        [Fact]
+        public async Task UnitPutInStandbyByAnotherClient_DisconnectsTheProgramUntilItResumes()
+        {
+            var devices = await TestProgram.LogInAsync("secret");
+            var other = Unit.Open(_ => { });
+            other.Handle("login(\"admin\",\"secret\")");
+
+            other.Handle("System.StandbyMode = On");
+            await Until(() => devices.DeviceContext.State is DeviceDisconnectedWithReasonState { Reason: StandbyReason });
+            Assert.Equal(StandbyMode.On, devices.DeviceContext.Device.Configuration.SystemSettings.StandbyMode);
+            await Until(() => User.LastDialogTitle == "Disconnected from your device");
+            other.Handle("System.StandbyMode = Off");
+            await TestProgram.LogInAsync("secret");
+
+            Assert.Equal(DeviceState.LoggedIn, devices.DeviceContext.DeviceState);
         }
 
         /// <summary>

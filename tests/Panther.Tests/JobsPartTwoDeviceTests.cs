@@ -7,6 +7,7 @@ using MvvmCross.Plugin.Messenger;
 using Panther.Core.Contexts;
 using Panther.Core.Contexts.DeviceStates;
 using Panther.Core.Contexts.DeviceStates.Reasons;
+using Panther.Core.Devices.Controllers;
 using Panther.Core.Messaging;
 using Panther.Core.Model;
 using Panther.Core.Model.DragAndDrop;
@@ -363,7 +364,8 @@ namespace Panther.Tests
             await Until(() => User.DialogTitles.Contains("Migration completed"));
             Assert.Contains("Migration required", User.DialogTitles);
             Assert.Contains(Unit.Values("Stbd1.Kfrms"), v => v.StartsWith("(Window1.FTB,"));
-            Assert.Equal(("()", "()"), (Unit.Value("System.BackupToSDCard"), Unit.Value("System.SaveAllSettings")));
+            Assert.True(File.Exists(Path.Combine(Files.RootPath, UnitFiles.BackupFile)));
+            Assert.Equal("()", Unit.Value("System.SaveAllSettings"));
         }
 
         /// <summary>
@@ -453,6 +455,87 @@ namespace Panther.Tests
             Assert.StartsWith("1,\"Roof\"", Unit.Values("Playlists.Playlist1.Items").Single());
             Assert.Empty(Unit.Values("Slot3.In1.QueueItems"));
             Assert.Equal(new[] { "()", "()", null, "()" }, new[] { "Play", "SkipForward", "Pause", "Stop" }.Select(m => Unit.Value("Slot3.In1.ActiveQueue." + m)));
+        }
+
+        /// <summary>
+        /// 14.6: the information pages read from the unit: system health (SystemHealthViewModel, in the menu for a VPS10)
+        /// polls the unit's fan and sensor readings while it is shown and stops when left; constraints
+        /// (ConstraintsViewModel) shows the model's limits with the canvases and presets the unit reports.
+        /// </summary>
+        [Fact]
+        public async Task Settings_SystemHealthPollsTheUnitAndConstraintsShowItsLimits()
+        {
+            lock (Unit.Lock)
+            {
+                Unit.State.Find("System").Set("MaxStoryboards", 300, true);
+            }
+
+            await ConnectAndReadAsync();
+            var settings = await ShowSettingsAsync();
+
+            await settings.PickAsync(SettingTypes.SystemHealth);
+            var health = settings.SystemHealthViewModel.SystemSettings;
+            await Until(() => health.TemperatureControlSettings.FanSpeed == 35 && health.SensorsSettings.PSU2Fan_RPM == 5100);
+            Assert.Equal((56, 36), (health.SensorsSettings.BPFPGACore_degC, health.SensorsSettings.PSU1_degC));
+
+            await settings.PickAsync(SettingTypes.Constraints);
+            var constraints = settings.ConstraintsViewModel;
+            Assert.Equal((16, 12, 256, 4, 300), (constraints.MaximumInputs, constraints.MaximumOutputs, constraints.MaximumWindows, constraints.MaximumVideoWalls, constraints.MaximumPresets));
+            var monitoring = (MonitoringSystemController)Devices.DeviceContext.Device.Controllers.Get<IMonitoringSystemController>();
+            await Until(() => !monitoring.IsPollingSystem);
+        }
+
+        /// <summary>
+        /// 14.6: the application page (ApplicationSettingsViewModel) edits the program's own preferences at once: display
+        /// units, an unlimited undo switched off again gives back the limit set before, and the recent files are cleared.
+        /// </summary>
+        [Fact]
+        public async Task Settings_ApplicationEditsTheProgramsPreferences()
+        {
+            Application.ApplicationSettings.RecentFiles.Add(new RecentConfiguration("VPS10", "Atrium", Path.Combine(Folder, "atrium.vwc"), DateTime.Now));
+            var application = (await ShowSettingsAsync(pick: SettingTypes.Application)).ApplicationSettingsViewModel;
+
+            application.SelectedUnit = DisplayUnits.Inches;
+            application.MaxUndoSteps = 40;
+            application.IsUndoStepsUnlimited = true;
+            Assert.Equal(0, Application.ApplicationSettings.MaxUndoSteps);
+            application.IsUndoStepsUnlimited = false;
+            application.ClearRecentFiles();
+
+            Assert.Equal((DisplayUnits.Inches, 40), (Application.ApplicationSettings.EditorDisplayUnits, Application.ApplicationSettings.MaxUndoSteps));
+            Assert.Empty(Application.ApplicationSettings.RecentFiles);
+        }
+
+        /// <summary>
+        /// 14.6: the backup and restore page (BackupAndRestoreSettingsViewModel): with no backup on the unit a restore
+        /// fails and the program stays logged in; once backed up (to the unit's storage), a setting changed since is put
+        /// back by the restore, the unit restarts and the program is disconnected and back on the home page.
+        /// </summary>
+        [Fact]
+        public async Task Settings_BackupAndRestorePutsTheUnitsSettingsBack()
+        {
+            await ConnectAndReadAsync();
+            var page = (await ShowSettingsAsync(pick: SettingTypes.BackupAndRestore)).BackupAndRestoreSettingsViewModel;
+
+            await page.Restore();
+            Assert.False(page.RestoreSucceed);
+            Assert.Equal(DeviceState.LoggedIn, Devices.DeviceContext.DeviceState);
+
+            await page.Backup();
+            Assert.True(page.BackupSucceed);
+            lock (Unit.Lock)
+            {
+                Unit.State.Find("System").Set("UnitDescription", "Atrium left");
+            }
+
+            await page.Restore();
+
+            Assert.True(page.RestoreSucceed);
+            Assert.Equal("VPS10 stand-in", Unit.Value("System.UnitDescription"));
+            var state = Assert.IsType<DeviceDisconnectedWithReasonState>(Devices.DeviceContext.State);
+            Assert.IsType<RestoredSettingsReason>(state.Reason);
+            Assert.IsType<HomePageViewModel>(Presenter.Page);
+            await Until(() => Files.IsRestarting);
         }
 
         #region Helpers

@@ -1,15 +1,8 @@
-using System.Net;
-using Device;
 using MvvmCross;
 using MvvmCross.Plugin.Messenger;
-using Panther.Core.Contexts;
-using Panther.Core.Contexts.DeviceStates;
-using Panther.Core.Contexts.DeviceStates.Reasons;
 using Panther.Core.Model;
-using Panther.Core.Networking;
 using Panther.Core.ViewModels;
 using Panther.Core.ViewModels.Dialogs;
-using Panther.WPF.Networking;
 using Xunit;
 using static Panther.Tests.TestProgram;
 
@@ -18,25 +11,17 @@ namespace Panther.Tests
     /// <summary>
     /// 14.3: the label kinds other than text in the wall editor of a new VPS10 configuration (no unit): the labels list
     /// (LabelsViewModel), the label tools (LabelsEditorViewModel) and the placed labels' own commands, each through the
-    /// add/edit label dialog that the user fills in. Also the unit's power notices, with the stand-in unit on loopback.
+    /// add/edit label dialog that the user fills in.
     /// </summary>
     [Collection("Mvx.IoCProvider")]
-    public class LabelTemplatesTests : IDisposable
+    public class LabelTemplatesTests
     {
         private readonly TestPresenter _presenter = new TestPresenter();
         private readonly TestInteractionService _user = new TestInteractionService();
 
-        private readonly Unit _unit = new Unit(new UnitOptions());
-        private TcpLineServer _server;
-
         public LabelTemplatesTests()
         {
             Join(_user, _presenter);
-        }
-
-        public void Dispose()
-        {
-            _server?.Dispose();
         }
 
         /// <summary>
@@ -158,31 +143,6 @@ namespace Panther.Tests
             Assert.Equal(new[] { window.ItemT }, wall.WallCanvas.WindowList);
             Assert.Null(window.SourceTextChildLabel);
             Assert.DoesNotContain(configuration.Labels, l => l.IsDefined);
-        }
-
-        /// <summary>
-        /// Another client puts the unit in standby: the program is told, is disconnected for the standby (the user is
-        /// told why) and shows the unit in standby. Once that client takes the unit out of standby, the program logs in
-        /// again. Stand-in: System.StandbyMode, "SYSTEM POWER_MODE_CHANGED".
-        /// </summary>
-        [Fact]
-        public async Task UnitPutInStandbyByAnotherClient_DisconnectsTheProgramUntilItResumes()
-        {
-            _server = new TcpLineServer(_unit, IPAddress.Loopback, 0);
-            _server.Start();
-            Mvx.IoCProvider.RegisterSingleton<IEthernetConnection>(new EthernetConnection("127.0.0.1", _server.Port));
-            var devices = await LogInAsync("admin");
-            var other = _unit.Open(_ => { });
-            other.Handle("login(\"admin\",\"admin\")");
-
-            other.Handle("System.StandbyMode = On");
-            await Until(() => devices.DeviceContext.State is DeviceDisconnectedWithReasonState { Reason: StandbyReason });
-            Assert.Equal(StandbyMode.On, devices.DeviceContext.Device.Configuration.SystemSettings.StandbyMode);
-            await Until(() => _user.LastDialogTitle == "Disconnected from your device");
-            other.Handle("System.StandbyMode = Off");
-            await LogInAsync("admin");
-
-            Assert.Equal(DeviceState.LoggedIn, devices.DeviceContext.DeviceState);
         }
 
         /// <summary>

@@ -1,18 +1,13 @@
-using System.Net;
 using Device;
-using MvvmCross;
 using Panther.Core.Model;
 using Panther.Core.Model.DragAndDrop;
 using Panther.Core.Model.Playlists;
-using Panther.Core.Networking;
 using Panther.Core.Providers;
-using Panther.Core.Services;
-using Panther.Core.ViewModels;
 using Panther.Core.ViewModels.Dialogs;
 using Panther.Core.ViewModels.Dialogs.Mediabrowser.MediaProviderViewModels;
 using Panther.Core.ViewModels.Dialogs.Playlists.MediaBrowser.MediaItemViewModels;
-using Panther.WPF.Networking;
 using Xunit;
+using static Panther.Tests.TestProgram;
 
 namespace Panther.Tests
 {
@@ -22,39 +17,22 @@ namespace Panther.Tests
     /// storage), joined as the core App and the launcher's vendor join it; the user is the test double.
     /// </summary>
     [Collection("Mvx.IoCProvider")]
-    public class MediaStorageTests : IAsyncLifetime
+    public class MediaStorageTests : DeviceTestBase, IAsyncLifetime
     {
-        private readonly string _folder = Directory.CreateTempSubdirectory("media").FullName;
-        private readonly Unit _unit = new(new UnitOptions { MediaSlot = 3 });
-        private readonly UnitFiles _files;
-        private readonly TcpLineServer _server;
-        private readonly TestInteractionService _user = new();
         private ManagePlaylistsDialogViewModel _dialog;
 
-        public MediaStorageTests()
+        public MediaStorageTests() : base(new UnitOptions { MediaSlot = 3 })
         {
-            _files = new UnitFiles(_unit, _folder);
-            _server = new TcpLineServer(_unit, IPAddress.Loopback, 0);
-            _server.Start();
         }
 
-        private string Internal => _files.MediaStorage.DrivePath("Local");
+        private string Internal => Files.MediaStorage.DrivePath("Local");
 
-        private string Usb => _files.MediaStorage.DrivePath("USB");
+        private string Usb => Files.MediaStorage.DrivePath("USB");
 
-        public Task InitializeAsync()
-        {
-            TestProgram.Join(_user, new TestPresenter(), new TestApplicationService());
-            Mvx.IoCProvider.RegisterSingleton<IEthernetConnection>(new EthernetConnection("127.0.0.1", _server.Port));
-            return Task.CompletedTask;
-        }
-
-        public Task DisposeAsync()
+        async Task IAsyncLifetime.DisposeAsync()
         {
             _dialog?.NavigatingFrom();
-            _server.Dispose();
-            Directory.Delete(_folder, true);
-            return Task.CompletedTask;
+            await base.DisposeAsync();
         }
 
         /// <summary>
@@ -67,22 +45,22 @@ namespace Panther.Tests
             File.WriteAllBytes(Path.Combine(Internal, "clip.mp4"), new byte[100]);
             File.WriteAllText(Path.Combine(Internal, "notes.txt"), "Welcome");
             var drive = await ShowAsync<InternalStorageMediaProviderViewModel>();
-            await TestProgram.Until(() => drive.Items.Count == 2);
+            await Until(() => drive.Items.Count == 2);
             Assert.Single(drive.Items.OfType<TextMediaBrowserItemViewModel>());
 
-            _user.OnDialog = d => ((FileSystemItemDialogViewModel)d).Name = "Lobby";
-            await drive.NewFolderAsync().WaitAsync(TestProgram.Patience);
-            await TestProgram.Until(() => drive.Items.Count == 3);
+            User.OnDialog = d => ((FileSystemItemDialogViewModel)d).Name = "Lobby";
+            await drive.NewFolderAsync().WaitAsync(Patience);
+            await Until(() => drive.Items.Count == 3);
             Assert.True(Directory.Exists(Path.Combine(Internal, "Lobby")));
 
             var clip = drive.Items.OfType<VideoMediaBrowserItemViewModel>().Single();
-            _user.OnDialog = d => ((FileSystemItemDialogViewModel)d).Name = "intro";
+            User.OnDialog = d => ((FileSystemItemDialogViewModel)d).Name = "intro";
             clip.RenameItem();
-            await TestProgram.Until(() => File.Exists(Path.Combine(Internal, "intro.mp4")) && drive.Items.Any(i => i.Item.Name == "intro.mp4"));
+            await Until(() => File.Exists(Path.Combine(Internal, "intro.mp4")) && drive.Items.Any(i => i.Item.Name == "intro.mp4"));
 
             var folder = Assert.IsType<FolderMediaBrowserItemViewModel>(drive.Items.First());
             folder.DeleteItem();
-            await TestProgram.Until(() => !Directory.Exists(Path.Combine(Internal, "Lobby")) && drive.Items.Count == 2);
+            await Until(() => !Directory.Exists(Path.Combine(Internal, "Lobby")) && drive.Items.Count == 2);
             Assert.Equal(new[] { "intro.mp4", "notes.txt" }, Directory.GetFiles(Internal).Select(Path.GetFileName).Order());
         }
 
@@ -96,14 +74,14 @@ namespace Panther.Tests
             var usb = await ShowAsync<USBMediaProviderViewModel>();
             var drive = _dialog.MediaBrowser.ProvidersViewModels.OfType<InternalStorageMediaProviderViewModel>().Single();
             Assert.False(usb.HasStorage);
-            var stick = Directory.CreateDirectory(Path.Combine(_folder, "stick")).FullName;
+            var stick = Directory.CreateDirectory(Path.Combine(Folder, "stick")).FullName;
             File.WriteAllBytes(Path.Combine(stick, "clip.mp4"), new byte[100]);
             Directory.Move(stick, Usb);
-            await TestProgram.Until(() => usb.HasStorage && usb.Items.Count == 1);
+            await Until(() => usb.HasStorage && usb.Items.Count == 1);
 
             ((VideoMediaBrowserItemViewModel)usb.Items.Single()).CopyToInternal();
 
-            await TestProgram.Until(() => drive.Free == MediaStorage.InternalSize - 100);
+            await Until(() => drive.Free == MediaStorage.InternalSize - 100);
             Assert.Equal(100, new FileInfo(Path.Combine(Internal, "clip.mp4")).Length);
             Assert.True(File.Exists(Path.Combine(Usb, "clip.mp4")));
         }
@@ -124,14 +102,14 @@ namespace Panther.Tests
             }
 
             var usb = await ShowAsync<USBMediaProviderViewModel>();
-            await TestProgram.Until(() => usb.Items.Count == 2);
-            _user.OnDialog = d => ((ReplaceAllItemsDialogViewModel)d).HasConfirmed = true;
+            await Until(() => usb.Items.Count == 2);
+            User.OnDialog = d => ((ReplaceAllItemsDialogViewModel)d).HasConfirmed = true;
 
             usb.ReplaceAllItemsOnInternal();
 
             const string title = "Replace all items on the internal drive";
             // Asked, then told it is done.
-            await TestProgram.Until(() => _user.DialogTitles.Count(t => t == title) == 2);
+            await Until(() => User.DialogTitles.Count(t => t == title) == 2);
             Assert.Equal(new[] { "logo.png", "show/clip.mp4" }, Directory.GetFiles(Internal, "*", SearchOption.AllDirectories).Select(f => Path.GetRelativePath(Internal, f)).Order());
         }
 
@@ -142,17 +120,17 @@ namespace Panther.Tests
         [Fact]
         public async Task SyncGroup_AddAddItemAndDelete()
         {
-            lock (_unit.Lock)
+            lock (Unit.Lock)
             {
-                _unit.State.Find("Slot3").Set("OperatingMode", "Sync_1x8");
+                Unit.State.Find("Slot3").Set("OperatingMode", "Sync_1x8");
             }
 
             File.WriteAllBytes(Path.Combine(Internal, "lobby clip.mp4"), new byte[100]);
             File.WriteAllText(Path.Combine(Internal, "Foyer.sfg"), "");
             var groups = await ShowAsync<SyncGroupMediaProviderViewModel>();
-            await TestProgram.Until(() => groups.Items.Count == 1);
+            await Until(() => groups.Items.Count == 1);
             Assert.True(groups.CanExecuteAddSyncGroup);
-            _user.OnDialog = d => ((AddEditSyncGroupDialogViewModel)d).Name = "Lobby";
+            User.OnDialog = d => ((AddEditSyncGroupDialogViewModel)d).Name = "Lobby";
             await groups.AddSyncGroup();
             var group = groups.SelectedItem;
             Assert.Equal("Lobby.sfg", group.Item.Name);
@@ -160,15 +138,15 @@ namespace Panther.Tests
 
             var drive = _dialog.MediaBrowser.ProvidersViewModels.OfType<InternalStorageMediaProviderViewModel>().Single();
             _dialog.MediaBrowser.SelectedItem = drive;
-            await TestProgram.Until(() => drive.Items.Count == 1);
+            await Until(() => drive.Items.Count == 1);
             group.PreviewDropCommand.Execute(new ActiveQueueDropContext { ActiveQueueItem = (IPlaylistDroppableItem)drive.Items.Single(), InsertIndex = 0, PlaylistItemDragBehviour = PlaylistItemDragBehviour.Insert });
-            await TestProgram.Until(() => group.Item.Items.Count == 1);
+            await Until(() => group.Item.Items.Count == 1);
             Assert.Equal(("lobby clip.mp4", "lobby clip.mp4"), (group.Item.Items[0].Name, group.Item.Items[0].Path));
             Assert.StartsWith("8,\"lobby clip.mp4\",\"lobby clip.mp4\"", File.ReadAllText(Path.Combine(Internal, "Lobby.sfg")));
 
             _dialog.MediaBrowser.SelectedItem = groups;
             await group.SyncGroupRemove();
-            await TestProgram.Until(() => !File.Exists(Path.Combine(Internal, "Lobby.sfg")) && groups.Items.Count == 1);
+            await Until(() => !File.Exists(Path.Combine(Internal, "Lobby.sfg")) && groups.Items.Count == 1);
             Assert.Equal("Foyer.sfg", groups.Items.Single().Item.Name);
         }
 
@@ -182,12 +160,12 @@ namespace Panther.Tests
             Directory.CreateDirectory(Path.Combine(Internal, "Lobby"));
             var drive = await ShowAsync<InternalStorageMediaProviderViewModel>();
             var names = new Queue<string>(new[] { "Lobby", "Foyer" });
-            _user.OnDialog = d => ((FileSystemItemDialogViewModel)d).Name = names.Dequeue();
+            User.OnDialog = d => ((FileSystemItemDialogViewModel)d).Name = names.Dequeue();
 
-            await drive.NewFolderAsync().WaitAsync(TestProgram.Patience);
+            await drive.NewFolderAsync().WaitAsync(Patience);
 
-            Assert.Equal(new[] { "New Folder", "New Folder", "New Folder" }, _user.DialogTitles);
-            await TestProgram.Until(() => drive.Items.Count == 2);
+            Assert.Equal(new[] { "New Folder", "New Folder", "New Folder" }, User.DialogTitles);
+            await Until(() => drive.Items.Count == 2);
             Assert.Equal(new[] { "Foyer", "Lobby" }, Directory.GetDirectories(Internal).Select(Path.GetFileName).Order());
         }
 
@@ -199,9 +177,8 @@ namespace Panther.Tests
         /// </summary>
         private async Task<T> ShowAsync<T>() where T : class, IMediaProviderViewModel
         {
-            await TestProgram.LogInAsync("admin");
-            await ObjectCreator.CreateAndStart<ConnectToDeviceDialogViewModel>().ReadAsync();
-            var configuration = Mvx.IoCProvider.Resolve<IConfigurationService>().Configuration;
+            await ConnectAndReadAsync();
+            var configuration = Configurations.Configuration;
             var channel = (Media4KInputConnector)configuration.Slots.Single(s => s.Number == 3).Card.GetConnectors().First();
             _dialog = ObjectCreator.CreateAndStart<ManagePlaylistsDialogViewModel>(new { channel });
             var provider = _dialog.MediaBrowser.ProvidersViewModels.OfType<T>().Single();

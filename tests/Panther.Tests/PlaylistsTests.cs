@@ -1,56 +1,33 @@
-using System.Net;
 using Device;
 using Encoder100StandIn;
-using MvvmCross;
 using Panther.Core.Model;
 using Panther.Core.Model.DragAndDrop;
 using Panther.Core.Model.Playlists;
-using Panther.Core.Model.Playlists.MediaBrowser;
-using Panther.Core.Networking;
 using Panther.Core.Providers;
 using Panther.Core.Resources;
-using Panther.Core.Services;
 using Panther.Core.ViewModels;
 using Panther.Core.ViewModels.Dialogs;
 using Panther.Core.ViewModels.Dialogs.Mediabrowser.MediaProviderViewModels;
 using Panther.Core.ViewModels.Dialogs.Playlists.MediaBrowser.MediaItemViewModels;
 using Panther.Core.ViewModels.Dialogs.Playlists.PlayerStates;
-using Panther.WPF.Networking;
 using SV2Client;
 using Xunit;
+using static Panther.Tests.TestProgram;
 
 namespace Panther.Tests
 {
     /// <summary>
     /// Playlists, IP streams and the player in the manage-playlists dialog of a media input (ManagePlaylistsDialogViewModel),
-    /// joined as the core App and the launcher's vendor join it, logged in to the stand-in unit (a VPS10 with a media card
+    /// and the settings pages of playlists and IP streams, joined as the core App and the launcher's vendor join it, logged in to the stand-in unit (a VPS10 with a media card
     /// in slot 3) on loopback; the user is the test double.
     /// </summary>
     [Collection("Mvx.IoCProvider")]
-    public class PlaylistsTests : IAsyncLifetime
+    public class PlaylistsTests : DeviceTestBase
     {
-        private readonly Unit _unit = new(new UnitOptions { MediaSlot = 3 });
-        private readonly TcpLineServer _server;
-        private readonly TestInteractionService _user = new();
         private ManagePlaylistsDialogViewModel _dialog;
 
-        public PlaylistsTests()
+        public PlaylistsTests() : base(new UnitOptions { MediaSlot = 3 })
         {
-            _server = new TcpLineServer(_unit, IPAddress.Loopback, 0);
-            _server.Start();
-        }
-
-        public Task InitializeAsync()
-        {
-            TestProgram.Join(_user, new TestPresenter(), new TestApplicationService());
-            Mvx.IoCProvider.RegisterSingleton<IEthernetConnection>(new EthernetConnection("127.0.0.1", _server.Port));
-            return Task.CompletedTask;
-        }
-
-        public Task DisposeAsync()
-        {
-            _server.Dispose();
-            return Task.CompletedTask;
         }
 
         /// <summary>
@@ -61,19 +38,19 @@ namespace Panther.Tests
         public async Task Playlist_AddedEditedAndDeleted()
         {
             var (playlists, playlist) = await AddPlaylistWithStreamAsync("Morning");
-            Assert.Equal(("Morning", "Slot3"), (_unit.Value("Playlists.Playlist1.Name"), _unit.Value("Playlists.Playlist1.Slot")));
-            Assert.StartsWith("1,\"Lobby\"", UnitValues("Playlists.Playlist1.Items").Single());
+            Assert.Equal(("Morning", "Slot3"), (Unit.Value("Playlists.Playlist1.Name"), Unit.Value("Playlists.Playlist1.Slot")));
+            Assert.StartsWith("1,\"Lobby\"", Unit.Values("Playlists.Playlist1.Items").Single());
 
             playlist.SelectedItem = playlist.Item.Item.Items.Single();
             await playlist.PlaylistRemoveItem();
-            _user.OnDialog = d => ((AddEditPlaylistDialogViewModel)d).Name = "Evening";
+            User.OnDialog = d => ((AddEditPlaylistDialogViewModel)d).Name = "Evening";
             await playlist.PlaylistEdit();
-            await TestProgram.Until(() => _unit.Value("Playlists.Playlist1.Name") == "Evening");
-            Assert.Empty(UnitValues("Playlists.Playlist1.Items"));
+            await Until(() => Unit.Value("Playlists.Playlist1.Name") == "Evening");
+            Assert.Empty(Unit.Values("Playlists.Playlist1.Items"));
 
             await playlist.PlaylistRemove();
-            await TestProgram.Until(() => playlists.Items.Count == 0);
-            Assert.Equal(("", "NULL"), (_unit.Value("Playlists.Playlist1.Name"), _unit.Value("Playlists.Playlist1.Slot")));
+            await Until(() => playlists.Items.Count == 0);
+            Assert.Equal(("", "NULL"), (Unit.Value("Playlists.Playlist1.Name"), Unit.Value("Playlists.Playlist1.Slot")));
         }
 
         /// <summary>
@@ -87,9 +64,9 @@ namespace Panther.Tests
 
             await playlist.PlaylistLoadAndPlay();
 
-            await TestProgram.Until(() => queue.PlayerContext.PlayerState == PlayerState.Playing);
+            await Until(() => queue.PlayerContext.PlayerState == PlayerState.Playing);
             Assert.Equal("Lobby", Assert.Single(queue.ActiveQueue.Items).Name);
-            Assert.Equal(("Playing", "()"), (_unit.Value("Slot3.In1.ActiveQueue.Status"), _unit.Value("Slot3.In1.ActiveQueue.Play")));
+            Assert.Equal(("Playing", "()"), (Unit.Value("Slot3.In1.ActiveQueue.Status"), Unit.Value("Slot3.In1.ActiveQueue.Play")));
         }
 
         /// <summary>
@@ -103,14 +80,14 @@ namespace Panther.Tests
             var streams = await AddStreamAsync("Lobby", "rtsp://127.0.0.1/lobby");
             var stream = Assert.IsType<IPStreamMediaBrowserItemViewModel>(streams.SelectedItem);
 
-            _user.OnDialog = d => ((AddEditIPStreamDialogViewModel)d).Name = "Foyer";
-            _user.OnDialog += d => ((AddEditIPStreamDialogViewModel)d).URL = "rtsp://127.0.0.1/foyer";
+            User.OnDialog = d => ((AddEditIPStreamDialogViewModel)d).Name = "Foyer";
+            User.OnDialog += d => ((AddEditIPStreamDialogViewModel)d).URL = "rtsp://127.0.0.1/foyer";
             await stream.EditItem();
-            await TestProgram.Until(() => _unit.Value("IPStreams.Stream1.Name") == "Foyer" && _unit.Value("IPStreams.Stream1.URL") == "rtsp://127.0.0.1/foyer");
+            await Until(() => Unit.Value("IPStreams.Stream1.Name") == "Foyer" && Unit.Value("IPStreams.Stream1.URL") == "rtsp://127.0.0.1/foyer");
 
             await stream.RemoveItem();
-            await TestProgram.Until(() => !streams.Items.Contains(stream));
-            await TestProgram.Until(() => _unit.Value("IPStreams.Stream1.Name") == "");
+            await Until(() => !streams.Items.Contains(stream));
+            await Until(() => Unit.Value("IPStreams.Stream1.Name") == "");
         }
 
         /// <summary>
@@ -128,16 +105,16 @@ namespace Panther.Tests
                 var playlists = await AddPlaylistAsync("Morning");
                 var streams = Provider<IPStreamsMediaProviderViewModel>();
                 _dialog.MediaBrowser.SelectedItem = streams;
-                _user.OnDialog = d => ((FindEncoder100DialogViewModel)d).IPAddress = new Uri(host.Urls.First()).Authority;
+                User.OnDialog = d => ((FindEncoder100DialogViewModel)d).IPAddress = new Uri(host.Urls.First()).Authority;
                 await streams.FindEncoder100();
-                await TestProgram.Until(() => streams.Items.OfType<Encoder100MediaBrowserItemViewModel>().Any());
+                await Until(() => streams.Items.OfType<Encoder100MediaBrowserItemViewModel>().Any());
 
                 streams.Items.OfType<Encoder100MediaBrowserItemViewModel>().Single().UnicastAddToPlaylist();
 
                 var playlist = ((PlaylistMediaBrowserItemViewModel)playlists.SelectedItem).Item.Item;
-                await TestProgram.Until(() => playlist.Items.Count == 1);
+                await Until(() => playlist.Items.Count == 1);
                 Assert.Equal("Stage", playlist.Items.Single().Name);
-                Assert.StartsWith($"{(int)ActiveItemType.Encoder100},\"Stage\"", UnitValues("Playlists.Playlist1.Items").Single());
+                Assert.StartsWith($"{(int)ActiveItemType.Encoder100},\"Stage\"", Unit.Values("Playlists.Playlist1.Items").Single());
             }
             finally
             {
@@ -160,8 +137,8 @@ namespace Panther.Tests
 
             await queue.ActiveQueueStop();
 
-            await TestProgram.Until(() => queue.PlayerContext.PlayerState == PlayerState.Idle);
-            Assert.Equal((PlayerStatus.Idle, "Idle"), (queue.ActiveQueue.Status, _unit.Value("Slot3.In1.ActiveQueue.Status")));
+            await Until(() => queue.PlayerContext.PlayerState == PlayerState.Idle);
+            Assert.Equal((PlayerStatus.Idle, "Idle"), (queue.ActiveQueue.Status, Unit.Value("Slot3.In1.ActiveQueue.Status")));
         }
 
         /// <summary>
@@ -177,26 +154,71 @@ namespace Panther.Tests
             await DropIntoQueueAsync();
             await queue.ActiveQueuePlay();
 
-            _user.Answer = MessageDialogButtons.Negative;
+            User.Answer = MessageDialogButtons.Negative;
             await playlist.PlaylistLoad();
-            Assert.Equal(string.Format(LocalStrings.Playlist_LoadPlaylist_Warning_Header, "Slot3.In1"), _user.LastDialogTitle);
-            Assert.StartsWith("1,\"Roof\"", UnitValues("Slot3.In1.QueueItems").Single());
+            Assert.Equal(string.Format(LocalStrings.Playlist_LoadPlaylist_Warning_Header, "Slot3.In1"), User.LastDialogTitle);
+            Assert.StartsWith("1,\"Roof\"", Unit.Values("Slot3.In1.QueueItems").Single());
 
-            _user.Answer = MessageDialogButtons.Affirmative;
+            User.Answer = MessageDialogButtons.Affirmative;
             await playlist.PlaylistLoad();
-            await TestProgram.Until(() => queue.ActiveQueue.Items.SingleOrDefault()?.Name == "Lobby");
+            await Until(() => queue.ActiveQueue.Items.SingleOrDefault()?.Name == "Lobby");
+        }
+
+        /// <summary>
+        /// 14.6 playlists settings (PlaylistSettingsViewModel, picked in the settings menu): the unit's playlists as read,
+        /// the media card as the only source; one removed (and saved), then all removed and the unit's saved ones cleared.
+        /// </summary>
+        [Fact]
+        public async Task Settings_PlaylistsListsTheUnitsPlaylistsAndRemovesThem()
+        {
+            var page = (await ShowSettingsReadAsync(SettingTypes.Playlists, "Slot", ("Playlists.Playlist2", "Morning", "Slot3"), ("Playlists.Playlist5", "Evening", "Slot3"))).PlaylistSettingsViewModel;
+            Assert.Equal((20, 2, "Slot3"), (page.Playlists.Count, page.TotalUsedPlaylists, Assert.Single(page.AvipSlots)));
+
+            await page.Playlists.Single(p => p.Name == "Morning").RemovePlaylistAction();
+            Assert.Equal(("", "NULL", "()"), (Unit.Value("Playlists.Playlist2.Name"), Unit.Value("Playlists.Playlist2.Slot"), Unit.Value("Playlists.Playlist2.Save")));
+
+            await page.RemoveAllPlaylists();
+            Assert.Equal(("", "()"), (Unit.Value("Playlists.Playlist5.Name"), Unit.Value("System.ClearSavedPlaylists")));
+        }
+
+        /// <summary>
+        /// 14.6 IP stream configuration (IPStreamConfigurationViewModel, picked in the settings menu): the unit's saved
+        /// streams as read; all removed, their slots freed on the unit and its saved streams cleared.
+        /// </summary>
+        [Fact]
+        public async Task Settings_IPStreamsListsTheUnitsStreamsAndRemovesThem()
+        {
+            var page = (await ShowSettingsReadAsync(SettingTypes.IPStreamConfiguration, "URL", ("IPStreams.Stream1", "Lobby", "rtsp://127.0.0.1/lobby"), ("IPStreams.Stream4", "Roof", "rtsp://127.0.0.1/roof"))).IPStreamConfigurationViewModel;
+            var streams = page.IPStreamsMediaProviderViewModel;
+            await Until(() => streams.Items.Count == 2);
+            Assert.Equal(new[] { "Lobby", "Roof" }, streams.Items.Select(i => i.Item.Name));
+
+            await page.RemoveAllIPStreams();
+
+            Assert.True(page.IsRootEmpty);
+            Assert.Equal(new[] { "", "", "()" }, new[] { "IPStreams.Stream1.Name", "IPStreams.Stream4.Name", "System.ClearSavedIPStreams" }.Select(Unit.Value));
         }
 
         #region Helpers
 
         private T Provider<T>() => _dialog.MediaBrowser.ProvidersViewModels.OfType<T>().Single();
 
-        private List<string> UnitValues(string path)
+        /// <summary>
+        /// Gives the unit's items their name and one other property (a playlist's card, a stream's URL), logs in, reads the
+        /// unit and shows the settings page picked.
+        /// </summary>
+        private async Task<SettingsPageViewModel> ShowSettingsReadAsync(SettingTypes page, string property, params (string Item, string Name, string Value)[] items)
         {
-            lock (_unit.Lock)
+            lock (Unit.Lock)
             {
-                return _unit.State.Find(path).Children.Select(c => c.Value).ToList();
+                foreach (var (item, name, value) in items)
+                {
+                    Unit.State.Find(item).Set("Name", name).Set(property, value);
+                }
             }
+
+            await ConnectAndReadAsync();
+            return await ShowSettingsAsync(pick: page);
         }
 
         /// <summary>
@@ -204,9 +226,8 @@ namespace Panther.Tests
         /// </summary>
         private async Task OpenDialogAsync()
         {
-            await TestProgram.LogInAsync("admin");
-            await ObjectCreator.CreateAndStart<ConnectToDeviceDialogViewModel>().ReadAsync();
-            var configuration = Mvx.IoCProvider.Resolve<IConfigurationService>().Configuration;
+            await ConnectAndReadAsync();
+            var configuration = Configurations.Configuration;
             var channel = (Media4KInputConnector)configuration.Slots.Single(s => s.Number == 3).Card.GetConnectors().First();
             _dialog = ObjectCreator.CreateAndStart<ManagePlaylistsDialogViewModel>(new { channel });
         }
@@ -215,8 +236,8 @@ namespace Panther.Tests
         {
             var streams = Provider<IPStreamsMediaProviderViewModel>();
             _dialog.MediaBrowser.SelectedItem = streams;
-            _user.OnDialog = d => ((AddEditIPStreamDialogViewModel)d).Name = name;
-            _user.OnDialog += d => ((AddEditIPStreamDialogViewModel)d).URL = url;
+            User.OnDialog = d => ((AddEditIPStreamDialogViewModel)d).Name = name;
+            User.OnDialog += d => ((AddEditIPStreamDialogViewModel)d).URL = url;
             await streams.AddIPStream();
             return streams;
         }
@@ -225,7 +246,7 @@ namespace Panther.Tests
         {
             var playlists = Provider<PlaylistsMediaProviderViewModel>();
             _dialog.MediaBrowser.SelectedItem = playlists;
-            _user.OnDialog = d => ((AddEditPlaylistDialogViewModel)d).Name = name;
+            User.OnDialog = d => ((AddEditPlaylistDialogViewModel)d).Name = name;
             await playlists.AddPlaylist();
             return playlists;
         }
@@ -241,7 +262,7 @@ namespace Panther.Tests
             var playlists = await AddPlaylistAsync(name);
             var playlist = Assert.IsType<PlaylistMediaBrowserItemViewModel>(playlists.SelectedItem);
             playlist.PreviewDropCommand.Execute(new ActiveQueueDropContext { ActiveQueueItem = stream, InsertIndex = 0, PlaylistItemDragBehviour = PlaylistItemDragBehviour.Insert });
-            await TestProgram.Until(() => playlist.Item.Item.Items.Count == 1);
+            await Until(() => playlist.Item.Item.Items.Count == 1);
             return (playlists, playlist);
         }
 
@@ -250,7 +271,7 @@ namespace Panther.Tests
             var queue = _dialog.ActiveQueueViewModel;
             var stream = (IPlaylistDroppableItem)Provider<IPStreamsMediaProviderViewModel>().SelectedItem;
             queue.PreviewDropCommand.Execute(new ActiveQueueDropContext { ActiveQueueItem = stream, InsertIndex = queue.ActiveQueue.Items.Count, PlaylistItemDragBehviour = PlaylistItemDragBehviour.Insert });
-            await TestProgram.Until(() => queue.ActiveQueue.Items.Count == 1);
+            await Until(() => queue.ActiveQueue.Items.Count == 1);
         }
 
         #endregion

@@ -256,6 +256,7 @@ namespace Panther.Tests
             Mvx.IoCProvider.Resolve<IDeviceDiscoveryService>().DeviceManager.StopDeviceManagement();
             Server.Dispose();
             await Ftp.DisposeAsync();
+            Files.Dispose();
             Directory.Delete(Folder, true);
         }
     }

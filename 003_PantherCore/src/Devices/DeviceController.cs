@@ -49,6 +49,7 @@ namespace Panther.Core.Devices
         public DeviceController()
         {
             MessageProcessor = ObjectCreator.Create<MessageProcessor>();
+            Connection = new ClosedConnection();
             MessageProcessor.RegisterMessageHandler(new RestartMessageHandler(_ =>
             {
                 RestartDetected?.Invoke(this, EventArgs.Empty);

@@ -71,6 +71,8 @@ namespace Panther.Core.Devices.Controllers
             }
 
             config.Deserialise(data, this.Device, Device.Configuration);
+            // What the unit holds is the accepted state, so a stream cleared later is sent as a change.
+            config.AcceptChanges();
 
             return config;
         }

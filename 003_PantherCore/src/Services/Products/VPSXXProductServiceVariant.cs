@@ -53,6 +53,7 @@ namespace Panther.Core.Services.Products
 			device.EventManager.Register(ObjectCreator.Create<CanvasOptionsEvents>());
 			device.EventManager.Register(ObjectCreator.Create<MediaStorageEvents>());
 			device.EventManager.Register(ObjectCreator.Create<MediaPlayerEvents>());
+			device.EventManager.Register(ObjectCreator.Create<ModuleCoreTemperatureEvents>());
 		}
 
 		/// <summary>
