@@ -40,7 +40,9 @@ namespace Panther.Tests
             object read = null;
             User.OnDialogAsync = async d =>
             {
-                var module = (AvipCardSettingsViewModel)d;
+                // The shell's alert for the over-temperature, shown over the dialog, is dismissed.
+                if (d is not AvipCardSettingsViewModel module)
+                    return;
                 await Until(() => module.MACAddress != null);
                 read = (module.SelectedNetworkConfiguration, module.DHCP_IPAddress, module.MACAddress, module.LinkSpeed);
                 Unit.SetCoreTemperature("Slot3", 90);
@@ -58,6 +60,7 @@ namespace Panther.Tests
             await Until(() => Unit.Value("System.SaveLiveConfig") != null);
 
             Assert.Equal((AvipNetworkMode.DHCP, "127.0.0.3", "00:11:22:33:44:55", 1000), read);
+            Assert.Contains("Module health alert (Slot3)", User.DialogTitles);
             Assert.Equal(
                 new[] { "Static", "127.0.0.7", "255.255.255.0", "127.0.0.1", "()", "()" },
                 new[] { "Slot3.Networking.Mode", "Slot3.Networking.IPAddress", "Slot3.Networking.IPSubnetMask", "Slot3.Networking.IPGateway", "Slot3.Networking.RestartEthernet", "System.SaveLiveConfig" }.Select(Unit.Value));

@@ -25,7 +25,8 @@ namespace Panther.Tests
 
         public CoreAppTests()
         {
-            Join(_interaction, _presenter, new TestApplicationService());
+            // The start test shows the shell itself.
+            Join(_interaction, _presenter, new TestApplicationService(), shell: false);
         }
 
         public void Dispose()

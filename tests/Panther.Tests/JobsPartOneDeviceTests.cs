@@ -1,6 +1,5 @@
 using Device;
 using MvvmCross;
-using MvvmCross.Navigation;
 using Panther.Core.Contexts;
 using Panther.Core.Contexts.DeviceStates;
 using Panther.Core.Contexts.DeviceStates.Reasons;
@@ -59,8 +58,6 @@ namespace Panther.Tests
         [Fact]
         public async Task LoginDialog_RefusesAnEmptyHostAndAWrongPasswordThenLogsIn()
         {
-            // The shell, as the core App starts it.
-            await Mvx.IoCProvider.Resolve<IMvxNavigationService>().Navigate<MainViewModel>();
             var home = await ShowAsync<HomePageViewModel>();
             var dialogs = new List<LoginToDeviceDialogViewModel>();
             var passwords = new Queue<string>(new[] { "wrong", "secret" });
@@ -162,8 +159,9 @@ namespace Panther.Tests
             other.Handle("login(\"admin\",\"secret\")");
 
             other.Handle("System.StandbyMode = On");
-            await Until(() => devices.DeviceContext.State is DeviceDisconnectedWithReasonState { Reason: StandbyReason });
-            Assert.Equal(StandbyMode.On, devices.DeviceContext.Device.Configuration.SystemSettings.StandbyMode);
+            // The program leaves the logged-in state first, then shows the standby.
+            await Until(() => devices.DeviceContext.State is DeviceDisconnectedWithReasonState { Reason: StandbyReason }
+                && devices.DeviceContext.Device.Configuration.SystemSettings.StandbyMode == StandbyMode.On);
             await Until(() => User.LastDialogTitle == "Disconnected from your device");
             other.Handle("System.StandbyMode = Off");
             await TestProgram.LogInAsync("secret");

@@ -153,6 +153,8 @@ namespace Panther.Tests
             await AddStreamAsync("Roof", "rtsp://127.0.0.1/roof");
             await DropIntoQueueAsync();
             await queue.ActiveQueuePlay();
+            // The player's status comes with the unit's event.
+            await Until(() => queue.ActiveQueue.Status == PlayerStatus.Playing);
 
             User.Answer = MessageDialogButtons.Negative;
             await playlist.PlaylistLoad();

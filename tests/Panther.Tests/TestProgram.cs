@@ -45,7 +45,7 @@ namespace Panther.Tests
             LocalStrings.Manager.Load("Launcher.WPF.Resources.LocalStrings", typeof(TestProgram).Assembly);
         }
 
-        public static MvxIoCContainer Join(IInteractionService user, TestPresenter presenter = null, IApplicationService application = null)
+        public static MvxIoCContainer Join(IInteractionService user, TestPresenter presenter = null, IApplicationService application = null, bool shell = true)
         {
             var ioc = new MvxIoCContainer();
             Mvx.IoCProvider = ioc;
@@ -69,6 +69,18 @@ namespace Panther.Tests
             ioc.ConstructAndRegisterSingleton<IEncoder100Service, Encoder100Service>();
             ioc.ConstructAndRegisterSingleton<IEztvServerService, EztvServerService>();
             ioc.Resolve<IVendorService>().Vendor = new Launcher.WPF.Vendor();
+
+            // The shell, as the core App's start shows it before the licence check (its status bar asks WPF for the
+            // desktop's resolution: left out).
+            if (shell)
+            {
+                var navigation = ioc.Resolve<IMvxNavigationService>();
+                ioc.RegisterSingleton(ioc.IoCConstruct<MainViewModel>());
+                navigation.Navigate<MainViewModel>().Wait();
+                navigation.Navigate<MainMenuViewModel>().Wait();
+                navigation.Navigate<HeaderViewModel>().Wait();
+            }
+
             return ioc;
         }
 
