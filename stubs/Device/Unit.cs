@@ -235,7 +235,11 @@ public sealed class Unit
         {
             var (cardType, connectorType, connectors) = cards[slot - 1];
             var node = root.Ensure("Slot" + slot).Set("CardType", cardType, true).Set("Status", "READY", true);
-            node.Ensure("Carddata").Set("Temperature", 40, true);
+            var carddata = node.Ensure("Carddata").Set("Alerts", "OK", true).Set("CoreTemperature", 40, true);
+            if (connectorType == "Out")
+            {
+                carddata.Set("MemoryStatus", "OK", true);
+            }
             for (var n = 1; n <= connectors; n++)
             {
                 var connector = node.Ensure(connectorType + n).Set("Alias", "NULL").Set("Status", "OK", true);

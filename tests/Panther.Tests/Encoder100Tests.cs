@@ -102,6 +102,31 @@ namespace Panther.Tests
         }
 
         /// <summary>
+        /// 14.2 reboot: once the settings dialog has sent its settings, its Reboot restarts the unit, which the next poll
+        /// sees as a new boot; the dialog closes with the unit marked not accessible. (The dialog gives the unit 10 s to
+        /// restart.)
+        /// </summary>
+        [Fact]
+        public async Task ManageEncoder100_RebootRestartsTheUnit()
+        {
+            var item = await FindUnitAsync();
+            var bootMark = ((ContextData)(await WaitForAsync((u, c) => c?.General != null)).Context).General.BootMark;
+            ManageEncoder100DialogViewModel dialog = null;
+            _user.OnDialog = d => dialog = (ManageEncoder100DialogViewModel)d;
+            _user.OnDialogAsync = async _ =>
+            {
+                // The program's own password replaces the factory one when settings are first sent.
+                await dialog.Apply();
+                await dialog.RebootDevice();
+            };
+
+            await item.ManageDevice();
+
+            Assert.False(dialog.Encoder.IsAccessible);
+            await WaitForAsync((u, c) => c.General.BootMark == bootMark + 1);
+        }
+
+        /// <summary>
         /// 14.2 start and stop: the listed unit's commands change its state, seen by the program with the bitrate it
         /// streams at.
         /// </summary>
@@ -188,17 +213,6 @@ namespace Panther.Tests
             Assert.True((await SendAsync(unit, s => s.FriendlyName = "Accepted")).IsCompleteSuccess());
         }
 
-        [Fact]
-        public async Task RebootIsSeenAsANewBootByTheNextPoll()
-        {
-            await AddAndMonitorAsync();
-            var unit = Access.Monitor.Units.Single();
-            var bootMark = ((ContextData)unit.Context).General.BootMark;
-
-            Assert.True((await Access.GarvevikController.RebootAsync(unit.Uuid, unit.Uri, CancellationToken.None)).IsSuccess);
-
-            await WaitForAsync((u, c) => c.General.BootMark == bootMark + 1);
-        }
 
         [Fact]
         public async Task UnitThatStopsAnsweringTurnsUnresponsive()

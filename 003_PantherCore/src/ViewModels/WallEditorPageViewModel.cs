@@ -116,7 +116,7 @@ namespace Panther.Core.ViewModels
 			Messenger?.UnsubscribeGuarded(ref _editorPixelModeChangedMessageToken);
 
 			ConfigurationService.Configuration.DisableUndoCapturing();
-			DeviceManagerService.DeviceContext.Device.PropertyChanged -= DeviceContext_PropertyChanged;
+			DeviceManagerService.DeviceContext.PropertyChanged -= DeviceContext_PropertyChanged;
 
 			ConfigurationService.Configuration.SelectionState.PropertyChanged -= SelectionState_PropertyChanged;
 
