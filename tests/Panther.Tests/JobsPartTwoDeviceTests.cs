@@ -15,10 +15,12 @@ using Panther.Core.Model.Playlists;
 using Panther.Core.Providers;
 using Panther.Core.Resources;
 using Panther.Core.Services;
+using Panther.Core.Services.Debugging;
 using Panther.Core.ViewModels;
 using Panther.Core.ViewModels.Dialogs;
 using Panther.Core.ViewModels.Dialogs.Mediabrowser.MediaProviderViewModels;
 using Panther.Core.ViewModels.Dialogs.Playlists.PlayerStates;
+using Panther.WPF.Services.Debugging;
 using Xunit;
 using static Panther.Tests.TestProgram;
 
@@ -536,6 +538,56 @@ namespace Panther.Tests
             Assert.IsType<RestoredSettingsReason>(state.Reason);
             Assert.IsType<HomePageViewModel>(Presenter.Page);
             await Until(() => Files.IsRestarting);
+        }
+
+        /// <summary>
+        /// 14.9: the debug page (DebugPageViewModel), opened from the main menu while logged in, runs the script the user
+        /// picks through the debug service (DebugService, as Setup registers it): with no loop count it
+        /// repeats its commands (a setting sent to the unit, a read of the configuration) until Cancel stops it.
+        /// </summary>
+        [Fact]
+        public async Task Debug_RunsThePickedScriptOnTheUnitUntilCancelled()
+        {
+            await ConnectAndReadAsync();
+            await Presenter.Shown.OfType<MainMenuViewModel>().Single().GoDebug();
+            var page = Assert.IsType<DebugPageViewModel>(Presenter.Page);
+            User.LoadFileName = Path.Combine(Folder, "script.json");
+            File.WriteAllText(User.LoadFileName, """{ "Configuration": { "Loops": 0 }, "Commands": [ "send System.UnitDescription = Atrium", "readconfiguration" ] }""");
+            var debug = (DebugService)Resolve<IDebugService>();
+
+            await page.ExecuteScript();
+            await Until(() => debug.Count >= 2);
+            await page.Cancel();
+
+            await Until(() => debug.CanExecuteCancel);
+            Assert.Equal("Atrium", Unit.Value("System.UnitDescription"));
+            // A read cancelled goes back to logged in after it has ended.
+            await Until(() => Devices.DeviceContext.DeviceState == DeviceState.LoggedIn);
+        }
+
+        /// <summary>
+        /// 14.9: help opens what the product of the launcher's vendor names: the main menu's help offers the choice that
+        /// opens the product's help; a dialog's help button (the system alerts dialog), shown while the vendor allows
+        /// help, opens the dialog's help page; a vendor without help hides it.
+        /// </summary>
+        [Fact]
+        public async Task Help_OpensTheProductsHelpFromTheMenuAndADialog()
+        {
+            await NewConfigurationAsync("Lobby wall");
+            var menu = Presenter.Shown.OfType<MainMenuViewModel>().Single();
+            var alerts = ObjectCreator.CreateAndStart<SystemAlertsDialogViewModel>("Error_FF");
+
+            menu.GoHelp();
+            Assert.True(menu.ShowChooseHelp);
+            menu.GoHelpCALICOCS();
+            Assert.True(alerts.ShowHelp);
+            alerts.GoHelp();
+
+            Assert.False(menu.ShowChooseHelp);
+            var product = Resolve<IProductService>().Product;
+            Assert.Equal(new[] { product.VisitHelpHome, product.VisitHelpSystemAlertsErrors }, Application.Opened);
+            Resolve<IVendorService>().Vendor.ShowHelp = false;
+            Assert.False(alerts.ShowHelp);
         }
 
         #region Helpers

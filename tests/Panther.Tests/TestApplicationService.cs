@@ -43,7 +43,14 @@ namespace Panther.Tests
         public int MicronsToCanvasPoints(double microns, double pixelSize) => _units.MicronsToCanvasPoints(microns, pixelSize, Mode);
         public int MicronsToCanvasPoints(double microns, double pixelSize, PixelMode pixelMode) => _units.MicronsToCanvasPoints(microns, pixelSize, pixelMode);
         public int WallPixelsToCanvasPoints(double wallPixels, double pixelSize) => _units.WallPixelsToCanvasPoints(wallPixels, pixelSize, Mode);
-        public string Open(string pathToHelpFile) => pathToHelpFile;
+        /// <summary>What the program opened (help pages).</summary>
+        public List<string> Opened { get; } = new List<string>();
+
+        public string Open(string pathToHelpFile)
+        {
+            Opened.Add(pathToHelpFile);
+            return pathToHelpFile;
+        }
         public void Save() { }
         public Task CheckDesktopResolutionAsync() => Task.CompletedTask;
         public Task<bool> RequestCloseAsync() => Task.FromResult(true);

@@ -12,11 +12,13 @@ using Panther.Core.Networking;
 using Panther.Core.Providers;
 using Panther.Core.Resources;
 using Panther.Core.Services;
+using Panther.Core.Services.Debugging;
 using Panther.Core.ViewModels;
 using Panther.Core.ViewModels.ConfigurationEditor;
 using Panther.Core.ViewModels.Dialogs;
 using Panther.WPF.Networking;
 using Panther.WPF.Services;
+using Panther.WPF.Services.Debugging;
 using Xunit;
 
 namespace Panther.Tests
@@ -68,6 +70,7 @@ namespace Panther.Tests
             ioc.ConstructAndRegisterSingleton<IConsoleMessageService, ConsoleMessageService>();
             ioc.ConstructAndRegisterSingleton<IEncoder100Service, Encoder100Service>();
             ioc.ConstructAndRegisterSingleton<IEztvServerService, EztvServerService>();
+            ioc.ConstructAndRegisterSingleton<IDebugService, DebugService>();
             ioc.Resolve<IVendorService>().Vendor = new Launcher.WPF.Vendor();
 
             // The shell, as the core App's start shows it before the licence check (its status bar asks WPF for the
