@@ -72,22 +72,16 @@ public sealed class MediaStorage
             return SyncGroup(method, arguments, reply);
         }
 
-        var needed = method switch
+        var unknownOrMissing = CheckArguments(method switch
         {
             "listdirectory" => 4,
             "copy" or "move" => 2,
             "delete" or "createdirectory" => 1,
             _ => -1,
-        };
-        if (needed < 0)
+        }, arguments, reply);
+        if (unknownOrMissing != false)
         {
-            return null;
-        }
-
-        if (arguments.Count < needed)
-        {
-            reply.Add("!Error -110 : More parameters expected");
-            return true;
+            return unknownOrMissing;
         }
 
         if (method == "listdirectory")
@@ -118,6 +112,26 @@ public sealed class MediaStorage
         // The operation is done: the program waits for this after the command's reply.
         _ = Task.Run(() => _unit.RaiseEvent(Category, "OPERATION_DONE", _card, result.ToString()));
         return true;
+    }
+
+    /// <summary>
+    /// For a method taking needed arguments (-1: not a method of the storage): null for no such method, true when
+    /// arguments are missing (the error is in the reply), false to go on.
+    /// </summary>
+    private static bool? CheckArguments(int needed, List<string> arguments, List<string> reply)
+    {
+        if (needed < 0)
+        {
+            return null;
+        }
+
+        if (arguments.Count < needed)
+        {
+            reply.Add("!Error -110 : More parameters expected");
+            return true;
+        }
+
+        return false;
     }
 
     #region Drives
@@ -346,22 +360,16 @@ public sealed class MediaStorage
     /// </summary>
     private bool? SyncGroup(string method, List<string> arguments, List<string> reply)
     {
-        var needed = method switch
+        var unknownOrMissing = CheckArguments(method switch
         {
             "replaceitem" => 9,
             "items" => 1,
             "swap" => 3,
             _ => -1,
-        };
-        if (needed < 0)
+        }, arguments, reply);
+        if (unknownOrMissing != false)
         {
-            return null;
-        }
-
-        if (arguments.Count < needed)
-        {
-            reply.Add("!Error -110 : More parameters expected");
-            return true;
+            return unknownOrMissing;
         }
 
         var file = Resolve("Local", arguments[0] + ".sfg");
