@@ -2,10 +2,13 @@ using System.Reflection;
 using MvvmCross;
 using MvvmCross.Base;
 using MvvmCross.IoC;
+using MvvmCross.Navigation;
 using MvvmCross.Views;
 using Panther.Core;
+using Panther.Core.Model;
 using Panther.Core.Services;
 using Panther.Core.Stores.IO;
+using Panther.Core.ViewModels;
 using Panther.Core.ViewModels.Dialogs;
 using Panther.WPF;
 using Panther.WPF.Services;
@@ -85,6 +88,34 @@ namespace Panther.Tests
             configurationService.Configuration.AcceptChanges();
             Assert.True(await service.RequestCloseAsync());
             Assert.Single(_interaction.DialogTitles);
+        }
+
+        [Fact]
+        public async Task SecondStart_WithSavedSettings_ShowsHomePageWithRecentDevice()
+        {
+            // The documents folder the program's file store finds (XDG_DOCUMENTS_DIR on Linux).
+            Environment.SetEnvironmentVariable("XDG_DOCUMENTS_DIR", _documents);
+            try
+            {
+                // The first start saves a unit logged in to and the editor's canvas mode.
+                new TestSetup().Initialize();
+                var settings = Mvx.IoCProvider.Resolve<IApplicationService>().ApplicationSettings;
+                settings.RecentDevices.Add(new RecentDevice("Lobby", "VPS10", "", TestProgram.UnitHost, DateTime.Now));
+                settings.EditorPixelMode = PixelMode.Canvas;
+
+                new TestSetup().Initialize();
+                var presenter = new TestPresenter();
+                Mvx.IoCProvider.RegisterSingleton<IMvxViewPresenter>(presenter);
+                // The page the start opens once the licence check has passed.
+                await Mvx.IoCProvider.Resolve<IMvxNavigationService>().Navigate<HomePageViewModel, HomePageOptions>(new HomePageOptions());
+
+                var home = Assert.IsType<HomePageViewModel>(presenter.Page);
+                Assert.Equal(TestProgram.UnitHost, Assert.IsType<RecentDevice>(Assert.Single(home.RecentDeviceViewModels).RecentItem).Host);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("XDG_DOCUMENTS_DIR", null);
+            }
         }
 
         private class TestSetup : Setup

@@ -152,9 +152,9 @@ namespace Panther.Core.ViewModels
 
             try
             {
-                // Reconnects to the host stored as last connected; a failed login is swallowed and
+                // Reconnects to the last device (in kiosk mode the kiosk file's host); a failed login is swallowed and
                 // leaves the page unchanged.
-                await DeviceManagerService.LoginAsync(Application.ApplicationSettings.DeviceLastConnectTo);
+                await DeviceManagerService.LoginAsync(Application.ConnectToLastDevice);
             }
             catch { }
         }

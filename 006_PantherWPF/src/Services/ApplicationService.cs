@@ -228,6 +228,8 @@ namespace Panther.WPF.Services
         private ApplicationSettings LoadSettings()
         {
             var settings = new ApplicationSettings();
+            // The service's before it is filled: the pixel mode's setter publishes to services that read the settings.
+            _applicationSettings = settings;
             var path = SettingsFilePath(SettingsFileName);
             if (File.Exists(path))
             {
