@@ -15,7 +15,8 @@ namespace Panther.WPF
     /// <summary>
     /// The WPF setup of the core App: before the App's Initialize it merges the program's resources into the
     /// application and registers what the core asks of the platform (interaction, application service, kiosk
-    /// mode, the connections, made anew on each connect); after it, the services that are built on the core's.
+    /// mode, the connections, made anew on each connect); after it, the Windows clipboard in place of the core's and the
+    /// services that are built on the core's.
     /// The presenter places the views in MainView's regions.
     /// </summary>
     public class Setup : MvxWpfSetup<Core.App>
@@ -59,6 +60,8 @@ namespace Panther.WPF
         {
             base.InitializeLastChance(iocProvider);
 
+            // Replaces the core's clipboard before any view model takes it.
+            iocProvider.ConstructAndRegisterSingleton<ClipboardService, WpfClipboardService>();
             iocProvider.ConstructAndRegisterSingleton<IConsoleMessageService, ConsoleMessageService>();
             iocProvider.ConstructAndRegisterSingleton<IDebugService, DebugService>();
             iocProvider.ConstructAndRegisterSingleton<IPantherServerWatchDogService, PantherServerWatchDogService>();

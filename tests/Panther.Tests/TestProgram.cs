@@ -66,7 +66,7 @@ namespace Panther.Tests
             }
 
             new App().Initialize();
-            // As Setup does after the App's registrations.
+            // As Setup does after the App's registrations, but for the Windows clipboard (WPF): the core's stays.
             ioc.ConstructAndRegisterSingleton<IConsoleMessageService, ConsoleMessageService>();
             ioc.ConstructAndRegisterSingleton<IEncoder100Service, Encoder100Service>();
             ioc.ConstructAndRegisterSingleton<IEztvServerService, EztvServerService>();
