@@ -147,6 +147,26 @@ namespace Panther.Tests
         }
 
         /// <summary>
+        /// 13.5, offline: a mouse drag on the wall editor's canvas (the position messages its CanvasControl sends) moves
+        /// the selected window as far as the pointer went; no unit.
+        /// </summary>
+        [Fact]
+        public async Task WallEditor_DraggingWithTheMouseMovesTheSelectedWindow()
+        {
+            var wall = await OpenWallEditorWithAWindowAsync();
+            var window = wall.WallCanvas.WindowList.Single();
+            var (x, y) = (window.CanvasCenterX, window.CanvasCenterY);
+            Click(wall.WindowsViewModel.Sources[0]);
+
+            Publish(new EditorItemPositionChangedMessage(this, window, PositionChangedAction.RecordInitial, 500, 500));
+            Publish(new EditorItemPositionChangedMessage(this, window, PositionChangedAction.Update, 650, 420));
+            Publish(new EditorItemPositionChangedMessage(this, window, PositionChangedAction.Update, 700, 400));
+            Publish(new EditorItemPositionChangedMessage(this, window, PositionChangedAction.Completed));
+
+            Assert.Equal((x + 200, y - 100), (window.CanvasCenterX, window.CanvasCenterY));
+        }
+
+        /// <summary>
         /// 13.6, offline: the presets panel (VWPStoryboardsViewModel) of the wall editor's current canvas, no unit.
         /// </summary>
         [Fact]

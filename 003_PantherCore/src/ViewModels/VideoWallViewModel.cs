@@ -42,6 +42,7 @@ namespace Panther.Core.ViewModels
         private double _viewportHeight;
         private double _wallXPixelSize;
         private double _wallYPixelSize;
+        private (double X, double Y) _dragPosition;
 
         public void Create(int videoWallIndex)
         {
@@ -270,6 +271,7 @@ namespace Panther.Core.ViewModels
             _editingTokens.Add(Messenger.SubscribeOnMainThread<ViewportAddToCanvasMessage>(OnViewportAddToCanvas));
             _editingTokens.Add(Messenger.SubscribeOnMainThread<LabelAddToCanvasMessage>(OnLabelAddToCanvas));
             _editingTokens.Add(Messenger.SubscribeOnMainThread<WallKeyboardHandlerMessage>(OnWallKeyboard));
+            _editingTokens.Add(Messenger.SubscribeOnMainThread<EditorItemPositionChangedMessage>(OnItemPositionChanged));
             _editingTokens.Add(Messenger.SubscribeOnMainThread<GuideLineAddingMessage>(OnGuideLineAdding));
 
             WindowsViewModel.NavigatingTo();
@@ -652,6 +654,26 @@ namespace Panther.Core.ViewModels
                         break;
                 }
             }
+        }
+
+        /// <summary>
+        /// A mouse drag on the canvas (an item or the selection's move handle) moves the selected unlocked items by
+        /// the canvas points the pointer moved since the message before; the first one records where it started.
+        /// </summary>
+        private void OnItemPositionChanged(EditorItemPositionChangedMessage message)
+        {
+            if (message.Action == PositionChangedAction.Update)
+            {
+                var dx = (int)(message.CurrentPosX - _dragPosition.X);
+                var dy = (int)(message.CurrentPosY - _dragPosition.Y);
+
+                foreach (var item in SelectedItems.Where(i => !i.IsLocked).ToList())
+                {
+                    EditorItemService.Move(item, item.Item.CanvasCenterX + dx, item.Item.CanvasCenterY + dy);
+                }
+            }
+
+            _dragPosition = (message.CurrentPosX, message.CurrentPosY);
         }
 
         private async void OnGuideLineAdding(GuideLineAddingMessage message)

@@ -1,5 +1,8 @@
 using System.Windows;
+using System.Windows.Controls;
 using MvvmCross.Platforms.Wpf.Views;
+using Panther.Core.Model.Playlists;
+using Panther.Core.ViewModels.Dialogs.Playlists;
 
 namespace Panther.WPF.Views
 {
@@ -21,6 +24,22 @@ namespace Panther.WPF.Views
         {
             //prevent drag leave on tab controls from being handled
             e.Handled = false;
+        }
+
+        /// <summary>
+        /// The entries selected in the play queue are the ones its Edit and Remove act on.
+        /// </summary>
+        private void PlayQueue_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            var selectedItems = ((ActiveQueueViewModel)PlayQueue.DataContext).SelectedItems;
+            foreach (IActiveQueueItem item in e.RemovedItems)
+            {
+                selectedItems.Remove(item);
+            }
+            foreach (IActiveQueueItem item in e.AddedItems)
+            {
+                selectedItems.Add(item);
+            }
         }
     }
 }
