@@ -90,7 +90,7 @@ public sealed class DiscoveryResponder : IDisposable
                 ["ModelName"] = system.Child("ModelName").Value,
                 ["ModelNumber"] = system.Child("ModelNumber").Value,
                 ["PowerMode"] = _unit.InStandby ? 1 : 0,
-                ["DhcpEnabled"] = ethernet.Child("Mode").Value == "DHCP",
+                ["DhcpEnabled"] = ethernet.Child("DHCP").Child("Enabled").Value == "On",
                 ["IsSecure"] = 0,
                 ["IPAddress"] = Address(ethernet.Child("IPAddress").Value),
                 ["IPSubnetMask"] = Address(ethernet.Child("IPSubnetMask").Value),
@@ -113,10 +113,10 @@ public sealed class DiscoveryResponder : IDisposable
             }
 
             _unit.State.Find("System.Comms.Ethernet")
-                .Set("Mode", (bool)settings["DhcpEnabled"] ? "DHCP" : "Static")
                 .Set("IPAddress", Address((long)settings["IPAddress"]))
                 .Set("IPSubnetMask", Address((long)settings["IPSubnetMask"]))
-                .Set("IPGateway", Address((long)settings["IPGateway"]));
+                .Set("IPGateway", Address((long)settings["IPGateway"]))
+                .Child("DHCP").Set("Enabled", (bool)settings["DhcpEnabled"] ? "On" : "Off");
         }
     }
 

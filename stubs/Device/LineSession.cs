@@ -348,6 +348,10 @@ public sealed class LineSession
 
         switch (method.ToLowerInvariant())
         {
+            case "remove" when target != null && IsItem(objectPath, "Stbd"):
+                // The unit's presets are fixed slots: a removed one is free again.
+                Unit.FreeStoryboard(target);
+                return true;
             case "remove":
                 return _unit.State.Remove(objectPath);
             case "list":

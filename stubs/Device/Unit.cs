@@ -180,9 +180,17 @@ public sealed class Unit
         }
     }
 
+    /// <summary>A preset slot with nothing in it (the unit keeps its presets as fixed slots).</summary>
+    public static void FreeStoryboard(Node storyboard)
+    {
+        storyboard.Children.Clear();
+        storyboard.Set("Name", "").Set("Canvas", "NULL").Set("Duration", 0).Ensure("Kfrms");
+    }
+
     /// <summary>
     /// The unit as it leaves the factory, from a short description of the model: its system
-    /// node, settings, slots with cards, a canvas with its layout, two windows and a preset.
+    /// node, settings, slots with cards, a canvas with its layout, two windows and a preset on it,
+    /// and free windows and presets.
     /// </summary>
     private void Seed()
     {
@@ -208,7 +216,8 @@ public sealed class Unit
             .Set("StandbyMode", "Off")
             .Set("MaxCanvases", 4, true)
             .Set("MaxLayouts", 4, true)
-            .Set("MaxStoryboards", 500, true)
+            .Set("MaxWindows", 16, true)
+            .Set("MaxStoryboards", 16, true)
             .Set("MaxKeyframesPerStoryboard", 1000, true)
             .Set("MaxKeyframesPerProperty", 100, true)
             .Set("MaxPlaylists", 32, true);
@@ -222,8 +231,8 @@ public sealed class Unit
         // The key a user certificate is sent under (UpdateCert), the unit's own.
         security.Ensure("Certificates").Ensure("User").Set("TransferPassword", Convert.ToHexString(System.Security.Cryptography.RandomNumberGenerator.GetBytes(16)), true)
             .Set("Enabled", "Off").Set("Name", "", true).Set("StartDate", "", true).Set("ExpiryDate", "", true);
-        system.Ensure("Comms").Ensure("Ethernet").Set("Mode", "DHCP").Set("IPAddress", "127.0.0.1").Set("IPSubnetMask", "255.0.0.0").Set("IPGateway", "0.0.0.0")
-            .Ensure("DHCP").Set("IPAddress", "127.0.0.1", true).Set("IPSubnetMask", "255.0.0.0", true).Set("IPGateway", "0.0.0.0", true);
+        system.Ensure("Comms").Ensure("Ethernet").Set("IPAddress", "127.0.0.1").Set("IPSubnetMask", "255.0.0.0").Set("IPGateway", "0.0.0.0")
+            .Ensure("DHCP").Set("Enabled", "On").Set("IPAddress", "127.0.0.1", true).Set("IPSubnetMask", "255.0.0.0", true).Set("IPGateway", "0.0.0.0", true);
         system.Ensure("Clients").Ensure("Ftp").Set("IPAddress", "0.0.0.0").Set("User", "").Set("Port", 21);
         system.Ensure("Services").Ensure("SNMP").Set("Enabled", "Off");
         // Health readings: the fans and the backplane's and power supplies' sensors.
@@ -282,7 +291,19 @@ public sealed class Unit
                 .Set("Zorder", w).Set("Rotation", 0).Set("HFlip", "Off").Set("VFlip", "Off");
         }
 
+        // The other windows and presets up to the unit's limits are free: no canvas, no name.
+        for (var w = 3; w <= 16; w++)
+        {
+            root.Ensure("Window" + w).Set("Alias", "NULL").Set("Canvas", "NULL").Set("Input", "NULL").Set("Width", 0).Set("Height", 0)
+                .Set("CenterX", 0).Set("CenterY", 0).Set("Zorder", 0).Set("Rotation", 0).Set("HFlip", "Off").Set("VFlip", "Off");
+        }
+
         root.Ensure("Stbd1").Set("Name", "Opening").Set("Canvas", "Canvas1").Set("Duration", 0).Ensure("Kfrms");
+        for (var n = 2; n <= 16; n++)
+        {
+            FreeStoryboard(root.Ensure("Stbd" + n));
+        }
+
         root.Ensure("Preset").Set("Take", 0).Set("Current", 0);
 
         // The unit's standard modes (CEA-861 timings): name, pixel clock (Hz), H and V active, front porch, sync, back porch, CEA id.

@@ -133,7 +133,7 @@ namespace Panther.Tests
 
             Assert.IsType<SignalRConnection>(devices.DeviceContext.Device.Connection);
             Assert.IsType<DeviceLoggedInState>(devices.DeviceContext.State);
-            Assert.Equal(new[] { "Window1", "Window2" }, devices.DeviceContext.Device.Configuration.Windows.Select(w => w.FullName));
+            Assert.Equal(new[] { "Window1", "Window2" }, devices.DeviceContext.Device.Configuration.Windows.Where(w => w.Canvas.Number == 1).Select(w => w.FullName));
         }
 
         #endregion

@@ -79,7 +79,7 @@ namespace Panther.Tests
             Assert.IsType<DeviceDisconnectedWithReasonState>(Devices.DeviceContext.State);
             await home.Connect();
             Assert.Equal(DeviceState.LoggedIn, Devices.DeviceContext.DeviceState);
-            Assert.Equal(new[] { "Window1", "Window2" }, Configurations.Configuration.Windows.Select(w => w.FullName));
+            Assert.Equal(new[] { "Window1", "Window2" }, Configurations.Configuration.Windows.Where(w => w.Canvas.Number == 1).Select(w => w.FullName));
             Assert.IsType<DashboardPageViewModel>(Presenter.Page);
         }
 
@@ -120,7 +120,7 @@ namespace Panther.Tests
             await ObjectCreator.CreateAndStart<ConnectToDeviceDialogViewModel>().ReadAsync();
 
             Assert.NotSame(first, Configurations.Configuration);
-            Assert.Equal(new[] { "Window1", "Window2" }, Configurations.Configuration.Windows.Select(w => w.FullName));
+            Assert.Equal(new[] { "Window1", "Window2" }, Configurations.Configuration.Windows.Where(w => w.Canvas.Number == 1).Select(w => w.FullName));
             Assert.Equal(DeviceState.LoggedIn, Devices.DeviceContext.DeviceState);
         }
 
@@ -189,23 +189,31 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 13.6: the presets panel (VWPStoryboardsViewModel) of the wall editor's canvas takes the unit's preset: the
-        /// unit loads it and the panel marks it loaded on the unit's event. Stand-in: Stbd1 "Opening" on Canvas1,
-        /// Preset.Current, Canvas1.StbdCurrent.
+        /// 13.5, 13.6: on the unit as read, the wall editor's canvas takes an input (a free window of the unit) and its
+        /// presets panel (VWPStoryboardsViewModel) adds a preset (a free one of the unit), both read back from the unit;
+        /// the panel takes the unit's preset: the unit loads it and the panel marks it loaded on the unit's event.
+        /// Stand-in: its free windows and presets, Stbd1 "Opening" on Canvas1, Preset.Current, Canvas1.StbdCurrent.
         /// </summary>
         [Fact]
-        public async Task Presets_TakeAPresetOnTheUnit()
+        public async Task Presets_AddAWindowAndAPresetOnTheUnitAndTakeAPreset()
         {
             await LogInAsync();
-            var page = await ShowAsync<WallEditorPageViewModel>();
-            var presets = page.CurrentVideoWall.StoryboardsViewModel;
+            var wall = (await ShowAsync<WallEditorPageViewModel>()).CurrentVideoWall;
+            var presets = wall.StoryboardsViewModel;
             presets.ViewAppeared();
+            await wall.Inputs.Single(i => i.Item.FullName == "Slot1.In3").AddFlexibleWindow(null);
+            User.OnDialog = d => ((AddEditPresetDialogViewModel)d).Name = "Closing";
+            await presets.AddNewAsync();
             var opening = presets.StoryboardViewModels.Single(s => s.Storyboard.Name == "Opening");
 
             await presets.TakeAsync(opening);
 
             Assert.Equal(("1", "1"), (Unit.Value("Preset.Current"), Unit.Value("Canvas1.StbdCurrent")));
             await Until(() => opening.CurrentState == 1);
+            await ObjectCreator.CreateAndStart<ConnectToDeviceDialogViewModel>().ReadAsync();
+            var canvas = Configurations.Configuration.Canvases.Single(c => c.Number == 1);
+            Assert.Contains(canvas.WindowList, w => w.Input.FullName == "Slot1.In3");
+            Assert.Contains(Configurations.Configuration.Storyboards, s => s.Name == "Closing" && s.Canvas == canvas);
         }
 
         /// <summary>

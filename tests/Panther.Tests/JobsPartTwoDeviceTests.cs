@@ -1,4 +1,5 @@
 using System.Collections.ObjectModel;
+using System.Net;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using Device;
@@ -164,11 +165,14 @@ namespace Panther.Tests
 
         /// <summary>
         /// 14.6: the networking page (NetworkSettingsViewModel) shows the unit's address and, confirmed, gives it a
-        /// static one: the unit stores it and restarts its network, the program disconnects and goes home.
+        /// static one: the unit stores it and restarts its network, the program disconnects and goes home. Read back,
+        /// the page and the unit's discovery reply show it static.
         /// </summary>
         [Fact]
         public async Task Settings_NetworkingGivesTheUnitAStaticAddress()
         {
+            using var responder = new DiscoveryResponder(Unit, Files, IPAddress.Loopback, 0, Server.Port);
+            responder.Start();
             await ConnectAndReadAsync();
             var settings = await ShowSettingsAsync(pick: SettingTypes.Networking);
             var network = settings.NetworkSettingsViewModel;
@@ -185,6 +189,13 @@ namespace Panther.Tests
             var state = Assert.IsType<DeviceDisconnectedWithReasonState>(Devices.DeviceContext.State);
             Assert.IsType<UserActionReason>(state.Reason);
             Assert.IsType<HomePageViewModel>(Presenter.Page);
+            await ConnectAndReadAsync();
+            Assert.Equal(NetworkConfiguration.Static, (await ShowSettingsAsync(pick: SettingTypes.Networking)).NetworkSettingsViewModel.SelectedNetworkConfiguration);
+            var discovery = Resolve<IDeviceDiscoveryService>().DeviceManager;
+            discovery.Port = responder.Port;
+            discovery.BeginDeviceManagement();
+            await Until(() => Application.Devices.Count > 0);
+            Assert.False(Application.Devices.Single().DhcpEnabled);
         }
 
         /// <summary>
