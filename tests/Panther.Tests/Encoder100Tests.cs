@@ -127,14 +127,15 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 14.2 start and stop: the listed unit's commands change its state, seen by the program with the bitrate it
-        /// streams at.
+        /// 14.2 start and stop: the listed unit's commands, also after "Refresh encoders", change its state, seen by the
+        /// program with the bitrate it streams at.
         /// </summary>
         [Fact]
         public async Task Encoder100Item_StartAndStopEncoding()
         {
             var item = await FindUnitAsync();
             var encoder = item.Item.Encoder;
+            await Mvx.IoCProvider.Resolve<IEncoder100Service>().RefreshMonitorService();
 
             await item.StartEncoding();
             await Until(() => encoder.State == Encoder100EncoderState.Encoding && encoder.Bitrate == 25000 * 1000L);

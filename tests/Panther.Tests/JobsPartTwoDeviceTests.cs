@@ -241,6 +241,20 @@ namespace Panther.Tests
         }
 
         /// <summary>
+        /// 14.6: the system services page can save an SNMP manager subnet of any prefix length from 0 to 32, and of no
+        /// other.
+        /// </summary>
+        [Fact]
+        public async Task Settings_SnmpSubnetTakesEveryPrefixLengthUpTo32()
+        {
+            await ConnectAndReadAsync();
+            var services = (await ShowSettingsAsync(pick: SettingTypes.SystemServices)).SystemServicesSettingsViewModel;
+            var snmp = services.SNMPSettingsViewModel;
+            var accepted = new[] { 0, 4, 9, 10, 32, 33 }.Where(prefix => { snmp.Subnet = $"10.0.0.0/{prefix}"; return services.CanExecuteSave; });
+            Assert.Equal(new[] { 0, 4, 9, 10, 32 }, accepted);
+        }
+
+        /// <summary>
         /// 14.6: the certificates page (CertificateSettingsViewModel) installs a user certificate through its dialog
         /// (InstallUserCertificateDialogViewModel: repacked under the unit's transfer key, FTP to media/certs, then the
         /// unit's UpdateCert), shows what the unit then reports of it, and switches it on (the unit to reboot later).
@@ -295,6 +309,11 @@ namespace Panther.Tests
                 var update = (FirmwareUpdateDialogViewModel)d;
                 update.SelectUpdateFile();
                 update.HasConfirmed = true;
+                // A first try with a wrong password fails; the user tries again.
+                update.Password = "wrong";
+                update.UpdateFirmware();
+                await Until(() => update.UpdateStateMessage == "Failed");
+                update.Password = "admin";
                 update.UpdateFirmware();
                 await Until(() => update.UpdateStateMessage != "In progress");
                 outcome = update.UpdateStateMessage + update.ErrorMessage;
@@ -316,7 +335,15 @@ namespace Panther.Tests
         {
             SetAlerts("Critical_FF,Warning_Odd");
             SystemAlertsDialogViewModel alerts = null;
-            User.OnDialog = d => alerts = d as SystemAlertsDialogViewModel ?? alerts;
+            User.OnDialog = d =>
+            {
+                alerts = d as SystemAlertsDialogViewModel ?? alerts;
+                // The busy unit has not yet answered a read of the program when the user presses "Restart device".
+                using var busy = new SemaphoreSlim(0);
+                _ = Task.Run(() => { lock (Unit.Lock) { busy.Release(); Thread.Sleep(500); } });
+                busy.Wait();
+                _ = Devices.DeviceContext.Device.Controllers.Get<ISystemController>().GetAPIVersion();
+            };
 
             await ConnectAndReadAsync();
 

@@ -1,8 +1,10 @@
 using MvvmCross;
 using Panther.Core;
 using Panther.Core.Model;
+using Panther.Core.Model.Equipment;
 using Panther.Core.Providers;
 using Panther.Core.Services;
+using Panther.Core.Stores.IO;
 using Panther.Core.TimingFormulas;
 using Panther.Core.ViewModels;
 using Panther.Core.ViewModels.Dialogs;
@@ -185,6 +187,47 @@ namespace Panther.Tests
             display.Item = equipment.DisplaysInventory.Single(d => d.DeviceName == name);
             display.Delete();
             Assert.Equal("Off", output.ItemT.Equipment);
+        }
+
+        /// <summary>
+        /// 14.4: a new source's details dialog cannot be saved once its name is cleared (the user cancels), and a
+        /// display renamed from the inventory is kept once, under its new name, listed and in Displays.xml.
+        /// </summary>
+        [Fact]
+        public async Task Equipment_ANamelessSourceCannotBeSavedAndARenamedDisplayIsKeptOnce()
+        {
+            await NewConfigurationAsync("Atrium wall");
+            var wall = (await ShowAsync<WallEditorPageViewModel>()).CurrentVideoWall;
+            var couldSave = true;
+            _user.Answer = MessageDialogButtons.Negative;
+            _user.OnDialog = d =>
+            {
+                switch (d)
+                {
+                    case EquipmentSourceSelectionDialogViewModel selection:
+                        selection.AddNewEquipmentAsync().GetAwaiter().GetResult();
+                        break;
+                    case EquipmentSourceDetailsViewModel details:
+                        details.Item.DeviceName = "";
+                        couldSave = details.CanExecuteAffirmative;
+                        break;
+                }
+            };
+            wall.Inputs.First().ChooseEquipment();
+            Assert.False(couldSave);
+
+            var equipment = Mvx.IoCProvider.Resolve<IEquipmentManagerService>();
+            var name = "Foyer " + Guid.NewGuid().ToString("N")[..6];
+            equipment.AddDisplay(new EquipmentDisplay { DeviceName = name });
+            var display = ObjectCreator.Create<EquipmentDisplayViewModel>();
+            display.Item = equipment.DisplaysInventory.Single(d => d.DeviceName == name);
+            _user.Answer = MessageDialogButtons.Affirmative;
+            _user.OnDialog = d => ((EquipmentDisplayDetailsViewModel)d).Item.DeviceName = name + " left";
+            await display.EditAsync();
+
+            Assert.Single(equipment.DisplaysInventory, d => d.DeviceName.StartsWith(name));
+            var saved = new EquipmentManagerService(Mvx.IoCProvider.Resolve<IFileStore>()).DisplaysInventory;
+            Assert.Equal(new[] { name + " left" }, saved.Select(d => d.DeviceName).Where(n => n.StartsWith(name)));
         }
     }
 }

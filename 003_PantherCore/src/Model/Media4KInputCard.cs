@@ -50,8 +50,8 @@ public class Media4KInputCard : InputCard,IMediaStorage, IVPS10SupportCard
         this.Configuration = configuration;
         this.Slot = slot;
 
-        // OwnerCard is set inside the builder callback, so the child knows its card from the
-        // moment it is created.
+        // The card is handed to the builder, so each child knows its card from the moment it is
+        // created.
         AvipEthernetSettings = Configuration.ModelBuilder.Create<AvipEthernetSettings>(new { card = this });
         Storage = Configuration.ModelBuilder.Create<MediaStorage>(new { OwnerCard = this });
 

@@ -110,12 +110,12 @@ namespace Panther.Core.Services
         }
 
         /// <summary>
-        /// A new display is added when its name is free; an edited one replaces the display of its
-        /// previous name.
+        /// A new display is added when its name is free; an edited one replaces itself or the display
+        /// of its previous name.
         /// </summary>
         public bool AddDisplay(EquipmentDisplay display)
         {
-            var existing = DisplaysInventory.FirstOrDefault(d => d.DeviceName == (display.IsNewEquipment ? display.DeviceName : display.PreviousEquipmentName ?? display.DeviceName));
+            var existing = DisplaysInventory.FirstOrDefault(d => d == display || d.DeviceName == (display.IsNewEquipment ? display.DeviceName : display.PreviousEquipmentName ?? display.DeviceName));
 
             if (display.IsNewEquipment && existing != null)
                 return false;

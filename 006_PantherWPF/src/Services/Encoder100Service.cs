@@ -318,10 +318,17 @@ public class Encoder100Service : ObservableObject, IEncoder100Service
         }
 
         // Terminate disposes UnitAccess.Instance and unregisters progress before monitoring starts
-        // again.
+        // again; the new monitor holds only units added by address, so the units found so far are
+        // added to it again.
+        var devices = AllDevices.ToList();
+        AllDevices.Clear();
         await Terminate();
         
-        return StartMonitorService();
+        var started = StartMonitorService();
+        foreach (var device in devices)
+            await FindByIpAddress(device.Uri.Authority);
+
+        return started;
     }
 
     public async Task<bool> FindByIpAddress(string ipAddress)

@@ -502,15 +502,11 @@ namespace Panther.Core.Contexts.DeviceStates
             });
         }
 
-        /// <summary>
-        /// RestartUnit is not awaited, so this returns at once, and errors from the restart never
-        /// reach DisconnectionOnExeceptionsAsync.
-        /// </summary>
         public override async Task RestartUnitAsync()
         {
             await DisconnectionOnExeceptionsAsync(async () =>
             {
-                DeviceContext.Device.Controllers.Get<ISystemController>().RestartUnit().Forget();
+                await DeviceContext.Device.Controllers.Get<ISystemController>().RestartUnit();
             });
         }
 

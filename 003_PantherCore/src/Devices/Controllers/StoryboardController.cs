@@ -157,7 +157,7 @@ public class StoryboardController : PushPullController, IStoryboardController
     public async Task PutAsync(Storyboard storyboard, bool acceptChanges = false)
     {
         var (requiresRedefinition, requiresUpdate) = storyboard.HasWhatChanges();
-        // With no changes the storyboard is skipped, except in Full sync mode where it is always
+        // With no changes the storyboard is skipped, except in SyncAll mode where it is always
         // redefined.
         if (!requiresRedefinition && !requiresUpdate && Device.SynchronizationMode is not SynchronizationMode.SyncAll)
         {

@@ -231,10 +231,11 @@ public class FirmwareUpdateDialogViewModel : MessageDialogViewModel
     {
         try
         {
-            // Both outcome flags are cleared first, so a retry after a failure reports "In
-            // progress" and not "Failed".
+            // Both outcome flags and the error are cleared first, so a retry after a failure
+            // reports "In progress" and not "Failed".
             IsSuccess = false;
             IsFailure = false;
+            ErrorMessage = "";
             IsUpdateInProgress = true;
             ProgressMessage = "Updating firmware";
             RaisePropertyChanged(nameof(UpdateStateMessage));

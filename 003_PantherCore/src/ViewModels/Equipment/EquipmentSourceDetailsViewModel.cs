@@ -56,10 +56,9 @@ namespace Panther.Core.ViewModels.Equipment
         public override string AffirmativeButtonText => LocalStrings.Save;
 
         /// <summary>
-        /// This reads the dialog's own HasErrors rather than Item.HasErrors, even though SyncErrors
-        /// is triggered by the item's errors.
+        /// Reads the errors on the source model, which SyncErrors keeps current.
         /// </summary>
-        public override bool CanExecuteAffirmative => !HasErrors;
+        public override bool CanExecuteAffirmative => !Item.HasErrors;
 
         protected override Task OnAffirmativeAsync()
         {

@@ -74,7 +74,7 @@ namespace Panther.Core.ViewModels.Settings
             set
             {
                 SNMPSettings.Subnet = value;
-                if (string.IsNullOrEmpty(value) || Regex.IsMatch(value, @"^(?:(?:\d|[1-9]\d|1\d\d|2[0-4]\d|25[0-5])\.){3}(?:\d|[1-9]\d|1\d\d|2[0-4]\d|25[0-5])\/(?:[0-3]|[1-2][0-9]|3[0-2])$"))
+                if (string.IsNullOrEmpty(value) || Regex.IsMatch(value, @"^(?:(?:\d|[1-9]\d|1\d\d|2[0-4]\d|25[0-5])\.){3}(?:\d|[1-9]\d|1\d\d|2[0-4]\d|25[0-5])\/(?:\d|[1-2][0-9]|3[0-2])$"))
                 {
                     RemoveError(nameof(Subnet));
                 }
