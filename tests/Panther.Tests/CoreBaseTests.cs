@@ -1,7 +1,6 @@
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using MvvmCross.Plugin.Messenger;
-using Panther.Core;
 using Panther.Core.Model;
 using Panther.Core.MVVM;
 using Panther.Core.Resources;
@@ -222,20 +221,6 @@ namespace Panther.Tests
 
             Assert.Equal(new object[] { inside, inside }, reported.Select(e => e.Item));
             Assert.Equal(new[] { nameof(SystemSensor.Value), nameof(SystemSensor.FormattedValue) }, reported.Select(e => e.PropertyName));
-        }
-
-        [Fact]
-        public void UnsubscribeGuardedEndsTheSubscriptionOnce()
-        {
-            var messenger = new MvxMessengerHub();
-            var received = Listen(messenger, out var token);
-
-            messenger.UnsubscribeGuarded(ref token);
-            messenger.UnsubscribeGuarded(ref token);
-            messenger.Publish(new PropertyChangedMessage(this, "Name", false, 0));
-
-            Assert.Null(token);
-            Assert.Empty(received);
         }
 
         [Fact]

@@ -44,7 +44,7 @@ namespace Panther.Tests
         static TestProgram()
         {
             // As the launcher does at start: its vendor strings (the card types it offers) before the core's.
-            LocalStrings.Manager.Load("Launcher.WPF.Resources.LocalStrings", typeof(TestProgram).Assembly);
+            LocalStrings.Manager.Load("Launcher.WPF.Resources.LocalStrings", typeof(Launcher.WPF.Vendor).Assembly);
         }
 
         public static MvxIoCContainer Join(IInteractionService user, TestPresenter presenter = null, IApplicationService application = null, bool shell = true)
@@ -274,5 +274,11 @@ namespace Panther.Tests
             Files.Dispose();
             Directory.Delete(Folder, true);
         }
+    }
+
+    // Mvx.IoCProvider is process-wide: this collection runs alone.
+    [CollectionDefinition("Mvx.IoCProvider", DisableParallelization = true)]
+    public class MvxIoCProviderCollection
+    {
     }
 }

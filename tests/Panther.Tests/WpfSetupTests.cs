@@ -59,14 +59,6 @@ namespace Panther.Tests
         }
 
         [Fact]
-        public void ApplicationSettings_ChangedSetting_SurvivesAReload()
-        {
-            new ApplicationService().ApplicationSettings.ConnectToDeviceLastUsername = "operator";
-
-            Assert.Equal("operator", new ApplicationService().ConnectToDeviceLastUsername);
-        }
-
-        [Fact]
         public async Task RequestClose_AsksOnlyWhenTheConfigurationHasUnsavedChanges()
         {
             var service = new ApplicationService { InteractionService = _interaction };

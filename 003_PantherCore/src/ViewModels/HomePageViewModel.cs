@@ -9,6 +9,7 @@ using System.ComponentModel;
 using System.Threading.Tasks;
 using Panther.Core.Services;
 using MvvmCross;
+using MvvmCross.Plugin.Messenger;
 using Panther.Core.Extensions;
 using Panther.Core.Model;
 using Panther.Core.Providers;
@@ -23,6 +24,9 @@ namespace Panther.Core.ViewModels
     /// </summary>
     public class HomePageViewModel : BasePageWithOptionsViewModel<HomePageOptions>
     {
+        private MvxSubscriptionToken _recentFileRemovedToken;
+        private MvxSubscriptionToken _recentDeviceRemovedToken;
+
         #region Constructors
 
         public HomePageViewModel()
@@ -70,9 +74,6 @@ namespace Panther.Core.ViewModels
             _recentFileRemovedToken = Messenger.Subscribe<RecentConfigurationRemovedMessage>(m => RemoveRecent(RecentFiles, (RecentConfiguration)m.RecentConfiguration));
             _recentDeviceRemovedToken = Messenger.Subscribe<RecentDeviceRemovedMessage>(m => RemoveRecent(RecentDevices, (RecentDevice)m.RecentDevice));
         }
-
-        private MvvmCross.Plugin.Messenger.MvxSubscriptionToken _recentFileRemovedToken;
-        private MvvmCross.Plugin.Messenger.MvxSubscriptionToken _recentDeviceRemovedToken;
 
         private void RemoveRecent<T>(ICollection<T> recentItems, T item)
         {
