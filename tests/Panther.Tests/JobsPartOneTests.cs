@@ -3,6 +3,7 @@ using MvvmCross.Plugin.Messenger;
 using Panther.Core;
 using Panther.Core.Model;
 using Panther.Core.Model.Cards;
+using Panther.Core.Model.DragAndDrop;
 using Panther.Core.Resources;
 using Panther.Core.Services;
 using Panther.Core.ViewModels;
@@ -164,6 +165,22 @@ namespace Panther.Tests
             Publish(new EditorItemPositionChangedMessage(this, window, PositionChangedAction.Completed));
 
             Assert.Equal((x + 200, y - 100), (window.CanvasCenterX, window.CanvasCenterY));
+        }
+
+        /// <summary>
+        /// 13.5, offline: a window dragged onto another in the windows list (its tree's drop command) takes its place in
+        /// the z-order.
+        /// </summary>
+        [Fact]
+        public async Task WallEditor_DroppingAWindowBeforeAnotherInTheListReordersThem()
+        {
+            var wall = await OpenWallEditorWithAWindowAsync();
+            await wall.Inputs[1].AddFlexibleWindow(null);
+            var (first, second) = (wall.WindowsViewModel.Sources[0], wall.WindowsViewModel.Sources[1]);
+
+            wall.WindowsViewModel.Commands["WindowDropped"].Execute(new TreeViewDropInfo(second, first, true));
+
+            Assert.Equal(new[] { second.ItemT, first.ItemT }, wall.WallCanvas.WindowList.OrderBy(w => w.Zorder));
         }
 
         /// <summary>

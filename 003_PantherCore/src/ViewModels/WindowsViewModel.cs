@@ -155,6 +155,7 @@ namespace Panther.Core.ViewModels
 				s.RefreshIsEnabled();
 		}
 
+		[WCCommand(nameof(WindowDropped), null)]
 		public void WindowDropped(TreeViewDropInfo dropInfo)
 		{
 			WindowEditorItemViewModel source = dropInfo.Source as WindowEditorItemViewModel;
