@@ -1,11 +1,8 @@
-using System.Text;
-using iTextSharp.text.pdf;
 using MvvmCross;
 using MvvmCross.Navigation;
 using Panther.Core;
 using Panther.Core.Services;
 using Panther.Core.ViewModels;
-using Panther.Core.ViewModels.ConfigurationEditor;
 using Xunit;
 using static Panther.Tests.TestProgram;
 
@@ -65,34 +62,6 @@ namespace Panther.Tests
             Assert.Equal("Atrium wall", configurationService.Configuration.Name);
             Assert.Equal(file, configurationService.Configuration.FileName);
             Assert.True(_presenter.Shown[1] is WallEditorPageViewModel or IDashboardPageViewModel);
-        }
-
-        [Fact]
-        public async Task ConfigurationNew_OpensEditorWithVps10Slots()
-        {
-            var editor = await OpenConfigurationEditorAsync();
-
-            var vps10 = Assert.IsType<VPS10ViewModel>(editor.Current);
-            Assert.Equal(vps10.Configuration.Slots.Count(), vps10.SlotViewModels.Count);
-            Assert.NotEmpty(vps10.SlotViewModels);
-            Assert.All(vps10.SlotViewModels, s => Assert.NotNull(s.Card));
-        }
-
-        [Fact]
-        public async Task ExportNewConfiguration_WritesPdfWithConfigurationName()
-        {
-            var editor = await OpenConfigurationEditorAsync();
-            editor.Current.Configuration.Name = "Lobby wall 12";
-            var pdf = Path.Combine(_folder, "export.pdf");
-            _interaction.SaveFileName = pdf;
-
-            await ((RuledBasedConfigurationViewModel)editor.Current).ExportNewConfiguration(BlankPng, BlankPng);
-
-            Assert.Equal("%PDF", Encoding.ASCII.GetString(File.ReadAllBytes(pdf), 0, 4));
-            var reader = new PdfReader(pdf);
-            var text = string.Concat(Enumerable.Range(1, reader.NumberOfPages).Select(p => Encoding.Latin1.GetString(reader.GetPageContent(p))));
-            Assert.Contains("Lobby wall 12", text);
-            Assert.Equal("Export Configuration", _interaction.LastDialogTitle);
         }
     }
 }

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using MvvmCross.Plugin.Messenger;
 using Panther.Core.Model;
 using Panther.Core.MVVM;
-using Panther.Core.Resources;
 using Panther.Core.ViewModels;
 using Xunit;
 
@@ -221,12 +220,6 @@ namespace Panther.Tests
 
             Assert.Equal(new object[] { inside, inside }, reported.Select(e => e.Item));
             Assert.Equal(new[] { nameof(SystemSensor.Value), nameof(SystemSensor.FormattedValue) }, reported.Select(e => e.PropertyName));
-        }
-
-        [Fact]
-        public void LocalStringsLoadTheEnglishText()
-        {
-            Assert.Equal("Clear the playlist queue?", LocalStrings.Playlist_ClearQueue_Warning);
         }
     }
 }

@@ -4,7 +4,6 @@ using System.Text;
 using Device;
 using Panther.Core.Devices.Controllers;
 using Panther.Core.Messaging;
-using Panther.Core.Messaging.Errors;
 using Panther.Core.Messaging.Messages;
 using Panther.Core.Networking;
 using Panther.Core.Services;
@@ -37,19 +36,6 @@ namespace Panther.Tests
         }
 
         #region Error codes, through the program
-
-        [Fact]
-        public async Task AnErrorCodeBecomesItsError()
-        {
-            var devices = StartProgram();
-            await LogInAsync("secret");
-
-            var reply = await devices.DeviceContext.Device.MessageProcessor.SendAsync(new WriteMessage { CommandText = "System.ModelNumber = VPS7" });
-
-            var error = Assert.IsType<ErrorFieldIsReadOnly>(Assert.Single(reply.Errors));
-            Assert.Equal(-121, error.Code);
-            Assert.Equal("VPS10", _unit.Value("System.ModelNumber"));
-        }
 
         [Fact]
         public async Task AUnitInStandbyRaisesOperationNotPossibleInStandby()

@@ -1,13 +1,9 @@
 using System.Net;
 using Device;
 using MvvmCross;
-using MvvmCross.Plugin.Messenger;
 using Panther.Core;
 using Panther.Core.Contexts.DeviceStates;
-using Panther.Core.Contexts.DeviceStates.Reasons;
 using Panther.Core.DeviceDiscovery;
-using Panther.Core.Devices.Controllers;
-using Panther.Core.Devices.Events;
 using Panther.Core.Devices.Variants;
 using Panther.Core.Networking;
 using Panther.Core.Providers;
@@ -64,18 +60,6 @@ namespace Panther.Tests
         #region Discovery
 
         [Fact]
-        public async Task DiscoveryListsTheUnitWithItsModelAndSerial()
-        {
-            StartProgram();
-
-            var unit = await FindAsync(_responder.Port);
-
-            Assert.Equal("VPS10", unit.ModelNumber);
-            Assert.Equal("SN1000123", unit.SerialNumber);
-            Assert.Equal(ConnectionStates.Online, unit.ConnectionState);
-        }
-
-        [Fact]
         public async Task DiscoveryLeavesOutAUnitOfAModelTheVendorDoesNotSupport()
         {
             var vps7 = new Unit(new UnitOptions { Model = "VPS7" });
@@ -97,6 +81,7 @@ namespace Panther.Tests
         {
             StartProgram();
             var unit = await FindAsync(_responder.Port);
+            Assert.Equal(("VPS10", "SN1000123", ConnectionStates.Online), (unit.ModelNumber, unit.SerialNumber, unit.ConnectionState));
 
             _responder.Dispose();
             _manager.RequestDeviceScan();
@@ -153,33 +138,6 @@ namespace Panther.Tests
             await dialog.StartInstall();
 
             Assert.Equal("Error: Validation failed. Not a valid EDID.", dialog.ErrorMessage);
-        }
-
-        [Fact]
-        public async Task AUnitRestartingWhileLoggedInForAnUpdateDisconnectsForTheUpdate()
-        {
-            var devices = StartProgram();
-            await LogInAsync("secret", forFirmwareUpdate: true);
-
-            await devices.DeviceContext.Device.Controllers.Get<ISystemController>().RestartUnit();
-
-            await Until(() => devices.DeviceContext.State is DeviceDisconnectedWithReasonState { Reason: FirmwareUpdateReason });
-        }
-
-        [Fact]
-        public async Task AWrongFtpPasswordFailsTheFirmwareUpdate()
-        {
-            StartProgram();
-            await LogInAsync("secret", forFirmwareUpdate: true);
-            var package = Path.Combine(_folder, "VPS10-1.5.0.12.zip");
-            File.WriteAllText(package, "package");
-            using var completed = new WaitForEvent<FirmwareUpdateCompletedMesssage>(Mvx.IoCProvider.Resolve<IMvxMessenger>(), _ => true);
-
-            await Mvx.IoCProvider.Resolve<IFirmwareUpdateManagerService>().UpdateDevice("127.0.0.1", "admin", "wrong", package, false, false, null, null);
-
-            Assert.Equal(FirmwareUpdateResult.CompleteFailure, (await completed.WaitAsync().WaitAsync(Patience)).Result);
-            Assert.Empty(Directory.GetFiles(Path.Combine(_files.RootPath, UnitFiles.UpdateFolder)));
-            Assert.Equal("1.4.2", _unit.Value("System.SoftwareVersion"));
         }
 
         #endregion

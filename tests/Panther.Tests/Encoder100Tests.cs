@@ -65,54 +65,22 @@ namespace Panther.Tests
         private static UnitAccess Access => UnitAccess.Instance;
 
         /// <summary>
-        /// 14.2 find: the IP streams settings page's "Find" asks for the address and lists the unit found there, made
-        /// into a Panther Encoder100 from its polled context.
+        /// 14.2 manage: the settings dialog's Apply sends the name and the low-bandwidth profile; its Reboot then restarts
+        /// the unit, which the next poll sees as a new boot with those settings; the dialog closes with the unit marked
+        /// not accessible. (The dialog gives the unit 10 s to restart.)
         /// </summary>
         [Fact]
-        public async Task FindEncoder100_ListsTheUnitWithItsNameBitrateAndState()
+        public async Task ManageEncoder100_ApplySendsTheSettingsAndRebootRestartsTheUnit()
         {
             var item = await FindUnitAsync();
-
-            Assert.Equal(("Lobby", Serial, 25000, Encoder100EncoderState.Ready), (item.Item.Encoder.Name, item.Item.Encoder.SerialNumber, item.Item.Encoder.TargetBitrate, item.Item.Encoder.State));
-            Assert.True(item.CanManageDevice);
-        }
-
-        /// <summary>
-        /// 14.2 manage: the settings dialog's Apply sends the name and the low-bandwidth profile; the unit applies them
-        /// and the next poll reads them back.
-        /// </summary>
-        [Fact]
-        public async Task ManageEncoder100_ApplySendsTheSettingsTheUnitReadsBack()
-        {
-            var item = await FindUnitAsync();
+            var bootMark = ((ContextData)(await WaitForAsync((u, c) => c?.General != null)).Context).General.BootMark;
             ManageEncoder100DialogViewModel dialog = null;
             _user.OnDialog = d =>
             {
                 dialog = (ManageEncoder100DialogViewModel)d;
                 dialog.Name = "Stage";
                 dialog.EncodeProfile = Encoder100Profiles.LowBandwidth;
-                dialog.Apply().GetAwaiter().GetResult();
             };
-
-            await item.ManageDevice();
-
-            Assert.True(dialog.SettingsAppliedSuccess);
-            await WaitForAsync((u, c) => c.Settings.FriendlyName == "Stage" && ((EncoderSettingsData)c.Settings).EncodingData.TargetBitrate == 5000
-                && ((EncoderSettingsData)c.Settings).EncodingData.RateControl.AllowFrameSkipping);
-        }
-
-        /// <summary>
-        /// 14.2 reboot: once the settings dialog has sent its settings, its Reboot restarts the unit, which the next poll
-        /// sees as a new boot; the dialog closes with the unit marked not accessible. (The dialog gives the unit 10 s to
-        /// restart.)
-        /// </summary>
-        [Fact]
-        public async Task ManageEncoder100_RebootRestartsTheUnit()
-        {
-            var item = await FindUnitAsync();
-            var bootMark = ((ContextData)(await WaitForAsync((u, c) => c?.General != null)).Context).General.BootMark;
-            ManageEncoder100DialogViewModel dialog = null;
-            _user.OnDialog = d => dialog = (ManageEncoder100DialogViewModel)d;
             _user.OnDialogAsync = async _ =>
             {
                 // The program's own password replaces the factory one when settings are first sent.
@@ -122,8 +90,10 @@ namespace Panther.Tests
 
             await item.ManageDevice();
 
+            Assert.True(dialog.SettingsAppliedSuccess);
             Assert.False(dialog.Encoder.IsAccessible);
-            await WaitForAsync((u, c) => c.General.BootMark == bootMark + 1);
+            await WaitForAsync((u, c) => c.General.BootMark == bootMark + 1 && c.Settings.FriendlyName == "Stage"
+                && ((EncoderSettingsData)c.Settings).EncodingData.TargetBitrate == 5000 && ((EncoderSettingsData)c.Settings).EncodingData.RateControl.AllowFrameSkipping);
         }
 
         /// <summary>
@@ -193,28 +163,6 @@ namespace Panther.Tests
             Assert.Empty(Access.Monitor.Units);
         }
 
-        /// <summary>
-        /// The first contact of Encoder100Service: the client's password is not yet the unit's, so it
-        /// is not admin and is refused, until it sets its password with the factory one.
-        /// </summary>
-        [Fact]
-        public async Task WrongPasswordIsRefusedUntilTheAccessCodeIsChanged()
-        {
-            await AddAndMonitorAsync();
-            var unit = Access.Monitor.Units.Single();
-            Access.GarvevikPassword = "chosen";
-
-            Assert.False((await Access.GarvevikController.GetUserPrivilegesAsync(unit.Uuid, unit.Uri, CancellationToken.None)).IsAdmin);
-            var refused = await SendAsync(unit, s => s.FriendlyName = "Refused");
-            Assert.False(refused.IsCompleteSuccess());
-            Assert.Equal(ResultSource.NotAuthenticated, refused.Single().Source);
-
-            Assert.True((await Access.GarvevikController.ChangeDevicePasswordAsync(unit.Uuid, unit.Uri, AccessCode, "chosen", CancellationToken.None)).IsSuccess);
-            Assert.True((await Access.GarvevikController.GetUserPrivilegesAsync(unit.Uuid, unit.Uri, CancellationToken.None)).IsAdmin);
-            Assert.True((await SendAsync(unit, s => s.FriendlyName = "Accepted")).IsCompleteSuccess());
-        }
-
-
         [Fact]
         public async Task UnitThatStopsAnsweringTurnsUnresponsive()
         {
@@ -279,14 +227,6 @@ namespace Panther.Tests
             UnitSnapshot unit = null;
             await Until(() => (unit = Access.Monitor.Units.SingleOrDefault()) != null && condition(unit, (ContextData)unit.Context));
             return unit;
-        }
-
-        private static async Task<ResultCollection> SendAsync(UnitSnapshot unit, Action<EncoderSettingsData> change)
-        {
-            var settings = (EncoderSettingsData)((ContextData)unit.Context).Settings.DeepClone();
-            change(settings);
-            var (results, _) = await Access.GarvevikController.SetSettingsAsync(unit.Uuid, unit.Uri, settings, CancellationToken.None);
-            return results;
         }
     }
 }

@@ -1,3 +1,5 @@
+using System.Text;
+using iTextSharp.text.pdf;
 using MvvmCross;
 using MvvmCross.Plugin.Messenger;
 using Panther.Core;
@@ -89,10 +91,11 @@ namespace Panther.Tests
             Assert.IsType<HomePageViewModel>(_presenter.Page);
             editor = await OpenConfigurationEditorAsync();
             var vps7 = Assert.IsType<VPS7ViewModel>(editor.Current = editor.Configurations[1]);
+            editor.ConfigurationName = "Side wall";
             _interaction.SaveFileName = Path.Combine(_folder, "vps7.pdf");
             await vps7.ExportNewConfiguration(BlankPng, BlankPng);
-            Assert.StartsWith("%PDF", File.ReadAllText(_interaction.SaveFileName));
-            editor.ConfigurationName = "Side wall";
+            var pdf = new PdfReader(_interaction.SaveFileName);
+            Assert.Contains("Side wall", string.Concat(Enumerable.Range(1, pdf.NumberOfPages).Select(p => Encoding.Latin1.GetString(pdf.GetPageContent(p)))));
             await editor.AcceptNewConfiguration();
             Assert.Equal(("Side wall", LocalStrings.VPS7_ModelID), (Configurations.Configuration.Name, Configurations.Configuration.SystemSettings.ModelNumber));
         }

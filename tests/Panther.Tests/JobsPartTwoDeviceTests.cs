@@ -335,6 +335,8 @@ namespace Panther.Tests
             Assert.Equal("", login.ErrorMessage ?? "");
             Assert.True(outcome == "Success", outcome);
             Assert.Equal("1.5.0.12", Unit.Value("System.SoftwareVersion"));
+            // The restart while logged in for the update disconnects for the update.
+            await Until(() => Devices.DeviceContext.State is DeviceDisconnectedWithReasonState { Reason: FirmwareUpdateReason });
         }
 
         /// <summary>

@@ -154,7 +154,7 @@ namespace Panther.Tests
         /// Logs in to the unit at the host typed as the login dialog does (DeviceManagerService's connect), the device
         /// starting from a blank configuration.
         /// </summary>
-        public static async Task<IDeviceManagerService> LogInAsync(string password, bool forFirmwareUpdate = false, string host = UnitHost)
+        public static async Task<IDeviceManagerService> LogInAsync(string password, string host = UnitHost)
         {
             // The service loads its own blank configuration at start without awaiting it.
             var configurations = Mvx.IoCProvider.Resolve<IConfigurationService>();
@@ -162,7 +162,7 @@ namespace Panther.Tests
             await configurations.LoadBlankAsync();
             var devices = Mvx.IoCProvider.Resolve<IDeviceManagerService>();
             devices.DeviceContext.Device.Configuration = configurations.Configuration;
-            await devices.ConnectAsync(host, "admin", password, false, !forFirmwareUpdate, forFirmwareUpdate);
+            await devices.ConnectAsync(host, "admin", password, false);
             return devices;
         }
 
