@@ -187,7 +187,7 @@ public sealed partial class GarvevikServiceModelSerializer : global::ProtoBuf.Me
                     if(obj == default(global::Garvevik.Types.DecoderInfoData)) { obj = new global::Garvevik.Types.DecoderInfoData(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
                     infoByStreamId = obj.InfoByStreamId;
                     // A new dictionary is created here only when the target has none.
-                    if(infoByStreamId == default(global::System.Collections.Generic.Dictionary<global::Garvevik.Types.DecodeStreamId, global::Garvevik.Types.DecodeStreamInfoPair>)){infoByStreamId = new global::System.Collections.Generic.Dictionary<global::Garvevik.Types.DecodeStreamId, global::Garvevik.Types.DecodeStreamInfoPair>();}
+                    if(infoByStreamId == default(global::System.Collections.Generic.Dictionary<global::Garvevik.Types.DecodeStreamId, global::Garvevik.Types.DecodeStreamInfoPair>)){infoByStreamId = new global::System.Collections.Generic.Dictionary<global::Garvevik.Types.DecodeStreamId, global::Garvevik.Types.DecodeStreamInfoPair>(); obj.InfoByStreamId = infoByStreamId;}
                     {
                         // Map entries are a run of repeated field-2 sub-messages.
                         // TryReadFieldHeader consumes the next header only when it has this same
@@ -419,7 +419,7 @@ public sealed partial class GarvevikServiceModelSerializer : global::ProtoBuf.Me
                 case 7:
                     if(obj == default(global::Garvevik.Types.DeviceInfoData)) { obj = new global::Garvevik.Types.DeviceInfoData(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
                     global::System.Collections.Generic.Dictionary<global::Garvevik.Types.NetworkPort, global::Garvevik.Types.NetworkStatus> networkStatusByPort = obj.NetworkStatusByPort;
-                    if(networkStatusByPort == default(global::System.Collections.Generic.Dictionary<global::Garvevik.Types.NetworkPort, global::Garvevik.Types.NetworkStatus>)){networkStatusByPort = new global::System.Collections.Generic.Dictionary<global::Garvevik.Types.NetworkPort, global::Garvevik.Types.NetworkStatus>();}
+                    if(networkStatusByPort == default(global::System.Collections.Generic.Dictionary<global::Garvevik.Types.NetworkPort, global::Garvevik.Types.NetworkStatus>)){networkStatusByPort = new global::System.Collections.Generic.Dictionary<global::Garvevik.Types.NetworkPort, global::Garvevik.Types.NetworkStatus>(); obj.NetworkStatusByPort = networkStatusByPort;}
                     {
                         // The same repeated-entry loop as the decoder stream map, here keyed by
                         // NetworkPort.
