@@ -1190,8 +1190,7 @@ namespace Panther.Core.Contexts.DeviceStates
             }
             catch (OperationNotPossibleInStandbyException e)
             {
-                DeviceContext.ChangeStateAsync(new DeviceDisconnectedWithReasonState(this, new StandbyReason(e), false));
-                throw;
+                await DeviceContext.ChangeStateAsync(new DeviceDisconnectedWithReasonState(this, new StandbyReason(e), false));
             }
             catch (Exception e) when (e is not StorageOperationFailedException)
             {
