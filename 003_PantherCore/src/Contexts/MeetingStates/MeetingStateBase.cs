@@ -66,9 +66,8 @@ namespace Panther.Core.Contexts.MeetingStates
         // equals regions[i]. regions needs at least that many entries or indexing throws.
         foreach (var region in ss.Regions.Where(r => r.Status == RegionStatus.On))
         {
-          // Indexed over all regions, not only active ones, so the order of Regions decides which
-          // slots get swapped.
-          var source = ss.Regions[i];
+          // The source is the current active region; i counts active regions only.
+          var source = region;
           var destination = ss.Regions.First(r => r.VideoSource.Number.ToLetter() == regions[i]);
 
           var temp = destination.VideoSource;
