@@ -29,6 +29,7 @@ namespace Panther.Core.DeviceDiscovery
             // The extra fields start at 160, right after the version-1 part; the index moves
             // forward with each read.
             var index = 160;
+            if (DeviceInfo == null) return;
 
             // Any nonzero byte means a secure connection.
             DeviceInfo.IsSecureConnection = (UdpMessageHelper.GetUint8(message, ref index) != 0);
