@@ -41,7 +41,8 @@ public class LabelsController : PushPullController, ILabelsController
 			if (Device.TryGetItemNumber(setResponse, "Label", out var number))
 			{
 				var label = await GetAsync(number, setResponse.Contains(DeviceModel.MoreData));
-				Device.Configuration.Labels.Add(label);
+				// A label with the null marker type keeps its slot as an empty NotSet label.
+				Device.Configuration.Labels.Add(label ?? _labelFactory.Create(ModelBuilder, NotSetLabel.LabelTypeID, (Device.Configuration, number)));
 			}
 	}
 
@@ -62,8 +63,8 @@ public class LabelsController : PushPullController, ILabelsController
 			});
 			xLabel = Device.MakeXElement("Label", message);
 			var labelType = xLabel.Attribute("LabelType")!.Value;
-			// A label whose type is the null marker is returned as null, and GetAsync() still adds
-			// that null to the list.
+			// A label whose type is the null marker is returned as null, and GetAsync() keeps its
+			// slot with an empty NotSet label.
 			if (labelType == DeviceModel.NULL)
 				return null;
             
