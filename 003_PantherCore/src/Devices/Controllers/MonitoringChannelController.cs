@@ -91,21 +91,25 @@ namespace Panther.Core.Devices.Controllers
 
                             // Also catches a Stop that came between the delay ending and this
                             // pass.
-                            this._cts.Token.ThrowIfCancellationRequested();
+                            cts.Token.ThrowIfCancellationRequested();
 
-                            await this.UpdateSlotsAsync(this._cts.Token);
+                            await this.UpdateSlotsAsync(cts.Token);
 
                             MvvmCross.MvxOldLog.TaggedTrace("pol", $"StartPollingSlotsAsync end {this._pollingSlotsCount}");
 
                             // Five second wait; cancelling the token ends it at once with
                             // OperationCanceledException.
-                            await Task.Delay(5000, this._cts.Token);
+                            await Task.Delay(5000, cts.Token);
                         }
                     }
                     finally
                     {
                         MvvmCross.MvxOldLog.TaggedTrace("pol", $"StartPollingSlotsAsync stopped {this._pollingSlotsCount}");
-                        this.IsPollingSlots = false;
+                        // A loop replaced by a newer start leaves the newer loop's flag alone.
+                        if (this._cts == cts)
+                        {
+                            this.IsPollingSlots = false;
+                        }
                     }
                 }
                 catch (OperationCanceledException)
@@ -113,8 +117,11 @@ namespace Panther.Core.Devices.Controllers
                     MvvmCross.MvxOldLog.TaggedTrace("pol", $"StartPollingSlotsAsync cancelled {this._pollingSlotsCount}");
 
                     // Stop is called again on cancellation, so the count can fall twice for one
-                    // start; zero is its floor.
-                    this.Stop();
+                    // start; zero is its floor. A loop replaced by a newer start leaves it alone.
+                    if (this._cts == cts)
+                    {
+                        this.Stop();
+                    }
                 }
             }
             finally
