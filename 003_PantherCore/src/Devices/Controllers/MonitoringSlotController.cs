@@ -109,33 +109,39 @@ namespace Panther.Core.Devices.Controllers
                     {
                         MvxOldLog.TaggedTrace("pol", "StartPollingSlotsAsync begin " + _pollingSlotsCount);
 
-                        _cts.Token.ThrowIfCancellationRequested();
+                        newCTS.Token.ThrowIfCancellationRequested();
 
                         await new DeviceBatchChanges(Device).Batch(async () =>
                         {
-                            await UpdateSlotsAsync(_cts.Token);
+                            await UpdateSlotsAsync(newCTS.Token);
                         });
 
                         MvxOldLog.TaggedTrace("pol", "StartPollingSlotsAsync end " + _pollingSlotsCount);
 
                         // Cancelling during this wait throws OperationCanceledException, which
                         // ends the loop without waiting out the full ten seconds.
-                        await Task.Delay(_pollDelayMS, _cts.Token);
+                        await Task.Delay(_pollDelayMS, newCTS.Token);
                     }
                 }
                 finally
                 {
                     MvxOldLog.TaggedTrace("pol", "StartPollingSlotsAsync stopped " + _pollingSlotsCount);
                     // This runs on every exit, including cancellation and errors, so
-                    // IsPollingSlots never stays true after the loop ends.
-                    IsPollingSlots = false;
+                    // IsPollingSlots never stays true after the loop ends; a newer loop keeps its own value.
+                    if (_cts == newCTS)
+                    {
+                        IsPollingSlots = false;
+                    }
                 }
             }
             catch (OperationCanceledException)
             {
                 MvxOldLog.TaggedTrace("pol", "StartPollingSlotsAsync cancelled " + _pollingSlotsCount);
                 // Cancellation counts as a normal stop, so the loop's own state is reset as well.
-                Stop();
+                if (_cts == newCTS)
+                {
+                    Stop();
+                }
             }
             finally
             {
