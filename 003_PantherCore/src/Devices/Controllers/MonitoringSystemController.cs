@@ -108,32 +108,38 @@ namespace Panther.Core.Devices.Controllers
                     {
                         MvxOldLog.TaggedTrace("pol", "StartPollingSystemAsync begin " + _pollingSystemCount);
 
-                        _cts.Token.ThrowIfCancellationRequested();
+                        newCTS.Token.ThrowIfCancellationRequested();
 
                         await new DeviceBatchChanges(Device).Batch(async () =>
                         {
-                            await UpdateSystemAsync(_cts.Token);
+                            await UpdateSystemAsync(newCTS.Token);
                         });
 
                         MvxOldLog.TaggedTrace("pol", "StartPollingSystemAsync end " + _pollingSystemCount);
 
                         // Cancelling during this wait throws OperationCanceledException, which
                         // ends the loop at once.
-                        await Task.Delay(_pollDelayMS, _cts.Token);
+                        await Task.Delay(_pollDelayMS, newCTS.Token);
                     }
                 }
                 finally
                 {
                     MvxOldLog.TaggedTrace("pol", "StartPollingSystemAsync stopped " + _pollingSystemCount);
                     // This runs on every exit, so IsPollingSystem never stays true after the loop
-                    // ends.
-                    IsPollingSystem = false;
+                    // ends; a newer loop keeps its own value.
+                    if (_cts == newCTS)
+                    {
+                        IsPollingSystem = false;
+                    }
                 }
             }
             catch (OperationCanceledException)
             {
                 MvxOldLog.TaggedTrace("pol", "StartPollingSystemAsync cancelled " + _pollingSystemCount);
-                Stop();
+                if (_cts == newCTS)
+                {
+                    Stop();
+                }
             }
             finally
             {
