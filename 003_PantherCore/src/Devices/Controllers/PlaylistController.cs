@@ -69,9 +69,9 @@ namespace Panther.Core.Devices.Controllers
                 foreach (Model.Playlists.IActiveQueueItem item in items)
                 {
                     // The device numbers items from 1, so Item 3 lands at list position 2. Insert
-                    // needs each position to be no greater than the current count, so this relies
-                    // on items arriving in ascending order.
-                    pl.Items.Insert(item.Index - 1, item);
+                    // needs each position to be no greater than the current count, so the position
+                    // is capped at the count when empty slots leave gaps in the numbering.
+                    pl.Items.Insert(Math.Min(item.Index - 1, pl.Items.Count), item);
                 }
             }
             return pl;
