@@ -40,8 +40,8 @@ internal class SourceLinkDebugController : ControllerBase, ISourceLinkDebugContr
             StopDebug();
         }
 
-        // Keeps its own reference so the finally block clears _cts only if no newer start has
-        // replaced it.
+        // Keeps its own reference so the loop waits on its own token and the finally block clears
+        // _cts only if no newer start has replaced it.
         var newCTS = _cts = new();
         _pollingSlotsCount++;
 
@@ -55,29 +55,35 @@ internal class SourceLinkDebugController : ControllerBase, ISourceLinkDebugContr
                 while (ShouldPollSlots)
                 {
                     MvxOldLog.TaggedTrace("pol", $"StartPollingSourceLinkDebugAsync begin {_pollingSlotsCount}");
-                    _cts.Token.ThrowIfCancellationRequested();
+                    newCTS.Token.ThrowIfCancellationRequested();
 
                     // Each pass runs inside a device batch scope, so property updates for all
                     // connectors are grouped per pass.
-                    await new Scoping.DeviceBatchChanges(Device).Batch(async () => await UpdateConnectorsSourceLinkDebug(card, _cts.Token));
+                    await new Scoping.DeviceBatchChanges(Device).Batch(async () => await UpdateConnectorsSourceLinkDebug(card, newCTS.Token));
                     MvxOldLog.TaggedTrace("pol", $"StartPollingSourceLinkDebugAsync end {_pollingSlotsCount}");
                     // Cancelling the token ends the delay early, so a stop takes effect without
                     // waiting the full 5000 ms.
-                    await Task.Delay(_pollDelayMS, _cts.Token);
+                    await Task.Delay(_pollDelayMS, newCTS.Token);
                 }
             }
             finally
             {
                 MvxOldLog.TaggedTrace("pol", $"StartPollingSourceLinkDebugAsync stopped {_pollingSlotsCount}");
-                IsPollingSlots = false;
+                if (_cts == newCTS)
+                {
+                    IsPollingSlots = false;
+                }
             }
         }
         catch (OperationCanceledException)
         {
             MvxOldLog.TaggedTrace("pol", $"StartPollingSourceLinkDebugAsync cancelled {_pollingSlotsCount}");
             // Cancellation also reaches this StopDebug, which decrements the count only while it
-            // is above zero.
-            StopDebug();
+            // is above zero. It is skipped when a newer start has already replaced _cts.
+            if (_cts == newCTS)
+            {
+                StopDebug();
+            }
         }
         finally
         {
