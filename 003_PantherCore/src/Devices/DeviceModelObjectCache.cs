@@ -18,6 +18,7 @@ public class DeviceModelObjectCache
     {
         // Every lookup builds the cache first, so the first call after a reset pays the full
         // rebuild.
+        using Lock.Scope _ = _locker.EnterScope();
         InitCache();
 
         // The span lookup finds the key without allocating a string from the span.
@@ -68,10 +69,11 @@ public class DeviceModelObjectCache
     }
 
     /// <summary>
-    /// Not taken under the lock; the next lookup rebuilds from the current configuration.
+    /// Taken under the lock; the next lookup rebuilds from the current configuration.
     /// </summary>
     public void ResetCache()
     {
+        using Lock.Scope _ = _locker.EnterScope();
         _cache?.Clear();
         _cache = null;
     }
