@@ -72,9 +72,10 @@ public class IPStreamContentProvider : ContentProviderBase
         var storedItem = Configuration.Resources.IPStreams.FirstOrDefault(i => string.IsNullOrWhiteSpace(i.Name))
             ?? throw new InvalidOperationException($"There is no more space to store new IP Streams!");
 
-        storedItem.Name = name;
         // The Uri constructor throws on a malformed or relative URL.
-        storedItem.URL = new Uri(url);
+        var uri = new Uri(url);
+        storedItem.Name = name;
+        storedItem.URL = uri;
         storedItem.EncryptionMode = encryptionMode;
         storedItem.Key = key;
         
