@@ -317,6 +317,11 @@ public class UndoManager : ObservableObject
             {
                 MvxOldLog.TaggedTrace("rev", $"************* {GetHashCode()}: EndBatchUpdates");
 
+                if (_undoList.Count < Revision)
+                {
+                    PrepareRevision();
+                }
+
                 IsBatchUpdating = false;
             }
         }
@@ -359,10 +364,14 @@ public class UndoManager : ObservableObject
         {
             ClearRedo();
             IncrementRevision();
-            RevisionTracker = new AsyncKeepAlive(300);
-            await RevisionTracker.WaitAsync();
+            AsyncKeepAlive tracker = new AsyncKeepAlive(300);
+            RevisionTracker = tracker;
+            await tracker.WaitAsync();
 
-            RevisionTracker = null;
+            if (RevisionTracker == tracker)
+            {
+                RevisionTracker = null;
+            }
         }
         else
         {
@@ -396,6 +405,8 @@ public class UndoManager : ObservableObject
             return;
         }
 
+        RevisionTracker = null;
+
         // Capturing stays off while changes are reverted so the undo does not record itself.
         using (new SuspendUndoCapturing(Configuration))
         {
@@ -421,6 +432,8 @@ public class UndoManager : ObservableObject
         {
             return;
         }
+
+        RevisionTracker = null;
 
         using (new SuspendUndoCapturing(Configuration))
         {
