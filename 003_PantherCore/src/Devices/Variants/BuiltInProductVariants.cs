@@ -294,8 +294,8 @@ namespace Panther.Core.Devices.Variants
             }
             else
             {
-                // shouldAssignInput is not passed on, so the base call uses its own default.
-                return base.CreateWindow(windowID);
+                // shouldAssignInput is passed on to the base call.
+                return base.CreateWindow(windowID, shouldAssignInput);
             }
         }
     }
