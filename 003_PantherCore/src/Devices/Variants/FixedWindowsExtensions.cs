@@ -34,9 +34,9 @@ namespace Panther.Core.Devices.Variants
             // sources requires 6.
             int requiredScalers = fixedWindowRectWeight * channel.NumberOfLinkedSources;
             // Picks the last quality meeting the scaler need, so list order decides which wins;
-            // Last throws when nothing qualifies, so the null fallbacks below never see a null
-            // from here.
-            var bestquality = configInfo.WindowQualities.Where(wq => wq.ScalerWeight >= requiredScalers && (!channel.IsSourceLinking || wq.SupportsSourceLinking)).Last();
+            // returns null when nothing qualifies, so the callers fall back to the channel's
+            // best quality.
+            var bestquality = configInfo.WindowQualities.Where(wq => wq.ScalerWeight >= requiredScalers && (!channel.IsSourceLinking || wq.SupportsSourceLinking)).LastOrDefault();
 
             return bestquality;
         }
