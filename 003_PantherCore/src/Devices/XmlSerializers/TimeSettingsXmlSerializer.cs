@@ -32,9 +32,9 @@ namespace Panther.Core.Devices.XmlSerializers
                 return;
             }
             
-            // NTP is assumed to exist once TimeSettings does; without it the Attribute call
-            // throws.
-            var ntp = xTimeSettings.ElementWithPrefix("NTP");
+            // Older files may have no NTP element under TimeSettings; one is created so the
+            // old address can be moved into it.
+            var ntp = xTimeSettings.ElementWithPrefix("NTP") ?? xTimeSettings.CreateAndAddWithPrefix("NTP");
             var ntpIPAddress = ntp.Attribute("IPAddress");
 
             //  Put the old Time IP Address into the NTP node if it is required
