@@ -24,6 +24,8 @@ namespace Panther.Core.Model
             SetValue(1, nameof(LabelYOffset), Operation.DefaultValue, true, true);
             SetValue(32, nameof(LabelTextSize), Operation.DefaultValue, true, true);
             SetValue("", nameof(LabelText), Operation.DefaultValue, true, true);
+            SetValue(default(LabelColoursInvert), nameof(LabelInverse), Operation.DefaultValue, true, true);
+            SetValue(default(int), nameof(LabelBorderWidth), Operation.DefaultValue, true, true);
         }
 
         /// <summary>
