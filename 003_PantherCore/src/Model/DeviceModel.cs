@@ -60,7 +60,7 @@ namespace Panther.Core.Model
             {
                 // While no alias is set, the shown alias is FullName, so alias bindings must
                 // refresh when FullName changes.
-                if (SetValue(value, nameof(FullName)) && Alias == NULL) //not using Alias at all
+                if (SetValue(value, nameof(FullName)) && ActualAlias == NULL) //not using Alias at all
                 {
                     RaisePropertyChanged(nameof(Alias));
                     RaisePropertyChanged(nameof(ActualAlias));
