@@ -127,6 +127,8 @@ namespace Panther.Core.Model
             // DHCPSettings is XmlIgnore, so the XML round trip leaves it empty; it is copied on
             // its own here.
             newModel.DHCPSettings = this.DHCPSettings.DeepCopy();
+            // Enabled is XmlIgnore as well, so it is copied on its own too.
+            newModel.Enabled = this.Enabled;
             return newModel;
         }
 
