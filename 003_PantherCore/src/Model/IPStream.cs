@@ -110,12 +110,13 @@ namespace Panther.Core.Model
 
             string mod = "";
             // With encryption on, the settings go on the URL as a fragment; an empty Key falls
-            // back to the security default, and the IV always comes from the security defaults.
+            // back to the security default, and so does an empty IV.
             if (EncryptionMode != EncryptionMode.None)
             {
                 var security = Configuration.Security.DefaultSettings;
                 var key = string.IsNullOrEmpty(Key) ? security.MpegtsKey : Key;
-                mod = $"#aesmode={EncryptionMode}/aeskey={key}/aesiv={security.MpegtsIV}";
+                var iv = string.IsNullOrEmpty(IV) ? security.MpegtsIV : IV;
+                mod = $"#aesmode={EncryptionMode}/aeskey={key}/aesiv={iv}";
             }
 
             //
