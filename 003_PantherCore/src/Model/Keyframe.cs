@@ -134,7 +134,7 @@ public class Keyframe : DeviceModel
                     return true;
             }
 
-            line = line.Slice(index+1, line.Length-(index+1));
+            line = index < line.Length ? line.Slice(index+1, line.Length-(index+1)) : ReadOnlySpan<char>.Empty;
         }
 
         return Fail();
