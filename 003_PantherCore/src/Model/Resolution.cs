@@ -138,11 +138,10 @@ namespace Panther.Core.Model
 
         /// <summary>
         /// Example: 1920x1080 interlaced with a 59.94 Hz field-doubled VFrequency gives
-        /// "1920x1080i119.88", because VFrequency already doubles for interlace and this doubles
-        /// again.
+        /// "1920x1080i59.94", because VFrequency already doubles for interlace.
         /// </summary>
         public string AutoName =>
-            $"{HActive}x{VActive}{(IsInterlaced ? "i" : "p")}{((IsInterlaced ? 2 : 1) * Math.Round(VFrequency, 3))}";
+            $"{HActive}x{VActive}{(IsInterlaced ? "i" : "p")}{Math.Round(VFrequency, 3)}";
 
         public void ApplyAutoName() => Name = AutoName;
 
@@ -359,8 +358,8 @@ namespace Panther.Core.Model
                 try
                 {
                     // Hz times both totals over 10^6 gives MHz, e.g. 60 times 2200 times 1125
-                    // gives 148.5; the interlace doubling in the getter is not undone here.
-                    AssignPixelClock((decimal)value * HTotal * VTotal / 1000000);
+                    // gives 148.5; the interlace doubling in the getter is undone here.
+                    AssignPixelClock((decimal)value * HTotal * VTotal / 1000000 / (IsInterlaced ? 2 : 1));
                 }
                 catch (Exception)
                 {
@@ -613,9 +612,8 @@ namespace Panther.Core.Model
             sb.AppendLine($"   Sync Pulse: {Resolution.HSyncPulse,7} {Resolution.VSyncPulse,12}");
             sb.AppendLine($"   Back Porch: {Resolution.HBackPorch,7} {Resolution.VBackPorch,12}");
             sb.AppendLine($"Sync Polarity: {Resolution.HSyncPolarity,7} {Resolution.VSyncPolarity,12}");
-            // The trailing comma in the format divides HFrequency by 1000 once more before
-            // display.
-            sb.AppendLine($"    Frequency: {Resolution.HFrequency,7:0.000,} kHz {Resolution.VFrequency,8:0.000} Hz");
+            // HFrequency is already in kHz, so it is shown without further scaling.
+            sb.AppendLine($"    Frequency: {Resolution.HFrequency,7:0.000} kHz {Resolution.VFrequency,8:0.000} Hz");
             sb.AppendLine($" Aspect Ratio: {Resolution.AspectRatio}");
             sb.AppendLine($"       Origin: {Resolution.Origin}");
             return sb.ToString();
