@@ -32,9 +32,9 @@ namespace Panther.Core.Model
 
         /// <summary>
         /// This is the fallback bounds for valid canvas placement when the variant gives none: it
-        /// spans from -32000 to -16000 on both axes.
+        /// spans from -32000 to 32000 on both axes.
         /// </summary>
-        private readonly PortableRect _defaultCanvasRect = new PortableRect(-32000, -32000, 16000, 16000);
+        private readonly PortableRect _defaultCanvasRect = new PortableRect(-32000, -32000, 64000, 64000);
 
         /// <summary>
         /// Setting this to false stops ApplyResolutionChange, and with it the canvas resize, rule
@@ -292,7 +292,7 @@ namespace Panther.Core.Model
             TopEBPos = 0;
             LeftEBPos = 0;
             RightEBPos = 0;
-            // TopBB is not zeroed here along with the other black-boost values.
+            TopBB = 0;
             CentreBB = 0;
             BottomBB = 0;
             LeftBB = 0;
