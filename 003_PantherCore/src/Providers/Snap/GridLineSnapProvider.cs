@@ -33,8 +33,8 @@ public class GridLineSnapProvider(IMvxMessenger messenger) : SnapProvider<SnapIt
         List<NumberDistance2> heightDistances = new();
         // Edges are cast to int before the lookup, so fractional positions are truncated toward
         // zero rather than rounded.
-        var leftTargetBezelGridLine = GetNearestGridLine((int)targetRectBezel.Left, GridSize.Width);
-        var rightTargetBezelGridLine = GetNearestGridLine((int)targetRectBezel.Right, GridSize.Width);
+        var leftTargetBezelGridLine = GetNearestGridLine((int)targetRectBezel.Left, GridSize.Width, Configuration.Variant.PixelEditorCanvasRect.Width / 2);
+        var rightTargetBezelGridLine = GetNearestGridLine((int)targetRectBezel.Right, GridSize.Width, Configuration.Variant.PixelEditorCanvasRect.Width / 2);
         var topTargetBezelGridLine = GetNearestGridLine((int)targetRectBezel.Top, GridSize.Height);
         var bottomTargetBezelGridLine = GetNearestGridLine((int)targetRectBezel.Bottom, GridSize.Height);
         // Grid lines come back in a space shifted by half the canvas size. Subtracting that half
@@ -50,8 +50,8 @@ public class GridLineSnapProvider(IMvxMessenger messenger) : SnapProvider<SnapIt
         // Both the bezel rectangle and the plain item rectangle contribute all four edges, so each
         // list always holds four candidates and the caller picks among them.
         var bezelItemRect = itemRect;
-        var leftBezelGridLine = GetNearestGridLine((int)bezelItemRect.Left, GridSize.Width);
-        var rightBezelGridLine = GetNearestGridLine((int)bezelItemRect.Right, GridSize.Width);
+        var leftBezelGridLine = GetNearestGridLine((int)bezelItemRect.Left, GridSize.Width, Configuration.Variant.PixelEditorCanvasRect.Width / 2);
+        var rightBezelGridLine = GetNearestGridLine((int)bezelItemRect.Right, GridSize.Width, Configuration.Variant.PixelEditorCanvasRect.Width / 2);
         var leftBezelDistance = new HoriztontalNumberDistance(bezelItemRect, (int)bezelItemRect.Left, leftBezelGridLine - (int)Configuration.Variant.PixelEditorCanvasRect.Width / 2, null, resizeEdge);
         var rightBezelDistance = new HoriztontalNumberDistance(bezelItemRect, (int)bezelItemRect.Right, rightBezelGridLine - (int)Configuration.Variant.PixelEditorCanvasRect.Width / 2, null, resizeEdge);
         var topBezelGridLine = GetNearestGridLine((int)bezelItemRect.Top, GridSize.Height);
@@ -75,7 +75,7 @@ public class GridLineSnapProvider(IMvxMessenger messenger) : SnapProvider<SnapIt
         // returns null for that axis.
         if (!Double.IsNaN(targetPoint.X))
         {
-            var gridLine = GetNearestGridLine((int)targetPoint.X, GridSize.Width);
+            var gridLine = GetNearestGridLine((int)targetPoint.X, GridSize.Width, Configuration.Variant.PixelEditorCanvasRect.Width / 2);
             widthDistances.Add(new HoriztontalNumberDistance(targetRect, (int)targetPoint.X, gridLine - (int)Configuration.Variant.PixelEditorCanvasRect.Width / 2, null, resizeEdge));
 
             // With bezels, a second candidate measures the bezel-inclusive point. The rectangle is
@@ -87,7 +87,7 @@ public class GridLineSnapProvider(IMvxMessenger messenger) : SnapProvider<SnapIt
                 TransformableRect transformableRect = new(targetRect.Left - targetItemVM.Item.CanvasBezelLeft, targetRect.Top - targetItemVM.Item.CanvasBezelTop, width, height);
                 transformableRect.RotateTransform(targetItemVM.Rotation);
                 var itemRect = transformableRect.BoundingBox;
-                var gridLines = GetNearestGridLine((int)targetPointWithBezel.X, GridSize.Width);
+                var gridLines = GetNearestGridLine((int)targetPointWithBezel.X, GridSize.Width, Configuration.Variant.PixelEditorCanvasRect.Width / 2);
                 widthDistances.Add(new HoriztontalNumberDistance(itemRect, (int)targetPointWithBezel.X, gridLines - (int)Configuration.Variant.PixelEditorCanvasRect.Width / 2, null, resizeEdge));
             }
         }
@@ -119,12 +119,19 @@ public class GridLineSnapProvider(IMvxMessenger messenger) : SnapProvider<SnapIt
     // find which grid line is closer, the one below the value or the one above it
     private int GetNearestGridLine(int value, double gridIncrement)
     {
-        double halfHeight = Configuration.Variant.PixelEditorCanvasRect.Height / 2;
+        return GetNearestGridLine(value, gridIncrement, Configuration.Variant.PixelEditorCanvasRect.Height / 2);
+    }
 
-        double offset = halfHeight % gridIncrement;
+    private int GetNearestGridLine(int value, double gridIncrement, double halfSize)
+    {
+        double offset = halfSize % gridIncrement;
 
-        var newValue = value + halfHeight;
+        var newValue = value + halfSize;
         double lesser = newValue - (newValue % gridIncrement) + offset;
+        if (lesser > newValue)
+        {
+            lesser -= gridIncrement;
+        }
         double greater = lesser + gridIncrement;
 
         // On an exact tie the strict comparison fails, so the greater line wins.
