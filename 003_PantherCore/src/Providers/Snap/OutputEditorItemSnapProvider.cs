@@ -58,7 +58,7 @@ namespace Panther.Core.Providers.Snap
                 case nameof(item.Layout):
                 {
                     // Moving to NoLayout takes the output off the wall, so its lines are removed;
-                    // any other layout adds them.
+                    // any other layout replaces them, adding them only for the selected wall.
                     if (obj.NewValue is NoLayout)
                     {
                         MvvmCross.MvxOldLog.TaggedTrace("snap", $"{item?.GetHashCode()}: OnVideoOutputConnectorRemoved({item})");
@@ -68,8 +68,13 @@ namespace Panther.Core.Providers.Snap
                     else
                     {
                         MvvmCross.MvxOldLog.TaggedTrace("snap", $"{item?.GetHashCode()}: OnVideoOutputConnectorAdded({item})");
-                        AddXSnapLinesForItem(item);
-                        AddYSnapLinesForItem(item);
+                        RemoveXSnapLinesForItem(item);
+                        RemoveYSnapLinesForItem(item);
+                        if (obj.NewValue is Layout layout && layout.Number == Configuration.SelectionState.SelectedVideoWallIndex + 1)
+                        {
+                            AddXSnapLinesForItem(item);
+                            AddYSnapLinesForItem(item);
+                        }
                     }
                 }
                 break;
