@@ -128,6 +128,8 @@ namespace Panther.Core.Providers
 
         public async Task HandleOutputResolutionChangeAsync(RequestOutputResolutionChangeAsyncMessage obj)
         {
+            try
+            {
             var output1 = obj.Output;
 
             var card = output1.Card as OutputCard;
@@ -156,6 +158,8 @@ namespace Panther.Core.Providers
                     // Batching starts only after the dialog closes, so the user's choice, the port
                     // 2 changes and the port 1 resolution change below all land in one batch.
                     output1.Configuration.BeginBatchUpdates(isLegacy: false);
+                    try
+                    {
                     // user wants to clone?
                     if (response == MessageDialogButtons.FirstAuxiliary)
                     {
@@ -185,13 +189,20 @@ namespace Panther.Core.Providers
 
                     // Call the callback that makes the actual resolution change for output 1
                     await obj.ActionAsync();
-
+                    }
+                    finally
+                    {
                     output1.Configuration.EndBatchUpdates();
+                    }
                 }
             }
 
+            }
+            finally
+            {
             // Important - frees up the next item in the queue..
             obj.Release();
+            }
         }
 
         private async Task HandleClonedOutputAsync(VideoOutputConnector output1, CloneOutput newValue)
@@ -236,7 +247,8 @@ namespace Panther.Core.Providers
                         // Now get hold of the port one properties and copy them over to port 2..
                         CopyOverValuesToClonedOutputs(output1);
 
-                        output1.Layout.OutputList.Remove(port2);
+                        if (port2.Layout != Layout.NoLayout)
+                            port2.Layout.OutputList.Remove(port2);
                         port2.AcceptChanges();
                     }
 
