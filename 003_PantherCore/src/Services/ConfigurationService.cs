@@ -138,10 +138,13 @@ namespace Panther.Core.Services
 												await LoadBlankAsync();
 												progress.Report("Checking");
 												var isValid = await dcs.CheckAsync(s, CancellationToken.None);
-												// A null check result means no checksum; choosing
-												// the negative button, which returns 0, cancels the
-												// load. A false result does not stop loading here.
+												// A null check result means no checksum and a false
+												// one a checksum that does not match; either asks,
+												// and choosing the negative button, which returns 0,
+												// cancels the load.
 												if (isValid == null && await _interactionService.ShowContentDialogAsync("Missing Checksum!", "The Checksum is missing so I will not be able to verify the file integrity.", MessageDialogOptions.AffirmativeAndNegative, new DialogSettings() { AffirmativeButtonText = "Continue anyway", NegativeButtonText = "No, thanks" }) == 0)
+														throw new OperationCanceledException();
+												if (isValid == false && await _interactionService.ShowContentDialogAsync("Invalid Checksum!", "The Checksum does not match, so the file may have been changed or be corrupt.", MessageDialogOptions.AffirmativeAndNegative, new DialogSettings() { AffirmativeButtonText = "Continue anyway", NegativeButtonText = "No, thanks" }) == 0)
 														throw new OperationCanceledException();
 
 												s.Position = 0;
