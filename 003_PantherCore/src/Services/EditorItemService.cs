@@ -251,9 +251,9 @@ namespace Panther.Core.Services
             var newHeight = height;
 
             if (item.Item is Window && _applicationService.ApplicationSettings.EditorPixelMode == PixelMode.Canvas
-                && newHeight > item.AssignedVideoWallViewModel.EditorCanvasWidth)
+                && newHeight > item.AssignedVideoWallViewModel.EditorCanvasHeight)
             {
-                newHeight = item.AssignedVideoWallViewModel.EditorCanvasWidth;
+                newHeight = item.AssignedVideoWallViewModel.EditorCanvasHeight;
             }
 
             if (item.MaintainAspectRatio)
