@@ -26,19 +26,20 @@ namespace Panther.Core.Services
                 var itemRect = rect.BoundingBox;
 
                 // Overlap here means a target edge lies strictly inside the item's span, so
-                // touching edges do not count. This item wins even if the other overlaps as well.
+                // touching edges do not count. An item wins only if the other does not overlap as well.
+                TransformableRect otherRect = new TransformableRect(other.SnapItem.CanvasLeft, other.SnapItem.CanvasTop, other.SnapItem.CanvasWidth, other.SnapItem.CanvasHeight);
+                otherRect.RotateTransform(other.SnapItem.CanvasRotation);
+                var otherItemRect = otherRect.BoundingBox;
+                bool otherOverlaps = TargetRect.Top > otherItemRect.Top && TargetRect.Top < otherItemRect.Bottom || TargetRect.Bottom > otherItemRect.Top && TargetRect.Bottom < otherItemRect.Bottom;
+
                 if (TargetRect.Top > itemRect.Top && TargetRect.Top < itemRect.Bottom || TargetRect.Bottom > itemRect.Top && TargetRect.Bottom < itemRect.Bottom)
                 {
                     // is one item overlapping in the y in the other?
                     // if so default to that one. 
-                    return -1;
+                    return otherOverlaps ? 0 : -1;
                 }
 
-                TransformableRect otherRect = new TransformableRect(other.SnapItem.CanvasLeft, other.SnapItem.CanvasTop, other.SnapItem.CanvasWidth, other.SnapItem.CanvasHeight);
-                otherRect.RotateTransform(other.SnapItem.CanvasRotation);
-                var otherItemRect = otherRect.BoundingBox;
-
-                if (TargetRect.Top > otherItemRect.Top && TargetRect.Top < otherItemRect.Bottom || TargetRect.Bottom > otherItemRect.Top && TargetRect.Bottom < otherItemRect.Bottom)
+                if (otherOverlaps)
                 {
                     return 1;
                 }
