@@ -76,8 +76,8 @@ namespace Panther.Core.Services
 
 		public async Task ShowAddNewResolutionEditor(VideoOutputConnector connector, int width, int height)
 		{
-			// The call is not awaited, so this task finishes before the dialog closes.
-			ShowAddNewResolutionEditor(connector, width, height, (dvm) => { connector.Resolution = dvm.Resolution; });
+			// The call is awaited, so this task finishes after the dialog closes.
+			await ShowAddNewResolutionEditor(connector, width, height, (dvm) => { connector.Resolution = dvm.Resolution; });
 		}
 
 		public async Task ShowAddNewResolutionEditor(VideoOutputConnector connector, int width, int height, Action<AddNewResolutionDialogViewModel> updateAction)
