@@ -64,9 +64,9 @@ public class UndoRedoProvider : ObservableObject, IUndoRedoProvider
 
 		int newRevision = ConfigurationService.Configuration?.Undo.Revision ?? 0;
 
-		// Several registrations within one revision share one list; only a change of revision
-		// starts a fresh one.
-		if (Revision == newRevision)
+		// Several registrations within one revision share one list; a fresh one is started only
+		// on a change of revision or when the revision has no list yet.
+		if (Revision == newRevision && Revisions.ContainsKey(newRevision))
 		{
 			return;
 		}
