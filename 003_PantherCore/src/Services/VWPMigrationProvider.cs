@@ -93,7 +93,10 @@ public class VWPMigrationProvider : MVVM.ObservableObject, IMigrationProvider
     private async Task ApplyAsync(DeviceConfiguration configuration)
     {
         // Set before the dialog opens, so it applies whether the user accepts or declines.
-        DeviceManagerService.DeviceContext.Device.ChangeExecutionMode = ChangeExecutionMode.Synchronised;
+        if (DeviceManagerService?.DeviceContext?.Device is { } device)
+        {
+            device.ChangeExecutionMode = ChangeExecutionMode.Synchronised;
+        }
 
         using var vm = ObjectCreator.CreateAndStart<MigrationDialogViewModel>();
         // Only the affirmative button starts migration. Any other result, including closing the
