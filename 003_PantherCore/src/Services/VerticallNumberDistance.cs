@@ -22,20 +22,18 @@ namespace Panther.Core.Services
                 rect.RotateTransform(SnapItem.CanvasRotation);
                 var itemRect = rect.BoundingBox;
 
-                // Overlap is tested strictly on the left and right edges. If this item overlaps,
-                // it wins before the other item is checked.
-                if (TargetRect.Left > itemRect.Left && TargetRect.Left < itemRect.Right || TargetRect.Right > itemRect.Left && TargetRect.Right < itemRect.Right)
-                {
-                    return -1;
-                }
+                // Overlap is tested strictly on the left and right edges. An item that overlaps
+                // wins over one that does not.
+                bool itemOverlaps = TargetRect.Left > itemRect.Left && TargetRect.Left < itemRect.Right || TargetRect.Right > itemRect.Left && TargetRect.Right < itemRect.Right;
 
                 TransformableRect otherRect = new TransformableRect(other.SnapItem.CanvasLeft, other.SnapItem.CanvasTop, other.SnapItem.CanvasWidth, other.SnapItem.CanvasHeight);
                 otherRect.RotateTransform(other.SnapItem.CanvasRotation);
                 var otherItemRect = otherRect.BoundingBox;
 
-                if (TargetRect.Left > otherItemRect.Left && TargetRect.Left < otherItemRect.Right || TargetRect.Right > otherItemRect.Left && TargetRect.Right < otherItemRect.Right)
+                bool otherOverlaps = TargetRect.Left > otherItemRect.Left && TargetRect.Left < otherItemRect.Right || TargetRect.Right > otherItemRect.Left && TargetRect.Right < otherItemRect.Right;
+                if (itemOverlaps != otherOverlaps)
                 {
-                    return 1;
+                    return itemOverlaps ? -1 : 1;
                 }
                 double itemDiff;
                 double otherItemDiff;
