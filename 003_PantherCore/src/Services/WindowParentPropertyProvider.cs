@@ -96,9 +96,9 @@ namespace Panther.Core.Services
                 var newValue = message.NewValue is int newInt ? newInt : 0;
                 var oldValue = message.OldValue is int oldInt ? oldInt : 0;
 
-                foreach (var child in item.Children)
+                foreach (var child in item.Children.OfType<Window>())
                 {
-                    SetChildValues(item, child as Window, message.PropertyName, oldValue, newValue);
+                    SetChildValues(item, child, message.PropertyName, oldValue, newValue);
                 }
             }
 
