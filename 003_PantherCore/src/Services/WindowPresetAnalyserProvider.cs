@@ -260,7 +260,7 @@ public class WindowPresetAnalyserProvider : ObservableObject, IWindowPresetAnaly
         if (result == MessageDialogButtons.Affirmative)
         {
             // Begin and end enclose the whole bulk update, so preset edits and the follow-up
-            // storyboard saves land in one batch; the try/catch below keeps a failed save from
+            // storyboard saves land in one batch; the try/finally below keeps a failed save from
             // skipping EndBatchUpdates.
             canvas.Configuration.BeginBatchUpdates(); // Batch these changes that could also require saving (clean window) changes to the preset
 
@@ -290,13 +290,15 @@ public class WindowPresetAnalyserProvider : ObservableObject, IWindowPresetAnaly
                 // is possible when Apply altered nothing.
                 var storyboardsToSave = canvas.Configuration.Storyboards.Where(s => s.Canvas == canvas && s.HasChanges()).ToList();
                 await PresetManager.PutStoryboardAsync(storyboardsToSave);
-                // EndIntensiveUpdates sits inside the try after the put, so an exception from
-                // PutStoryboardAsync skips it and intensive updates stay started.
-                Mvx.IoCProvider.Resolve<IConsoleMessageService>().EndIntensiveUpdates();
             }
-            catch { }
+            finally
+            {
+                // EndIntensiveUpdates sits in the finally, so an exception from
+                // PutStoryboardAsync still ends intensive updates and then reaches the caller.
+                Mvx.IoCProvider.Resolve<IConsoleMessageService>().EndIntensiveUpdates();
 
-            canvas.Configuration.EndBatchUpdates();
+                canvas.Configuration.EndBatchUpdates();
+            }
         }
     }
 }
