@@ -43,8 +43,7 @@ namespace Panther.Core.ViewModels.Audio
                 AudioOutputViewModels.Add(audioOutputViewModel);
             }
 
-            // This is null when there are no S/PDIF outputs, and IsCutToBlack then throws if it is
-            // read.
+            // This is null when there are no S/PDIF outputs, and IsCutToBlack then reads as false.
             SelectedItem = AudioOutputViewModels.FirstOrDefault();
         }
 
@@ -59,8 +58,8 @@ namespace Panther.Core.ViewModels.Audio
         public bool IsCutToBlack
         {
             // Reads and writes the mute of the selected output; "on" means cut to black.
-            get => SelectedItem.Channel.AudioMute == AudioMute.On;
-            set => SelectedItem.Channel.AudioMute = value ? AudioMute.On : AudioMute.Off;
+            get => SelectedItem?.Channel.AudioMute == AudioMute.On;
+            set { if (SelectedItem != null) SelectedItem.Channel.AudioMute = value ? AudioMute.On : AudioMute.Off; }
         }
     }
 }
