@@ -138,7 +138,7 @@ namespace Panther.Core.ViewModels
             _resolutions.Add(new Resolution("1920x1080i120-CE46", 148.5M, 1920, 148, 44, 88, 1080, 30, 10, 5, SyncPolarity.P, SyncPolarity.P, ScanType.i, 1000, 46, "16:9", "CEA-861-D"));
             _resolutions.Add(new Resolution("1280x720p119-CE47", 148.352M, 1280, 220, 40, 110, 720, 20, 5, 5, SyncPolarity.P, SyncPolarity.P, ScanType.p, 1001, 47, "16:9", "CEA-861-D"));
             _resolutions.Add(new Resolution("1280x720p120-CE47", 148.5M, 1280, 220, 40, 110, 720, 20, 5, 5, SyncPolarity.P, SyncPolarity.P, ScanType.p, 1000, 47, "16:9", "CEA-861-D"));
-            _resolutions.Add(new Resolution("720x480p119-CE48", 54M, 720, 60, 62, 16, 480, 30, 6, 9, SyncPolarity.N, SyncPolarity.N, ScanType.p, 1001, 48, "16:9", "CEA-861-D"));
+            _resolutions.Add(new Resolution("720x480p119-CE48", 54M, 720, 60, 62, 16, 480, 30, 6, 9, SyncPolarity.N, SyncPolarity.N, ScanType.p, 1001, 48, "4:3", "CEA-861-D"));
             _resolutions.Add(new Resolution("720x480p120-CE48", 54.054M, 720, 60, 62, 16, 480, 30, 6, 9, SyncPolarity.N, SyncPolarity.N, ScanType.p, 1000, 48, "4:3", "CEA-861-D"));
             _resolutions.Add(new Resolution("720x480p119-CE49", 54M, 720, 60, 62, 16, 480, 30, 6, 9, SyncPolarity.N, SyncPolarity.N, ScanType.p, 1001, 49, "16:9", "CEA-861-D"));
             _resolutions.Add(new Resolution("720x480p120-CE49", 54.054M, 720, 60, 62, 16, 480, 30, 6, 9, SyncPolarity.N, SyncPolarity.N, ScanType.p, 1000, 49, "16:9", "CEA-861-D"));
@@ -194,7 +194,7 @@ namespace Panther.Core.ViewModels
             _resolutions.Add(new Resolution("1920x1080p50-CE75", 148.5M, 1920, 148, 44, 528, 1080, 36, 5, 4, SyncPolarity.P, SyncPolarity.P, ScanType.p, 1000, 75, "64:27", "CEA-861-F"));
             _resolutions.Add(new Resolution("1920x1080p59-CE76", 148.352M, 1920, 148, 44, 88, 1080, 36, 5, 4, SyncPolarity.P, SyncPolarity.P, ScanType.p, 1001, 76, "64:27", "CEA-861-F"));
             _resolutions.Add(new Resolution("1920x1080p60-CE76", 148.5M, 1920, 148, 44, 88, 1080, 36, 5, 4, SyncPolarity.P, SyncPolarity.P, ScanType.p, 1000, 76, "64:27", "CEA-861-F"));
-            _resolutions.Add(new Resolution("1920x1080p100-CE77", 297M, 1920, 148, 44, 528, 1080, 31, 10, 4, SyncPolarity.P, SyncPolarity.P, ScanType.p, 1000, 77, "64:27", "CEA-861-F"));
+            _resolutions.Add(new Resolution("1920x1080p100-CE77", 297M, 1920, 148, 44, 528, 1080, 36, 5, 4, SyncPolarity.P, SyncPolarity.P, ScanType.p, 1000, 77, "64:27", "CEA-861-F"));
             _resolutions.Add(new Resolution("1920x1080p119-CE78", 296.703M, 1920, 148, 44, 88, 1080, 36, 5, 4, SyncPolarity.P, SyncPolarity.P, ScanType.p, 1001, 78, "64:27", "CEA-861-F"));
             _resolutions.Add(new Resolution("1920x1080p120-CE78", 297M, 1920, 148, 44, 88, 1080, 36, 5, 4, SyncPolarity.P, SyncPolarity.P, ScanType.p, 1000, 78, "64:27", "CEA-861-F"));
             // The 1680-wide 64:27 rows use their own clocks. For 24 Hz: 1680+220+40+1360 = 3300
