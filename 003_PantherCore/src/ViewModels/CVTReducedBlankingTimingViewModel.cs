@@ -138,9 +138,9 @@ namespace Panther.Core.ViewModels
             // becomes 60 and the factor carries the 1001 adjustment instead.
             _verticalFrequency = System.Math.Round(Resolution.VFrequency);
             _scanType = Resolution.ScanType;
-            // Unlike the other fields, this goes through the property setter, so it already runs
-            // ApplyTiming once before the factor is worked out below.
-            this.Aspect = Resolution.Aspect;
+            // Like the other fields, this is set directly, so no timing is applied before the
+            // factor is worked out below.
+            _aspect = Resolution.Aspect;
 
             // The factor must be set after the frequency is loaded, because the calculation tests
             // the frequency for zero.
