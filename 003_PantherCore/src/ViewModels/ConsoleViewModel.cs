@@ -271,8 +271,11 @@ namespace Panther.Core.ViewModels
     /// </summary>
     private async void PresetCloneAction(string[] parameters)
     {
-      int storyboardNumber = int.Parse(parameters[2]);
-      int numberOfClones = int.Parse(parameters[3]);
+      if (parameters.Length < 4 || !int.TryParse(parameters[2], out int storyboardNumber) || !int.TryParse(parameters[3], out int numberOfClones))
+      {
+        AddMessage($"{string.Join(" ", parameters)} has an invalid storyboard number or count");
+        return;
+      }
 
       IPresetManagerProvider ps = MvvmCross.Mvx.IoCProvider!.Resolve<IPresetManagerProvider>();
       Storyboard storyboardToCopy = ps.Storyboards.FirstOrDefault(a => a.Number == storyboardNumber)!;
@@ -291,10 +294,14 @@ namespace Panther.Core.ViewModels
 
     private async void PresetRemoveAction(string[] parameters)
     {
-      int startNumber = int.Parse(parameters[2]);
+      if (parameters.Length < 4 || !int.TryParse(parameters[2], out int startNumber) || !int.TryParse(parameters[3], out int count))
+      {
+        AddMessage($"{string.Join(" ", parameters)} has an invalid storyboard number or count");
+        return;
+      }
       // The end is inclusive, so "#preset remove 5 3" visits numbers 5 through 8, four in all.
       // Numbers with no storyboard are skipped without a message.
-      int numberEnd = startNumber + int.Parse(parameters[3]);
+      int numberEnd = startNumber + count;
 
       IPresetManagerProvider ps = MvvmCross.Mvx.IoCProvider!.Resolve<IPresetManagerProvider>();
       for (int i = startNumber; i <= numberEnd; i++)
