@@ -133,7 +133,7 @@ namespace Panther.Core.ViewModels
             _resolutions.Add(new Resolution("1792x1344p75-DM3F", 261m, 1792, 352, 216, 96, 1344, 69, 3, 1, SyncPolarity.N, SyncPolarity.P, ScanType.p, 1000, 0, "", "DMT"));
             _resolutions.Add(new Resolution("1792x1344p120-RB-DM40", 333.25m, 1792, 80, 32, 48, 1344, 72, 4, 3, SyncPolarity.P, SyncPolarity.N, ScanType.p, 1000, 0, "", "DMT"));
             _resolutions.Add(new Resolution("1856x1392p60-DM41", 218.25m, 1856, 352, 224, 96, 1392, 43, 3, 1, SyncPolarity.N, SyncPolarity.P, ScanType.p, 1000, 0, "", "DMT"));
-            _resolutions.Add(new Resolution("1856x1392p75-DM42", 288m, 1856, 352, 224, 128, 1392, 101, 4, 3, SyncPolarity.N, SyncPolarity.P, ScanType.p, 1000, 0, "", "DMT"));
+            _resolutions.Add(new Resolution("1856x1392p75-DM42", 288m, 1856, 352, 224, 128, 1392, 104, 3, 1, SyncPolarity.N, SyncPolarity.P, ScanType.p, 1000, 0, "", "DMT"));
             _resolutions.Add(new Resolution("1856x1392p120-RB-DM43", 356.5m, 1856, 80, 32, 48, 1392, 75, 4, 3, SyncPolarity.P, SyncPolarity.N, ScanType.p, 1000, 0, "", "DMT"));
             _resolutions.Add(new Resolution("1920x1200p60-RB-DM44", 154m, 1920, 80, 32, 48, 1200, 26, 6, 3, SyncPolarity.P, SyncPolarity.N, ScanType.p, 1000, 0, "16:10", "DMT"));
             _resolutions.Add(new Resolution("1920x1200p60-DM45", 193.25m, 1920, 336, 200, 136, 1200, 36, 6, 3, SyncPolarity.N, SyncPolarity.P, ScanType.p, 1000, 0, "", "DMT"));
