@@ -79,9 +79,9 @@ namespace Panther.Core.ViewModels.Dashboard
             ManagePlaylistsDialogViewModel vm = ObjectCreator.CreateAndStart<ManagePlaylistsDialogViewModel>(new { channel = Window.Input as Media4KInputConnector });
             await InteractionService.ShowContentDialogAsync(vm);
 
-            // When Encoder100Service is null, ?. produces a null task, and awaiting it throws
-            // NullReferenceException.
-            await Encoder100Service?.StopMonitorService();
+            // When Encoder100Service is null, ?. produces a null task, so a completed task is
+            // awaited instead.
+            await (Encoder100Service?.StopMonitorService() ?? Task.CompletedTask);
         }
 
         /// <summary>
