@@ -246,11 +246,12 @@ namespace Panther.Core.ViewModels
     {
       try
       {
-        // Push failures are swallowed, and the caller switches to immediate mode anyway.
+        // A push failure cancels the switch to immediate mode.
         await DeviceManagerService!.DeviceContext.State.PushAsync();
       }
-      catch
+      catch (Exception ex) when (ex is not OperationCanceledException)
       {
+        throw new OperationCanceledException(ex.Message, ex);
       }
     }
     #endregion
