@@ -55,7 +55,7 @@ public class FindEncoder100DialogViewModel : MessageDialogViewModel
     }
 
     public override string AffirmativeButtonText => "Find";
-    public override bool CanExecuteAffirmative => !HasErrors;
+    public override bool CanExecuteAffirmative => !HasErrors && !string.IsNullOrWhiteSpace(IPAddress);
 
     protected override Task OnAffirmativeAsync()
     {
