@@ -109,7 +109,7 @@ namespace Panther.Core.ViewModels.Dialogs
             // Picking a device in discovery overwrites both the host and the secure flag typed by
             // the user.
             Host = message.DeviceID;
-            IsSecureConnection = message.IsSecureConnection;
+            IsSecureConnection = message.IsSecureConnection || !VendorService.Vendor.AllowUnsecureConnections;
         }
 
         public bool CanLogin => !string.IsNullOrEmpty(Host) && DeviceManagerService.DeviceContext.State.CanConnectAsync;
