@@ -23,8 +23,8 @@ namespace Panther.Core.ViewModels.Dialogs
 
         private void OnIsChecked(bool value)
         {
-            // Stores the checkbox state as given, so a checked box makes this property true.
-            ShowLowDesktopResolutionDialog = value;
+            // Stores the inverse of the checkbox state, so a checked box makes this property false.
+            ShowLowDesktopResolutionDialog = !value;
         }
 
 
