@@ -187,6 +187,11 @@ namespace Panther.Core.ViewModels.Dialogs
 		/// </summary>
 		void SelectSource(SourceVieWModel source)
         {
+			if (CurrentRegion == null)
+			{
+				return;
+			}
+
 			source.IsAssigned = true;
 			CurrentRegion.Source = source.Window.Number.ToLetter();
 			
