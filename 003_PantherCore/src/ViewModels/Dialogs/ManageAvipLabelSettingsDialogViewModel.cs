@@ -225,7 +225,7 @@ namespace Panther.Core.ViewModels.Dialogs
             bool hasError = false;
 
             // Re-setting the current text is always accepted and leaves existing errors untouched.
-            if (value == LabelText)
+            if (value == _labelText)
             {
                 return true;
             }
@@ -285,14 +285,14 @@ namespace Panther.Core.ViewModels.Dialogs
         {
             get
             {
-                // Reads and writes the channel's live label, not the edited LabelPosition, so
-                // switching modes changes the channel before Apply.
-                return (Channel.AvipLabel.LabelPosition == 9) ? PositionMode.Absolute : PositionMode.Alignment;
+                // Reads and writes the edited LabelPosition, so switching modes changes the
+                // channel only on Apply.
+                return (LabelPosition == 9) ? PositionMode.Absolute : PositionMode.Alignment;
             }
             set
             {
-                // Choosing Alignment resets the live label position to 0 (top-left).
-                Channel.AvipLabel.LabelPosition = (value == PositionMode.Absolute) ? 9 : 0;
+                // Choosing Alignment resets the edited label position to 0 (top-left).
+                LabelPosition = (value == PositionMode.Absolute) ? 9 : 0;
                 RaisePropertyChanged(nameof(PositionMode));
                 RaisePropertyChanged(nameof(VerticalAlignment));
                 RaisePropertyChanged(nameof(HorizontalAlignment));
@@ -464,7 +464,7 @@ namespace Panther.Core.ViewModels.Dialogs
         {
             AvipLabel.LabelEnabled = LabelEnabled;
             AvipLabel.LabelFormat = LabelFormat;
-            AvipLabel.LabelText = LabelText;
+            AvipLabel.LabelText = _labelText;
             AvipLabel.LabelTextSize = LabelTextSize;
             AvipLabel.LabelPosition = LabelPosition;
             AvipLabel.LabelInverse = LabelInverse;
