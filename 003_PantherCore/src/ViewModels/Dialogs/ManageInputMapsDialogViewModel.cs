@@ -184,6 +184,7 @@ public class ManageInputMapsDialogViewModel : MessageDialogViewModel
     protected override async Task OnAffirmativeAsync()
     {
         UsageReporting.ReportUsage("ManageInputMapsDialog_Apply", Input.FullName ?? "");
+        var previousResolution = Input.SetResolution;
         try
         {
             Input.SetResolution = Resolution!;
@@ -194,7 +195,8 @@ public class ManageInputMapsDialogViewModel : MessageDialogViewModel
         }
         catch (Exception ex)
         {
-
+            Input.SetResolution = previousResolution;
+            throw;
         }
 
 
