@@ -82,7 +82,7 @@ namespace Panther.Core.ViewModels.Dialogs
         public List<OutputMapViewModel> MapViewModels { get; set; } = new List<OutputMapViewModel>();
 
         /// <summary>
-        /// Records whether valid maps existed when the dialog opened; DeduceMapOptions uses it to
+        /// Records whether valid maps existed at the last rule pass; DeduceMapOptions uses it to
         /// tell a user's choice from a first-time default.
         /// </summary>
         public bool HadMaps { get; set; }
@@ -329,9 +329,9 @@ namespace Panther.Core.ViewModels.Dialogs
                 (false, false) => UseMaps.No,
                 (false, true) => UseMaps.Yes,
             };
-            // Once valid maps disappear HadMaps stays false, so a later valid map switches UseMaps
-            // back to Yes.
-            HadMaps = HasValidMaps && HadMaps;
+            // HadMaps follows HasValidMaps, so once valid maps disappear a later valid map switches
+            // UseMaps back to Yes, and from then on the user's choice is kept.
+            HadMaps = HasValidMaps;
         }
 
         #region Commands
