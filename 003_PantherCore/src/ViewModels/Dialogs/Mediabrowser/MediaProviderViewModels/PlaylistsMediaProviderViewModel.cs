@@ -292,6 +292,11 @@ namespace Panther.Core.ViewModels.Dialogs.Mediabrowser.MediaProviderViewModels
             else
             {
                 newItem = Items.FirstOrDefault(p => (p.Item as Model.Playlists.MediaBrowser.PlaylistItem)!.Number == obj.Details.Number) as PlaylistMediaBrowserItemViewModel;
+                if (newItem == null)
+                {
+                    MvxOldLog.TaggedError("IPS", $" {this}.PlaylistPlayqueueSave: no playlist {obj.Details.Number}");
+                    return;
+                }
                 newItem.Item.Name = obj.Details.Name;
                 newItem.Item.Resolution = obj.Details.Resolution;
             }
