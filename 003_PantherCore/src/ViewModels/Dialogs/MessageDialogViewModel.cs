@@ -120,6 +120,7 @@ public class MessageDialogViewModel : BaseDialogViewModel<MessageDialogButtons>
             case MessageDialogOptions.AffirmativeAndNegativeAndDoubleAuxiliary:
                 ShowAffirmative = true;
                 ShowNegative = true;
+                ShowFirstAuxiliary = true;
                 ShowSecondAuxiliary = true;
                 break;
             case MessageDialogOptions.DestructiveAffirmativeAndNegative:
