@@ -19,8 +19,8 @@ public class MissingPresetWindowsAddWindowDialogViewModel : MessageDialogViewMod
 
     private void OnIsChecked(bool value)
     {
-        // The flag tracks the checkbox value directly, so checked means true.
-        ShowDontShowAddWindowInformationDialog = value;
+        // The flag is the inverse of the checkbox value, so checked means false.
+        ShowDontShowAddWindowInformationDialog = !value;
     }
 
     public override string AffirmativeButtonText => "Dismiss";
