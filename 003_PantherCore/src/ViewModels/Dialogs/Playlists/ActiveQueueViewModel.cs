@@ -69,6 +69,7 @@ namespace Panther.Core.ViewModels.Dialogs.Playlists
                 _started = false;
 
                 Reset();
+                PlayerContext.PropertyChanged += PlayerContext_PropertyChanged;
             }
 
             ActiveQueue = Channel.ActiveQueue;
