@@ -41,9 +41,10 @@ namespace Panther.Core.ViewModels.Dialogs.Playlists.MediaBrowser.MediaItemViewMo
             {
                 case "State":
                     // CanStartEncoding, CanStopEncoding and CanPreviewStream read Item.IsEncoding,
-                    // but only the first two are raised when State changes.
+                    // so all three are raised when State changes.
                     RaisePropertyChanged(nameof(CanStartEncoding));
                     RaisePropertyChanged(nameof(CanStopEncoding));
+                    RaisePropertyChanged(nameof(CanPreviewStream));
                     break;
                 case "IsAccessible":
                     RaisePropertyChanged(nameof(CanManageDevice));
