@@ -64,9 +64,9 @@ public class PlaylistMediaBrowserItemViewModel : MediaBrowserItemViewModelBase<P
 
 		Item.Item.PropertyChanged += Item_PropertyChanged;
 
-		// In Sync_1x8 mode video items are refused as drops. The cast assumes the channel card is
-		// a Media4KInputCard; any other card type gives a null reference here.
-		if ((Item.Channel.Card as Media4KInputCard).OperatingMode == MediaInputCardOperatingMode.Sync_1x8)
+		// In Sync_1x8 mode video items are refused as drops. Only a Media4KInputCard has an
+		// operating mode; other card types are left unrestricted.
+		if (Item.Channel.Card is Media4KInputCard inputCard && inputCard.OperatingMode == MediaInputCardOperatingMode.Sync_1x8)
 			DropUnSupportedItemTypes.Add(typeof(VideoMediaBrowserItemViewModel));
 
 		// CanInsertItems depends on Item, which is only available after Create.
@@ -199,11 +199,13 @@ public class PlaylistMediaBrowserItemViewModel : MediaBrowserItemViewModelBase<P
 	}
 
 	/// <summary>
-	/// async void because it is the command handler; exceptions here are not observed by any
-	/// caller.
+	/// async void because it is the command handler; any failure is caught and logged under the
+	/// "IPS" tag.
 	/// </summary>
 	protected async void OnPreviewDrop(object dropItem)
 	{
+		try
+		{
 		if (dropItem is ActiveQueueDropContext dropContext)
 		{
 			if (dropContext.ActiveQueueItem != null)
@@ -248,6 +250,11 @@ public class PlaylistMediaBrowserItemViewModel : MediaBrowserItemViewModelBase<P
 				// ordering.
 				await UpdatePlaylistItems();
 			}
+		}
+		}
+		catch (Exception e)
+		{
+			MvxOldLog.TaggedError("IPS", $" {this}.OnPreviewDrop: {Item.Name} {Item.Slot} {e.Message}");
 		}
 	}
 
