@@ -24,7 +24,7 @@ namespace Panther.Core.ViewModels.Dialogs
             get; set;
         }
 
-        public bool ShowWindowsToRemove => string.IsNullOrEmpty(WindowsToRemove);
+        public bool ShowWindowsToRemove => !string.IsNullOrEmpty(WindowsToRemove);
 
         public void Create()
         {
