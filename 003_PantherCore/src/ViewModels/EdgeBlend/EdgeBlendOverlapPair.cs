@@ -145,8 +145,8 @@ namespace Panther.Core.ViewModels.EdgeBlend
         }
 
         /// <summary>
-        /// A missing layout always counts as changed. Otherwise the pair counts as changed only
-        /// when neither output's stored overlap on its facing side matches the measured one.
+        /// A missing layout always counts as changed. Otherwise the pair counts as changed when
+        /// either output's stored overlap on its facing side differs from the measured one.
         /// </summary>
         public bool HasOverlapChanged {
             get {
@@ -157,7 +157,7 @@ namespace Panther.Core.ViewModels.EdgeBlend
                     return true;
                 }
 
-                return !TestOverlapIsSame(o1, Output1OverlapSide) && !TestOverlapIsSame(o2, Output2OverlapSide);
+                return !TestOverlapIsSame(o1, Output1OverlapSide) || !TestOverlapIsSame(o2, Output2OverlapSide);
             }
         }
 
