@@ -203,13 +203,13 @@ namespace Panther.Core.ViewModels.Editor
                 case ResizeDirection.Left:
                 case ResizeDirection.Right:
                     {
-                        canX = GetCanSetXSnap(delta.closestHorizontal, resizeEdge);
+                        canX = delta.closestHorizontal != null && GetCanSetXSnap(delta.closestHorizontal, resizeEdge);
                         break;
                     }
                 case ResizeDirection.Up:
                 case ResizeDirection.Down:
                     {
-                        canY = GetCanSetYSnap(delta.closestVertical, resizeEdge);
+                        canY = delta.closestVertical != null && GetCanSetYSnap(delta.closestVertical, resizeEdge);
                         break;
                     }
             }
@@ -392,13 +392,13 @@ namespace Panther.Core.ViewModels.Editor
                 case ResizeDirection.Left:
                 case ResizeDirection.Right:
                     {
-                        canX = GetCanSetXSnap(delta.closestHorizontal, resizeEdge);
+                        canX = delta.closestHorizontal != null && GetCanSetXSnap(delta.closestHorizontal, resizeEdge);
                         break;
                     }
                 case ResizeDirection.Up:
                 case ResizeDirection.Down:
                     {
-                        canY = GetCanSetYSnap(delta.closestVertical, resizeEdge);
+                        canY = delta.closestVertical != null && GetCanSetYSnap(delta.closestVertical, resizeEdge);
                         break;
                     }
             }
