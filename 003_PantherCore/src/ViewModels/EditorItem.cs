@@ -71,7 +71,7 @@ namespace Panther.Core.ViewModels
 
             await InteractionService.ShowDialogAsync<ManagePlaylistDialogButtons>(vm);
             // The monitor service is stopped only after the dialog closes.
-            await Encoder100Service?.StopMonitorService();
+            if (Encoder100Service != null) await Encoder100Service.StopMonitorService();
         }
 
         [MvxCommand("ShowAddNewResolution")]
