@@ -76,11 +76,12 @@ namespace Panther.Core.ViewModels.Equipment
 		#endregion
 
 		public override string AffirmativeButtonText => LocalStrings.Accept;
+
+		public override bool CanExecuteAffirmative => SelectedEquipmentSource != null;
 		
 		protected override Task OnAffirmativeAsync()
 		{
-			// Requires a selection; with nothing selected, SelectedEquipmentSource is null and
-			// this throws before the dialog closes.
+			// Accept is enabled only with a selection (CanExecuteAffirmative).
 			EquipmentManagerService.AssignEquipmentSource(SelectedEquipmentSource.Item, Channel);
 			return base.OnAffirmativeAsync();
 		}
