@@ -5,14 +5,14 @@ namespace Panther.Core.ViewModels.GuideLines
     public class HorizontalGuideLineViewModel : GuideLineViewModel
     {
         /// <summary>
-        /// The delta is converted using the X pixel size, not the Y size.
+        /// The delta is converted using the Y pixel size.
         /// </summary>
         public override void SetVerticalChange(double change)
         {
             base.SetVerticalChange(change);
 
             // Since vertical is just up and down. Update the value in wall pixels only
-            var change2 = Application.WallPixelsToCanvasPoints(change, CurrentVideoWall.WallXPixelSize);
+            var change2 = Application.WallPixelsToCanvasPoints(change, CurrentWallYPixelSize);
             GuideLine.Value += change2;
 
             RaisePropertyChanged(nameof(StartPositionY));
