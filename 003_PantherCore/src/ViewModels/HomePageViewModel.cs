@@ -88,9 +88,9 @@ namespace Panther.Core.ViewModels
         {
             base.OnNavigatingTo();
 
-            // Args may be null or empty; the null-conditional makes the comparison false in both
+            // Args may be null or empty; the null-conditionals make the comparison false in both
             // cases, so only a first argument is treated as a file to open.
-            if (Options?.Args.Length > 0)
+            if (Options?.Args?.Length > 0)
             {
                 try { await LoadConfiguration(Options.Args[0]); } catch { }
             }
