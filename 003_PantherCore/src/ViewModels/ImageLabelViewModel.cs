@@ -130,7 +130,7 @@ namespace Panther.Core.ViewModels
             {
                 // The size error is recorded even when the image is oversized, and the selection
                 // is still applied below.
-                if (value.ImageWidth > MaxContentWidth || value.ImageHeight > MaxContentHeight)
+                if (value != null && (value.ImageWidth > MaxContentWidth || value.ImageHeight > MaxContentHeight))
                 {
                     AddError($"Image too large. Maximum size is 3840x2160", nameof(SelectedImageSourcePath));
                 }
@@ -139,7 +139,7 @@ namespace Panther.Core.ViewModels
                     RemoveError(nameof(SelectedImageSourcePath));
                 }
                 // Path and size are copied to the label only when the selection actually changes.
-                if (SetProperty(ref _selectedImageSourcePath, value))
+                if (SetProperty(ref _selectedImageSourcePath, value) && value != null)
                 {
                     Label.ImagePath = value.ImagePath;
                     Width = value.ImageWidth;
