@@ -15,7 +15,7 @@ namespace Panther.Core.ViewModels.MWP.Dashboard
 
         public override void Start()
         {
-            // Output is null when no video output is configured, so RotateDisplay would throw.
+            // Output is null when no video output is configured.
             Output = ConfigurationService.Configuration.AllVideoOutputs.FirstOrDefault();
         }
 
@@ -36,6 +36,8 @@ namespace Panther.Core.ViewModels.MWP.Dashboard
         {
             UsageReporting.ReportUsage("MWP_Dashboard_Output_RotateDisplay", $"{Output?.FullName}");
             // Rotates clockwise in 90 degree steps and wraps around, for example 270 goes to 0.
+            if (Output == null)
+                return;
             Output.RotateOutDeg = (Output.RotateOutDeg + 90) % 360; ;
         }
     }
