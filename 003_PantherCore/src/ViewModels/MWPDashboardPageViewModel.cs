@@ -120,7 +120,7 @@ namespace Panther.Core.ViewModels
             }
         }
         /// <summary>
-        /// Push errors are swallowed here, so only a declined prompt leads back to the home page.
+        /// Push errors are shown to the user and lead back to the home page, as a declined prompt does.
         /// The progress dialog is disposed when the block exits.
         /// </summary>
         async Task TakeAsync()
@@ -137,8 +137,12 @@ namespace Panther.Core.ViewModels
                     await DeviceManagerService.DeviceContext.State.PushAsync();
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                await InteractionService.ShowContentDialogAsync("Sending Configuration", $"We were unable to send the configuration to your device.\n\n" + ex.Message,
+                    MessageDialogOptions.Affirmative,
+                    new DialogSettings { AffirmativeButtonText = "Dismiss" });
+                await NavigationService.Navigate<HomePageViewModel>();
             }
         }
         [WCCommand(nameof(SaveConfiguration))]
@@ -228,8 +232,11 @@ namespace Panther.Core.ViewModels
                 else
                     UsageReporting.ReportUsage($"MWP_Dashboard_SaveLiveConfig_Cancelled");
             }
-            catch
+            catch (Exception ex)
             {
+                await InteractionService.ShowContentDialogAsync("Saving the Live Configuration", $"We were unable to save the live configuration on your device.\n\n" + ex.Message,
+                    MessageDialogOptions.Affirmative,
+                    new DialogSettings { AffirmativeButtonText = "Dismiss" });
             }
         }
         
