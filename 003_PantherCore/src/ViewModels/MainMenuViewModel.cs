@@ -255,7 +255,7 @@ namespace Panther.Core.ViewModels
         async Task NavigateToViewModel<TViewModel>() where TViewModel : IMvxViewModel
         {
             // Never navigate away from our current view.
-            if (CurrentPage.GetType().IsAssignableFrom(typeof(TViewModel)))
+            if (typeof(TViewModel).IsAssignableFrom(CurrentPage.GetType()))
             {
                 await RaiseAllPropertiesChanged();
                 return;
