@@ -117,6 +117,7 @@ namespace Panther.Core.ViewModels
                     RaisePropertyChanged(nameof(Left));
                     RaisePropertyChanged(nameof(Top));
                     RaisePropertyChanged(nameof(WidthFull));
+                    RaisePropertyChanged(nameof(HeightFull));
                     RaisePropertyChanged(nameof(BezelLeft));
                     RaisePropertyChanged(nameof(BezelTop));
                     RaisePropertyChanged(nameof(BezelRight));
