@@ -115,10 +115,10 @@ namespace Panther.Core.ViewModels
         public int Right => ((_x + _width) ?? 0) - 1;
 
         /// <summary>
-        /// A map with errors also counts as valid here. Otherwise it needs both coordinates and a
-        /// non-zero size.
+        /// A map needs both coordinates and a non-zero size. Its errors do not change this, so two
+        /// overlapping maps keep flagging each other (Apply stays disabled while any map has errors).
         /// </summary>
-        public bool IsValid => HasErrors || (X != null && Y != null && (Width ?? 0) != 0 && (Height ?? 0) != 0);
+        public bool IsValid => X != null && Y != null && (Width ?? 0) != 0 && (Height ?? 0) != 0;
 
         public OutputMapViewModel()
         {
