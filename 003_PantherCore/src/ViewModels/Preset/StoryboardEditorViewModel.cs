@@ -415,8 +415,8 @@ namespace Panther.Core.ViewModels.Preset
 		}
 
 		/// <summary>
-		/// Returns true only when the user chose "Continue editing". Discard and Save both return
-		/// false, so the caller goes on.
+		/// Returns true when the user chose "Continue editing" or saving failed. Discard and a
+		/// successful Save return false, so the caller goes on.
 		/// </summary>
 		public async Task<bool> PromptToSaveOrDiscard()
 		{
@@ -432,7 +432,10 @@ namespace Panther.Core.ViewModels.Preset
 			if (r == MessageDialogButtons.Negative)
 				return true;
 			else if (r == MessageDialogButtons.Affirmative)
+			{
 				await SavePresetAsync();
+				return _saveFailed;
+			}
 			return false;
 		}
 
@@ -452,6 +455,7 @@ namespace Panther.Core.ViewModels.Preset
 			return EditingItem.Storyboard.CompareTo(_tempExitPreset) != 0;
 		}
 		private bool _showConfirmSave = false;
+		private bool _saveFailed;
 		public bool ShowConfirmSave
 		{
 			get { return _showConfirmSave; }
@@ -472,6 +476,7 @@ namespace Panther.Core.ViewModels.Preset
 			// The storyboard is captured before any await, because FinishEditing may set
 			// EditingItem to null meanwhile.
 			Storyboard? sb = EditingItem.Storyboard; // capture against potential sb = null as result of task awaiting
+			_saveFailed = false;
 			try
 			{
 				UsageReporting.ReportUsage("StoryboardEditor_SavePreset", "");
@@ -484,14 +489,15 @@ namespace Panther.Core.ViewModels.Preset
 
 				UsageReporting.ReportUsage("StoryboardEditor_SavePreset_Saved", $"{sb.Canvas} {sb.Number} {sb.Name} {sb.Duration} {sb.IsLayoutOnly}");
 			}
-			catch { }
+			catch { _saveFailed = true; }
 		}
 
 		[WCCommand("SaveAndLeave", nameof(CanSave))]
 		public async Task SaveAndLeavePresetAsync()
 		{
 			await SavePresetAsync();
-			FinishEditing();
+			if (!_saveFailed)
+				FinishEditing();
 		}
 
 		[WCCommand("CheckSelectedWindows")]
