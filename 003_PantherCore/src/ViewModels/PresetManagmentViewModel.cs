@@ -145,6 +145,8 @@ namespace Panther.Core.ViewModels
         [MvxCommand(nameof(AddNew), "CanAddNew")]
         public async Task AddNew()
         {
+            Storyboard sb = null;
+            var added = false;
             try
             {
                 UsageReporting.ReportUsage("PresetManagment_AddNew");
@@ -152,7 +154,7 @@ namespace Panther.Core.ViewModels
 
                 // A storyboard with an empty Name counts as a free slot; if none is left nothing
                 // is added and the busy state is still cleared in finally.
-                var sb = ConfigurationService.Configuration.Storyboards.FirstOrDefault(s => s.Name == string.Empty);
+                sb = ConfigurationService.Configuration.Storyboards.FirstOrDefault(s => s.Name == string.Empty);
                 if (sb != null)
                 {
                     sb.Canvas = ConfigurationService.Configuration.SelectionState.SelectedCanvas;
@@ -164,6 +166,7 @@ namespace Panther.Core.ViewModels
                     pn.Name = NewPresetName;
 
                     Presets.Add(pn);
+                    added = true;
 
                     UsageReporting.ReportUsage("PresetManagment_AddNew_Added", string.Format("{0} {1} {2} {3}", pn.Canvas, pn.Number, pn.Name, pn.Duration));
                 }
@@ -171,7 +174,13 @@ namespace Panther.Core.ViewModels
                 // through the collection handler.
                 RaisePropertyChanged(() => CanAddNew);
             }
-            catch { }
+            catch
+            {
+                if (sb != null && !added)
+                {
+                    sb.Name = string.Empty;
+                }
+            }
             finally
             {
                 Messenger?.Publish(new IsBusyChangedMesssage(this, false));
@@ -255,6 +264,7 @@ namespace Panther.Core.ViewModels
             }
 
             UsageReporting.ReportUsage("PresetManagment_Load", string.Format("{0} {1} {2} {3}", sb.Canvas, sb.Number, sb.Name, sb.Duration));
+            var previousSaveText = SavePresetButtonText;
 
             try
             {
@@ -279,7 +289,10 @@ namespace Panther.Core.ViewModels
                     UsageReporting.ReportUsage("PresetManagment_Load_Loaded", string.Format("{0} {1} {2} {3}", sb.Canvas, sb.Number, sb.Name, sb.Duration));
                 }
             }
-            catch { }
+            catch
+            {
+                SavePresetButtonText = previousSaveText;
+            }
             finally
             {
                 Messenger?.Publish(new IsBusyChangedMesssage(this, false));
