@@ -71,7 +71,15 @@ namespace Panther.Core.ViewModels.Settings
                     }
                 }
             }
-            catch { }
+            catch
+            {
+                await InteractionService.ShowContentDialogAsync(
+                    "Apply failed",
+                    "Your input and output settings could not all be applied to the device.\n\n" +
+                    "Some settings may not have been applied. Check the connection and try again.",
+                    MessageDialogOptions.Affirmative,
+                    new DialogSettings { AffirmativeButtonText = "Dismiss" });
+            }
         }
 
         public override string ApplyButtonText { get; } = "Apply (inputs and outputs only)";
