@@ -105,7 +105,13 @@ namespace Panther.Core.ViewModels.Settings
                         SaveSettingsSucceed = false;
                     }
                 }
-                catch { }
+                catch
+                {
+                    if (SaveSettingsSucceed == null)
+                    {
+                        SaveSettingsSucceed = false;
+                    }
+                }
                 finally
                 {
                     UsageReporting.ReportUsage("Settings_ApplySystemServicesSettings_Finished", SaveSettingsSucceed.ToString());
