@@ -154,6 +154,7 @@ namespace Panther.Core.ViewModels.Settings
 
         public override void OnCancelSettings()
         {
+            _hasTimeChanged = false;
             if (IsRtcPresent && HasChanges)
             {
                 // Cancel restores the copy only when an RTC is present, the same condition the
