@@ -634,8 +634,8 @@ namespace Panther.Core.ViewModels.Settings
         {
             string validatedPassword = String.Empty;
 
-            // Only equality is checked here. The length and space rules are applied by
-            // ValidatePassword.
+            // Equality is checked here; a matching password then goes through ValidatePassword
+            // for the length and space rules.
             if( newPassword != comparePassword )
             {
                 validatedPassword = String.Empty;
@@ -646,6 +646,10 @@ namespace Panther.Core.ViewModels.Settings
                 validatedPassword = newPassword;
                 RemoveError( propertyName );
                 RemoveError( comparePropertyName );
+                if( !string.IsNullOrEmpty( newPassword ) )
+                {
+                    validatedPassword = ValidatePassword( comparePassword, newPassword, comparePropertyName, propertyName );
+                }
             }
             else
             {
