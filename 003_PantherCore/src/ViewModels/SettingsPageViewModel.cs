@@ -271,16 +271,16 @@ namespace Panther.Core.ViewModels
                 get { return _activeSettingType; }
                 set
                 {
-                    // NavigatingFrom runs on every write, even when the value does not change. So
-                    // picking the page that is already active calls NavigatingFrom with no
-                    // NavigatingTo after it.
-                    if (_activeSettingsViewmodel != null)
-                        _activeSettingsViewmodel.NavigatingFrom();
+                    // NavigatingFrom runs only when the value changes, so picking the page that is
+                    // already active leaves it as it is.
 
                     // Everything below runs only on a real change; a repeated value skips the page
                     // swap, the usage report and the change notifications.
                     if (_activeSettingType != value)
                     {
+                        if (_activeSettingsViewmodel != null)
+                            _activeSettingsViewmodel.NavigatingFrom();
+
                         _activeSettingType = value;
 
                         // A type with no case here leaves the previous page view model in place,
@@ -1021,6 +1021,7 @@ namespace Panther.Core.ViewModels
                 CardConfigurationViewModel.Dispose();
                 FrontPanelSettingsViewModel.Dispose();
                 IPStreamConfigurationViewModel.Dispose();
+                EdidManagementViewModel.Dispose();
                 NetworkClientsSettingsViewModel.Dispose();
                 SystemServicesSettingsViewModel.Dispose();
 
