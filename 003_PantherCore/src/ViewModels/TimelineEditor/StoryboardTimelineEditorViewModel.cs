@@ -106,10 +106,16 @@ namespace Panther.Core.ViewModels.TimelineEditor
         [WCCommand("Play")]
         public async Task Play()
         {
-            // IsBusy is not cleared if TakeStoryboardAsync throws.
+            // IsBusy is cleared even if TakeStoryboardAsync throws.
             Messenger?.Publish(new IsBusyChangedMesssage(this, true));
-            await PresetManagerService.TakeStoryboardAsync(Storyboard);
-            Messenger?.Publish(new IsBusyChangedMesssage(this, false));
+            try
+            {
+                await PresetManagerService.TakeStoryboardAsync(Storyboard);
+            }
+            finally
+            {
+                Messenger?.Publish(new IsBusyChangedMesssage(this, false));
+            }
         }
 
         [WCCommand("RemoveKeyFrame")]
