@@ -233,7 +233,7 @@ namespace Panther.Core.ViewModels
 
                 // A slot with an empty name is unused; the dialog may choose any of them, and the
                 // first is the default.
-                var availableStoryboards = ConfigurationService.Configuration.Storyboards.Where(s => s.Name == string.Empty);
+                var availableStoryboards = ConfigurationService.Configuration.Storyboards.Where(s => string.IsNullOrEmpty(s.Name));
                 if (!availableStoryboards.Any())
                     return;
 
