@@ -99,6 +99,7 @@ namespace Panther.Core.ViewModels
                     RaisePropertyChanged("Left");
                     RaisePropertyChanged("Top");
                     RaisePropertyChanged("WidthFull");
+                    RaisePropertyChanged("HeightFull");
                     RaisePropertyChanged("BezelLeft");
                     RaisePropertyChanged("BezelTop");
                     RaisePropertyChanged("BezelRight");
