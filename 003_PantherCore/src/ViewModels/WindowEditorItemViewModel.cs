@@ -169,7 +169,7 @@ namespace Panther.Core.ViewModels
             await InteractionService.ShowContentDialogAsync(dialog);
 
             // Runs only after the playlist dialog closes.
-            await Encoder100Service?.StopMonitorService();
+            await (Encoder100Service?.StopMonitorService() ?? Task.CompletedTask);
         }
 
 
