@@ -117,8 +117,9 @@ namespace Panther.Core.ViewModels
 
             // Text equal to the current value always counts as valid, so an unchanged value raises
             // no error.
-            if (value == LabelText)
+            if (value == Window.LabelText)
             {
+                RemoveError(nameof(LabelText));
                 return true;
             }
 
