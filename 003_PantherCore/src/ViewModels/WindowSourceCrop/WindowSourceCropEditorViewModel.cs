@@ -298,7 +298,7 @@ namespace Panther.Core.ViewModels.WindowSourceCrop
 
         void OnRequestFinishEditing(RequestFinishEditingWindowSourceCropMessage obj)
         {
-            if (obj.WindowEditorItemViewModel.ItemT.Canvas != Canvas)
+            if (obj.Sender != this && obj.WindowEditorItemViewModel?.ItemT.Canvas != Canvas)
                 return;
 
             FinishEditing();
