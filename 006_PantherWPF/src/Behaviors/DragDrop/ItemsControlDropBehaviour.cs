@@ -277,6 +277,12 @@ public static class ItemsControlDropBehaviour
             return Helper.IsPointInTopHalf(changeItemContainer, e, isHoriztonal) ? changeIndex : changeIndex + 1;
         }
 
+        // An item of this list dropped below its last item moves to the last index.
+        if (originalItemContainer != null)
+        {
+            return itemsControl.Items.Count - 1;
+        }
+
         // Inserting a new item - Moving to an empty list; if it's still empty, Insert at index 0
         return itemsControl.Items.Count;
     }
