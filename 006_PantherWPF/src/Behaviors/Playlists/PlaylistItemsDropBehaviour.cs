@@ -73,11 +73,14 @@ namespace Panther.WPF.Behaviors.Playlists
         /// </summary>
         static InsertAdorner _insertAdorner;
         /// <summary>
-        /// Setting this command is what wires the drag handlers. They are added on every change of
-        /// the value.
+        /// Setting this command is what wires the drag handlers. They are added once per element;
+        /// the current value is read at drop time.
         /// </summary>
         static readonly DependencyProperty PreviewDropCommandProperty = DependencyProperty.RegisterAttached("PreviewDropCommand", typeof(ICommand), typeof(PlaylistItemsDropBehaviour), new
                 PropertyMetadata(PreviewDropCommandPropertyChangedCallBack));
+
+        static readonly DependencyProperty DropHandlersAttachedProperty = DependencyProperty.RegisterAttached("DropHandlersAttached", typeof(bool), typeof(PlaylistItemsDropBehaviour), new
+                PropertyMetadata(false));
 
         public static void SetPreviewDropCommand(this UIElement inUIElement, ICommand inCommand)
         {
@@ -97,6 +100,10 @@ namespace Panther.WPF.Behaviors.Playlists
             // last decides AllowDrop.
             element.AllowDrop = true;
 
+            if ((bool)element.GetValue(DropHandlersAttachedProperty))
+                return;
+            element.SetValue(DropHandlersAttachedProperty, true);
+
             var nowPlayingPlaceholderObject = ((FrameworkElement)element).Parent;
 
 
@@ -107,6 +114,8 @@ namespace Panther.WPF.Behaviors.Playlists
                 // Only the first format of the data object is read. The payload is expected to be
                 // a PlaylistItemDragContext.
                 var data = args.Data.GetData(args.Data.GetFormats()[0]);
+                if (data is not PlaylistItemDragContext)
+                    return;
 
                 // A drag coming from a playlist is accepted only by the element whose Tag matches
                 // the drag's Guid, compared as strings. Tag must therefore be set.
@@ -141,7 +150,7 @@ namespace Panther.WPF.Behaviors.Playlists
                 if (dropContext != null)
                 {
                     var command = GetPreviewDropCommand(element);
-                    command.Execute(dropContext);
+                    command?.Execute(dropContext);
                 }
 
                 // Removed here as well as in DragLeave, so the marker goes away when a drop ends
@@ -156,6 +165,8 @@ namespace Panther.WPF.Behaviors.Playlists
                 var adornerLayer = AdornerLayer.GetAdornerLayer(element);
                 var itemsControl = (ItemsControl)sender;
                 var data = args.Data.GetData(args.Data.GetFormats()[0]);
+                if (data is not PlaylistItemDragContext)
+                    return;
                 // quit if the data being dropped is not supported
                 if (GetUnSupportedDropTypes(element).Contains((data as PlaylistItemDragContext).Data.GetType()))
                     return;
