@@ -66,8 +66,12 @@ namespace Panther.WPF.Behaviors.Playlists
         /// One static marker is shared by every element using this behaviour.
         /// </summary>
         static ReplaceAdorner _replaceAdorner;
+        static UIElement _replaceTarget;
         static readonly DependencyProperty PreviewDropCommandProperty = DependencyProperty.RegisterAttached("PreviewDropCommand", typeof(ICommand), typeof(SyncGroupItemsDropBehaviour), new
                 PropertyMetadata(PreviewDropCommandPropertyChangedCallBack));
+
+        static readonly DependencyProperty DropHandlersAttachedProperty = DependencyProperty.RegisterAttached("DropHandlersAttached", typeof(bool), typeof(SyncGroupItemsDropBehaviour), new
+                PropertyMetadata(false));
 
         public static void SetPreviewDropCommand(this UIElement inUIElement, ICommand inCommand)
         {
@@ -86,11 +90,17 @@ namespace Panther.WPF.Behaviors.Playlists
             // This overwrites the CanDrop result; whichever property is applied last wins.
             element.AllowDrop = true;
 
+            if ((bool)element.GetValue(DropHandlersAttachedProperty))
+                return;
+            element.SetValue(DropHandlersAttachedProperty, true);
+
             element.PreviewDrop += (sender, args) => {
 
                 // Only the first format is read, and the payload is expected to be a
                 // PlaylistItemDragContext.
                 var data = args.Data.GetData(args.Data.GetFormats()[0]);
+                if (data is not PlaylistItemDragContext)
+                    return;
 
                 // Playlist drags are accepted only where Tag matches the drag's Guid as a string.
                 if ((data as PlaylistItemDragContext).PlaylistItemDragBehviour == PlaylistItemDragBehviour.Move)
@@ -123,7 +133,7 @@ namespace Panther.WPF.Behaviors.Playlists
                 if (dropContext != null)
                 {
                     var command = GetPreviewDropCommand(element);
-                    command.Execute(dropContext);
+                    command?.Execute(dropContext);
                 }
 
                 DetachAdorners();
@@ -135,6 +145,8 @@ namespace Panther.WPF.Behaviors.Playlists
             {
                 var itemsControl = (ItemsControl)sender;
                 var data = args.Data.GetData(args.Data.GetFormats()[0]);
+                if (data is not PlaylistItemDragContext)
+                    return;
                 // quit if the data being dropped is not supported
                 if (GetUnSupportedDropTypes(element).Contains((data as DragContext).Data.GetType()))
                                 return;
@@ -146,17 +158,20 @@ namespace Panther.WPF.Behaviors.Playlists
                 }
 
 
-                // Created once, on the first item hovered, and never moved. It stays there until
-                // DragLeave or a drop detaches it. If no container is found, no marker is shown.
+                // Created on the item hovered and moved when another item is hovered. It stays
+                // until DragLeave or a drop detaches it. If no container is found, no marker is shown.
+                var targetItem = GetItemContainer(itemsControl, args);
+                if (_replaceAdorner != null && targetItem != _replaceTarget)
+                    DetachAdorners();
                 if (_replaceAdorner == null)
                 {
-                    var targetItem = GetItemContainer(itemsControl, args);
                     if (targetItem != null)
                     {
                         // The layer is taken from the item, not the control, so the marker is
                         // drawn over that item.
                         var adornerLayer = AdornerLayer.GetAdornerLayer(targetItem);
                         _replaceAdorner = new ReplaceAdorner(targetItem, adornerLayer);
+                        _replaceTarget = targetItem;
                     }
                 }
                 args.Handled = true;
