@@ -15,7 +15,7 @@ public class ComboBoxItemTemplateSelector : DataTemplateSelector
             // Suffix "Tpl" gives "SelectedFooViewTpl" or "FooViewTpl". A null item leaves only
             // prefix and Suffix.
             string key = (containerContent?.TemplatedParent is ComboBox ? "Selected" : "") + item?.GetType().Name.Replace("ViewModel", "View") + Suffix;
-            if (element.FindResource(key) is DataTemplate template)
+            if (element.TryFindResource(key) is DataTemplate template)
                 return template;
         }
 
