@@ -108,12 +108,18 @@ namespace Panther.WPF.Controls
         public FrameworkElement LayoutRoot { get; private set; }
 
         /// <summary>
-        /// Relies on OnApplyTemplate having already built both storyboards. Stopping the opposite
+        /// Does nothing until OnApplyTemplate has built both storyboards. Stopping the opposite
         /// storyboard first drops the size and visibility it was holding at its end, so only the
         /// newly begun one drives them.
         /// </summary>
         private static void OnIsExpandedChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
+            var panel = d as SlidingPanel;
+            if (panel == null || panel.AnimationExpand == null || panel.AnimationCollapse == null)
+            {
+                return;
+            }
+
             if ((bool)e.NewValue)
             {
                 ((d as SlidingPanel).AnimationCollapse as System.Windows.Media.Animation.Storyboard).Stop();
