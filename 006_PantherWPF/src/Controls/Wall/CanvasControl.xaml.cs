@@ -564,7 +564,7 @@ namespace Panther.WPF.Controls.Wall
 			StartDrag(e, PART_Move_Multiselect);
 
 			double wallXPixelSize = ((this.DataContext as WallEditorPageViewModel)!).CurrentVideoWall.WallXPixelSize;
-			double wallYPixelSize = ((this.DataContext as WallEditorPageViewModel)!).CurrentVideoWall.WallXPixelSize;
+			double wallYPixelSize = ((this.DataContext as WallEditorPageViewModel)!).CurrentVideoWall.WallYPixelSize;
 
 			// Use the scaled-down click position point value.
 			int wallPositionX = _appService.WallPixelsToCanvasPoints(_clickPosition.X, wallXPixelSize);
@@ -598,7 +598,7 @@ namespace Panther.WPF.Controls.Wall
 				Point currentPosition = e.GetPosition(this);
 
 				double wallXPixelSize = ((this.DataContext as WallEditorPageViewModel)!).CurrentVideoWall.WallXPixelSize;
-				double wallYPixelSize = ((this.DataContext as WallEditorPageViewModel)!).CurrentVideoWall.WallXPixelSize;
+				double wallYPixelSize = ((this.DataContext as WallEditorPageViewModel)!).CurrentVideoWall.WallYPixelSize;
 
 				int wallPositionX = _appService.WallPixelsToCanvasPoints(currentPosition.X, wallXPixelSize);
 				int wallPositionY = _appService.WallPixelsToCanvasPoints(currentPosition.Y, wallYPixelSize);
