@@ -58,8 +58,9 @@ namespace Panther.Core.DeviceDiscovery
                     // the loop exits when it next reads _isRunning.
                     try
                     {
-                        UdpDiscoveryMessage msgReceived = ReceiveMessage(udpClient, out senderIPEndPoint);
-                        if (msgReceived != null) ProcessMessage(msgReceived, senderIPEndPoint);
+                        IPEndPoint localSenderIPEndPoint;
+                        UdpDiscoveryMessage msgReceived = ReceiveMessage(udpClient, out localSenderIPEndPoint);
+                        if (msgReceived != null) ProcessMessage(msgReceived, localSenderIPEndPoint);
                     }
                     catch (ObjectDisposedException)
                     {
