@@ -150,7 +150,7 @@ public class SignalRConnection : ConnectionBase, ISignalRConnection
 					await WriteLineAsync("AT+S.TEST", CancellationToken.None);
 
 					// wait until device responds ok
-					await tcs.Task;
+					await tcs.Task.WaitAsync(DefaultServerTimeout);
 
 					State = ConnectionState.Open;
 				}
