@@ -55,11 +55,11 @@ namespace Panther.WPF.Networking
             {
                 // Each incoming message waits for a ReadAsync call to release the semaphore, so
                 // messages that arrive with no pending read stay parked here.
-                await _reading.WaitAsync(_readCt);
+                if (!e.IsText) return;
+                await _reading.WaitAsync();
                 if (e.IsText)
                 {
-                    // Binary messages still consume a read slot without completing _readTcs, so
-                    // that read stays pending until a later release.
+                    // Binary messages are skipped above and never consume a read slot.
                     _readTcs.SetResult(e.Data);
                 }
             }
@@ -117,9 +117,11 @@ namespace Panther.WPF.Networking
             // _readTcs, and Release throws SemaphoreFullException because the semaphore's maximum
             // count is 1.
             _readCt = ct;
-            _readTcs = new TaskCompletionSource<string>();
+            var tcs = new TaskCompletionSource<string>();
+            _readTcs = tcs;
             _reading.Release();
-            return _readTcs.Task;
+            ct.Register(() => { if (_reading.Wait(0)) tcs.TrySetCanceled(); });
+            return tcs.Task;
         }
 
         /// <summary>
