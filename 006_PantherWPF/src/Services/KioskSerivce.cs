@@ -110,7 +110,7 @@ namespace Panther.WPF.Services
             {
                 SetReg(Registry.CurrentUser, PoliciesExplorer, "NoWinKeys", 1);
                 SetReg(Registry.LocalMachine, PoliciesSystem, "HideFastUserSwitching", 1);
-                SetReg(Registry.CurrentUser, PoliciesExplorer, "NoLogoff ", 1);
+                SetReg(Registry.CurrentUser, PoliciesExplorer, "NoLogoff", 1);
                 SetReg(Registry.LocalMachine, PoliciesSystem, "DisableTaskMgr", 1);
                 SetReg(Registry.CurrentUser, PoliciesSystem, "DisableLockWorkstation", 1);
                 SetReg(Registry.CurrentUser, PoliciesSystem, "DisableChangePassword", 1);
@@ -128,7 +128,7 @@ namespace Panther.WPF.Services
             {
                 DeleteReg(Registry.CurrentUser, PoliciesExplorer, "NoWinKeys");
                 DeleteReg(Registry.LocalMachine, PoliciesSystem, "HideFastUserSwitching");
-                DeleteReg(Registry.CurrentUser, PoliciesExplorer, "NoLogoff ");
+                DeleteReg(Registry.CurrentUser, PoliciesExplorer, "NoLogoff");
                 DeleteReg(Registry.LocalMachine, PoliciesSystem, "DisableTaskMgr");
                 DeleteReg(Registry.CurrentUser, PoliciesSystem, "DisableLockWorkstation");
                 DeleteReg(Registry.CurrentUser, PoliciesSystem, "DisableChangePassword");
