@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Management;
+using System.Threading;
 using System.Threading.Channels;
 using System.Threading.Tasks;
 
@@ -15,6 +16,7 @@ namespace Panther.WPF.Services
         private static readonly string WorkingFolder = Path.Combine(Environment.CurrentDirectory, "Panther.Server");
         private static readonly string PathToExe = Path.Combine(WorkingFolder, ProcessName + ".exe");
         private Process _monitoringProcess = null;
+        private int _generation;
 
         public string Host { get; private set; }
 
@@ -24,6 +26,8 @@ namespace Panther.WPF.Services
 
         public async Task StartMonitoringAsync(string host)
         {
+            var generation = Interlocked.Increment(ref _generation);
+
             if (host != null)
             {
                 this.Host = host;
@@ -35,7 +39,7 @@ namespace Panther.WPF.Services
                 return;
             }
 
-            while (true)
+            while (generation == Volatile.Read(ref _generation))
             {
                 try
                 {
