@@ -99,7 +99,7 @@ public sealed partial class GarvevikServiceModelSerializer : TypeModel
                         // because any field may come first.
                         if (instance == null) { instance = new Garvevik.Types.DecoderSettingsData(); ProtoReader.NoteObject(instance, readProto); }
                         var dictionary = instance.StreamDataByStreamId;
-                        if (dictionary == null) dictionary = new global::System.Collections.Generic.Dictionary<Garvevik.Types.DecodeStreamId, Garvevik.Types.DecodeStreamData>();
+                        if (dictionary == null) { dictionary = new global::System.Collections.Generic.Dictionary<Garvevik.Types.DecodeStreamId, Garvevik.Types.DecodeStreamData>(); instance.StreamDataByStreamId = dictionary; }
                         int listKeyField = readProto.FieldNumber;
                         // Consecutive entries that share this field number are read in one loop,
                         // because TryReadFieldHeader consumes the next header only when it
@@ -138,7 +138,7 @@ public sealed partial class GarvevikServiceModelSerializer : TypeModel
                     {
                         if (instance == null) { instance = new Garvevik.Types.DecoderSettingsData(); ProtoReader.NoteObject(instance, readProto); }
                         var dictionary2 = instance.ActionByStreamId;
-                        if (dictionary2 == null) dictionary2 = new global::System.Collections.Generic.Dictionary<Garvevik.Types.DecodeStreamId, Garvevik.Types.StreamAction>();
+                        if (dictionary2 == null) { dictionary2 = new global::System.Collections.Generic.Dictionary<Garvevik.Types.DecodeStreamId, Garvevik.Types.StreamAction>(); instance.ActionByStreamId = dictionary2; }
                         int listKeyField = readProto.FieldNumber;
                         do
                         {
