@@ -58,6 +58,7 @@ namespace Panther.WPF.DeviceDiscovery
             // Offset 160 is hardcoded and does not match where the base constructor stops reading,
             // so the fields are read from that fixed position.
             int offset = 160;
+            if (DeviceInfo == null) return;
             //no need to calculate offset as fix size: 160
             DeviceInfo.IsSecureConnection = (UdpMessageHelper.GetUint8(message, ref offset) != 0);
             DeviceInfo.PowerMode = (Core.DeviceDiscovery.PowerMode)UdpMessageHelper.GetUint8(message, ref offset);
