@@ -182,7 +182,7 @@ public class PlaylistMediaBrowserItemViewModel : MediaBrowserItemViewModelBase<P
 
 		// Two-way diff against the device: local items missing on the device are removed, then
 		// device items missing locally are inserted. Device indexes are 1-based, so Index 3 goes
-		// to list position 2.
+		// to list position 2, capped at the count when empty slots leave gaps.
 		foreach (var item in playlist.Items.Except(kitItems).ToList())
 		{
 			playlist.Items.Remove(item);
@@ -190,7 +190,7 @@ public class PlaylistMediaBrowserItemViewModel : MediaBrowserItemViewModelBase<P
 
 		foreach (var item in kitItems.Except(playlist.Items).ToList())
 		{
-			playlist.Items.Insert(item.Index - 1, item);
+			playlist.Items.Insert(Math.Min(item.Index - 1, playlist.Items.Count), item);
 		}
 
 		// Set after every resync, even when nothing differed.
