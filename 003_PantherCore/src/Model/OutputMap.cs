@@ -116,7 +116,7 @@ namespace Panther.Core.Model
 			// the result then depends on comparing null with the connector resolution.
 			HasFrameRateMismatch = Layout?.FrameRateObject != FrameRate.NullFrameRate && Layout?.FrameRateObject != OutputConnector.Resolution;
 
-			// The fallback canvas spans -32000 to -16000 on each axis (left -32000, width 16000).
+			// The fallback canvas spans -32000 to 32000 on each axis (left -32000, width 64000).
 			PortableRect configurationCanvas = Configuration?.Variant?.PixelEditorCanvasRect ?? DefaultCanvasRect;
 			// The rectangle is rebuilt from its center, so with an odd width the integer halving
 			// shifts the left edge; a width of 5 at center 10 gives left 8.
@@ -184,7 +184,7 @@ namespace Panther.Core.Model
 		public bool IsCanvasValues => EditorPixelMode == PixelMode.Canvas;
 		public VideoOutputConnector OutputConnector { get; set; } = VideoOutputConnector.NoVideoOutputConnector;
 
-		private static readonly PortableRect DefaultCanvasRect = new PortableRect(-32000, -32000, 16000, 16000);
+		private static readonly PortableRect DefaultCanvasRect = new PortableRect(-32000, -32000, 64000, 64000);
 
 		#endregion Public Properties
 
