@@ -451,7 +451,7 @@ namespace Panther.WPF.Views
         {
             // The click position is converted from wall pixels to canvas points before the guide
             // line is added.
-            var y = _appService!.WallPixelsToCanvasPoints(e.CanvasClickPosition.Y, (DataContext as WallEditorPageViewModel)!.CurrentVideoWall!.WallXPixelSize);
+            var y = _appService!.WallPixelsToCanvasPoints(e.CanvasClickPosition.Y, (DataContext as WallEditorPageViewModel)!.CurrentVideoWall!.WallYPixelSize);
 
             _messenger?.Publish(new GuideLineAddingMessage(this, LineOrientation.Horizontal, y, 0));
         }
