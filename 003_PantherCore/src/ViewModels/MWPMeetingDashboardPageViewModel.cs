@@ -149,8 +149,8 @@ namespace Panther.Core.ViewModels
             }
         }
         /// <summary>
-        /// Errors from the push are caught here, so they never reach the cancellation handler and
-        /// never navigate away. The using block disposes the progress dialog either way.
+        /// Push errors are shown to the user and lead back to the home page, as a declined prompt does.
+        /// The using block disposes the progress dialog either way.
         /// </summary>
         async Task TakeAsync()
         {
@@ -166,8 +166,12 @@ namespace Panther.Core.ViewModels
                     await DeviceManagerService.DeviceContext.State.PushAsync();
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                await InteractionService.ShowContentDialogAsync("Sending Configuration", $"We were unable to send the configuration to your device.\n\n" + ex.Message,
+                    MessageDialogOptions.Affirmative,
+                    new DialogSettings { AffirmativeButtonText = "Dismiss" });
+                await NavigationService.Navigate<HomePageViewModel>();
             }
         }
         [WCCommand(nameof(SaveConfiguration))]
@@ -258,8 +262,11 @@ namespace Panther.Core.ViewModels
                 else
                     UsageReporting.ReportUsage($"MWP_Dashboard_SaveLiveConfig_Cancelled");
             }
-            catch
+            catch (Exception ex)
             {
+                await InteractionService.ShowContentDialogAsync("Saving the Live Configuration", $"We were unable to save the live configuration on your device.\n\n" + ex.Message,
+                    MessageDialogOptions.Affirmative,
+                    new DialogSettings { AffirmativeButtonText = "Dismiss" });
             }
         }
 
