@@ -141,6 +141,13 @@ namespace Panther.Tests
 
             configuration.Undo.Redo();
             Assert.Equal(1200, window.Width);
+
+            // An edit right after an undo opens a new step and drops the redo.
+            configuration.Undo.Undo();
+            window.Width = 1100;
+            Assert.False(configuration.Undo.CanRedo);
+            configuration.Undo.Undo();
+            Assert.Equal(960, window.Width);
         }
 
         /// <summary>

@@ -83,6 +83,16 @@ namespace Panther.Tests
         }
 
         [Fact]
+        public void InterlacedResolutionIsNamedAndClockedByItsFieldRate()
+        {
+            var resolution = new Resolution("", 74.25M, 1920, 148, 44, 88, 1080, 30, 10, 5, SyncPolarity.P, SyncPolarity.P, ScanType.i, 1000, 5, "16:9", "CEA-861-D");
+            Assert.Equal("1920x1080i60", resolution.AutoName);
+
+            resolution.VFrequency = 60;
+            Assert.Equal(74_250_000, resolution.PixelClock);
+        }
+
+        [Fact]
         public void QueueEntriesAreBuiltFromTheUnitsListing()
         {
             var video = ActiveQueueItemFactory.Create("8,\"clip, one.mp4\",\"/usr0/clip, one.mp4\",30,Auto,2,1,\"duration=12.5\"", 4);

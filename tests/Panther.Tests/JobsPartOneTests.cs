@@ -187,6 +187,44 @@ namespace Panther.Tests
         }
 
         /// <summary>
+        /// Offline: leaving the wall editor while a window is being cropped finishes the crop.
+        /// </summary>
+        [Fact]
+        public async Task WallEditor_LeavingWhileCroppingFinishesTheCrop()
+        {
+            var wall = await OpenWallEditorWithAWindowAsync();
+            var item = wall.WindowsViewModel.Sources[0];
+            Click(item);
+            item.StartCropping();
+            Assert.True(wall.WindowSourceCropEditorViewModel.IsEditing);
+
+            wall.NavigatingFrom();
+
+            Assert.False(wall.WindowSourceCropEditorViewModel.IsEditing);
+        }
+
+        /// <summary>
+        /// The output mapper (ManagePackagedOutputDialogViewModel): two overlapping maps are both flagged and Apply is
+        /// disabled; an empty map with an alias error does not count as valid.
+        /// </summary>
+        [Fact]
+        public async Task OutputMaps_OverlappingMapsAreBothFlaggedAndAnEmptyMapIsNotValid()
+        {
+            var output = (await NewConfigurationAsync("Lobby wall")).AllVideoOutputs.First();
+            using var dialog = Panther.Core.Providers.ObjectCreator.CreateAndStart<ManagePackagedOutputDialogViewModel>(new { channel = output, layout = Layout.NoLayout });
+            var (a, b, c) = (dialog.MapViewModels[0], dialog.MapViewModels[1], dialog.MapViewModels[2]);
+
+            (a.X, a.Y, a.Width, a.Height) = (0, 0, 100, 100);
+            (b.X, b.Y, b.Width, b.Height) = (50, 50, 100, 100);
+            c.Alias = a.Alias;
+
+            Assert.True(a.HasInvalidMapCoordinates && b.HasInvalidMapCoordinates);
+            Assert.False(dialog.CanExecuteAffirmative);
+            Assert.True(c.HasErrors);
+            Assert.False(c.IsValid);
+        }
+
+        /// <summary>
         /// 13.6, offline: the presets panel (VWPStoryboardsViewModel) of the wall editor's current canvas, no unit.
         /// </summary>
         [Fact]

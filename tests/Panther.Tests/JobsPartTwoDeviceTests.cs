@@ -101,6 +101,9 @@ namespace Panther.Tests
             await settings.PickAsync(SettingTypes.Users);
             var users = settings.UserSettingsViewModel;
             Assert.Equal("admin", users.AdminUsername);
+            users.User1Password = "abc";
+            users.User1ConfirmPassword = "abc";
+            Assert.True(users.HasErrors);
             users.User1Username = "operator";
             users.User1Password = "op-pass1";
             users.User1ConfirmPassword = "op-pass1";
@@ -430,6 +433,7 @@ namespace Panther.Tests
             await sourceLink.AcceptAsync();
 
             Assert.Equal("Canvas1 : Window2", cleanUp.WindowsToRemove.Trim());
+            Assert.True(cleanUp.ShowWindowsToRemove);
             Assert.Equal(new[] { "Window1" }, wall.WallCanvas.WindowList.Select(w => w.FullName));
             await Until(() => Unit.Value("Slot1.In1.TileX") == "2" && Unit.Value("Slot1.In1.TileY") == "2");
             await Until(() => Unit.Value("Window2.Canvas") == "NULL");

@@ -173,8 +173,14 @@ namespace Panther.Tests
         [Fact]
         public async Task Settings_PlaylistsListsTheUnitsPlaylistsAndRemovesThem()
         {
+            lock (Unit.Lock)
+            {
+                // The unit lists an empty slot ahead of Morning's one stream.
+                Unit.State.Find("Playlists.Playlist2.Items").Set("Item1", "NULL").Set("Item2", "1,\"Lobby\",\"rtsp://127.0.0.1/lobby\",0,0,0,0");
+            }
             var page = (await ShowSettingsReadAsync(SettingTypes.Playlists, "Slot", ("Playlists.Playlist2", "Morning", "Slot3"), ("Playlists.Playlist5", "Evening", "Slot3"))).PlaylistSettingsViewModel;
             Assert.Equal((20, 2, "Slot3"), (page.Playlists.Count, page.TotalUsedPlaylists, Assert.Single(page.AvipSlots)));
+            Assert.Equal("Lobby", Assert.Single(Configurations.Configuration.Resources.Playlists.Single(p => p.Name == "Morning").Items).Name);
 
             await page.Playlists.Single(p => p.Name == "Morning").RemovePlaylistAction();
             Assert.Equal(("", "NULL", "()"), (Unit.Value("Playlists.Playlist2.Name"), Unit.Value("Playlists.Playlist2.Slot"), Unit.Value("Playlists.Playlist2.Save")));
