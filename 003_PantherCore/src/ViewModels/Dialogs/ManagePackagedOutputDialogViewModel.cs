@@ -241,12 +241,12 @@ namespace Panther.Core.ViewModels.Dialogs
 
                 Messenger.Publish(msg, false);
 
-                // Any exception above is swallowed and base.OnAffirmativeAsync is skipped, so the
-                // dialog stays open.
                 await base.OnAffirmativeAsync();
             }
             catch (Exception)
             {
+                // Passed on, so AffirmativeAsync skips Completed and the dialog stays open.
+                throw;
             }
         }
 
