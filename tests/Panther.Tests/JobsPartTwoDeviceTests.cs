@@ -57,6 +57,9 @@ namespace Panther.Tests
 
             console.Command = "System.SerialNumber";
             await console.SendCommand();
+            console.Command = "#preset clone 1";
+            await console.SendCommand();
+            lock (lines) Assert.Contains("#preset clone 1 has an invalid storyboard number or count", lines);
             User.SaveFileName = Path.Combine(Folder, "console.txt");
             await console.ExportToLog();
             console.Command = "System.ModelNumber";
