@@ -190,27 +190,24 @@ public class MessageDialogViewModel : BaseDialogViewModel<MessageDialogButtons>
 
     public virtual bool CanExecuteAffirmative => true;
 
-    private bool _hideAffirmative;
-    /// <summary>
-    /// The backing field is named "hide" but holds true when the button is shown.
-    /// </summary>
+    private bool _showAffirmative;
     public bool ShowAffirmative
     {
-        get { return _hideAffirmative; }
+        get { return _showAffirmative; }
         set
         {
-            SetProperty(ref _hideAffirmative, value);
+            SetProperty(ref _showAffirmative, value);
 
         }
     }
 
-    private bool _hideDestructiveAffirmative;
+    private bool _showDestructiveAffirmative;
     public bool ShowDestructiveAffirmative
         {
-        get { return _hideDestructiveAffirmative; }
+        get { return _showDestructiveAffirmative; }
         set
         {
-            SetProperty(ref _hideDestructiveAffirmative, value);
+            SetProperty(ref _showDestructiveAffirmative, value);
 
         }
     }
@@ -237,13 +234,13 @@ public class MessageDialogViewModel : BaseDialogViewModel<MessageDialogButtons>
 
 	public virtual bool CanExecuteFirstAuxiliary => true;
 
-    private bool _hideFirstAuxiliary;
+    private bool _showFirstAuxiliary;
     public bool ShowFirstAuxiliary
     {
-        get { return _hideFirstAuxiliary; }
+        get { return _showFirstAuxiliary; }
         set
         {
-            SetProperty(ref _hideFirstAuxiliary, value);
+            SetProperty(ref _showFirstAuxiliary, value);
 
         }
     }
@@ -262,13 +259,13 @@ public class MessageDialogViewModel : BaseDialogViewModel<MessageDialogButtons>
 
     public virtual bool CanExecuteSecondAuxiliary => true;
 
-    private bool _hideSecondAuxiliary;
+    private bool _showSecondAuxiliary;
     public bool ShowSecondAuxiliary
     {
-        get { return _hideSecondAuxiliary; }
+        get { return _showSecondAuxiliary; }
         set
         {
-            SetProperty(ref _hideSecondAuxiliary, value);
+            SetProperty(ref _showSecondAuxiliary, value);
 
         }
     }
@@ -288,13 +285,13 @@ public class MessageDialogViewModel : BaseDialogViewModel<MessageDialogButtons>
 
     public virtual bool CanExecuteNegative => true;
 
-    private bool _hideNegative;
+    private bool _showNegative;
     public bool ShowNegative
     {
-        get { return _hideNegative; }
+        get { return _showNegative; }
         set
         {
-            SetProperty(ref _hideNegative, value);
+            SetProperty(ref _showNegative, value);
 
         }
     }
