@@ -13,7 +13,7 @@ namespace Panther.Core.ViewModels.Settings
     /// </summary>
     public class SystemServicesSettingsViewModel : BaseSettingsPageViewModel
     {
-        private bool? _saveNetworkSettingsSucceed;
+        private bool? _saveSettingsSucceed;
 
 
         public void Create(SystemServicesSettings item)
@@ -27,10 +27,10 @@ namespace Panther.Core.ViewModels.Settings
 
         public bool? SaveSettingsSucceed
         {
-            get { return _saveNetworkSettingsSucceed; }
+            get { return _saveSettingsSucceed; }
             set
             {
-                _saveNetworkSettingsSucceed = value;
+                _saveSettingsSucceed = value;
                 RaisePropertyChanged(nameof(SaveSettingsSucceed));
             }
         }
