@@ -40,11 +40,11 @@ public class InstallEdidDialogViewModel : MessageDialogViewModel
     
     #region ------------ EDID properties ------------    
     
-    private string _edidFileName = "";
+    private string _edidFilePath = "";
 
     public string EdidFilePath
     {
-        get => _edidFileName;
+        get => _edidFilePath;
         set
         {
             var fileName = Mvx.IoCProvider.Resolve<IFileStore>().FileName(value, true);
@@ -63,7 +63,7 @@ public class InstallEdidDialogViewModel : MessageDialogViewModel
                 ErrorMessage = "Incorrect filename format. Must be an 8.3 filename format";
                 EdidFileNameHasErrors = true;
             }
-            _edidFileName = value;
+            _edidFilePath = value;
             
             RaisePropertyChanged(nameof(EdidFilePath));
             RaisePropertyChanged(nameof(CanStartInstall));
