@@ -14,11 +14,11 @@ namespace Panther.Core.Model
       : base()
     {
       FullName = "System.Services";
-      _snmpService = ObjectCreator.Create<SNMPSettings>();
+      _snmpSettings = ObjectCreator.Create<SNMPSettings>();
     }
     protected override void OnClosed()
     {
-      _snmpService = null;
+      _snmpSettings = null;
       base.OnClosed();
     }
 
@@ -46,10 +46,10 @@ namespace Panther.Core.Model
     [XmlIgnore]
     public override string FullName { get => base.FullName; set => base.FullName = value; }
 
-    private SNMPSettings _snmpService;
+    private SNMPSettings _snmpSettings;
 
     [XmlIgnore]
-    public SNMPSettings SNMPSettings { get => _snmpService; private set => _snmpService = value; }
+    public SNMPSettings SNMPSettings { get => _snmpSettings; private set => _snmpSettings = value; }
 
     /// <summary>
     /// Accepting or checking changes also covers the SNMP child, which the base class does not see.
