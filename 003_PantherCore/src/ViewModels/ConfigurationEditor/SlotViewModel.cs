@@ -32,9 +32,9 @@ public class SlotViewModel : BaseViewModel
 	/// </summary>
 	public int Number => Slot.Number;
 
-	private AllowedCardCategory _allowedCardTypes;
+	private AllowedCardCategory _allowedCardCategories;
 
-	private bool _hasRuleError;
+	private bool _hasDuplicateModuleError;
 
 	private MvxSubscriptionToken? _moduleStatusUpdateMessageToken;
 
@@ -103,10 +103,10 @@ public class SlotViewModel : BaseViewModel
 	/// </summary>
 	public AllowedCardCategory AllowedCardCategories
 	{
-		get => _allowedCardTypes;
+		get => _allowedCardCategories;
 		set
 		{
-			_allowedCardTypes = value;
+			_allowedCardCategories = value;
 			RaisePropertyChanged(nameof(AllowedCardCategories));
 			RaisePropertyChanged(() => HasError);
 			RaisePropertyChanged(() => ErrorMessage);
@@ -144,10 +144,10 @@ public class SlotViewModel : BaseViewModel
 	/// </summary>
 	public bool HasDuplicateModuleError
 	{
-		get => _hasRuleError;
+		get => _hasDuplicateModuleError;
 		set
 		{
-			_hasRuleError = value;
+			_hasDuplicateModuleError = value;
 			RaisePropertyChanged(nameof(HasDuplicateModuleError));
 			RaisePropertyChanged(() => HasError);
 			RaisePropertyChanged(() => ErrorMessage);
