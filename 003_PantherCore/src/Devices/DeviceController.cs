@@ -608,7 +608,7 @@ namespace Panther.Core.Devices
         /// A change is followed only when it is the user's (not one taken from the unit while
         /// immediate mode is paused) and the property is one the unit takes.
         /// </summary>
-        public bool ShouldTrackPropertyAsync(DeviceModel item, ref string propertyName, object newValue)
+        public bool ShouldTrackProperty(DeviceModel item, ref string propertyName, object newValue)
         {
             if (ChangeExecutionMode == ChangeExecutionMode.ImmediatePaused || SyncStatusWithDevice == SyncStatus.Syncing)
             {

@@ -480,12 +480,12 @@ namespace Panther.Core.Contexts.DeviceStates
 
         #endregion
         /// <summary>
-        /// ShouldTrackPropertyAsync may rewrite propertyName through ref; the rewritten name is the
+        /// ShouldTrackProperty may rewrite propertyName through ref; the rewritten name is the
         /// one pushed and tracked.
         /// </summary>
         public virtual async Task TrackPropertyAsync(DeviceModel item, string propertyName, object? newValue)
         {
-            if (!DeviceContext.Device.ShouldTrackPropertyAsync(item, ref propertyName, newValue))
+            if (!DeviceContext.Device.ShouldTrackProperty(item, ref propertyName, newValue))
                 return;
             // The push is awaited before change tracking, and in ChangesOnly mode tracking is then
             // started fire-and-forget, passing whether the item reports the property as changed.
