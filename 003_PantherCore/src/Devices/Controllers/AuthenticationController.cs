@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
+using Panther.Core.Messaging.Errors;
 using Panther.Core.Messaging.Messages;
 
 namespace Panther.Core.Devices.Controllers
@@ -24,13 +25,13 @@ namespace Panther.Core.Devices.Controllers
             IMessage response = await MessageProcessor.SendAsync(new LoginMessage { Username = username, Password = password }, true);
             // Codes -132 and -110 both mean bad credentials; every failure clears the logged-in
             // user before throwing.
-            if (response.Errors.Any(e => e.Code == -132) ||
-                response.Errors.Any(e => e.Code == -110))
+            if (response.Errors.Any(e => e.Code == ErrorInvalidUsernameOrPassword.CodeID) ||
+                response.Errors.Any(e => e.Code == ErrorMoreParametersExpected.CodeID))
             {
                 LoggedInUser = string.Empty;
                 throw new InvalidUsernameOrPasswordException();
             }
-            if (response.Errors.Any(e => e.Code == -145))
+            if (response.Errors.Any(e => e.Code == ErrorTooManyUsersLoggedIn.CodeID))
             {
                 LoggedInUser = string.Empty;
                 throw new TooManyUsersLoggedInException();

@@ -121,13 +121,13 @@ namespace Panther.Core.Devices.Controllers
 
                     // Error -158 aborts at once with CustomisePresetInProgressException, with no
                     // retry.
-                    if (response.Errors.Any(e => e.Code == -158))
+                    if (response.Errors.Any(e => e.Code == ErrorFrontPanelCustomPresetEditingInProgess.CodeID))
                     {
                         throw new CustomisePresetInProgressException();
                     }
 
                     // Only error -157 leads to a retry; success or any other error ends the loop.
-                    if (!response.Errors.Any(e => e.Code == -157))
+                    if (!response.Errors.Any(e => e.Code == ErrorStoryboardCurrentlyRunning.CodeID))
                     {
                         break;
                     }
