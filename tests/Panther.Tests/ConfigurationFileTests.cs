@@ -29,7 +29,7 @@ namespace Panther.Tests
             Mvx.IoCProvider = ioc;
             ioc.RegisterSingleton<IMvxMessenger>(new MvxMessengerHub());
             var applicationService = DispatchProxy.Create<IApplicationService, SettingsOnlyApplicationService>();
-            ((SettingsOnlyApplicationService)(object)applicationService).Settings = new ApplicationSettings();
+            ((SettingsOnlyApplicationService)applicationService).Settings = new ApplicationSettings();
             ioc.RegisterSingleton(applicationService);
 
             _product = ObjectCreator.Create<VPS10ProductServiceVariant>();

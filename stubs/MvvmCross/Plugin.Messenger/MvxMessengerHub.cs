@@ -82,7 +82,7 @@ namespace MvvmCross.Plugin.Messenger
                 Id = Guid.NewGuid(),
                 Tag = tag,
                 OnMainThread = onMainThread,
-                Deliver = (action, message) => ((Action<TMessage>)action)((TMessage)(object)message)
+                Deliver = (action, message) => ((Action<TMessage>)action)((TMessage)message)
             };
             if (reference == MvxReference.Strong)
                 subscription.StrongAction = deliveryAction;
