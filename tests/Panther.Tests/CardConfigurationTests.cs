@@ -12,7 +12,7 @@ using static Panther.Tests.TestProgram;
 namespace Panther.Tests
 {
     /// <summary>
-    /// 14.6, card configuration: the settings page (CardConfigurationViewModel) shows the unit's slots as read; the
+    /// Card configuration: the settings page (CardConfigurationViewModel) shows the unit's slots as read; the
     /// media card's module settings (AvipCardSettingsViewModel, the slot's ConfigureCard) are read from the unit and
     /// saved back to it. The stand-in unit has its media card in slot 3.
     /// </summary>

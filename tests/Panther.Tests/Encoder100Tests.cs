@@ -65,7 +65,7 @@ namespace Panther.Tests
         private static UnitAccess Access => UnitAccess.Instance;
 
         /// <summary>
-        /// 14.2 manage: the settings dialog's Apply sends the name and the low-bandwidth profile; its Reboot then restarts
+        /// Manage: the settings dialog's Apply sends the name and the low-bandwidth profile; its Reboot then restarts
         /// the unit, which the next poll sees as a new boot with those settings; the dialog closes with the unit marked
         /// not accessible. (The dialog gives the unit 10 s to restart.)
         /// </summary>
@@ -97,7 +97,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 14.2 start and stop: the listed unit's commands, also after "Refresh encoders", change its state, seen by the
+        /// Start and stop: the listed unit's commands, also after "Refresh encoders", change its state, seen by the
         /// program with the bitrate it streams at.
         /// </summary>
         [Fact]
@@ -117,7 +117,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 14.2 add to the queue: in the playlist dialog of a media input (a VPS10 with a media card in slot 3, connected
+        /// Add to the queue: in the playlist dialog of a media input (a VPS10 with a media card in slot 3, connected
         /// to the stand-in unit with that card), the encoder found under IP streams goes into the channel's play queue.
         /// </summary>
         [Fact]

@@ -13,7 +13,7 @@ using static Panther.Tests.TestProgram;
 namespace Panther.Tests
 {
     /// <summary>
-    /// Issue 13, part one, the jobs that need a unit: each driven through the view model the program shows, joined as
+    /// The jobs that need a unit: each driven through the view model the program shows, joined as
     /// the core App and the launcher's vendor join it, against the stand-in unit on a free loopback port (the typed
     /// host 127.0.0.1:10001 picks the TCP connection, registered at the stand-in's port). The platform's parts are test
     /// doubles: presenter, dialogs (the user's answers), application service.
@@ -26,7 +26,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 13.1: the home page (HomePageViewModel) connects to the unit the settings name as last connected to, then,
+        /// The home page (HomePageViewModel) connects to the unit the settings name as last connected to, then,
         /// disconnected, to the recent device the login added. Stand-in: its user, its System (model, description).
         /// </summary>
         [Fact]
@@ -51,7 +51,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 13.2: the login dialog (LoginToDeviceDialogViewModel) the home page shows: an empty host cannot log in, a
+        /// The login dialog (LoginToDeviceDialogViewModel) the home page shows: an empty host cannot log in, a
         /// wrong password keeps it open with the message, the right one logs in and reads the unit (blank local
         /// configuration: no connect dialog). Stand-in: its user admin/secret, its windows.
         /// </summary>
@@ -84,7 +84,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 13.3: after logging in (the login dialog from the home page), a blank local configuration is read from the
+        /// After logging in (the login dialog from the home page), a blank local configuration is read from the
         /// unit; one edited offline is sent to it from the connect dialog (ConnectToDeviceDialogViewModel, Send); the
         /// home page disconnects. Stand-in: Window1's rotation.
         /// </summary>
@@ -106,7 +106,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 13.3: read again from the connect dialog (ConnectToDeviceDialogViewModel, Read) while logged in, the dashboard
+        /// Read again from the connect dialog (ConnectToDeviceDialogViewModel, Read) while logged in, the dashboard
         /// the first read landed on still shown: the unit's configuration replaces the one read first and the program
         /// stays connected. Stand-in: its windows.
         /// </summary>
@@ -125,7 +125,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 13.3: standby on (confirmed) and off from the main menu (MainMenuViewModel) while logged in. Stand-in:
+        /// Standby on (confirmed) and off from the main menu (MainMenuViewModel) while logged in. Stand-in:
         /// System.StandbyMode.
         /// </summary>
         [Fact]
@@ -147,7 +147,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 13.3: another client puts the unit in standby: the program is told, is disconnected for the standby (the user
+        /// Another client puts the unit in standby: the program is told, is disconnected for the standby (the user
         /// is told why) and shows the unit in standby. Once that client takes the unit out of standby, the program logs
         /// in again. Stand-in: System.StandbyMode, "SYSTEM POWER_MODE_CHANGED".
         /// </summary>
@@ -170,7 +170,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 13.5: the wall editor (WallEditorPageViewModel) after logging in, in immediate mode: a window's rotation
+        /// The wall editor (WallEditorPageViewModel) after logging in, in immediate mode: a window's rotation
         /// set in its editor item is sent to the unit at once; the live configuration is saved on the unit. Stand-in:
         /// Window1.Rotation, the System.SaveLiveConfig() call it keeps.
         /// </summary>
@@ -189,7 +189,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 13.5, 13.6: on the unit as read, the wall editor's canvas takes an input (a free window of the unit) and its
+        /// On the unit as read, the wall editor's canvas takes an input (a free window of the unit) and its
         /// presets panel (VWPStoryboardsViewModel) adds a preset (a free one of the unit), both read back from the unit;
         /// the panel takes the unit's preset: the unit loads it and the panel marks it loaded on the unit's event.
         /// Stand-in: its free windows and presets, Stbd1 "Opening" on Canvas1, Preset.Current, Canvas1.StbdCurrent.
@@ -217,7 +217,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 13.7: the dashboard (DashboardPageViewModel, the administrator's landing page), after an output was put on the
+        /// The dashboard (DashboardPageViewModel, the administrator's landing page), after an output was put on the
         /// canvas in the wall editor. In its immediate mode a window's new input goes at once, Take sends the rest, a
         /// window is highlighted and cut all to black blacks the canvas's output; set to synchronised, a new input waits
         /// for Take. Stand-in: Window1.Input, Slot2.Out1.CutToBlack.

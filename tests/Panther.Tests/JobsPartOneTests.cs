@@ -17,7 +17,7 @@ using static Panther.Tests.TestProgram;
 namespace Panther.Tests
 {
     /// <summary>
-    /// Issue 13, part one, the jobs that need no unit: each driven through the view model the program shows, joined as
+    /// The jobs that need no unit: each driven through the view model the program shows, joined as
     /// the core App, Setup's services and the launcher's vendor join it. The platform's parts are test doubles:
     /// presenter (as MainView places pages), dialogs (the user's answers), application service (settings in memory).
     /// </summary>
@@ -43,7 +43,7 @@ namespace Panther.Tests
         private static IApplicationService Application => Mvx.IoCProvider.Resolve<IApplicationService>();
 
         /// <summary>
-        /// 13.1: the home page (HomePageViewModel) loads a file saved from a new configuration, keeps it among the
+        /// The home page (HomePageViewModel) loads a file saved from a new configuration, keeps it among the
         /// recent files (pin, remove) and opens the configuration editor for a new one; no unit.
         /// </summary>
         [Fact]
@@ -70,7 +70,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 13.4: the configuration editor the home page opens (ConfigurationEditorPageViewModel with its VPS10ViewModel and
+        /// The configuration editor the home page opens (ConfigurationEditorPageViewModel with its VPS10ViewModel and
         /// VPS7ViewModel), no unit.
         /// </summary>
         [Fact]
@@ -101,7 +101,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 13.5, offline: the wall editor page (WallEditorPageViewModel), its second canvas's VideoWallViewModel and the
+        /// Offline: the wall editor page (WallEditorPageViewModel), its second canvas's VideoWallViewModel and the
         /// view models of its panels, driven as the view drives them (clicks and keys by message, drags through the
         /// editor item service); no unit.
         /// </summary>
@@ -151,7 +151,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 13.5, offline: a mouse drag on the wall editor's canvas (the position messages its CanvasControl sends) moves
+        /// Offline: a mouse drag on the wall editor's canvas (the position messages its CanvasControl sends) moves
         /// the selected window as far as the pointer went; no unit.
         /// </summary>
         [Fact]
@@ -171,7 +171,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 13.5, offline: a window dragged onto another in the windows list (its tree's drop command) takes its place in
+        /// Offline: a window dragged onto another in the windows list (its tree's drop command) takes its place in
         /// the z-order.
         /// </summary>
         [Fact]
@@ -225,7 +225,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 13.6, offline: the presets panel (VWPStoryboardsViewModel) of the wall editor's current canvas, no unit.
+        /// Offline: the presets panel (VWPStoryboardsViewModel) of the wall editor's current canvas, no unit.
         /// </summary>
         [Fact]
         public async Task Presets_AddCopyOverwriteEditRenameLocalLoadAndDelete()
@@ -256,7 +256,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 13.8: the main menu (MainMenuViewModel) moves between pages; the settings page, with an unsaved change on its
+        /// The main menu (MainMenuViewModel) moves between pages; the settings page, with an unsaved change on its
         /// general page, asks to stay ("No, stay on this page" keeps it, "Yes, discard changes" leaves); no unit.
         /// </summary>
         [Fact]

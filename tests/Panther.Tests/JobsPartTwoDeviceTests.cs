@@ -28,7 +28,7 @@ using static Panther.Tests.TestProgram;
 namespace Panther.Tests
 {
     /// <summary>
-    /// Jobs, part two, on the unit: the view models the program shows, joined as the core App and the launcher's vendor
+    /// Settings pages and tools on the unit: the view models the program shows, joined as the core App and the launcher's vendor
     /// join them, logged in to the stand-in unit (command port, FTP storage) on loopback. The platform's parts are test
     /// doubles: presenter, interaction (the user) and application service.
     /// </summary>
@@ -42,7 +42,7 @@ namespace Panther.Tests
         private static T Resolve<T>() where T : class => Mvx.IoCProvider.Resolve<T>();
 
         /// <summary>
-        /// 14.9: the console page (ConsoleViewModel) sends the typed command to the unit and its reply goes to the
+        /// The console page (ConsoleViewModel) sends the typed command to the unit and its reply goes to the
         /// console log; the log is exported to the file chosen, then cleared. (Panther.WPF's console service
         /// moves the lines into its log through WPF's dispatcher, which Linux lacks: the reply is read from the lines
         /// the service is handed.)
@@ -72,7 +72,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 14.6: settings pages (SettingsPageViewModel) that show what was read from the unit and save edits back with
+        /// Settings pages (SettingsPageViewModel) that show what was read from the unit and save edits back with
         /// the settings push: general (the unit's name), system information, time (the clock and the NTP server), users
         /// (a second user with a password), system services (SNMP on; the unit is to reboot later), network clients (the
         /// FTP client), front panel brightness and slot status (an input's alias, saved on the unit now).
@@ -142,7 +142,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 14.6: the general page's factory reset (GeneralSettingsViewModel, FactoryResetDialogViewModel with every kind
+        /// The general page's factory reset (GeneralSettingsViewModel, FactoryResetDialogViewModel with every kind
         /// of data ticked): the unit's settings (here its name and a second user) go back to the factory's, the unit
         /// restarts, the program is disconnected for the reset and back on the home page.
         /// </summary>
@@ -170,7 +170,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 14.6: the networking page (NetworkSettingsViewModel) shows the unit's address and, confirmed, gives it a
+        /// The networking page (NetworkSettingsViewModel) shows the unit's address and, confirmed, gives it a
         /// static one: the unit stores it and restarts its network, the program disconnects and goes home. Read back,
         /// the page and the unit's discovery reply show it static.
         /// </summary>
@@ -205,7 +205,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 14.6: the EDID management page (EdidManagementViewModel) installs an EDID file through its dialog
+        /// The EDID management page (EdidManagementViewModel) installs an EDID file through its dialog
         /// (InstallEdidDialogViewModel: FTP to media/edids, then the unit's InstallEdid) and lists it; removing it
         /// deletes the file from the unit, which no longer lists it.
         /// </summary>
@@ -239,7 +239,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 14.6: the system services page's SNMP part (SNMPSettingsViewModel) downloads the unit's MIB
+        /// The system services page's SNMP part (SNMPSettingsViewModel) downloads the unit's MIB
         /// (snmp/pelbeTo.mib in its storage) over FTP into the folder chosen.
         /// </summary>
         [Fact]
@@ -258,7 +258,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 14.6: the system services page can save an SNMP manager subnet of any prefix length from 0 to 32, and of no
+        /// The system services page can save an SNMP manager subnet of any prefix length from 0 to 32, and of no
         /// other.
         /// </summary>
         [Fact]
@@ -272,7 +272,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 14.6: the certificates page (CertificateSettingsViewModel) installs a user certificate through its dialog
+        /// The certificates page (CertificateSettingsViewModel) installs a user certificate through its dialog
         /// (InstallUserCertificateDialogViewModel: repacked under the unit's transfer key, FTP to media/certs, then the
         /// unit's UpdateCert), shows what the unit then reports of it, and switches it on (the unit to reboot later).
         /// </summary>
@@ -306,7 +306,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 14.7: the login dialog's firmware update (LoginToDeviceDialogViewModel) logs in for the update and shows
+        /// The login dialog's firmware update (LoginToDeviceDialogViewModel) logs in for the update and shows
         /// FirmwareUpdateDialogViewModel: the user picks the package and confirms; it is sent over FTP to the unit's
         /// UPDATE folder, the unit takes it and restarts with its version, and the dialog reports success.
         /// </summary>
@@ -346,7 +346,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 14.8: a unit reporting a critical alert (System.Alerts) stops the read: the system alerts dialog
+        /// A unit reporting a critical alert (System.Alerts) stops the read: the system alerts dialog
         /// (SystemAlertsDialogViewModel) lists the alerts, the user restarts the unit from it and is disconnected.
         /// </summary>
         [Fact]
@@ -373,7 +373,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 14.8: an alert that is not critical is shown explained (to dismiss) while the read goes on.
+        /// An alert that is not critical is shown explained (to dismiss) while the read goes on.
         /// </summary>
         [Fact]
         public async Task SystemAlerts_AnAlertThatIsNotCriticalIsShownAndTheReadGoesOn()
@@ -392,7 +392,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 14.8: reading a unit whose preset animates a window but has no window fade-to-black keyframe asks to migrate
+        /// Reading a unit whose preset animates a window but has no window fade-to-black keyframe asks to migrate
         /// (MigrationDialogViewModel through the product's migration provider); migrating backs the unit up, adds the
         /// keyframe, sends it and saves.
         /// </summary>
@@ -417,7 +417,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 14.8: linking slot 1's inputs 2x2 in the wall editor's source linking panel (SourceLinkViewModel) finds the
+        /// Linking slot 1's inputs 2x2 in the wall editor's source linking panel (SourceLinkViewModel) finds the
         /// window shown from its second input; the clean-up dialog (SourceLinkingCleanUpDialogViewModel) names it and,
         /// applied, it is removed and the link set on the unit.
         /// </summary>
@@ -443,7 +443,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 14.3: on a unit, the image upload dialog (which an image label's "upload images" opens) puts the images the
+        /// On a unit, the image upload dialog (which an image label's "upload images" opens) puts the images the
         /// user picks into the unit's storage over FTP. (The stand-in's pulled configuration has no free label slot to
         /// start an image label from, and its image list does not follow the storage.)
         /// </summary>
@@ -463,7 +463,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 14.1: the manage playlists dialog (ManagePlaylistsDialogViewModel) of the media card's first player (stand-in
+        /// The manage playlists dialog (ManagePlaylistsDialogViewModel) of the media card's first player (stand-in
         /// with a media card in slot 3): two IP streams are added under IP streams and dropped into the play queue
         /// (ActiveQueueViewModel), which plays and skips (a live stream does not pause), loses its first item, is saved
         /// as a playlist and cleared (which stops it).
@@ -507,7 +507,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 14.6: the information pages read from the unit: system health (SystemHealthViewModel, in the menu for a VPS10)
+        /// The information pages read from the unit: system health (SystemHealthViewModel, in the menu for a VPS10)
         /// polls the unit's fan and sensor readings while it is shown and stops when left; constraints
         /// (ConstraintsViewModel) shows the model's limits with the canvases and presets the unit reports.
         /// </summary>
@@ -535,7 +535,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 14.6: the application page (ApplicationSettingsViewModel) edits the program's own preferences at once: display
+        /// The application page (ApplicationSettingsViewModel) edits the program's own preferences at once: display
         /// units, an unlimited undo switched off again gives back the limit set before, and the recent files are cleared.
         /// </summary>
         [Fact]
@@ -556,7 +556,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 14.6: the backup and restore page (BackupAndRestoreSettingsViewModel): with no backup on the unit a restore
+        /// The backup and restore page (BackupAndRestoreSettingsViewModel): with no backup on the unit a restore
         /// fails and the program stays logged in; once backed up (to the unit's storage), a setting changed since is put
         /// back by the restore, the unit restarts and the program is disconnected and back on the home page.
         /// </summary>
@@ -588,7 +588,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 14.9: the debug page (DebugPageViewModel), opened from the main menu while logged in, runs the script the user
+        /// The debug page (DebugPageViewModel), opened from the main menu while logged in, runs the script the user
         /// picks through the debug service (DebugService, as Setup registers it): with no loop count it
         /// repeats its commands (a setting sent to the unit, a read of the configuration) until Cancel stops it.
         /// </summary>
@@ -613,7 +613,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 14.9: help opens what the product of the launcher's vendor names: the main menu's help offers the choice that
+        /// Help opens what the product of the launcher's vendor names: the main menu's help offers the choice that
         /// opens the product's help; a dialog's help button (the system alerts dialog), shown while the vendor allows
         /// help, opens the dialog's help page; a vendor without help hides it.
         /// </summary>

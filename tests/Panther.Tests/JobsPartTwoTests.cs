@@ -17,9 +17,9 @@ using static Panther.Tests.TestProgram;
 namespace Panther.Tests
 {
     /// <summary>
-    /// Jobs, part two (issue 14): the view models the program shows, joined as the core App, Setup's later services and
+    /// Resolutions, channels, kiosk mode, labels and equipment: the view models the program shows, joined as the core App, Setup's later services and
     /// the launcher's vendor join them, with Panther.WPF's application service; the user answers dialogs through the
-    /// shared interaction double; no unit (the jobs of part two on a unit are in JobsPartTwoDeviceTests).
+    /// shared interaction double; no unit (the settings pages and tools on a unit are in UnitSettingsAndToolsTests).
     /// </summary>
     [Collection("Mvx.IoCProvider")]
     public class JobsPartTwoTests
@@ -32,7 +32,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 14.5: the resolution editor page of a new VPS10 configuration adds a custom resolution with the CVT formula,
+        /// The resolution editor page of a new VPS10 configuration adds a custom resolution with the CVT formula,
         /// edits it to CVT reduced blanking, adds an LED output resolution and deletes a resolution. The formulas give the
         /// published VESA CVT 1.2 timings of 1920x1080 at 60 Hz (173.00 MHz, 2576x1120; reduced blanking 138.50 MHz,
         /// 2080x1111); the LED output formula fits 1600x1200 at 60 Hz into the 148.5 MHz clock (1980x1250).
@@ -78,7 +78,7 @@ namespace Panther.Tests
             (r.PixelClock, r.HFrontPorch, r.HSyncPulse, r.HBackPorch, r.VFrontPorch, r.VSyncPulse, r.VBackPorch);
 
         /// <summary>
-        /// 14.2: the IP-stream browser's channel source (Panther.WPF's EZTV service, registered as Setup registers it and
+        /// The IP-stream browser's channel source (Panther.WPF's EZTV service, registered as Setup registers it and
         /// initialised as the IP-stream content provider does) stays off for the launcher's vendor.
         /// </summary>
         [Fact]
@@ -93,7 +93,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 14.10: with KioskMode.txt beside the program Setup takes its kiosk branch, and closing the kiosk application
+        /// With KioskMode.txt beside the program Setup takes its kiosk branch, and closing the kiosk application
         /// asks for the exit password; going back to work keeps the program open. (Setup's KioskSerivce hooks WPF's
         /// Application when it is made, so the password check itself runs only on Windows.)
         /// </summary>
@@ -118,7 +118,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 14.3: the wall editor's labels list adds a text label through the label dialog and edits it; the label editor
+        /// The wall editor's labels list adds a text label through the label dialog and edits it; the label editor
         /// quick-adds another, which lands on the canvas as a window.
         /// </summary>
         [Fact]
@@ -145,7 +145,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 14.4: choosing equipment for an output of the wall editor adds a display through its details dialog and assigns
+        /// Choosing equipment for an output of the wall editor adds a display through its details dialog and assigns
         /// it; deleting the display from the inventory takes it off the output. Inputs get a new source the same way.
         /// </summary>
         [Fact]
@@ -190,7 +190,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 14.4: a new source's details dialog cannot be saved once its name is cleared (the user cancels), and a
+        /// A new source's details dialog cannot be saved once its name is cleared (the user cancels), and a
         /// display renamed from the inventory is kept once, under its new name, listed and in Displays.xml.
         /// </summary>
         [Fact]

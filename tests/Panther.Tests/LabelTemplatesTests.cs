@@ -9,7 +9,7 @@ using static Panther.Tests.TestProgram;
 namespace Panther.Tests
 {
     /// <summary>
-    /// 14.3: the label kinds other than text in the wall editor of a new VPS10 configuration (no unit): the labels list
+    /// The label kinds other than text in the wall editor of a new VPS10 configuration (no unit): the labels list
     /// (LabelsViewModel), the label tools (LabelsEditorViewModel) and the placed labels' own commands, each through the
     /// add/edit label dialog that the user fills in.
     /// </summary>

@@ -36,7 +36,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 14.1 internal storage: a clip and a text file put on the internal drive are listed; a new folder is made, the clip
+        /// Internal storage: a clip and a text file put on the internal drive are listed; a new folder is made, the clip
         /// renamed, and the folder deleted.
         /// </summary>
         [Fact]
@@ -65,7 +65,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 14.1 USB: a stick plugged in while the USB drive is shown is listed; a clip on it is copied to the internal
+        /// USB: a stick plugged in while the USB drive is shown is listed; a clip on it is copied to the internal
         /// drive, whose free space the program reads again.
         /// </summary>
         [Fact]
@@ -87,7 +87,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 14.1 USB: the internal drive's items (three clips, a folder) are replaced by those of the stick.
+        /// USB: the internal drive's items (three clips, a folder) are replaced by those of the stick.
         /// </summary>
         [Fact]
         public async Task Usb_ReplaceAllItemsOnInternal()
@@ -114,7 +114,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 14.1 sync groups (the card in Sync_1x8 mode; one group on the drive): a group is added, a clip of the internal
+        /// Sync groups (the card in Sync_1x8 mode; one group on the drive): a group is added, a clip of the internal
         /// drive dragged onto it while the drive is browsed, and the group deleted.
         /// </summary>
         [Fact]

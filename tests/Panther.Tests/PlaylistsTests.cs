@@ -31,7 +31,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 14.1 playlists: a playlist added under Playlists is stored in the unit's first free playlist for the
+        /// Playlists: a playlist added under Playlists is stored in the unit's first free playlist for the
         /// media card; a stream dropped on it is added and then removed again, it is renamed, and deleted.
         /// </summary>
         [Fact]
@@ -54,7 +54,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 14.1 playlists: a stored playlist loaded and played goes into the channel's play queue, which plays.
+        /// Playlists: a stored playlist loaded and played goes into the channel's play queue, which plays.
         /// </summary>
         [Fact]
         public async Task Playlist_LoadAndPlay_FillsThePlayQueueWhichPlays()
@@ -70,7 +70,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 14.1 IP streams: a saved IP stream's new name and address are stored on the unit; deleted, it leaves the
+        /// IP streams: a saved IP stream's new name and address are stored on the unit; deleted, it leaves the
         /// list and frees its slot on the unit.
         /// </summary>
         [Fact]
@@ -91,7 +91,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 14.2 add to a playlist: the encoder found under IP streams is added to the playlist selected under
+        /// Add to a playlist: the encoder found under IP streams is added to the playlist selected under
         /// Playlists.
         /// </summary>
         [Fact]
@@ -124,7 +124,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 14.1 player status: the play queue's Stop leaves the player stopping until the unit reports it idle.
+        /// Player status: the play queue's Stop leaves the player stopping until the unit reports it idle.
         /// </summary>
         [Fact]
         public async Task PlayQueue_Stop_ReachesIdleFromTheUnitsStatus()
@@ -167,7 +167,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 14.6 playlists settings (PlaylistSettingsViewModel, picked in the settings menu): the unit's playlists as read,
+        /// Playlists settings (PlaylistSettingsViewModel, picked in the settings menu): the unit's playlists as read,
         /// the media card as the only source; one removed (and saved), then all removed and the unit's saved ones cleared.
         /// </summary>
         [Fact]
@@ -190,7 +190,7 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// 14.6 IP stream configuration (IPStreamConfigurationViewModel, picked in the settings menu): the unit's saved
+        /// IP stream configuration (IPStreamConfigurationViewModel, picked in the settings menu): the unit's saved
         /// streams as read; all removed, their slots freed on the unit and its saved streams cleared.
         /// </summary>
         [Fact]
