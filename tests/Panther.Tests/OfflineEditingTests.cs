@@ -22,13 +22,13 @@ namespace Panther.Tests
     /// presenter (as MainView places pages), dialogs (the user's answers), application service (settings in memory).
     /// </summary>
     [Collection("Mvx.IoCProvider")]
-    public class JobsPartOneTests : IDisposable
+    public class OfflineEditingTests : IDisposable
     {
         private readonly string _folder = Directory.CreateTempSubdirectory("jobs1").FullName;
         private readonly TestPresenter _presenter = new TestPresenter();
         private readonly TestInteractionService _interaction = new TestInteractionService();
 
-        public JobsPartOneTests()
+        public OfflineEditingTests()
         {
             Join(_interaction, _presenter, new TestApplicationService());
         }

@@ -33,9 +33,9 @@ namespace Panther.Tests
     /// doubles: presenter, interaction (the user) and application service.
     /// </summary>
     [Collection("Mvx.IoCProvider")]
-    public class JobsPartTwoDeviceTests : DeviceTestBase
+    public class UnitSettingsAndToolsTests : DeviceTestBase
     {
-        public JobsPartTwoDeviceTests() : base(new UnitOptions { MediaSlot = 3 })
+        public UnitSettingsAndToolsTests() : base(new UnitOptions { MediaSlot = 3 })
         {
         }
 

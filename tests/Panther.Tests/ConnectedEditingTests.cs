@@ -19,9 +19,9 @@ namespace Panther.Tests
     /// doubles: presenter, dialogs (the user's answers), application service.
     /// </summary>
     [Collection("Mvx.IoCProvider")]
-    public class JobsPartOneDeviceTests : DeviceTestBase
+    public class ConnectedEditingTests : DeviceTestBase
     {
-        public JobsPartOneDeviceTests() : base(new UnitOptions { Model = "VPS10", Password = "secret" })
+        public ConnectedEditingTests() : base(new UnitOptions { Model = "VPS10", Password = "secret" })
         {
         }
 

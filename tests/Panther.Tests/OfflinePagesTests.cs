@@ -22,11 +22,11 @@ namespace Panther.Tests
     /// shared interaction double; no unit (the settings pages and tools on a unit are in UnitSettingsAndToolsTests).
     /// </summary>
     [Collection("Mvx.IoCProvider")]
-    public class JobsPartTwoTests
+    public class OfflinePagesTests
     {
         private readonly TestInteractionService _user = new TestInteractionService();
 
-        public JobsPartTwoTests()
+        public OfflinePagesTests()
         {
             Join(_user);
         }
