@@ -15,7 +15,7 @@ namespace Panther.Tests
 {
     /// <summary>
     /// The rules of the program's protocol layer (the unit's error codes, the MessageProcessor's
-    /// retries and framing over 006's EthernetConnection) against the stand-in unit or a scripted
+    /// retries and framing over Panther.WPF's EthernetConnection) against the stand-in unit or a scripted
     /// peer on a free loopback port. Logging in, pulling, sending and taking are the jobs' tests.
     /// </summary>
     [Collection("Mvx.IoCProvider")]

@@ -26,7 +26,7 @@ namespace Panther.Tests
                 .ToLookup(t => t.Name);
 
             var failures = new List<string>();
-            foreach (var file in Directory.EnumerateFiles(Path.Combine(RepositoryRoot(), "006_PantherWPF", "src"), "*View.xaml", SearchOption.AllDirectories))
+            foreach (var file in Directory.EnumerateFiles(Path.Combine(RepositoryRoot(), "Panther.WPF", "src"), "*View.xaml", SearchOption.AllDirectories))
             {
                 var name = Path.GetFileNameWithoutExtension(file);
                 var viewModel = viewModels[name[..^"View".Length] + "ViewModel"].FirstOrDefault();
