@@ -90,7 +90,11 @@ namespace Panther.Tests
             Assert.Equal(vps10.ProductCode, Mvx.IoCProvider.Resolve<ClipboardService>().GetText());
             Assert.IsType<HomePageViewModel>(_presenter.Page);
             editor = await OpenConfigurationEditorAsync();
+            var loaded = Assert.IsType<VPS10ViewModel>(editor.Current);
+            loaded.ProductCode = codeWithCard;
+            Assert.IsType<HDMI4K4InputCard>(loaded.SlotViewModels.Single(s => s.Number == 11).Card);
             var vps7 = Assert.IsType<VPS7ViewModel>(editor.Current = editor.Configurations[1]);
+            Assert.False(vps7.HasErrors);
             editor.ConfigurationName = "Side wall";
             _interaction.SaveFileName = Path.Combine(_folder, "vps7.pdf");
             await vps7.ExportNewConfiguration(BlankPng, BlankPng);

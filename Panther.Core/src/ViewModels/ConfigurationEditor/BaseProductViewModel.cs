@@ -64,6 +64,7 @@ namespace Panther.Core.ViewModels.ConfigurationEditor
     public class C7PRO1200ProductViewModel : BaseProductViewModel
     {
         public override string ModelNumber => "C7-PRO-1200";
+        public override string ProductCodeModelNumber => $"{Resources.LocalStrings.VPS7_ModelID}-";
         public override string ProductMainBoardCode => "1";
 
         public C7PRO1200ProductViewModel()
@@ -108,6 +109,7 @@ namespace Panther.Core.ViewModels.ConfigurationEditor
     public class C7PRO2200ProductViewModel : BaseProductViewModel
     {
         public override string ModelNumber => "C7-PRO-2200";
+        public override string ProductCodeModelNumber => $"{Resources.LocalStrings.VPS10_ModelID}-";
         public override string ProductMainBoardCode => "1";
 
         public C7PRO2200ProductViewModel()
