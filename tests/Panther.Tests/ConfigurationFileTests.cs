@@ -38,12 +38,14 @@ namespace Panther.Tests
         /// <summary>
         /// A new VPS10 configuration, made as the configuration service makes its blank one, with an
         /// input card in slot 1, canvas 1 showing two windows fed from that card, and storyboard 1
-        /// on that canvas moving window 1.
+        /// on that canvas moving window 1; the unit last reported its fan speed and second supply.
         /// </summary>
         private static DeviceConfiguration CreateConfiguration()
         {
             var configuration = (DeviceConfiguration)new VPS10ConfigurationFactory().Create();
             configuration.Name = "Lobby wall";
+            configuration.SystemSettings.TemperatureControlSettings.FanSpeed = 35;
+            configuration.SystemSettings.SensorsSettings.PSU2_mV = 12000;
 
             var slot = configuration.Slots.First(s => s.Number == 1);
             slot.Card = new CardFactory().Create(configuration.ModelBuilder, HDMI4K4InputCard.CardTypeID, new { configuration, slot });
@@ -106,6 +108,7 @@ namespace Panther.Tests
             var loaded = await LoadAsync(file);
 
             Assert.Equal("Lobby wall", loaded.Name);
+            Assert.Equal((35, 12000), (loaded.SystemSettings.TemperatureControlSettings.FanSpeed, loaded.SystemSettings.SensorsSettings.PSU2_mV));
             Assert.IsType<HDMI4K4InputCard>(loaded.Slots.First(s => s.Number == 1).Card);
             var canvas = loaded.Canvases.First(c => c.Number == 1);
             Assert.Equal(new[] { 1, 2 }, canvas.WindowList.Select(w => w.Number));

@@ -13,8 +13,7 @@ namespace Panther.Core.Devices.XmlSerializers
         public override int DeserialiseOrder => 100;
 
         /// <summary>
-        /// Adds TemperatureControl and Sensors as children of SystemSettings; deserialising is
-        /// inherited and reads only the SystemSettings element itself.
+        /// Adds TemperatureControl and Sensors as children of SystemSettings, and reads them back.
         /// </summary>
         protected override async Task OnSerialiseAsync(XElement xParent)
         {
@@ -27,6 +26,20 @@ namespace Panther.Core.Devices.XmlSerializers
             var xSensorSettings = xSystemSettings.CreateAndAddWithPrefix("Sensors");
             this.Configuration.SystemSettings.SensorsSettings.Serialise(xSensorSettings, this.SerializerManager);
 
+        }
+
+        protected override async Task OnDeserialiseAsync(XElement xParent)
+        {
+            await base.OnDeserialiseAsync(xParent);
+            var xSystemSettings = xParent.ElementWithPrefix("SystemSettings");
+            if (xSystemSettings?.ElementWithPrefix("TemperatureControl") is { } xTemperatureControlSettings)
+            {
+                this.Configuration.SystemSettings.TemperatureControlSettings.Deserialise(xTemperatureControlSettings, this.SerializerManager);
+            }
+            if (xSystemSettings?.ElementWithPrefix("Sensors") is { } xSensorSettings)
+            {
+                this.Configuration.SystemSettings.SensorsSettings.Deserialise(xSensorSettings, this.SerializerManager);
+            }
         }
     }
 }
