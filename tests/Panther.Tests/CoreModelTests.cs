@@ -131,5 +131,15 @@ namespace Panther.Tests
             Assert.Equal("a.xml", recent[0].FilePath);
             Assert.Equal("19.xml", recent[1].FilePath);
         }
+
+        [Fact]
+        public void CurrentCertificateSettingsCopyKeepsTheCertificate()
+        {
+            var certificate = new CurrentCertificateSettings { Name = "unit.local", StartDate = "2024-01-01", ExpiryDate = "2034-01-01" };
+
+            var copy = certificate.DeepCopy();
+
+            Assert.Equal(("unit.local", "2024-01-01", "2034-01-01"), (copy.Name, copy.StartDate, copy.ExpiryDate));
+        }
     }
 }

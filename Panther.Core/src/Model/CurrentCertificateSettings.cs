@@ -21,19 +21,18 @@ namespace Panther.Core.Model
         }
 
         /// <summary>
-        /// Round-trips this object through XmlSerializer typed for SystemSettings; the result is
-        /// cast back to SystemSettings.
+        /// Round-trips this object through XmlSerializer typed for CurrentCertificateSettings.
         /// </summary>
-        public SystemSettings DeepCopy()
+        public CurrentCertificateSettings DeepCopy()
         {
-            var xs = new System.Xml.Serialization.XmlSerializer(typeof(SystemSettings));
-            SystemSettings? clone = null;
+            var xs = new System.Xml.Serialization.XmlSerializer(typeof(CurrentCertificateSettings));
+            CurrentCertificateSettings? clone = null;
             using (var memoryStream = new MemoryStream())
             {
                 xs.Serialize(memoryStream, this);
                 // Rewind so deserialisation reads from the start of what was just written.
                 memoryStream.Position = 0;
-                clone = (SystemSettings?)xs.Deserialize(memoryStream);
+                clone = (CurrentCertificateSettings?)xs.Deserialize(memoryStream);
             }
             return clone!;
         }
