@@ -84,6 +84,32 @@ namespace Panther.Tests
         }
 
         /// <summary>
+        /// The login dialog when the unit has no session free: it shows the refusal, and the program's disconnect
+        /// reason keeps its message and cause. Stand-in: no session free.
+        /// </summary>
+        [Fact]
+        public async Task LoginDialog_ReportsTooManyUsersLoggedIn()
+        {
+            Unit.Options.MaxSessions = 0;
+            var home = await ShowAsync<HomePageViewModel>();
+            LoginToDeviceDialogViewModel login = null;
+            User.OnDialog = d =>
+            {
+                login = (LoginToDeviceDialogViewModel)d;
+                login.Host = UnitHost;
+                login.Username = "admin";
+                login.Password = "secret";
+            };
+            User.OnDialogAsync = PressLogin;
+
+            await home.Connect();
+
+            Assert.Equal("Too many users are logged in to the device.", login.ErrorMessage);
+            var state = Assert.IsType<DeviceDisconnectedWithReasonState>(Devices.DeviceContext.State);
+            Assert.Equal("Too many users logged in\nToo many users are logged in to the device.", state.Description);
+        }
+
+        /// <summary>
         /// After logging in (the login dialog from the home page), a blank local configuration is read from the
         /// unit; one edited offline is sent to it from the connect dialog (ConnectToDeviceDialogViewModel, Send); the
         /// home page disconnects. Stand-in: Window1's rotation.
