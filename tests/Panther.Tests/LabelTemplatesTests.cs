@@ -117,7 +117,8 @@ namespace Panther.Tests
 
         /// <summary>
         /// The selected window gets a source alias label: it shows the alias of the window's input, is the window's child,
-        /// and is edited and removed from the window's tools; removing it leaves the window on the canvas.
+        /// and is edited and removed from the window's tools; removing it leaves the window on the canvas and offers the
+        /// add again.
         /// </summary>
         [Fact]
         public async Task SourceTextLabel_AddEditAndRemoveOnTheSelectedWindow()
@@ -138,11 +139,15 @@ namespace Panther.Tests
             _user.OnDialog = d => ((AddEditLabelTemplateDialogViewModel)d).Label.BorderThickness = 4;
             editor.EditSourceTextLabel(null);
             Assert.Equal(4, window.ItemT.BdrPixWidth);
+            var add = editor.Commands["AddSourceTextLabel"];
+            var addRefreshed = false;
+            add.CanExecuteChanged += (s, e) => addRefreshed = true;
             editor.RemoveSourceTextLabel(null);
 
             Assert.Equal(new[] { window.ItemT }, wall.WallCanvas.WindowList);
             Assert.Null(window.SourceTextChildLabel);
             Assert.DoesNotContain(configuration.Labels, l => l.IsDefined);
+            Assert.True(addRefreshed && add.CanExecute(null));
         }
 
         /// <summary>

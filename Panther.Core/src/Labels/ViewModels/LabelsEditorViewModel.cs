@@ -276,6 +276,7 @@ public class LabelsEditorViewModel : BasePageViewModel
             {
                 Messenger?.Publish(new EditorItemDeletedMessage(labelWindowVM, labelWindowVM.Item));
             }
+            RaiseAllSourceTextPropertyChanges();
         }
     }
     #endregion

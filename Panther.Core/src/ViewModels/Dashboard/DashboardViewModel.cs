@@ -304,7 +304,7 @@ namespace Panther.Core.ViewModels.Dashboard
             orderedList.Sort(WindowListOrderComparer.Instance);
             foreach (Window window in orderedList)
             {
-                // The anonymous object's member names (window, inputs) must match the
+                // The anonymous object's member names (window, availableInputs) must match the
                 // DashboardSourceItem properties they fill.
                 var source = ObjectCreator.CreateAndStart<DashboardSourceItem>(new { window, availableInputs = window.Inputs.ToList() });
                 this.Sources.Add(source);
