@@ -79,8 +79,8 @@ namespace Panther.Core.Devices.Controllers
                 {
                     if (line.TryExtractPropertyValue(out var itemData, out var itemType, allowWhitespace: true))
                     {
-                        // Only the type and the number go to the factory; itemData is read but not
-                        // passed on.
+                        // itemData holds the property's name (Item1); itemType holds its whole value
+                        // (type, name, path, ...), which the factory reads.
                         var item = ActiveQueueItemFactory.Create(itemType, itemNumber);
                         items.Add(item);
                     }
