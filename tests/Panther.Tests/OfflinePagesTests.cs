@@ -191,7 +191,8 @@ namespace Panther.Tests
 
         /// <summary>
         /// A new source's details dialog cannot be saved once its name is cleared (the user cancels), and a
-        /// display renamed from the inventory is kept once, under its new name, listed and in Displays.xml.
+        /// display renamed from the inventory is kept once, under its new name, listed and in Displays.xml; a rename
+        /// the user cancels is not kept.
         /// </summary>
         [Fact]
         public async Task Equipment_ANamelessSourceCannotBeSavedAndARenamedDisplayIsKeptOnce()
@@ -228,6 +229,12 @@ namespace Panther.Tests
             Assert.Single(equipment.DisplaysInventory, d => d.DeviceName.StartsWith(name));
             var saved = new EquipmentManagerService(Mvx.IoCProvider.Resolve<IFileStore>()).DisplaysInventory;
             Assert.Equal(new[] { name + " left" }, saved.Select(d => d.DeviceName).Where(n => n.StartsWith(name)));
+
+            display.Item = equipment.DisplaysInventory.Single(d => d.DeviceName == name + " left");
+            _user.Answer = MessageDialogButtons.Negative;
+            _user.OnDialog = d => ((EquipmentDisplayDetailsViewModel)d).Item.DeviceName = name + " right";
+            await display.EditAsync();
+            Assert.Equal(name + " left", equipment.DisplaysInventory.Single(d => d.DeviceName.StartsWith(name)).DeviceName);
         }
     }
 }

@@ -84,5 +84,19 @@ namespace Panther.Core.Model.Equipment
                 Resolution = value?.Name;
             }
         }
+
+        /// <summary>
+        /// A separate copy to edit, so cancelling leaves this one as it was.
+        /// </summary>
+        public EquipmentDisplay Clone() => new EquipmentDisplay
+        {
+            DeviceName = DeviceName,
+            PreviousEquipmentName = PreviousEquipmentName,
+            IsNewEquipment = IsNewEquipment,
+            VideoInterface = VideoInterface,
+            ColourRange = ColourRange,
+            ColourSampling = ColourSampling,
+            Resolution = Resolution
+        };
     }
 }

@@ -29,7 +29,8 @@ namespace Panther.Core.ViewModels.Equipment
             // rename.
             Item.IsNewEquipment = false;
 
-            using var dvm = ObjectCreator.CreateAndStart<EquipmentDisplayDetailsViewModel>(Item);
+            // The details dialog edits a clone, so cancelling leaves Item unchanged.
+            using var dvm = ObjectCreator.CreateAndStart<EquipmentDisplayDetailsViewModel>(Item.Clone());
 
             await InteractionService.ShowContentDialogAsync(dvm);
         }
