@@ -236,5 +236,25 @@ namespace Panther.Tests
             await display.EditAsync();
             Assert.Equal(name + " left", equipment.DisplaysInventory.Single(d => d.DeviceName.StartsWith(name)).DeviceName);
         }
+
+        /// <summary>
+        /// A new output resolution added while every custom slot is in use asks which slot to replace; when the user
+        /// cancels that, the output keeps its resolution.
+        /// </summary>
+        [Fact]
+        public async Task NewOutputResolution_CancellingTheSlotToReplaceKeepsTheOutputResolution()
+        {
+            var configuration = await NewConfigurationAsync("Atrium wall");
+            foreach (var slot in configuration.Resources.Resolutions.Where(r => r.IsCustom))
+                slot.PixelClock = 148_500_000;
+            var output = configuration.AllVideoOutputs.First();
+            var resolution = output.Resolution;
+            _user.OnDialogAsync = d => d is SelectResolutionToReplaceDialogViewModel ? d.NegativeAsync() : Task.CompletedTask;
+
+            await Mvx.IoCProvider.Resolve<IResolutionManagerProvider>().ShowAddNewResolutionEditor(output, 1600, 1200);
+
+            Assert.Contains("Replace custom resolution", _user.DialogTitles);
+            Assert.Same(resolution, output.Resolution);
+        }
     }
 }

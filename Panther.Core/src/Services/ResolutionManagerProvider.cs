@@ -92,8 +92,8 @@ namespace Panther.Core.Services
 				dvm.VerticalFrequency = dvm.FindNearestSupportedVerticalFrequency(vFreqInConnector == 0 ? 60 : vFreqInConnector);
 
 				var result = await InteractionService.ShowContentDialogAsync(dvm);
-				// Anything other than an explicit Negative result, including a dismissed dialog,
-				// applies the new resolution.
+				// Anything other than a Negative result (Cancel or Escape), such as selecting an
+				// existing resolution, applies the dialog's resolution.
 				if (result != MessageDialogButtons.Negative)
 				{
 					updateAction(dvm);

@@ -422,13 +422,13 @@ namespace Panther.Core.ViewModels.Dialogs
             {
                 // With no resolution to edit, the first custom slot with a zero clock is reused.
                 // If none is free, the user picks one to overwrite, and cancelling aborts the
-                // whole add.
+                // whole add (the throw keeps this dialog open without a result).
                 _resolutionToUpdate = ConfigurationService.Configuration.Resources.Resolutions.FirstOrDefault(r => r.IsCustom && r.PixelClock < 0.01);
                 if (_resolutionToUpdate is null)
                 {
                     using var dvm = ObjectCreator.CreateAndStart<SelectResolutionToReplaceDialogViewModel>(ConfigurationService.Configuration);
                     if (await InteractionService.ShowContentDialogAsync(dvm) == MessageDialogButtons.Negative)
-                        return;
+                        throw new OperationCanceledException();
 
                     _resolutionToUpdate = dvm.SelectedResolution;
                 }
