@@ -196,6 +196,7 @@ public class ManageInputMapsDialogViewModel : MessageDialogViewModel
         catch (Exception ex)
         {
             Input.SetResolution = previousResolution;
+            await InteractionService.ShowContentDialogAsync(Title, ex.Message, MessageDialogOptions.Affirmative, new DialogSettings { AffirmativeButtonText = "Dismiss" });
             throw;
         }
 

@@ -243,9 +243,11 @@ namespace Panther.Core.ViewModels.Dialogs
 
                 await base.OnAffirmativeAsync();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                // Passed on, so AffirmativeAsync skips Completed and the dialog stays open.
+                // Shown, then passed on, so AffirmativeAsync skips Completed and the dialog stays
+                // open.
+                await InteractionService.ShowContentDialogAsync(Title, ex.Message, MessageDialogOptions.Affirmative, new DialogSettings { AffirmativeButtonText = "Dismiss" });
                 throw;
             }
         }
