@@ -27,9 +27,18 @@ namespace Panther.Core.ViewModels.EdgeBlend
             get { return _edgeBlendOverlapPair; }
             private set
             {
-                // Handlers are added to the new outputs but never removed from the previous pair's
-                // outputs, so the old outputs keep calling back into this view model after a
-                // replacement.
+                // The previous pair's outputs are released first, so they stop calling back into
+                // this view model after a replacement.
+                if (_edgeBlendOverlapPair?.Output1?.ItemT is VideoOutputConnector previous1)
+                {
+                    previous1.PropertyChanged -= Output_PropertyChanged;
+                }
+
+                if (_edgeBlendOverlapPair?.Output2?.ItemT is VideoOutputConnector previous2)
+                {
+                    previous2.PropertyChanged -= Output_PropertyChanged;
+                }
+
                 _edgeBlendOverlapPair = value;
 
                 if (_edgeBlendOverlapPair?.Output1?.ItemT is VideoOutputConnector output1)
@@ -49,8 +58,8 @@ namespace Panther.Core.ViewModels.EdgeBlend
         }
 
         /// <summary>
-        /// Unsubscribes from the current pair's outputs only; outputs of a pair replaced earlier
-        /// are not reached here.
+        /// Unsubscribes from the current pair's outputs; outputs of a pair replaced earlier were
+        /// released when it was replaced.
         /// </summary>
         protected override void OnDisposeManaged()
         {
