@@ -19,6 +19,7 @@ namespace Panther.Tests
     /// Finding units (the discovery manager the DeviceDiscoveryService hands out), the SignalR
     /// connection and the FTP transfers, through the program's classes, against the stand-in unit
     /// on loopback. Discovery is sent to the stand-in's loopback address and port, not broadcast.
+    /// The serial connection is tried on a port that is not there.
     /// </summary>
     [Collection("Mvx.IoCProvider")]
     public class DiscoveryAndFilesTests : IAsyncLifetime
@@ -119,6 +120,39 @@ namespace Panther.Tests
             Assert.IsType<SignalRConnection>(devices.DeviceContext.Device.Connection);
             Assert.IsType<DeviceLoggedInState>(devices.DeviceContext.State);
             Assert.Equal(new[] { "Window1", "Window2" }, devices.DeviceContext.Device.Configuration.Windows.Where(w => w.Canvas.Number == 1).Select(w => w.FullName));
+        }
+
+        #endregion
+
+        #region Serial
+
+        /// <summary>
+        /// A serial port that is not there fails to open; the connection is then closed, not left opening.
+        /// </summary>
+        [Fact]
+        public async Task ASerialPortThatIsNotThereLeavesTheConnectionClosed()
+        {
+            var connection = new SerialConnection("COM99");
+
+            await Assert.ThrowsAsync<ConnectionException>(connection.ConnectAsync);
+
+            Assert.Equal(ConnectionState.Closed, connection.State);
+        }
+
+        /// <summary>
+        /// After a disconnect the serial connection opens its port again: the next try fails as the first did, on
+        /// the missing port.
+        /// </summary>
+        [Fact]
+        public async Task ASerialConnectionOpensItsPortAgainAfterADisconnect()
+        {
+            var connection = new SerialConnection("COM99");
+            var first = await Assert.ThrowsAsync<ConnectionException>(connection.ConnectAsync);
+
+            await connection.DisconnectAsync();
+            var second = await Assert.ThrowsAsync<ConnectionException>(connection.ConnectAsync);
+
+            Assert.IsType(first.InnerException.GetType(), second.InnerException);
         }
 
         #endregion

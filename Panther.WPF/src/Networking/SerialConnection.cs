@@ -91,6 +91,7 @@ namespace Panther.WPF.Networking
                 }
                 catch (System.IO.IOException ioe)
                 {
+                    State = ConnectionState.Closed;
                     ConnectionError error = ConnectionError.General;
 
                     // Only these two HResult values get their own category. Any other IOException
@@ -111,10 +112,12 @@ namespace Panther.WPF.Networking
                 {
                     // Open throws this when the port cannot be accessed, for example when another
                     // handle already holds it.
+                    State = ConnectionState.Closed;
                     throw new ConnectionException(ConnectionError.AccessDenined, href);
                 }
                 catch (Exception ex)
                 {
+                    State = ConnectionState.Closed;
                     throw new ConnectionException(ConnectionError.General, ex);
                 }
             });
@@ -159,9 +162,10 @@ namespace Panther.WPF.Networking
                 finally
                 {
                     // Runs even when discarding or closing throws, so State always ends
-                    // Disconnected and the field is always left null.
+                    // Disconnected and the field always holds a new port with the same name and
+                    // baud rate for the next connect.
                     _serialPort?.Dispose();
-                    _serialPort = null;
+                    _serialPort = new SerialPort(PortName, BaudRate);
                     State = ConnectionState.Closed;
                 }
             });
