@@ -163,6 +163,17 @@ namespace Panther.Tests
             Assert.Empty(Access.Monitor.Units);
         }
 
+        /// <summary>
+        /// A mistyped address in the "find encoder by IP address" dialog is not found; the search reports false.
+        /// </summary>
+        [Fact]
+        public async Task MistypedAddressIsNotFound()
+        {
+            await JoinProgramAsync();
+
+            Assert.False(await Mvx.IoCProvider.Resolve<IEncoder100Service>().FindByIpAddress("127.0.0.1:80a"));
+        }
+
         [Fact]
         public async Task UnitThatStopsAnsweringTurnsUnresponsive()
         {

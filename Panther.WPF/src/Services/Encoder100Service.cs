@@ -337,10 +337,10 @@ public class Encoder100Service : ObservableObject, IEncoder100Service
         // is always tried over https.
         var serialNumber = UnitURN.Garvevik1;
         var uText = $"https://{ipAddress}";
-        var uri = new Uri(uText);
         using var timeoutCancelTokenSource = new CancellationTokenSource(TimeSpan.FromSeconds(30));
         try
         {
+            var uri = new Uri(uText);
             return await UnitAccess.Instance.Monitor.TryAddUnitAsync(serialNumber, uri, timeoutCancelTokenSource.Token);
         }
         catch(Exception e)
