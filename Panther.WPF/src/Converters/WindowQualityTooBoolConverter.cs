@@ -32,8 +32,8 @@ namespace Panther.WPF.Converters
 		}
 
 		/// <summary>
-		/// Only a checked option maps back to its flag. An unchecked option or an unrecognised
-		/// parameter falls through to the Thumbnail flag, 0x0001.
+		/// Only a checked option maps back to its flag. An unchecked option leaves the bound value
+		/// as it is; a checked unrecognised parameter falls through to the Thumbnail flag, 0x0001.
 		/// </summary>
 		public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
 		{
@@ -52,7 +52,7 @@ namespace Panther.WPF.Converters
 			if (boolval && param == "Preview")
 				return 0x0000;
 
-			return 0x0001; // WindowQualityEnum.Thumbnail;
+			return boolval ? 0x0001 : Binding.DoNothing; // WindowQualityEnum.Thumbnail;
 		}
 	}
 }
