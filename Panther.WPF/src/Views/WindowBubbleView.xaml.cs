@@ -19,9 +19,9 @@ namespace Panther.WPF.Views
 		/// </summary>
 		public static readonly DependencyProperty IsActiveProperty = DependencyProperty.Register(nameof(IsActive), typeof(bool), typeof(WindowBubbleView), new PropertyMetadata(true, IsActiveChanged));
 
-		public bool VideoSource
+		public Window VideoSource
 		{
-			get => (bool)GetValue(VideoSourceProperty);
+			get => (Window)GetValue(VideoSourceProperty);
 			set => SetValue(VideoSourceProperty, value);
 		}
 
