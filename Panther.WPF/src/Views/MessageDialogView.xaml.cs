@@ -85,7 +85,7 @@ namespace Panther.WPF.Views
 		/// loading.
 		/// </summary>
 		public static readonly DependencyProperty ButtonStyleProperty = DependencyProperty.Register(
-			"ButtonStyle", typeof(MessageDialogOptions), typeof(MessageDialogView), new PropertyMetadata(MessageDialogOptions.Affirmative, (s, e) =>
+			"ButtonOption", typeof(MessageDialogOptions), typeof(MessageDialogView), new PropertyMetadata(MessageDialogOptions.Affirmative, (s, e) =>
 			{
 				(s as MessageDialogView).SetButtonState();
 			})
