@@ -129,13 +129,14 @@ namespace Panther.Tests
         }
 
         /// <summary>
-        /// What the home page's "new configuration" command opens, with its first configuration made.
+        /// What the home page's "new configuration" command opens, with its first configuration made and its card
+        /// changes heard (the page subscribes just after it sets Current, on another thread here than the test's).
         /// </summary>
         public static async Task<ConfigurationEditorPageViewModel> OpenConfigurationEditorAsync()
         {
             await (await ShowAsync<HomePageViewModel>()).ConfigurationNew();
             var editor = Assert.IsType<ConfigurationEditorPageViewModel>(Presenter.Page);
-            await Until(() => editor.Current != null);
+            await Until(() => editor.Current != null && Mvx.IoCProvider.Resolve<IMvxMessenger>().HasSubscriptionsForTag<SlotCardChangedMesssage>(null));
             return editor;
         }
 
